@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class CarCollisionController : MonoBehaviour
+{
+	private void Start()
+	{
+		// Cached once at Start and may be null if no CarParticles sits on the same object.
+		this.carParticles = base.GetComponent<CarParticles>();
+	}
+
+	private void OnCollisionEnter(Collision collision)
+	{
+	}
+
+	private void OnCollisionStay(Collision collision)
+	{
+	}
+
+	private void OnCollisionExit(Collision collision)
+	{
+	}
+
+	private CarParticles carParticles;
+}

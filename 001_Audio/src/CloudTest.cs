@@ -1,0 +1,88 @@
+using UnityEngine;
+using SA.iOS.GameKit;
+
+/// <summary>
+/// Buttons for testing cloud save by hand.
+/// </summary>
+public class CloudTest:MonoBehaviour
+{
+    public void SaveButton()
+    {
+        Core.Instance.SaveGame();
+    }
+    public void LoadButton()
+    {
+        ISN_GKSavedGame.fetchSavedGames(res =>
+        {
+            if (!res.IsSucceeded)
+            {
+                Debug.Log("LoadSavedGame - Fetch Error:" + res);
+
+                Debug.Log(res.Error.Code);
+
+                foreach (var d in res.Error.Data)
+                {
+                    Debug.Log(d.Key + ": " + d.Value);
+                }
+
+                return;
+            }
+
+            // This indexes SavedGames[0] without a length check, so an empty list throws here.
+            Debug.Log("Reading newer:" + res.SavedGames[0]);
+
+            // Saved games array...
+            var games_list = res.SavedGames;
+
+            // Only the first saved game is read; its content is logged as the array object, not as
+            // text.
+            ISN_GKSavedGame SaveGame = games_list[0];
+            SaveGame.loadSavedGameData(res2 =>
+            {
+
+                if (!res2.IsSucceeded)
+                {
+                    Debug.Log("LoadSavedGame - Load Error: " + res2);
+                    return;
+                }
+
+                Debug.Log("Read sucessfully:" + res2.SavedData);
+
+
+            });
+        });
+    }
+    public void ResolveConflictWithCloudButton()
+    {
+        Core.Instance.GetCloudManager().ResolveConflictWithCloud(true);
+    }
+    public void DeleteCloud()
+    {
+        // Deleting only works on the Game Center backend; on any other backend this does nothing.
+        if(Core.Instance.GetCloudManager() is GCCloudController CloudController)
+        {
+            ISN_GKSavedGame.fetchSavedGames(res =>
+            {
+
+                if (!res.IsSucceeded)
+                {
+                    Debug.Log("LoadSavedGame - Fetch Error:" + res);
+
+                    Debug.Log(res.Error.Code);
+
+                    foreach (var d in res.Error.Data)
+                    {
+                        Debug.Log(d.Key + ": " + d.Value);
+                    }
+
+                    return;
+                }
+
+                Debug.Log(res.SavedGames[0] + " - Remove");
+                // Only the first fetched saved game is removed.
+                CloudController.DeleteSavedGame(res.SavedGames[0]);
+            });
+            return;
+        }
+    }
+}

@@ -1,0 +1,44 @@
+public static class Constants
+{
+    public const string ADMOB_APP_KEY_AMAZON = "ADMOB_APP_ID_AMAZON_PLACEHOLDER";
+    public const string ADMOB_APP_KEY_ANDROID = "ADMOB_APP_ID_ANDROID_PLACEHOLDER";
+
+    public const string ADMOB_APP_KEY = "ADMOB_APP_ID_ANDROID_PLACEHOLDER";
+    public const string INTERSTITIAL_COMMON_ID = "ADMOB_INTERSTITIAL_COMMON_UNIT_PLACEHOLDER";
+    public const string INTERSTITIAL_COUNTDOWN_ID = "ADMOB_INTERSTITIAL_COUNTDOWN_UNIT_PLACEHOLDER";
+    public const string INCENTIVIZED_COMMON_ID = "ADMOB_INCENTIVIZED_COMMON_UNIT_PLACEHOLDER";
+    public const string BANNER_COMMON_ID = "ADMOB_BANNER_COMMON_UNIT_PLACEHOLDER";
+
+    public const string URL_STORE = "market://search?q=pub:Sample Studio Games";
+    private const string URL_APP_STORE = "market://details?id=com.example.game";
+
+    public const string URL_TERMS = "http://studio.example/terms/";
+
+    public const string URL_PRIVACY = "http://studio.example/privacy/";
+
+    public const string AMPLITUDE_DEBUG_KEY = "AMPLITUDE_DEBUG_API_KEY_PLACEHOLDER";
+    public const string AMPLITUDE_KEY = "AMPLITUDE_API_KEY_PLACEHOLDER";
+
+    public const string GLOBAL_TAG = "ECDS_RMK";
+
+    // Topbar Title
+    public const string GARAGE_TOPBAR_TITLE_KEY = "GARAGE_KEY";
+    public const string STORE_TOPBAR_TITLE_KEY = "str_home_get_credits";
+    public const string DAILY_TOPBAR_TITLE_KEY = "str_daily_reward_menu_title";
+
+    public static string GetAmplitudeID()
+    {
+        return null;
+    }
+
+    public static string GetAdmobAdUnitIdByPlacement(Network_Placement placement)
+    {
+        return null;
+    }
+
+    public static Network_Placement GetPlacementByAdUnitId(string idUnitId)
+    {
+        Network_Placement a = new Network_Placement();
+        return a;
+    }
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class DebugCarCheats : MonoBehaviour
+{
+    private void Start()
+    {
+        // Unsubscribing first keeps the handler from being added twice if Start runs again.
+        GameAPI.Ads.OnAdEvent -= ClickButton;
+        GameAPI.Ads.OnAdEvent += ClickButton;
+    }
+
+    /// <summary>
+    /// The reward is granted only when cheats are active, the main menu is MainMenuHW and its
+    /// canvas accepts input.
+    /// </summary>
+    private void ClickButton()
+    {
+        if (!Core.Instance.IsCheatsActived()) return;
+
+        if (Core.Instance.GetMainMenu() is not MainMenuHW lmain) return;
+
+        if (!lmain.GetCanvasGroup().interactable) return;
+
+        Core.Instance.AddCarrot(400);
+        Core.Instance.EnablePopUp("Recompensa Cheat", "+ 400 Carrots", () =>
+        {
+            lmain.CurrencyBtnAnimationPlay(lmain.carrotBtn.transform.GetChild(0).gameObject);
+        });
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class DebugDailyChecker : MonoBehaviour
+{
+    public Transform parentInstantitate;
+    void Start()
+    {
+        // Daily login is raised to at least 7, so every day's reward stays reachable.
+        if (GameData.daily_login <= 6)
+            GameData.daily_login = 7;
+
+        UIDailyButton.Refresh();
+        if (UIDailyButton.Instance)
+        {
+            // With worldPositionStays false, the button keeps its local layout under the new
+            // parent.
+            UIDailyButton.Instance.transform.SetParent(parentInstantitate, false);
+            UIDailyButton.Instance.button.interactable = true;
+        }
+    }
+}

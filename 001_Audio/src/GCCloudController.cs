@@ -1,0 +1,208 @@
+using System;
+using System.Text;
+using System.Text;
+using UnityEngine;
+using SA.iOS.GameKit;
+using GoogleMobileAds.Api;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Cloud save backend for Game Center saved games; a load and a save both start by fetching the
+/// saved-game list.
+/// </summary>
+public class GCCloudController : AbstractCloudController
+{
+    private ISN_GKSavedGame savedGame;
+    private byte[] dataToSave;
+    private TimeSpan playedTime;
+
+	static float StartTime;
+	static bool TakeTime, TryAgain, FirstTry, SecondTry;
+
+    override public void SaveGame(byte[] strCloudData, TimeSpan playedTime)
+    {
+        this.dataToSave = strCloudData;
+        this.playedTime = playedTime;
+        _SaveGame();
+    }
+
+    private void _SaveGame()
+	{
+		// TakeTime arms the timer in Update that drives the single retry of the fetch.
+		TakeTime = true;
+
+		LoadSavedGame();
+		// StartTime is set five seconds ahead, so the first retry check fires only once at least
+		// ten seconds have passed.
+		StartTime = Time.time+5; SecondTry = true; FirstTry = true;
+	}
+
+    override public string GetUserID()
+	{        return null;
+	}
+
+    override public void ReadData()
+    {
+        TakeTime = true;
+        LoadSavedGame();
+        StartTime = Time.time + 5; FirstTry = true; SecondTry = true;;
+    }
+    /// <summary>
+    /// Two-stage timer: after the first window it arms TryAgain, and after a second window it
+    /// fetches once more. Each flag fires at most once per SaveGame or ReadData call.
+    /// </summary>
+    private void Update()
+	{		if (TakeTime)
+		{
+			float Wait = Time.time - StartTime;
+
+			if (Wait >= 5)
+			{
+				if (FirstTry)
+				{
+					FirstTry = false;
+
+					TakeTime = false;
+					TryAgain = true;
+					StartTime = Time.time+5;
+				}
+			}
+		}
+
+		// The retry runs only while SecondTry is still set, so a failed load makes at most one
+		// extra fetch.
+		if (TryAgain)
+		{
+			float Wait = Time.time - StartTime;
+
+			if (Wait >= 5)
+			{
+				if (SecondTry)
+				{
+					SecondTry = false;
+					TryAgain = false;
+
+					LoadSavedGame();
+					StartTime = Time.time + 5;
+				}
+			}
+		}
+
+	}
+
+    //------------------------------------------
+    void LoadSavedGame()
+	{
+		// Each fetch pushes the retry deadline back, so a slow callback does not trigger a retry
+		// straight away.
+		StartTime = Time.time + 5;
+		ISN_GKSavedGame.fetchSavedGames(res =>
+		{
+
+			if (!res.IsSucceeded) {
+                Debug.Log("LoadSavedGame - Fetch Error:" + res);
+
+                Debug.Log(res.Error.Code);
+
+                foreach (var d in res.Error.Data)
+                {
+                    Debug.Log(d.Key + ": " + d.Value);
+                }
+
+                // The confirmation panel is shown only on a failure while FirstTry is still set.
+                if(FirstTry)
+                Core.Instance.timeManager.confirmationPanel.transform.parent.gameObject.SetActive(true);
+                return;
+			}
+
+			// Saved games array...
+			var games_list = res.SavedGames;
+
+			Debug.Log("LoadSavedGame - SavedGames.Length: " + games_list?.Length);
+
+			// With no saved games at all, progress restarts from the initial state "1|0|0" with
+			// one hour of played time.
+			if (games_list == null || games_list.Length == 0) {
+				Debug.Log("Saved Games not found");
+                playedTime = new TimeSpan(1, 0, 0);
+                Core.Instance.timeManager.RestartTime();
+                // The initial state is written only when SaveGame supplied data; a plain ReadData
+                // never writes.
+                if(dataToSave != null)
+                 this.SaveGame("1|0|0", playedTime, FirstTry, true);
+                return;
+			}
+
+            int pos = 0; bool exist = false;
+			foreach(ISN_GKSavedGame game in games_list)
+			{
+				Debug.Log("["+pos+"]"+" SavedGame:" + game.Name + " - Modification time: " + games_list[pos].ModificationDate);
+
+					// Only the presence of "HOTWSaveGame" is checked; the loop does not pick which
+					// entry to load.
+					if (game.Name == "HOTWSaveGame")
+						exist = true;
+				pos++;
+			}
+
+
+            if (!exist)
+            {
+                Debug.Log("Save from initialState");
+                playedTime = new TimeSpan(1, 0, 0);
+                Core.Instance.timeManager.RestartTime();
+                if (dataToSave != null)
+                    this.SaveGame("1|0|0", playedTime, FirstTry, true);
+                StartTime = Time.time + 5;
+                return;
+            }
+
+            // The first entry is loaded, whichever name it has.
+            savedGame = games_list[0];
+
+			savedGame.loadSavedGameData(res2 => {
+
+				if (!res2.IsSucceeded) {
+					Debug.Log("LoadSavedGame - Load Error: " + res2);
+					this.OnSaveError(res2.Error);
+					return;
+				}
+
+				Debug.Log("SavedGame loaded! content: " + (res2.SavedData != null ? Encoding.UTF8.GetString(res2.SavedData) : "null"));
+
+                // A save with null content is treated like a missing save and reset to the initial
+                // state.
+                if (res2.SavedData == null)
+                {
+                    playedTime = new TimeSpan(1, 0, 0);
+                    Core.Instance.timeManager.RestartTime();
+                    if (dataToSave != null)
+                        this.SaveGame("1|0|0", playedTime, FirstTry, true);
+                    return;
+                }
+
+                // Clearing TakeTime stops the retry timer once data has loaded.
+                TakeTime = false; StartTime = default;
+                this.OnSaveComplete("LoadSavedGame", res2.SavedData);
+            });
+		});
+	}
+
+    public void DeleteSavedGame(ISN_GKSavedGame game)
+    {
+        // The game goes in the conflicting list and nothing is kept, so resolving removes it.
+        ISN_GKSavedGame.resolveConflictingSavedGames(new ISN_GKSavedGame[] { game }, new ISN_GKSavedGame[] { }, ress =>
+        {
+            if (!ress.IsSucceeded)
+            {
+                new EMD("Resolve Conflicting Failed", "Resolved: " + ress.Game.Name + ", Error:" + ress.Error.FullMessage).Show();
+                return;
+            }
+
+            new EMD("Resolve Conflicting", "Resolved: " + ress.Game.Name + ", Deleted: " + ress.DeletedCount).Show();
+
+            PriletiaText.SayOn("GC Delete SavedGame");
+        });
+    }
+}

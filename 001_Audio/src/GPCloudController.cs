@@ -1,0 +1,195 @@
+using System;
+using System.Text;
+using UnityEngine;
+using GooglePlayGames;
+using GooglePlayGames.BasicApi;
+using UnityEngine.SocialPlatforms;
+using GooglePlayGames.BasicApi.SavedGame;
+using GoogleMobileAds.Api;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Cloud save backend for Google Play Games saved games; opening uses automatic conflict resolution
+/// that keeps the save with the longest playtime.
+/// </summary>
+public class GPCloudController : AbstractCloudController
+{
+    private ISavedGameMetadata savedGameMetadata;
+    private byte[] dataToSave;
+    private TimeSpan playedTime;
+    /// <summary>
+    /// gameReaded is invoked only when it has listeners, so it may have none.
+    /// </summary>
+    private Action gameReaded;
+
+    override public void ReadData()
+    {
+        OpenSavedGame();
+    }
+
+    override public void SaveGame(byte[] strCloudData, TimeSpan playedTime)
+    {
+        this.dataToSave = strCloudData;
+        this.playedTime = playedTime;
+        _SaveGame();
+    }
+
+    override public string GetUserID()
+    {        return null;
+    }
+
+    private void OpenSavedGame()
+    {
+        ((PlayGamesPlatform)Social.Active).SavedGame.OpenWithAutomaticConflictResolution(
+            EncryptionMethodHandler.CloudSaveFileName,
+            DataSource.ReadCacheOrNetwork,
+            ConflictResolutionStrategy.UseLongestPlaytime,
+            OnSavedGameOpened);
+    }
+
+    public void OnSavedGameOpened(SavedGameRequestStatus status, ISavedGameMetadata game)
+    {
+        Main.Log("SaveGame OpenSavedGame Status: "+status);
+
+        if (status == SavedGameRequestStatus.Success)
+        {
+            savedGameMetadata = game;
+            LoadGameData();
+        }
+        else
+        {
+            // Any open failure retries straight away through ForceRetryOpenGame, without a delay.
+            ForceRetryOpenGame();
+        }
+    }
+
+    /// <summary>
+    /// Saving reopens the file first, because CommitUpdate needs fresh metadata from an open call.
+    /// </summary>
+    private void _SaveGame()
+    {
+        ((PlayGamesPlatform)Social.Active).SavedGame.OpenWithAutomaticConflictResolution(
+            EncryptionMethodHandler.CloudSaveFileName,
+            DataSource.ReadCacheOrNetwork,
+            ConflictResolutionStrategy.UseLongestPlaytime,
+            OnSavedGameOpenedHandleSave);
+    }
+
+    private void SaveGameAfterOpen()
+    {
+        _SaveGame();
+    }
+
+    /// <summary>
+    /// Only played time is updated in the metadata; the byte payload replaces the whole save.
+    /// </summary>
+    private void SaveGame(ISavedGameMetadata game, byte[] savedData, TimeSpan totalPlaytime)
+    {
+        SavedGameMetadataUpdate.Builder builder = new SavedGameMetadataUpdate.Builder();
+
+        builder = builder
+            .WithUpdatedPlayedTime(totalPlaytime);
+
+        SavedGameMetadataUpdate updatedMetadata = builder.Build();
+
+        ((PlayGamesPlatform)Social.Active).SavedGame.CommitUpdate(game, updatedMetadata, savedData, OnSavedGameWritten);
+    }
+
+    /// <summary>
+    /// A successful commit mirrors the written bytes into PlayerPrefs under SAVE_PREF plus the user
+    /// ID. A failed commit falls back to reading the cloud copy again.
+    /// </summary>
+    public void OnSavedGameWritten(SavedGameRequestStatus status, ISavedGameMetadata game)
+    {
+        Main.Log("SaveGameWritten:"+status);
+        if (status == SavedGameRequestStatus.Success)
+        {
+            string data = Encoding.UTF8.GetString(dataToSave);
+            PlayerPrefs.SetString(GameData.SAVE_PREF + GetUserID(), data);
+            Current.index = cloudIndex;
+            EventProvider.SaveProgress(false);
+            Main.Log("SaveGameWritten: Saving to CloudIndex: "+cloudIndex);
+        }
+        else
+        {
+            ReadData();
+        }
+    }
+
+    void LoadGameData()
+    {
+        Debug.Log("-- OpenWithAutomaticConflictResolution --");
+        ((PlayGamesPlatform)Social.Active).SavedGame.ReadBinaryData(savedGameMetadata, OnSavedGameDataRead);
+    }
+
+    public void OnSavedGameDataRead(SavedGameRequestStatus status, byte[] data)
+    {
+        // Empty data is only logged here; a success status still goes on to decode it.
+        if (data == null || data.Length == 0)
+        {
+            Main.Log("OnSavedGameDataRead: No encrypted data found!");
+        }
+
+        Main.Log("OnSavedGameDataRead: Status"+status);
+        if (status == SavedGameRequestStatus.Success)
+        {
+            gameReaded?.Invoke();
+            string clouData = Encoding.UTF8.GetString(data);
+            // A save counts as holding data when it contains '|'. The local copy, if present,
+            // decides before the cloud bytes do.
+            if (!_accountHasData)
+            {
+                if (!PlayerPrefs.HasKey(GameData.SAVE_PREF + GetUserID()))
+                    _accountHasData = clouData.Contains('|');
+                else
+                    _accountHasData = PlayerPrefs.GetString(GameData.SAVE_PREF + GetUserID()).Contains('|');
+            }
+            PlayerPrefs.SetString(GameData.SAVE_PREF + GetUserID(), clouData);
+        }
+        else
+        {
+            ReadData();
+        }
+        // This runs on both success and failure, so the device copy is reloaded even after a
+        // failed read.
+        GameData.ReadFromSavedDataDevice();
+    }
+
+    /// <summary>
+    /// The local save is deleted first, and the cloud save is then overwritten with the initial
+    /// state. gameReaded fires whether or not the read succeeds.
+    /// </summary>
+    public void DeleteGameData()
+    {
+        Debug.Log("kill me in fricking codinmg");
+        EventProvider.DeleteLocalSave();
+        ((PlayGamesPlatform)Social.Active).SavedGame.ReadBinaryData(savedGameMetadata, (a, b) =>
+        {
+            if (a == SavedGameRequestStatus.Success)
+            {
+                DeleteSavedGame(a, savedGameMetadata);
+                gameReaded?.Invoke();
+            }
+            else
+            {
+                Debug.Log("OnSavedGameDataRead: Could not download the asset!");
+                gameReaded?.Invoke();
+            }
+        });
+    }
+
+    private void DeleteSavedGame(SavedGameRequestStatus status, ISavedGameMetadata game)
+    {
+        Debug.Log("TryingToDeleteGame to cloud");
+        SavedGameMetadataUpdate.Builder builder = new SavedGameMetadataUpdate.Builder();
+
+        builder = builder
+            .WithUpdatedPlayedTime(new TimeSpan(1, 0, 0));
+
+        SavedGameMetadataUpdate updatedMetadata = builder.Build();
+        ((PlayGamesPlatform)Social.Active).SavedGame.CommitUpdate(game, updatedMetadata, System.Text.UTF8Encoding.Default.GetBytes("1|0|0"), OnSavedGameWritten);
+        Debug.Log("GameDeleted");
+    }
+
+}

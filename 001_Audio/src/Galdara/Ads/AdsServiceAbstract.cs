@@ -1,0 +1,147 @@
+using System;
+using UnityEngine;
+
+namespace Galdara.Ads
+{
+    /// <summary>
+    /// Being a MonoBehaviour, a subclass must be added to a GameObject as a component rather than
+    /// created with "new".
+    /// </summary>
+    public abstract class AdsServiceAbstract : MonoBehaviour
+    {
+        /// <summary>
+        /// These are public delegate fields, not events: any class can invoke them, and "="
+        /// replaces every existing subscriber, so attach with "+=". Each stays null until something
+        /// subscribes.
+        /// </summary>
+        public Action OnInterstitialClosed;
+
+        public Action OnAdStarted;
+
+        public Action OnAdClosed;
+
+        /// <summary>
+        /// The bool follows VideoRewardStateChanged: whether a rewarded video is available for that
+        /// placement.
+        /// </summary>
+        public Action<Network_Placement, bool> OnIncentivizedChangedState;
+
+        public Action<Network_Placement> OnIncentivizedCompleted;
+
+        public Action<bool> OnBannerChanged;
+
+        public Action OnNativeAppInstalledAdAvailable;
+
+        public Action<AdType> OnAdShowFailed;
+
+        public Action<AdType> OnAdFetchFailed;
+
+        protected AdsServiceAbstract.VideoCallback onInterstitialClosedCallback;
+
+        protected AdsServiceAbstract.VideoCallback onVideoRewardCompletedCallback;
+
+        protected AdsServiceAbstract.VideoCallback onVideoRewardNotCompletedCallback;
+
+        protected AdsServiceAbstract.VideoCallback onFetchReadyCallback;
+
+        protected AdsServiceAbstract.VideoCallback onFetchFailedCallback;
+
+        protected Network_Placement incentivizedPlacement;
+
+        protected Network_Placement bannerPlacement;
+
+        protected Network_Placement interstitialPlacement;
+
+        protected bool bannerActive;
+
+        protected bool bannerLoaded;
+
+        /// <summary>
+        /// Public field, so code outside this hierarchy can also set it.
+        /// </summary>
+        public bool initialized;
+
+        public delegate void VideoCallback();
+
+        public abstract bool IsVideoRewardAvailable(Network_Placement placement);
+
+        public abstract bool IsInterstitialAvailable();
+
+        public abstract void ShowInterstitial(Network_Placement placement, Network_Analytic_Placement internalPlacement,
+            AdsServiceAbstract.VideoCallback callback);
+
+        /// <summary>
+        /// Inside an override, these parameters hide the protected fields of the same names, so
+        /// storing them needs "this." on the field side.
+        /// </summary>
+        public abstract void ShowVideoReward(Network_Placement placement,
+            AdsServiceAbstract.VideoCallback onVideoRewardCompletedCallback,
+            AdsServiceAbstract.VideoCallback onVideoRewardNotCompletedCallback);
+
+        public abstract void Init(bool debug);
+
+        public abstract void ShowBanner(Network_Placement placement);
+
+        public abstract void HideBanner();
+
+        public abstract void DestroyBanner();
+
+        protected void AdStarted()
+        {
+        }
+
+        protected void AdClosed()
+        {
+        }
+
+        protected void FetchReady()
+        {
+        }
+
+        protected void VideoRewardCompleted()
+        {
+        }
+
+        protected void VideoRewardNotCompleted()
+        {
+        }
+
+        protected void InterstitialShowed()
+        {
+        }
+
+        protected void BannerChanged()
+        {
+        }
+
+        public bool IsBannerActive()
+        {
+            bool result = false;
+
+            return result;
+        }
+
+        public bool IsBannerLoaded()
+        {
+            bool result = false;
+
+            return result;
+        }
+
+        protected void VideoRewardStateChanged(Network_Placement placement, bool available)
+        {
+        }
+
+        protected void FetchFailed(AdType adType)
+        {
+        }
+
+        protected void ShowFailed(AdType adType)
+        {
+        }
+
+        protected void NativeAppInstalledAdAvailable()
+        {
+        }
+    }
+}

@@ -1,0 +1,89 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Routes touch or mouse positions to InGameButtons through a GraphicRaycaster and EventSystem.
+/// </summary>
+[Il2CppDummyDll.TokenAttribute(Token = "0x200011D")]
+public class InGameButtonRaycaster : MonoBehaviour
+{
+	[Il2CppDummyDll.TokenAttribute(Token = "0x4000778")]
+	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x18")]
+	private GraphicRaycaster m_Raycaster;
+	[Il2CppDummyDll.TokenAttribute(Token = "0x4000779")]
+	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x20")]
+	private EventSystem m_EventSystem;
+	[Il2CppDummyDll.TokenAttribute(Token = "0x400077A")]
+	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x28")]
+	private InGameButton[] inGameButtons;
+	[Il2CppDummyDll.TokenAttribute(Token = "0x400077B")]
+	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x30")]
+	private InGameButton[] inGameButtonsClicking;
+	[Il2CppDummyDll.TokenAttribute(Token = "0x400077C")]
+	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x38")]
+	public float directionSensibility;
+	[Il2CppDummyDll.TokenAttribute(Token = "0x400077D")]
+	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x3C")]
+	public float directionGravity;
+	[Il2CppDummyDll.TokenAttribute(Token = "0x400077E")]
+	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x40")]
+	private bool isDirectionPressed;
+	[Il2CppDummyDll.TokenAttribute(Token = "0x400077F")]
+	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x41")]
+	private bool gasIsPressed;
+	[Il2CppDummyDll.TokenAttribute(Token = "0x4000780")]
+	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x42")]
+	private bool brakeIsPressed;
+	[Il2CppDummyDll.TokenAttribute(Token = "0x4000781")]
+	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x43")]
+	private bool handBrakeIsPressed;
+	[Il2CppDummyDll.TokenAttribute(Token = "0x4000782")]
+	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x44")]
+	private float directionValue;
+	[Il2CppDummyDll.TokenAttribute(Token = "0x4000783")]
+	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x48")]
+	private float gasValue;
+	[Il2CppDummyDll.TokenAttribute(Token = "0x4000784")]
+	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x4C")]
+	private float brakeValue;
+	[Il2CppDummyDll.TokenAttribute(Token = "0x4000785")]
+	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x50")]
+	private float handBrakeValue;
+	[Il2CppDummyDll.TokenAttribute(Token = "0x4000786")]
+	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x54")]
+	private int previousInputWasKeyboard;
+
+	[Il2CppDummyDll.TokenAttribute(Token = "0x6000717")]
+	[Il2CppDummyDll.AddressAttribute(RVA = "0x7B2284", Offset = "0x7B2284", VA = "0x7B2284")]
+	private void Start()
+	{
+
+	}
+
+	[Il2CppDummyDll.TokenAttribute(Token = "0x6000718")]
+	[Il2CppDummyDll.AddressAttribute(RVA = "0x7B2328", Offset = "0x7B2328", VA = "0x7B2328")]
+	private void Update()
+	{
+
+	}
+
+	/// <summary>
+	/// Takes a Vector3 position, the type Unity uses for mouse and screen positions.
+	/// </summary>
+	[Il2CppDummyDll.TokenAttribute(Token = "0x6000719")]
+	[Il2CppDummyDll.AddressAttribute(RVA = "0x7B2800", Offset = "0x7B2800", VA = "0x7B2800")]
+	private void InputPositionUpdate(Vector3 inputPosition)
+	{
+
+	}
+
+	[Il2CppDummyDll.TokenAttribute(Token = "0x600071A")]
+	[Il2CppDummyDll.AddressAttribute(RVA = "0x7B2C48", Offset = "0x7B2C48", VA = "0x7B2C48")]
+	private float LinearToZero(float value, float amount)
+	{
+		float a;
+		a = default(float);
+		return a;
+	}
+}

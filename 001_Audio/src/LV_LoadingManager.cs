@@ -1,0 +1,40 @@
+using System;
+using System.Collections;
+using WELDALOR;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LV_LoadingManager : SceneSingleton<LV_LoadingManager>
+{
+	/// <summary>
+	/// Only showing takes effect; calling with false starts a coroutine that changes nothing.
+	/// </summary>
+	public void ToggleLoading(bool state)
+	{
+		base.StartCoroutine(this._ToggleLoading(state));
+	}
+
+	private IEnumerator _ToggleLoading(bool state)
+	{
+		if (state)
+		{
+			this.canvas.enabled = true;
+			this.raycaster.enabled = true;
+			this.parent.SetActive(true);
+			yield break;
+		}
+		yield break;
+	}
+
+	/// <summary>
+	/// Static and shared across scenes; subscribers must remove themselves so destroyed objects are
+	/// not called.
+	/// </summary>
+	public static Action OnLoadingDisabled;
+
+	public Canvas canvas;
+
+	public GraphicRaycaster raycaster;
+
+	public GameObject parent;
+}

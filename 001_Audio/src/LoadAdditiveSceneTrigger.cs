@@ -1,0 +1,116 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class LoadAdditiveSceneTrigger : MonoBehaviour
+{
+    /// <summary>
+    /// The zone and sector event are published once at start, before any trigger entry.
+    /// </summary>
+    private void Start()
+    {
+        GameplayData_SO.zone = this.zone;
+        if (LoadAdditiveSceneTrigger.NewMapSectorLoaded != null)
+        {
+            LoadAdditiveSceneTrigger.NewMapSectorLoaded(this._sceneName);
+        }
+        // Every Scenes value counts as a sector, so LoadScene unloads only scenes whose names are
+        // outside the enum.
+        this.sectorScenes = Enum.GetValues(typeof(Scenes)) as Scenes[];
+        LoadAdditiveSceneManager.OnSyncSceneUnloaded += this.OnAdditiveSyncScenesUnloaded;
+    }
+
+    /// <summary>
+    /// Only the tagged player triggers loading, and only when the target scene is not already
+    /// loaded.
+    /// </summary>
+    private void OnTriggerEnter(Collider other)
+    {
+        if (!other.tag.Equals("Player"))
+        {
+            return;
+        }
+        if (this.SceneIsLoaded())
+        {
+            return;
+        }
+        if (LoadAdditiveSceneTrigger.NewMapSectorLoaded != null)
+        {
+            LoadAdditiveSceneTrigger.NewMapSectorLoaded(this._sceneName);
+        }
+        // This only marks a load as pending.
+        this.UnLoadPreviousScene();
+    }
+
+    private bool SceneIsLoaded()
+    {
+        return LoadAdditiveSceneManager.GetScene(this._sceneName).isLoaded;
+    }
+
+    private void UnLoadPreviousScene()
+    {
+        this.loadOperationPending = true;
+    }
+
+    private void OnAdditiveSyncScenesUnloaded()
+    {
+        this.loadOperationPending = true;
+    }
+
+    private void LoadScene()
+    {
+        foreach (Scene scene in SceneManager.GetAllScenes())
+        {
+            // Enum.Parse throws for any loaded scene whose name is not a Scenes value.
+            Scenes scene2 = (Scenes)Enum.Parse(typeof(Scenes), scene.name);
+            bool flag = false;
+            bool flag2 = false;
+            if (this._sceneName == scene2)
+            {
+                flag = true;
+                flag2 = true;
+            }
+            else
+            {
+                Scenes[] array = this.sectorScenes;
+                for (int i = 0; i < array.Length; i++)
+                {
+                    if (scene2 == array[i])
+                    {
+                        flag = true;
+                        break;
+                    }
+                }
+            }
+            if (!flag2 && !flag)
+            {
+                LoadAdditiveSceneManager.UnLoadAdditiveSceneSync(scene2);
+            }
+        }
+        // Subscribe before the load so the completion callback is not missed.
+        LoadAdditiveSceneManager.OnSceneLoaded += this.OnAdditiveSyncSceneLoaded;
+        LoadAdditiveSceneManager.LoadAdditiveSceneSync(this._sceneName);
+    }
+
+    /// <summary>
+    /// Makes the new sector the active scene, then unsubscribes so later loads do not repeat this.
+    /// </summary>
+    private void OnAdditiveSyncSceneLoaded(Scenes scene)
+    {
+        Scene scene2 = LoadAdditiveSceneManager.GetScene(scene);
+        SceneManager.SetActiveScene(scene2);
+        LoadAdditiveSceneManager.OnSceneLoaded -= this.OnAdditiveSyncSceneLoaded;
+    }
+
+    public Scenes _sceneName;
+
+    public Zone zone;
+
+    private Scenes[] sectorScenes;
+
+    private bool unLoadOperationsPending;
+
+    private bool loadOperationPending;
+
+    public static Action<Scenes> NewMapSectorLoaded;
+}

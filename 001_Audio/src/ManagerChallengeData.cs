@@ -1,0 +1,92 @@
+/// <summary>
+/// Singleton that holds the challenge lists, one per challenge kind plus a combined list, and
+/// raises an event when a challenge is completed.
+/// </summary>
+public class ManagerChallengeData : ECDS.Singleton<ManagerChallengeData>
+{
+	/// <summary>
+	/// Listeners get the ID of the completed challenge.
+	/// </summary>
+	public System.Action<ChallengeID> ChallengeCompleted; // 0x18
+	public System.Collections.Generic.List<ChallengeInfo_Trial> ChallengeTrialInfoList; // 0x20
+	public System.Collections.Generic.List<ChallengeInfo_Radar> ChallengeRadarInfoList; // 0x28
+	/// <summary>
+	/// Holds the Destruction challenge info even though the field is named Crashable.
+	/// </summary>
+	public System.Collections.Generic.List<ChallengeInfo_Destruction> ChallengeCrashableInfoList; // 0x30
+	/// <summary>
+	/// This field has the same name as the ChallengeInfo type, so inside this class that name can
+	/// mean either the type or the list.
+	/// </summary>
+	public System.Collections.Generic.List<ChallengeInfo> ChallengeInfo; // 0x38
+
+	// RVA: 0x7C7D3C Offset: 0x7C7D3C VA: 0x7C7D3C
+	public void CreateChallengeInfo() { }
+
+	// RVA: 0x7C7F30 Offset: 0x7C7F30 VA: 0x7C7F30 Slot: 4
+	public override void Awake() { }
+
+	// RVA: 0x7C804C Offset: 0x7C804C VA: 0x7C804C
+	private void Start() { }
+
+	// RVA: 0x7C8224 Offset: 0x7C8224 VA: 0x7C8224
+	private void OnSocialLogged() { }
+
+	// RVA: 0x7C7E68 Offset: 0x7C7E68 VA: 0x7C7E68
+	public ChallengeInfo[] GetChallengeListByType(ChallengeType type) { return null; }
+
+	// RVA: 0x7C84E0 Offset: 0x7C84E0 VA: 0x7C84E0
+	public ChallengeInfo GetChallengeByID(ChallengeID challengeID) { return null; }
+
+	// RVA: 0x7C419C Offset: 0x7C419C VA: 0x7C419C
+	public int GetNumOfChallengesCompleted() { return default; }
+
+	// RVA: 0x7C85F0 Offset: 0x7C85F0 VA: 0x7C85F0
+	public void NotifyChallengeCompleted(ChallengeID _challengeID) { }
+
+	// RVA: 0x7C8664 Offset: 0x7C8664 VA: 0x7C8664
+	public static string GetChallengeKey_Original_String(ChallengeID _challengeID) { return null; }
+
+	// RVA: 0x7C8758 Offset: 0x7C8758 VA: 0x7C8758
+	public static ManagerChallengeData.ChallangeKey_Original GetChallengeKey_Original_Enum(ChallengeID _challengeID) { return default; }
+
+	// RVA: 0x7C87F0 Offset: 0x7C87F0 VA: 0x7C87F0
+	public static ManagerChallengeData.ChallangeSceneIndex_Original GetChallengeSceneIndex_Original_Enum(ChallengeID _challengeID) { return default; }
+
+	// RVA: 0x7C8888 Offset: 0x7C8888 VA: 0x7C8888
+	public static string GetChallengeSceneIndex_Original_String(ChallengeID _challengeID) { return null; }
+
+	/// <summary>
+	/// None is 0, so an unset value of this enum reads as None.
+	/// </summary>
+	public enum ChallangeKey_Original
+	{
+		None = 0,
+		Trial = 1,
+		Radar = 2,
+		Crashable = 3,
+	}
+	/// <summary>
+	/// Values do not follow declaration order. Radar is 1 to 4, Crashable is 5 to 8 and Trial is 9
+	/// to 12, so _2Game_Trial_01 is 9, not 1.
+	/// </summary>
+	public enum ChallangeSceneIndex_Original
+	{
+		/// <summary>
+		/// 0 is kept for "no scene", so no challenge scene uses 0.
+		/// </summary>
+		none = 0,
+		_2Game_Trial_01 = 9,
+		_2Game_Trial_02 = 10,
+		_2Game_Trial_03 = 11,
+		_2Game_Trial_04 = 12,
+		_2Game_Radar_01 = 1,
+		_2Game_Radar_02 = 2,
+		_2Game_Radar_03 = 3,
+		_2Game_Radar_04 = 4,
+		_2Game_Crashable_01 = 5,
+		_2Game_Crashable_02 = 6,
+		_2Game_Crashable_03 = 7,
+		_2Game_Crashable_04 = 8,
+	}
+}

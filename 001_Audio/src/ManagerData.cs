@@ -1,0 +1,59 @@
+using ECDS;
+using UnityEngine;
+
+public class ManagerData : Singleton<ManagerData>
+{
+	public TextAsset jsonEconomy;
+
+	private EconomyData economyData;
+
+	public CarsQuery carsQuery;
+
+	public ChallengeQuery challengeQuery;
+
+	public BundleQuery bundleQuery;
+
+	public StoreQuery storeQuery;
+
+	public RewardsQuery rewardsQuery;
+
+	public BlueprintQuery blueprintQuery;
+
+	public override void Awake()
+	{
+		base.Awake();
+		ParseJson();
+		CreateQuerys();
+	}
+
+	public void ParseJson()
+	{
+		if ((bool)jsonEconomy)
+		{
+			economyData = JsonUtility.FromJson<EconomyData>(jsonEconomy.text);
+		}
+		else
+		{
+			Debug.LogError("noloaded");
+		}
+	}
+
+	public void CreateQuerys()
+	{
+		carsQuery = new CarsQuery
+		{
+			carPrices = economyData.CarPrices
+		};
+		challengeQuery = new ChallengeQuery
+		{
+			challenges = economyData.challenges
+		};
+		bundleQuery = new BundleQuery
+		{
+			carBundles = economyData.carBundles
+		};
+		storeQuery = new StoreQuery();
+		rewardsQuery = new RewardsQuery();
+		blueprintQuery = new BlueprintQuery();
+	}
+}

@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+#if UNITY_EDITOR
+using UnityEditor;
+#endif
+using UnityEngine;
+
+public class ManagerLoadOrder : MonoBehaviour
+{
+	private void Awake()
+	{
+		this.OrderScripts();
+	}
+
+	[ContextMenu("OrderScripts")]
+	public void OrderScripts()
+	{
+#if UNITY_EDITOR
+		try
+		{
+			MonoBehaviour[] array = (from script in base.GetComponents<MonoBehaviour>()
+			where !this.executationOrder.Contains(script)
+			select script).ToArray<MonoBehaviour>();
+			foreach (MonoBehaviour item in this.executationOrder)
+			{
+				MonoScript monoScript = MonoScript.FromMonoBehaviour(item);
+				int executionOrder = MonoImporter.GetExecutionOrder(monoScript);
+				MonoImporter.SetExecutionOrder(monoScript, executionOrder - 100);
+			}
+			foreach (MonoBehaviour item2 in array)
+			{
+				MonoScript monoScript2 = MonoScript.FromMonoBehaviour(item2);
+				int executionOrder2 = MonoImporter.GetExecutionOrder(monoScript2);
+				MonoImporter.SetExecutionOrder(monoScript2, executionOrder2 + 100);
+			}
+		}
+		catch (Exception ex)
+		{
+			Debug.LogError("Error trying to sort scripts " + ex.Message);
+		}
+#endif
+	}
+
+	public List<MonoBehaviour> executationOrder;
+}

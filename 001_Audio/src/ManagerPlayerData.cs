@@ -1,0 +1,27 @@
+using ECDS;
+using UnityEngine;
+
+public class ManagerPlayerData : Singleton<ManagerPlayerData>
+{
+	public PlayerInfo profilePlayerInfo = new PlayerInfo();
+
+	public override void Awake()
+	{
+		base.Awake();
+	}
+
+	public PlayerInfo GetDefaultPlayerInfo()
+	{
+		return profilePlayerInfo;
+	}
+
+	public string GetPlayerDistanceFormat()
+	{
+		float playerDistanceDrivenFormatted = profilePlayerInfo.GetPlayerDistanceDrivenFormatted();
+		if (playerDistanceDrivenFormatted > 1f)
+		{
+			return playerDistanceDrivenFormatted.ToString("F3") + " kms";
+		}
+		return (playerDistanceDrivenFormatted * 1000f).ToString("F3") + " mts";
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class Persistent : MonoBehaviour
+{
+    private void Awake()
+    {
+    }
+}

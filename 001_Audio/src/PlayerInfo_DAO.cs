@@ -1,0 +1,420 @@
+using System;
+using BrireVio.Utils;
+using SA.FocusWarTanks;
+using UnityEngine;
+
+/// <summary>
+/// Serializable profile record; most getters read PlayerInfo_Persistent statics while setters write
+/// only this instance's fields.
+/// </summary>
+[Serializable]
+public class PlayerInfo_DAO : DAO
+{
+	[NonSerialized]
+	public Action<int> TotalCurrencyChanged;
+
+	[NonSerialized]
+	public Action<float> TotalDistanceChanged;
+
+	[NonSerialized]
+	public Action<float> DistanceChanged;
+
+	[NonSerialized]
+	public Action<UnitSystem> UnitSystemChanged;
+
+	[NonSerialized]
+	public Action<float> MusicVolumeChange;
+
+	/// <summary>
+	/// Paired _low/_high fields; only the _low halves are ever assigned here.
+	/// </summary>
+	[SerializeField]
+	private float _totalMetersDriven_low;
+
+	[SerializeField]
+	private float _totalMetersDriven_high;
+
+	/// <summary>
+	/// Starts at -1 unless this is the first session, where it starts at 0.
+	/// </summary>
+	[NonSerialized]
+	private float _previousTotalDistance = ((!PlayerInfo_Persistent.firstSession) ? (-1) : 0);
+
+	[NonSerialized]
+	private bool _metersDrivenInited;
+
+	[SerializeField]
+	private int _totalCurrency_low;
+
+	[SerializeField]
+	private int _totalCurrency_high;
+
+	[SerializeField]
+	private CarID _selectedCar;
+
+	[SerializeField]
+	private LocalizationManager.Language _currentLanguage;
+
+	[SerializeField]
+	private float _musicVolume = 1f;
+
+	[SerializeField]
+	private UnitSystem _units;
+
+	[SerializeField]
+	private ControlType _controlType;
+
+	[SerializeField]
+	private AIM_CarInput.DrivingAssistsMode _absMode;
+
+	[SerializeField]
+	private AIM_CarInput.DrivingAssistsMode _tcMode;
+
+	[SerializeField]
+	private AIM_CarInput.DrivingAssistsMode _espMode;
+
+	[SerializeField]
+	private ManagerAnalytics.PhotoMode_Use _photoModeUse;
+
+	[SerializeField]
+	private ManagerAnalytics.Camera_Use _cameraUse;
+
+	[SerializeField]
+	private bool _usedFlyFeature;
+
+	[NonSerialized]
+	private bool _firstSession;
+
+	[SerializeField]
+	private bool _hasRemoveAds;
+
+	[SerializeField]
+	private bool _starterPackConsumed;
+
+	private bool _starterPackDoorShowed;
+
+	private bool _rateUsclicked;
+
+	private bool _rateUsShowed;
+
+	/// <summary>
+	/// -1 is the initial value before any showing has been counted.
+	/// </summary>
+	private int _offerRemoveAdshowed = -1;
+
+	private string _userIDAuthToken = string.Empty;
+
+	/// <summary>
+	/// The setter ignores the value, so assignments through this property have no effect.
+	/// </summary>
+	public float totalMetersDriven
+	{
+		get
+		{
+			return PlayerInfo_Persistent._totalMetersDriven;
+		}
+		set
+		{
+		}
+	}
+
+	/// <summary>
+	/// Writes _totalMetersDriven_low directly and raises no distance event.
+	/// </summary>
+	public float totalMetersDrivenDontCheck
+	{
+		get
+		{
+			return PlayerInfo_Persistent._totalMetersDriven;
+		}
+		set
+		{
+			_totalMetersDriven_low = value;
+		}
+	}
+
+	public int totalCurrency
+	{
+		get
+		{
+			return PlayerInfo_Persistent._totalCurrency;
+		}
+		// Compares against the static value, not the local field, before storing and raising
+		// TotalCurrencyChanged.
+		set
+		{
+			if (PlayerInfo_Persistent._totalCurrency != value)
+			{
+				_totalCurrency_low = value;
+				this.TotalCurrencyChanged?.Invoke(value);
+			}
+		}
+	}
+
+	public CarID selectedCar
+	{
+		get
+		{
+			return PlayerInfo_Persistent._selectedCar;
+		}
+		set
+		{
+			// Picking a different car triggers DataHolderProductsSystem.UpdateUnlocked; repeating
+			// the current car does nothing.
+			if (PlayerInfo_Persistent._selectedCar != value)
+			{
+				_selectedCar = value;
+				DataHolderProductsSystem.UpdateUnlocked();
+			}
+		}
+	}
+
+	public LocalizationManager.Language currentLanguage
+	{
+		get
+		{
+			return PlayerInfo_Persistent._currentLanguage;
+		}
+		set
+		{
+			// Unlike the other setters, this compares against the local field rather than the
+			// static one.
+			if (_currentLanguage != value)
+			{
+				_currentLanguage = value;
+			}
+		}
+	}
+
+	public float musicVolume
+	{
+		get
+		{
+			return PlayerInfo_Persistent._musicVolume;
+		}
+		set
+		{
+			// Writes the static volume directly, so the new value is visible to the getter at
+			// once.
+			if (PlayerInfo_Persistent.musicVolume != value)
+			{
+				PlayerInfo_Persistent._musicVolume = value;
+				this.MusicVolumeChange?.Invoke(value);
+			}
+		}
+	}
+
+	public UnitSystem units
+	{
+		get
+		{
+			return PlayerInfo_Persistent._units;
+		}
+		set
+		{
+			if (PlayerInfo_Persistent._units != value)
+			{
+				_units = value;
+				// The event carries the static value, not the value just assigned to _units.
+				this.UnitSystemChanged?.Invoke(PlayerInfo_Persistent._units);
+			}
+		}
+	}
+
+	public ControlType controlType
+	{
+		get
+		{
+			return PlayerInfo_Persistent._controlType;
+		}
+		set
+		{
+			_controlType = value;
+			// Also pushed to CarController_Persistent so driving input follows the new control
+			// type.
+			CarController_Persistent.CONTROL_TYPE = value;
+		}
+	}
+
+	public AIM_CarInput.DrivingAssistsMode absMode
+	{
+		get
+		{
+			return PlayerInfo_Persistent._absMode;
+		}
+		set
+		{
+			_absMode = value;
+		}
+	}
+
+	public AIM_CarInput.DrivingAssistsMode tcMode
+	{
+		get
+		{
+			return PlayerInfo_Persistent._tcMode;
+		}
+		set
+		{
+			_tcMode = value;
+		}
+	}
+
+	public AIM_CarInput.DrivingAssistsMode espMode
+	{
+		get
+		{
+			return PlayerInfo_Persistent._espMode;
+		}
+		set
+		{
+			_espMode = value;
+		}
+	}
+
+	public ManagerAnalytics.PhotoMode_Use photoModeUse
+	{
+		get
+		{
+			ManagerAnalytics.PhotoMode_Use result;
+			// A default (zero) stored value is replaced by Overview, and that fallback is also
+			// written to the local field.
+			if ((result = PlayerInfo_Persistent._photoModeUse) == default(ManagerAnalytics.PhotoMode_Use))
+			{
+				result = (_photoModeUse = ManagerAnalytics.PhotoMode_Use.Overview);
+			}
+			return result;
+		}
+		set
+		{
+			_photoModeUse = value;
+		}
+	}
+
+	public ManagerAnalytics.Camera_Use cameraUse
+	{
+		get
+		{
+			ManagerAnalytics.Camera_Use result;
+			// A default (zero) stored value falls back to Swipe, and the local field is updated
+			// too.
+			if ((result = PlayerInfo_Persistent._cameraUse) == default(ManagerAnalytics.Camera_Use))
+			{
+				result = (_cameraUse = ManagerAnalytics.Camera_Use.Swipe);
+			}
+			return result;
+		}
+		set
+		{
+			_cameraUse = value;
+		}
+	}
+
+	public bool usedFlyFeature
+	{
+		get
+		{
+			return PlayerInfo_Persistent._usedFlyFeature;
+		}
+		set
+		{
+			_usedFlyFeature = value;
+		}
+	}
+
+	/// <summary>
+	/// Lives only on this instance and is not serialized, so it resets on every load.
+	/// </summary>
+	public bool firstSession
+	{
+		get
+		{
+			return _firstSession;
+		}
+		set
+		{
+			_firstSession = value;
+		}
+	}
+
+	public bool hasRemoveAds
+	{
+		get
+		{
+			return PlayerInfo_Persistent._hasRemoveAds;
+		}
+		set
+		{
+			_hasRemoveAds = value;
+		}
+	}
+
+	public bool starterPackConsumed
+	{
+		get
+		{
+			return PlayerInfo_Persistent._starterPackConsumed;
+		}
+		set
+		{
+			// The purchase notice fires only when the flag turns true from false, never on repeats
+			// or on clearing.
+			if (value != PlayerInfo_Persistent._starterPackConsumed)
+			{
+				_starterPackConsumed = value;
+				if (value)
+				{
+					DataHolderProductsSystem.NotifyStarterPackPurchased();
+				}
+			}
+		}
+	}
+
+	public bool starterPackDoorShowed
+	{
+		get
+		{
+			return PlayerInfo_Persistent._starterPackDoorShowed;
+		}
+		set
+		{
+			_starterPackDoorShowed = value;
+		}
+	}
+
+	public bool rateUsclicked
+	{
+		get
+		{
+			return PlayerInfo_Persistent._rateUsclicked;
+		}
+		set
+		{
+			_rateUsclicked = value;
+		}
+	}
+
+	public bool rateUsShowed
+	{
+		get
+		{
+			return PlayerInfo_Persistent._rateUsShowed;
+		}
+		set
+		{
+			_rateUsShowed = value;
+		}
+	}
+
+	public int offerRemoveAdshowed
+	{
+		get
+		{
+			return PlayerInfo_Persistent._offerRemoveAdshowed;
+		}
+		set
+		{
+			_offerRemoveAdshowed = value;
+		}
+	}
+}

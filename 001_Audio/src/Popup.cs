@@ -1,0 +1,16 @@
+public class Popup: Panel
+{
+	public override void Show(bool doInputTransition = true)
+	{
+		base.Show(doInputTransition);
+		// Every popup shown saves the game first.
+		SaveManager.Instance.Save();
+		AudioController.RequestAudio("Popup");
+	}
+
+	public void CloseButton()
+	{
+		AudioController.RequestAudio("ButtonClick");
+		Hide();
+	}
+}

@@ -1,0 +1,36 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Reloads the game by destroying the listed objects and then reloading Prestart additively.
+/// </summary>
+public class ReloadGame : MonoBehaviour
+{
+    [SerializeField] GameObject[] toDeleteGO;
+
+    public void Awake()
+    {
+        StartCoroutine(LoadPrestart());  
+    }
+
+    IEnumerator LoadPrestart()
+    {
+        foreach (var item in toDeleteGO)
+        {
+            Destroy(item);
+        }
+        Scene mainScene = SceneManager.GetSceneByName("Prestart");
+        // Prestart is unloaded first only if it is already loaded, so the additive load does not
+        // leave two copies.
+        if (mainScene.isLoaded)
+        {
+            yield return SceneManager.UnloadSceneAsync("Prestart");
+        }
+        yield return StartCoroutine(LoadingManager.LoadSceneAsyncCoroutine("Prestart", LoadSceneMode.Additive));
+    }
+
+
+}

@@ -1,0 +1,28 @@
+using System;
+
+[Serializable]
+public class RewardsInfo_DAO : DAO
+{
+	[NonSerialized]
+	public static Action<RewardType> RewardReadyToClaim;
+
+	public int rewardID;
+
+	public RewardType rewardType;
+
+	public bool _readyToClaim;
+
+	/// <summary>
+	/// The setter discards its value; only _readyToClaim changes the state.
+	/// </summary>
+	public bool readyToClaim
+	{
+		get
+		{
+			return _readyToClaim;
+		}
+		set
+		{
+		}
+	}
+}

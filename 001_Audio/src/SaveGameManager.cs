@@ -1,0 +1,539 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+using ECDS;
+using System.IO;
+using System.Collections;
+using System.Runtime.InteropServices;
+
+[Serializable]
+public class DistanceRewardInfo_DAO : RewardsInfo_DAO
+{
+    [SerializeField]
+    private float _distanceLeft;
+
+
+    
+    public float distanceLeft
+    {
+        get { return _distanceLeft; }
+        set { _distanceLeft = value; }
+    }
+}
+[Serializable]
+public class DailyRewardInfo_DAO : RewardsInfo_DAO
+{
+    [NonSerialized]
+    public static Action OnDailyRewardStatusChange;
+
+    [SerializeField]
+    public bool _dailyFirstTime;
+    
+    [SerializeField]
+    public int _day;
+    
+    [SerializeField]
+    public bool _currentDailyReward;
+    
+    [SerializeField]
+    public DailyRewardStatus _dailyRewardStatus;
+    
+    
+    [SerializeField]
+    public DateTime _lastClaimed;
+
+    [SerializeField]
+    public DateTime _claimedDate;
+
+    [SerializeField]
+    public bool _skipTimeCondition;
+
+    public bool startDaily
+    {
+        get { return _dailyFirstTime; }
+        set { _dailyFirstTime = value; }
+
+    }
+
+    public int day
+    {
+        get { return _day; }
+        set { _day = value; }
+    }
+
+    public bool currentDailyReward
+    {
+        get { return _currentDailyReward; }
+        set { _currentDailyReward = value; }
+    }
+    
+    public DailyRewardStatus dailyRewardStatus
+    {
+        get { return _dailyRewardStatus;}
+        set { _dailyRewardStatus = value; }
+    }
+
+    public DateTime claimedDate
+    {
+        get { return _claimedDate;}
+        set { _claimedDate = value; }
+    }
+
+    public DateTime lastClaimed
+    {
+        get { return _lastClaimed;}
+        set { _lastClaimed = value; }
+    }
+
+    public bool skipTimeCondition
+    {
+        get { return _skipTimeCondition;}
+        set { _skipTimeCondition = value; }
+    }
+    
+}
+
+public class ManagerSaveGame : Singleton<ManagerSaveGame>
+{
+    public List<Data_Persistent> persistent_CarInfo = new List<Data_Persistent>();
+    public List<Data_Persistent> persistent_ChallengeInfo = new List<Data_Persistent>();
+    public List<Data_Persistent> persistent_RewardDailyInfo = new List<Data_Persistent>();
+    public List<Data_Persistent> persistent_BlueprintInfo = new List<Data_Persistent>();
+    public Data_Persistent persistent_PlayerInfo = new Data_Persistent();
+    public Data_Persistent persistent_ApplicationData = new Data_Persistent();
+    public Data_Persistent persistent_RewardDistanceInfo = new Data_Persistent();
+    public Data_Persistent persistent_RewardTimeInfo = new Data_Persistent();
+
+
+  
+    [NonSerialized] public Action PreSaveStage = null;
+    public static Action SaveGameSystemReady = null;
+    public static Action Post_SaveGameSystemReady = null;
+    public static bool ShouldSave {get; private set; }
+    [NonSerialized]private WaitForSecondsRealtime preSaveWait = new WaitForSecondsRealtime(.3f);
+    public static string USE_CLOUD_KEY = "SaveCloudEnabled";
+    public bool gameLoaded = false;
+    public static Action GameLoaded;
+
+    public bool useCloud = false;
+    
+    private List<string> errorsLoadingSaveData = new List<string>();
+    private IEnumerator SaveGameRoutine;
+    
+    public override void Awake()
+    {
+        base.Awake();
+        
+        Initialize();
+        ShouldSave = false;
+
+        #if UNITY_EDITOR
+        SaveGameSystemReady();
+        #endif
+    }
+    
+    void Initialize()
+    {
+        persistent_CarInfo.Clear();
+        persistent_ChallengeInfo.Clear();
+        persistent_RewardDailyInfo.Clear();
+        persistent_BlueprintInfo.Clear();
+        persistent_PlayerInfo = new PlayerInfo_DAO();
+        persistent_ApplicationData = new Data_Persistent();
+        persistent_RewardDistanceInfo = new Data_Persistent();
+        persistent_RewardTimeInfo = new Data_Persistent();
+    }
+
+    void OnApplicationQuit()
+    {
+    }
+
+    void OnApplicationFocus(bool focus)
+    {
+#if UNITY_EDITOR
+        if (focus == false) return;
+#endif
+        if (gameLoaded)
+        {
+            SaveGameLastOportunity();
+        }
+    }
+    
+    private void LoadGame()
+    {
+        errorsLoadingSaveData.Clear();
+        gameLoaded = true;
+            
+        LoadGame_GenericInfo<BlueprintInfo_DAO> ();
+        LoadGame_GenericInfo<ChallengeInfo_DAO> ();
+        LoadGame_GenericInfo<CarInfo_DAO> ();
+        LoadGame_GenericInfo<DailyRewardInfo_DAO> ();
+
+        LoadGame_GenericInfo<DistanceRewardInfo_DAO>();
+        LoadGame_GenericInfo<DataStoreInfo_DAO>();
+        LoadGame_GenericInfo<DataStoreInfo_DAO>(new int[] {2, 3, 4, 5, 6});
+
+        
+        LoadGame_GenericInfo<TutorialInfo_DAO>();
+
+        
+
+        
+        if(GameLoaded!= null)
+        {
+            GameLoaded();
+        }
+    }
+    
+
+    public void EnableSaveGameSystem()
+    {
+
+    }
+
+
+    public void SaveGame(bool fromCloud = false)
+    {
+        if (ShouldSave == false)
+        {
+            if (PreSaveStage != null) PreSaveStage();
+            StartCoroutine(SaveGameRoutine = SaveGameIngame(fromCloud));
+        }
+    }
+    
+
+    public void SaveGameToFileFromCloud([Optional]Action actionAfterSave)
+    {
+    }
+    
+    private IEnumerator SaveGameIngame(bool fromCloud = false)
+    {
+        ShouldSave = true;
+         
+        SaveGame_PersistentInfo(persistent_CarInfo, fromCloud);
+        SaveGame_PersistentInfo(persistent_ChallengeInfo, fromCloud);
+        SaveGame_PersistentInfo(persistent_RewardDailyInfo, fromCloud);
+        SaveGame_PersistentInfo(persistent_BlueprintInfo, fromCloud);
+        SaveGame_PersistentInfo(persistent_PlayerInfo, fromCloud);
+        SaveGame_PersistentInfo(persistent_RewardDistanceInfo, fromCloud);
+        SaveGame_PersistentInfo(persistent_RewardTimeInfo, fromCloud);
+        SaveGame_PersistentInfo(Instance.GetPersistent<DataStoreInfo_DAO>(), fromCloud);
+        SaveGame_PersistentInfo(Instance.GetPersistentByID<DataStoreInfo_DAO>(2), fromCloud);
+        SaveGame_PersistentInfo(Instance.GetPersistentByID<DataStoreInfo_DAO>(3), fromCloud);
+        SaveGame_PersistentInfo(Instance.GetPersistentByID<DataStoreInfo_DAO>(4), fromCloud);
+        SaveGame_PersistentInfo(Instance.GetPersistentByID<DataStoreInfo_DAO>(5), fromCloud);
+        SaveGame_PersistentInfo(Instance.GetPersistentByID<DataStoreInfo_DAO>(6), fromCloud);
+
+        SaveGame_PersistentInfo(Instance.GetPersistent<TutorialInfo_DAO>(), fromCloud);
+
+
+        #if UNITY_2018_3_OR_NEWER
+                PlayerPrefs.SetInt("software_0xvF3HZ66BC9x42245b3730896501m9ac./2\\#2GjWCF]whj_7:G+f2xG923x4wtC2G0vx2Uz#2GjWC", useCloud ? 1 : 0);
+                PlayerPrefs.SetInt("hardware_0xc2x?>1_4u24tDsC4f2i2ax74f24l4^#2GjWCo@rv29234b_v23iB428xm3o*cd0}1W}#2GjWC",  useCloud ? 1 : 0);
+        #else
+                ManageCrypto.SaveEncrypted("software_0xv F3HZ66 BC9x42245b3730896501m9ac./2\\#2GjWCF]whj_7:G+f2xG923x4wtC2G0vx2Uz#2GjWC", (useCloud ? 1 : 0).ToString(), true);
+                ManageCrypto.SaveEncrypted("hardware_0xc2x?>1_ 4u24tDsC 4f2i 2ax74 f24l4^#2GjWCo @rv2923 4b_v2 3iB42 8xm3o *cd0} 1W}#2GjWC", (useCloud ? 1 : 0).ToString(), true);
+        #endif
+
+        yield return preSaveWait;         
+        if (PreSaveStage != null) PreSaveStage();
+        
+            
+        
+        yield return null;
+        ShouldSave = false;
+        yield break;
+   
+    }
+
+    private void SaveGameLastOportunity()
+    {
+        SaveGame();
+    }
+    
+
+    public void RegisterError<T>(string optionalString = "")
+    {
+        errorsLoadingSaveData.Add(typeof(T).ToString() + optionalString);
+    }
+
+    public bool IsErrorOnLoading<T>(string optionalString = "")
+    {
+        return errorsLoadingSaveData.Contains(typeof (T).ToString () + optionalString);
+    }
+
+    #region GENERIC_SAVE_METHODS
+    public void Add_PersitentData<T_Data>(T_Data persistentData)
+        where T_Data : Data_Persistent
+    {
+        if (persistentData is ChallengeInfo_DAO)
+        {
+            persistent_ChallengeInfo.Add(persistentData);
+        }
+        else if (persistentData is CarInfo_DAO)
+        {
+            persistent_CarInfo.Add(persistentData);
+        }
+        else if (persistentData is BlueprintInfo_DAO)
+        {
+            persistent_BlueprintInfo.Add(persistentData);
+        }
+        else if (persistentData is DailyRewardInfo_DAO)
+        {
+            persistent_RewardDailyInfo.Add(persistentData);
+        }
+        else if (persistentData is PlayerInfo_DAO)
+        {
+            persistent_PlayerInfo = persistentData as PlayerInfo_DAO;
+        }
+    }
+
+    public T_Data GetPersistent<T_Data>() where T_Data : Data_Persistent
+    {
+        int index;
+        if (typeof (T_Data) == typeof (PlayerInfo_DAO))
+        {
+            return persistent_PlayerInfo as T_Data;
+        }
+        
+        if (typeof (T_Data) == typeof (ApplicationSaveGame_DAO))
+        {
+            return persistent_ApplicationData as T_Data;
+        }
+
+        if (typeof (T_Data) == typeof (DistanceRewardInfo_DAO))
+        {
+            return persistent_RewardDistanceInfo as T_Data;
+        }
+        
+        if (typeof(T_Data) == typeof(RewardsInfo_DAO))
+        {
+            return persistent_RewardTimeInfo as T_Data;
+        }
+        
+        if (typeof (T_Data) == typeof (CarInfo_DAO))
+            index = Instance.persistent_CarInfo.FindIndex(obj => (T_Data) obj != null);
+        else if (typeof (T_Data) == typeof (DailyRewardInfo_DAO))
+            index = Instance.persistent_RewardDailyInfo.FindIndex(obj => (T_Data) obj != null);
+        else if (typeof (T_Data) == typeof (BlueprintInfo_DAO))
+            index = Instance.persistent_BlueprintInfo.FindIndex(obj => (T_Data) obj != null);
+        else
+        {
+            index = Instance.persistent_ChallengeInfo.FindIndex(obj => obj is T_Data);
+        }
+
+        if (index == -1) return (T_Data) default(T_Data);
+        if (typeof (T_Data) == typeof (CarInfo_DAO))
+            return Instance.persistent_CarInfo[index] as T_Data;
+
+        if (typeof (T_Data) == typeof (DailyRewardInfo_DAO))
+            return Instance.persistent_RewardDailyInfo[index] as T_Data;
+
+        if (typeof (T_Data) == typeof (BlueprintInfo_DAO))
+            return Instance.persistent_BlueprintInfo[index] as T_Data;
+        else
+        {
+           return Instance.persistent_ChallengeInfo[index] as T_Data;
+        }
+
+
+    }
+
+    public T_Data GetPersistentByID<T_Data>(int iD) where T_Data : Data_Persistent
+    {
+        if (typeof (T_Data) == typeof (ApplicationSaveGame_DAO))
+        {
+            return persistent_ApplicationData as T_Data;
+        }
+
+        if (typeof (T_Data) == typeof (DistanceRewardInfo_DAO))
+        {
+            return persistent_RewardDistanceInfo as T_Data;
+        }
+
+        int index;
+        if (typeof (T_Data) == typeof (CarInfo_DAO))
+            index = persistent_CarInfo.FindIndex(obj => obj.GetID () == iD);
+        else if (typeof (T_Data) == typeof (DailyRewardInfo_DAO))
+            index = persistent_RewardDailyInfo.FindIndex(obj => obj.GetID () == iD);
+        else
+            index = persistent_BlueprintInfo.FindIndex(obj => obj.GetID () == iD);
+
+        if (index == -1) return (T_Data) default(T_Data);
+        if (typeof (T_Data) == typeof (CarInfo_DAO))
+            return persistent_CarInfo[index] as T_Data;
+
+        if (typeof (T_Data) == typeof (DailyRewardInfo_DAO))
+            return persistent_RewardDailyInfo[index] as T_Data;
+
+        return persistent_BlueprintInfo[index] as T_Data;
+    }
+
+    private void LoadGame_GenericInfo<T_Data>()
+        where T_Data : Data_Persistent, new()
+    {
+        T_Data newData = new T_Data();
+
+        if(typeof(T_Data) == typeof(PlayerInfo_DAO))
+        {
+            persistent_PlayerInfo = newData;
+        }
+        if (typeof (T_Data) == typeof (ApplicationSaveGame_DAO))
+        {
+            persistent_ApplicationData = newData;
+        }
+        if (typeof(T_Data) == typeof(RewardsInfo_DAO))
+        {
+            persistent_RewardTimeInfo = newData;
+        }
+
+        if (typeof(T_Data) == typeof (DistanceRewardInfo_DAO))
+        {
+            persistent_RewardDistanceInfo = new DistanceRewardInfo_DAO();
+        }
+        
+
+    }
+    
+    private void LoadGame_GenericInfo<T_Data>(int[] ids)
+        where T_Data : Data_Persistent, new()
+    {
+        for (int i = 0; i < ids.Length; i++)
+        {
+            T_Data newData = new T_Data();
+        }
+    }
+
+    private void SaveGame_PersistentInfo(Data_Persistent persistent_Info, bool fromCloud = false)
+    {
+        if (persistent_Info == null) return;
+
+        byte[] persi
+            = persistent_Info.GetRawDataByteArray();
+
+        StreamWriter _streawriterCloudInfo = null;
+        if (fromCloud)
+        {
+
+#if UNITY_2018_3_OR_NEWER
+            string path = Application.persistentDataPath + "/" + persistent_Info.SavefileName;
+            _streawriterCloudInfo = new StreamWriter(path, false);
+#else
+            string path = Application.persistentDataPath + "/" + persistent_Info.SavefileName;
+            _streawriterCloudInfo = new StreamWriter(path, false);
+#endif
+
+            _streawriterCloudInfo.Write(Convert.ToBase64String(persi));
+            _streawriterCloudInfo.Close();
+        }
+        else
+        {
+
+#if UNITY_2018_3_OR_NEWER
+            string path = Application.persistentDataPath + "/" + persistent_Info.SavefileName;
+
+            StreamWriter _stream = new StreamWriter(path);
+
+            var key = ManageCrypto.CreateXmlKey();
+            ManageCrypto.AddKey(key);
+
+            var encryptedToStore = ManageCrypto.EncryptToStore(Convert.ToBase64String(persi), key);
+
+            _stream.Write(encryptedToStore);
+            _stream.Close();
+
+
+#else
+            ManageCrypto.SaveEncrypted(persistent_Info.SavefileName, Convert.ToBase64String(persi));
+#endif
+        }
+    }
+
+    private void SaveGame_PersistentInfo(List<Data_Persistent> persistent_Infos, bool fromCloud = false)
+    {
+        if (persistent_Infos == null || persistent_Infos.Count == 0) return;
+
+        StreamWriter _streawriterCloudInfo = null;
+        StreamWriter _stream = null;
+#if UNITY_2018_3_OR_NEWER
+        string path;
+#endif
+        if (fromCloud)
+        {
+#if UNITY_2018_3_OR_NEWER
+            path = Application.persistentDataPath + "/" + persistent_Infos[0].SavefileName;
+            _streawriterCloudInfo = new StreamWriter(path, false);
+#else
+            string path = Application.persistentDataPath + "/" + persistent_Infos[0].SavefileName;
+            ManageCrypto.SaveEncrypted(persistent_Infos[0].SavefileName, persistent_Infos[0].GetByteArrayEncrypted (true), true);
+#endif            
+        }
+        else
+        {
+#if UNITY_2018_3_OR_NEWER
+            path = Application.persistentDataPath + "/" + persistent_Infos[0].SavefileName;
+            _stream = new StreamWriter(path);
+#else
+            ManageCrypto.SaveEncrypted(persistent_Infos[0].SavefileName, persistent_Infos[0].GetByteArrayEncrypted (false));
+#endif
+        }
+        
+        for (int i = 0; i < persistent_Infos.Count; i ++)
+        {
+            Data_Persistent curPersistent = persistent_Infos[i];
+            byte[] persi = curPersistent.GetRawDataByteArray();
+            
+            if (fromCloud)
+            {
+                _streawriterCloudInfo.WriteLine(Convert.ToBase64String(persi));
+            }
+            else
+            {
+                _stream.WriteLine(Convert.ToBase64String(persi));
+            }
+        }
+        
+        if (fromCloud)
+        {
+            _streawriterCloudInfo.Close();
+        }
+        else
+        {
+            _stream.Close();            
+        }
+    }
+    #endregion
+    
+
+
+    #region  UNITY EDITOR - TEST ONLY
+    public PlayerInfo_DAO GetPlayerInfoDaoFromByteArray(byte[] byteArray)
+    {
+        Initialize();
+        System.IO.MemoryStream _stream = new System.IO.MemoryStream(byteArray);
+        persistent_CarInfo.Add(new CarInfo_DAO());
+        persistent_CarInfo[0].RecreateKeyFromByte(_stream);
+        persistent_CarInfo[0].RecreateValuesFromByte(_stream);
+
+        CarInfo_DAO auxCArInfo = (CarInfo_DAO) persistent_CarInfo[0];
+        auxCArInfo.skinRepairDurability = 25;
+        MemoryStream memoryStreamCar = new MemoryStream();
+        BinaryWriter binaryWriterCar = new BinaryWriter(memoryStreamCar);
+        auxCArInfo.AddKeyToByte(binaryWriterCar);
+        auxCArInfo.AddValuesToByte(binaryWriterCar);
+        Initialize();
+        _stream = memoryStreamCar;
+        _stream.Position = 0;
+        persistent_CarInfo.Add(new CarInfo_DAO());
+        persistent_CarInfo[0].RecreateKeyFromByte(_stream);
+        persistent_CarInfo[0].RecreateValuesFromByte(_stream);
+
+        persistent_PlayerInfo = new PlayerInfo_DAO();
+        persistent_PlayerInfo.RecreateValuesFromByte(_stream);
+
+        PlayerInfo_DAO
+         returnPlayer = ((PlayerInfo_DAO) persistent_PlayerInfo);
+        return returnPlayer;
+    }
+    #endregion
+}

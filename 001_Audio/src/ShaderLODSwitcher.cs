@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.Rendering;
+
+public class ShaderLODSwitcher : MonoBehaviour
+{
+	/// <summary>
+	/// Values are shader LOD numbers; higher ones allow costlier shader passes.
+	/// </summary>
+	public enum ShaderLODLevel{ 
+		Low = 100,
+		Medium = 200,
+		High = 400,
+		Ultra = 600
+	};
+
+	public ShaderLODLevel lod;
+
+	private void Start()
+	{
+	}
+
+	private void OnValidate()
+	{
+	}
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ShowCarCoordinates : MonoBehaviour {
+
+    private Text mText;
+    private AIM_CarInput _carInput;
+
+    // Use this for initialization
+    void Awake()
+    {
+        mText = this.GetComponentInChildren<Text>();
+        
+    }
+
+    public void OnEnable()
+    {
+        // Takes the current input first, since the event only reports later changes.
+        CarInputChange(AIM_CarInputWrapper.Instance.carInput);
+        AIM_CarInputWrapper.OnInputChanges += CarInputChange;
+    }
+    
+    public void OnDisable()
+    {
+        // Unsubscribes so the static event keeps no reference to a disabled object.
+        AIM_CarInputWrapper.OnInputChanges -= CarInputChange;
+    }
+
+    public void CarInputChange(AIM_CarInput carinput)
+    {
+        _carInput = carinput;
+    }
+    
+    
+    // Update is called once per frame
+    void Update () {
+        
+        // Null until an input is set, so the label keeps its last text.
+        if (_carInput == null) return;
+
+        // The format string is applied to each component, so x of 12.5 shows as 0012.50.
+        if (mText != null) mText.text = _carInput.transform.position.ToString("0000.00 000000.00");
+    }
+}

@@ -1,0 +1,86 @@
+using System.Collections;
+using DG.Tweening;
+using ECDS;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Awake also reads a Canvas and a GraphicRaycaster from this object; both must be present or
+/// OnEnable throws.
+/// </summary>
+[RequireComponent(typeof(CanvasGroup))]
+public abstract class Toast : MonoBehaviour
+{
+    /// <summary>
+    /// Seconds before the toast hides itself; 2 means it hides about 2 seconds after Show.
+    /// </summary>
+    [HideInInspector] public int timeToHide = 2;
+
+    private GameScreenHandler screenHandler;
+    private Canvas canvas;
+    private GraphicRaycaster raycaster;
+    
+    private void Awake()
+    {
+        canvas = GetComponent<Canvas>();
+        raycaster = GetComponent<GraphicRaycaster>();
+    }
+
+    protected virtual void OnEnable()
+    {
+        Panel.PanelShowed += OnPanelShowed;
+
+        // The toast starts invisible and untouchable on enable, and Show turns both on again.
+        canvas.enabled = false;
+        raycaster.enabled = false; 
+    }
+
+    public virtual void OnDisable()
+    {
+        StopAllCoroutines();
+        Panel.PanelShowed -= OnPanelShowed;
+
+        canvas.enabled = false;
+        raycaster.enabled = false;
+    }
+
+    public virtual void Show()
+    {
+        this.gameObject.SetActive(true);
+        canvas.enabled = true;
+        raycaster.enabled = true;
+        OnHUDShow();
+        // Hide Toast after timeToHide seconds
+        StopAllCoroutines();
+        StartCoroutine(AutoHideCoroutine());
+    }
+
+    public void Hide()
+    {
+        // Deactivating runs OnDisable, which also stops the hide coroutine.
+        this.gameObject.SetActive(false);
+        canvas.enabled = false;
+        raycaster.enabled = false;
+
+        OnHUDHide();
+    }
+
+    private IEnumerator AutoHideCoroutine()
+    {
+        yield return new WaitForSeconds(timeToHide);
+        Hide();
+    }
+
+    public bool HUDIsShowed()
+    {
+        return gameObject.activeInHierarchy;
+    }
+
+    private void OnPanelShowed(Panel panel, bool show)
+    {
+    }
+
+    protected abstract void OnHUDShow();
+    protected abstract void OnHUDHide();
+
+}

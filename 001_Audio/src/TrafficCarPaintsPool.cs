@@ -1,0 +1,39 @@
+using System;
+using UnityEngine;
+
+public class TrafficCarPaintsPool : MonoBehaviour
+{
+	/// <summary>
+	/// Only BERLINA and BAN have palettes here. Other types, or an empty palette, return null,
+	/// which callers must handle.
+	/// </summary>
+	public Material GetRandomTrafficCarPaint(TrafficCarType car)
+	{
+		Material[] array = new Material[0];
+		if (car == TrafficCarType.BERLINA)
+		{
+			array = this.berlinaCarMaterials;
+		}
+		else if (car == TrafficCarType.BAN)
+		{
+			array = this.banCarMaterials;
+		}
+		if (array.Length == 0)
+		{
+			return null;
+		}
+		return array[UnityEngine.Random.Range(0, array.Length)];
+	}
+
+	public Material[] berlinaCarMaterials;
+
+	public Material[] banCarMaterials;
+
+	public Material[] suvCarMaterials;
+
+	public Material[] pickupCarMaterials;
+
+	public Material[] truckCarMaterials;
+
+	public Material[] busCarMaterials;
+}

@@ -1,0 +1,372 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// Buy button for either a single car or a whole car pack, chosen by type; UpdateInfo must run
+/// before Click so both infos are set.
+/// </summary>
+public class UIBundleBuyButton : MonoBehaviour
+{
+    /// <summary>
+    /// Both infos are stored whatever the type, because the success callback reads the bundle ID
+    /// even when a single car is bought.
+    /// </summary>
+    public void UpdateInfo(CarBundle _bunldeInfo, CarInfo _carInfo)
+    {
+        this.bundlesInfo = _bunldeInfo;
+        this.carInfo = _carInfo;
+        if (this.type == UIBundleBuyButton.BundleBuyButtonType.buyBundle)
+        {
+            this.priceLabel.text = this.bundlesInfo.priceText;
+            return;
+        }
+        this.priceLabel.text = this.carInfo.priceText;
+    }
+
+    public void Click()
+    {
+        if (this.type == UIBundleBuyButton.BundleBuyButtonType.buyBundle)
+        {
+            this.ClickBuyBundle();
+            return;
+        }
+        this.ClickBuyCar();
+    }
+
+    public void ClickBuyBundle()
+    {
+        // Walks every PlayerCurrency value by index, so unlockCosts must have at least one entry
+        // per currency, in enum order, or the indexing throws.
+        int enumCountPlayerCurrency = Enum.GetNames(typeof(PlayerCurrency)).Length;
+        for (int i = 0; i < enumCountPlayerCurrency; i++)
+        {
+            // Any single currency falling short aborts the whole purchase silently; nothing is
+            // spent from any currency on this path.
+            if ((float)this.carInfo.unlockCosts[i] > UserProfile.Instance.GetCurrencyCount((PlayerCurrency)i))
+            {
+                return;
+            }
+        }
+        // The pack is granted through the entitlement flag rather than by spending the checked
+        // amounts.
+        UserProfile.Instance.SaveRemoveIAPBool(EntitlementID.CarBundle.ToString());
+        this.BuySuccessfullCallback();
+    }
+
+    public void ClickBuyCar()
+    {
+        // Only the first cost entry is used for a single car and compared against Money; an equal
+        // balance is enough to buy.
+        if (UserProfile.Instance.Money < (float)this.carInfo.unlockCosts[0])
+        {
+            return;
+        }
+        UserProfile.Instance.SpendMoney((float)this.carInfo.unlockCosts[0]);
+        this.BuySuccessfullCallback();
+    }
+
+    private void BuySuccessfullCallback()
+    {
+        FBAnalyticsManager.LogCreditCostsSpent();
+        // Requires bundlesInfo to be non-null, so UpdateInfo must have been given a bundle even
+        // for the buyCar button.
+        AppEventsManager.Instance.NotifyEvent(AppEventID.ev_bundle_buy, this.bundlesInfo.bundleID.ToString());
+    }
+
+    private void BuyCancelledCallback(int amount)
+    {
+    }
+
+    public UIBundleBuyButton.BundleBuyButtonType type;
+
+    private CarBundle bundlesInfo;
+
+    private CarInfo carInfo;
+
+    public Text priceLabel;
+
+    public enum BundleBuyButtonType
+    {
+        buyCar,
+        buyBundle
+    }
+}
+
+/// <summary>
+/// Screen where the player picks a car from a scrolling list and unlocks it or its pack.
+/// </summary>
+public class UIBundleScreen : Panel
+{
+    public void SetCurrentBundle(BundleID _bundleID)
+    {
+        this.currentBundleID = _bundleID;
+        // The passed bundle ID is stored, but the info is always loaded for the Italy bundle.
+        this.currentCarBundle = CarBundlesManager.bundles[BundleID.Italy];
+        // Uses currentCarID, so SetCurrentCar must assign it before calling this method.
+        this.btnPackOnly.UpdateInfo(this.currentCarBundle, CarManager.Instance.GetCarInfo(this.currentCarID));
+        this.btnUnlockPack.UpdateInfo(this.currentCarBundle, CarManager.Instance.GetCarInfo(this.currentCarID));
+        // Owning the pack entitlement, the general pack offer or a premium subscription all count
+        // as owning the pack; the selected button index then differs (0 when owned, 1 otherwise).
+        if (UserProfile.Instance.IsIapBought(EntitlementID.CarBundle) || UserProfile.Instance.careerState.generalCarBundleOffer || SubscriptionManager.IsPremium(false))
+        {
+            this.packUnlocked.SetActive(true);
+            this.ClickSelectCar(0);
+            return;
+        }
+        this.packUnlocked.SetActive(false);
+        this.ClickSelectCar(1);
+    }
+
+    public void SetCurrentCar(CarID _carID)
+    {
+        this.currentCarID = _carID;
+        // The scroll list is rebuilt first so currentSelectedCar can match the new car before the
+        // bundle and buttons are set.
+        this.InitLogic();
+        this.SetCurrentBundle(BundleID.Italy);
+        this.ClickSelectBundle(0);
+    }
+
+    public void SelectBundleAndCar()
+    {
+        CarInfo _tmpCarInfo = null;
+        if (SubscriptionManager.IsPremium(false))
+        {
+            // Premium players get the pack entitlement written here, so the ownership check below
+            // sees it as bought.
+            UserProfile.Instance.SaveRemoveIAPBool(EntitlementID.CarBundle.ToString());
+        }
+        bool _tmpCommonCarBought = UserProfile.Instance.IsIapBought(EntitlementID.CarBundle) || UserProfile.Instance.careerState.generalCarBundleOffer || SubscriptionManager.IsPremium(false);
+        // A car in the Italy pack is accepted only when the pack is owned; blocked cars, an empty
+        // selection or missing info fall back to the default car below.
+        if (this.currentSelectedCar!=null &&  (this.currentSelectedCar.info!=null && (!this.currentSelectedCar.info.blocked && (this.currentSelectedCar.info.bundleId != BundleID.Italy || this.currentSelectedCar.info.bundleId == BundleID.Italy && _tmpCommonCarBought))))
+        {
+            this.currentCarID = this.currentSelectedCar.info.carID;
+        }
+        else
+        {
+            this.currentCarID = CarID.Lambo104;
+        }
+        _tmpCarInfo = CarManager.Instance.GetCarInfo(this.currentCarID);
+        // Both branches select the same car; the unlock state does not change what is selected.
+        if (_tmpCarInfo != null && !UserProfile.Instance.IsCarUnlocked(_tmpCarInfo.modelCategory))
+        {
+            CarID currentCar;
+            currentCar = this.currentCarID;
+            UserProfile.Instance.SelectCar(currentCar);
+        }
+        else
+        {
+            UserProfile.Instance.SelectCar(this.currentCarID);
+        }
+        UIManager.Instance.PushPanel(UIManager.Instance.uiGarageSelectionPanel);
+    }
+
+    public void InitLogic()
+    {
+        this.InstantiateScrollElements();
+    }
+
+    protected override void Awake()
+    {
+        base.Awake();
+    }
+
+    /// <summary>
+    /// Fills a fixed pool of 6 list items from the unlockable cars; the prefab is enabled only
+    /// while cloning so the clones start active.
+    /// </summary>
+    private void InstantiateScrollElements()
+    {
+        this.scrollItemPrefab.gameObject.SetActive(true);
+        if (this.carsPool == null)
+        {
+            this.carsPool = new CarStatus[6];
+        }
+        List<CarStatus> carsStatus = MarketManager.Instance.unlockableCars;
+        for (int i = 0; i < this.carsPool.Length; i++)
+        {
+            // Stops at the first empty slot; the list must still hold at least 6 entries or the
+            // index throws, and on this early return the prefab stays active and the list is not
+            // marked as built.
+            if (carsStatus[i] == null)
+            {
+                return;
+            }
+            // Pooled items are reused on later calls, so only text, info and lock state are
+            // refreshed.
+            if (this.carsPool[i] == null)
+            {
+                this.carsPool[i] = Instantiate<GameObject>(this.scrollItemPrefab.gameObject, this.scrollItemPrefab.transform.parent).GetComponent<BundleScrollItem>();
+            }
+            BundleScrollItem scrollItem = this.carsPool[i].gameObject.GetComponent<BundleScrollItem>();
+            scrollItem.textMesh.text = carsStatus[i].info.friendlyName;
+            scrollItem.carInfo = carsStatus[i].info;
+            if (carsStatus[i].stateCar == CarState.comingSoon)
+            {
+                // Coming-soon cars hide their name behind the locked label.
+                scrollItem.textMesh.text = "LOCKED";
+                scrollItem.lockedImg.gameObject.SetActive(true);
+            }
+            else
+            {
+                scrollItem.buttonImg.gameObject.SetActive(true);
+                scrollItem.lockedImg.gameObject.SetActive(false);
+            }
+            scrollItem.gameObject.SetActive(true);
+            // Remembers the list entry of the current car so SelectBundleAndCar can validate it.
+            if (carsStatus[i].info.carID == this.currentCarID)
+            {
+                this.currentSelectedCar = carsStatus[i];
+            }
+        }
+        this.scrollItemPrefab.gameObject.SetActive(false);
+        this.scrollIsInited = true;
+    }
+
+    public override void Show(bool doInputTransition = true)
+    {
+        if (this.bundleCamera!=null)
+            bundleCamera.gameObject.SetActive(true);
+        
+        if (!this.scrollIsInited)
+        {
+            this.InstantiateScrollElements();
+        }
+        // Listeners are muted only around the fade so it raises no UI callbacks.
+        UIManager.Instance.muteAllListeners = true;
+        UIManager.Instance.uiMainMenu.FadeTransition();
+        UIManager.Instance.muteAllListeners = false;
+        UIManager.Instance.inHangar = true;
+        GameManager.firstLoad = true;
+        // With no unlocks left, the click-visibility handler is turned on and unsubscribed from
+        // track unlock selection.
+        if (UserProfile.Instance.userZooms.availableUnlocks < 1)
+        {
+            TextMeshProEventsDispatcher.VisibilityOnClick(true);
+            TrackManager.OnTrackSelectedForUnlock -= TextMeshProEventsDispatcher.VisibilityOnClick;
+        }
+        SceneContainer onStartupsceneContainer = GameObject.FindObjectOfType<SceneContainer>();
+        if (onStartupsceneContainer != null)
+        {
+            onStartupsceneContainer.Generate3DScene(this._3DSceneName, false);
+        }
+        base.Show(doInputTransition);
+        // Runs after base.Show so the screen is visible while the 3D scene finishes loading.
+        base.StartCoroutine(this.ShowRoutine());
+    }
+
+    private IEnumerator ShowRoutine()
+    {
+        SceneContainer container = GameObject.FindObjectOfType<SceneContainer>();
+        if (container != null)
+        {
+            this.currentActiveCams.Clear();
+            List<Camera> cams = new List<Camera>();
+            // Collects screen-layer cameras other than the main one; they are switched off once
+            // the scene has loaded.
+            foreach (Camera cam in UnityEngine.Object.FindObjectsOfType(typeof(Camera)) as Camera[])
+            {
+                if (!(cam == Camera.main) && this.IsInLayerMask(cam.gameObject.layer, this.screenManager.ScreensLayer))
+                {
+                    cams.Add(cam);
+                }
+            }
+            bool allSceneIsLoaded = container.IsSceneGenerated(true);
+            // Polls once per frame until the scene reports fully generated.
+            while (!allSceneIsLoaded)
+            {
+                allSceneIsLoaded = container.IsSceneGenerated(true);
+                yield return null;
+            }
+            if (this.dimmerMenu != null)
+            {
+                if (!SelectionManager.controllerInputActive)
+                {
+                    this.dimmerMenu.AddListener(null, true, -87, false);
+                }
+                else if (this.isFadingOutByClick == null)
+                {
+                    this.isFadingOutByClick = this.dimmerMenu.AddListener(null, true, -87, false);
+                }
+                this.ClickSelectCar(this.currentButtonSelected);
+            }
+            // dimmerMenu is used here without the null check done just above, so it must be
+            // assigned.
+            this.dimmerMenu.IsCameraNeeded = true;
+            this.dimmerMenu.NeedCamera(false);
+            foreach (Camera camera in cams)
+            {
+                if (camera.gameObject != null)
+                {
+                    camera.gameObject.SetActive(false);
+                }
+            }
+            yield return null;
+            this._3DSceneIsLoaded = true;
+        }
+        yield break;
+    }
+
+    public override void Hide()
+    {
+        // Progress is saved on hide unless the screen is still initializing.
+        if (!this.initializing)
+        {
+            UserProfile.Instance.SaveDB();
+        }
+        ScreenManager.RegisterDimmerMenuCallbackEvent(null);
+        if (this.bundleCamera!=null)
+        this.bundleCamera.gameObject.SetActive(false);
+        UIManager.Instance.muteAllListeners = false;
+        base.Hide();
+        SelectionManager.Instance.MuteLayerForControllerInputs(SelectionManager.Instance.panelLayerMask);
+    }
+
+    protected override void Start()
+    {
+        base.Start();
+    }
+
+    public bool IsInLayerMask(int layer, LayerMask layermask)
+    {
+        // True when the layer bit is already set in the mask, e.g. layer 5 with mask 0b100000
+        // gives 32 | 32 == 32.
+        return layermask == (layermask | 1 << layer);
+    }
+
+    public Scenes _3DSceneName;
+
+    private List<Camera> currentActiveCams = new List<Camera>();
+
+    private bool _3DSceneIsLoaded;
+
+    private CarBundle currentCarBundle;
+
+    private BundleID currentBundleID;
+
+    private CarID currentCarID;
+
+    private int currentButtonSelected;
+
+    private CarStatus[] carsPool;
+
+    private CarStatus currentSelectedCar;
+
+    private Vector3 carPoolPosition;
+
+    private Transform carPosition;
+
+    public BundleCarButton[] bundleButtons;
+    public BundleScrollItem scrollItemPrefab;
+    public UIBundleBuyButton btnUnlockPack;
+    public UIBundleBuyButton btnUnlockCar;
+    public UIBundleBuyButton btnPackOnly;
+    public GameObject packUnlocked;
+    private bool scrollIsInited;
+    public Camera bundleCamera;
+}

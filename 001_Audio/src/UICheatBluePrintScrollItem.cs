@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Debug row showing a car's id and how many blueprints it has.
+/// </summary>
+public class UICheatBluePrintScrollItem : MonoBehaviour {
+    private CarInfo _carInfo = null;
+    public Text carIDText;
+    public Image sprite;
+    public Text totalBluePrintsText;
+
+    public void UpdateInfo_CarInfo(CarInfo mCarInfo) {
+        _carInfo = mCarInfo;
+        UpdateInfo();
+    }
+
+    void UpdateInfo() {
+        carIDText.text = _carInfo.data.id.ToString();
+        // Shown count is the unlock total minus what remains; 10 needed with 3 remaining shows 7.
+        totalBluePrintsText.text = (_carInfo.GetEnoughBluePrintsToUnlock()-_carInfo.data.remainingPartsToUnlock).ToString();
+    }
+
+    public void AddBluePrint(int amount) {
+        // Always removes one remaining part, regardless of the amount passed.
+        _carInfo.data.remainingPartsToUnlock--;
+        UpdateInfo();
+    }
+}

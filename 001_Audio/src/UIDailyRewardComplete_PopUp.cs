@@ -1,0 +1,38 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+using Audio;
+
+/// <summary>
+/// Popup that shows a won currency amount or car after a daily reward claim.
+/// </summary>
+public class UIDailyRewardComplete_PopUp : MonoBehaviour
+{
+    public Image sp_car;
+    public Image sp_currency;
+    public Text lb_currency;
+    public ManagerAudio.UI_AudioEvent ui_sound;
+    private int currencyReward;
+    private CarID carIDReward;
+    private bool rewardsIsCar;
+    public void InitPopUP(int currency, CarID carID)
+    {
+    }
+
+    /// <summary>
+    /// Visibility is driven purely by the GameObject's active state.
+    /// </summary>
+    public void ShowPopUP()
+    {
+        gameObject.SetActive(true);
+    }
+
+    public void HidePopUP()
+    {
+        gameObject.SetActive(false);
+    }
+
+    public void RewardsSuccessPopUP_OkButton()
+    {
+    }
+}

@@ -1,0 +1,207 @@
+using UnityEngine;
+using UnityEngine.UI;
+ 
+/// <summary>
+/// Results panel shown after a challenge; one Show* method fills it depending on the challenge
+/// kind.
+/// </summary>
+public class UIPostChallenge : Panel
+{
+	public GameObject completedGroup;
+	public GameObject uncmopletedGroup;
+
+	public GameObject destructResults;
+	public GameObject trialResults;
+	public GameObject radarResults;
+
+	public Image spCar;
+	public Image spCar_background;
+	public GameObject spCarUnlocked;
+
+    public Text lbCurrency;
+
+    [Header("Destruct results")]
+    public Text lbCrono_trial;
+
+    [Header("Radar results")]
+    public Text lbResult;
+    public Image spBox;
+
+    public Sprite completed_sprite;
+	public Sprite unCompleted_sprite;
+
+    [Header("Crash results")]
+    public Text lbTotalValue;
+	public UIRadarResult radarResultPrefab;
+
+	CarID _unlockedCarID = CarID.NONE;
+
+	const int _currency = 150;
+
+	/// <summary>
+	/// Groups are cleared before the base show so no result block from a previous challenge is
+	/// visible.
+	/// </summary>
+	public override void Show(bool doInputTransition = true)
+	{
+        ResetChallenge();
+        base.Show(doInputTransition);		
+	}
+
+    public void ResetChallenge()
+    {
+        spCarUnlocked.SetActive(false);
+
+        completedGroup.SetActive(false);
+        uncmopletedGroup.SetActive(false);
+
+        destructResults.SetActive(false);
+        trialResults.SetActive(false);
+        radarResults.SetActive(false);
+    }
+
+    void PreShowResults()
+    {
+        ShowCurency();
+    }
+
+    public void ShowTrialResult(float totalTime, bool alreadyCompleted)
+    {
+        PreShowResults();
+
+        _unlockedCarID = Challenge.GetChallengeCarID(Challenge_BH.CurrentChallenge.id);
+
+        // Strictly less than the limit counts as completed; equal time fails.
+        bool completed = totalTime < Challenge_BH.CurrentChallenge.totalTime;
+
+        completedGroup.SetActive(completed);
+        uncmopletedGroup.SetActive(!completed);
+
+        destructResults.SetActive(true);
+
+        lbCrono_trial.text = Utils.GetFormattedTime(totalTime, 1, true);
+
+        // Credits and the unlock card are granted only on the first completion, so replays give
+        // nothing extra.
+        if(completed && !alreadyCompleted)
+        {
+            // Adds 150 to the earned-credits counter; the spendable currency is only added when
+            // the car is claimed.
+            AchievementManager.TotalCredits_Earn += _currency;
+            ShowUnlockCar();
+        }    
+	}
+
+    public void ShowCrashableResult(float totalCrash, float minTotalCrash, bool completed, bool alreadyCompleted)
+    {
+        PreShowResults();
+
+        _unlockedCarID = Challenge.GetChallengeCarID(Challenge_BH.CurrentChallenge.id);    
+
+        // Only one group is switched on here; the other stays off because Show resets both.
+        if (completed)
+            completedGroup.SetActive(true);
+        else
+            uncmopletedGroup.SetActive(true);
+
+        destructResults.SetActive(true);
+
+        lbTotalValue.text = totalCrash.ToString();
+
+        if (completed && !alreadyCompleted)
+        {
+            AchievementManager.TotalCredits_Earn += _currency;
+            ShowUnlockCar();
+        }  
+    }
+
+	/// <summary>
+	/// Completion needs the summed speed to reach the challenge minimum; equal counts as completed.
+	/// </summary>
+	public void ShowRadarResult(float totalVelocity, float[] velocities)
+    {
+        _unlockedCarID = Challenge.GetChallengeCarID(Challenge_BH.CurrentChallenge.id);
+
+        bool completed = totalVelocity >= Challenge_BH.CurrentChallenge.minTotalRadarSpeed;
+		   
+		if(completed)
+        {
+			lbResult.text = Localization.instance.GetText("CHALLENGE_SM_COMPLETED");
+			spBox.sprite = completed_sprite;
+		}
+		else
+        {
+			lbResult.text = Localization.instance.GetText("CHALLENGE_RADAR_FAILED");
+			spBox.sprite = unCompleted_sprite;
+        }
+	
+		radarResults.SetActive(true);
+	}
+
+    /// <summary>
+    /// Speeds are added in array order, one row each, under the radar results group; an empty array
+    /// adds no rows.
+    /// </summary>
+    void InstantiateRadarList(float[] velocities)
+    {
+        foreach (float speed in velocities)
+        {
+            var instance = Instantiate(radarResultPrefab);
+            // Scale is reset after reparenting so the row keeps its prefab size inside the group.
+            instance.transform.SetParent(radarResults.transform);
+            instance.transform.localScale = Vector3.one;
+            instance.Init("RADAR", speed);
+        }
+    }
+
+    void ShowCurency()
+    {
+        lbCurrency.text = '+' + _currency.ToString();
+    }
+
+    /// <summary>
+    /// Assumes _unlockedCarID was set by a Show* call; with CarID.NONE the lookup has no car to
+    /// show.
+    /// </summary>
+    void ShowUnlockCar()
+    {
+		CarInfo _carInfo = BlueprintsManager.GetCarInfoByID(_unlockedCarID);
+
+		var spCars = _carInfo.GetCarSprites();
+		spCar.sprite = spCars.default_sprite;
+		spCar.SetNativeSize();
+
+		spCar_background.color = Challenge.GetColorupByID(_carInfo.data.id);
+
+		spCarUnlocked.SetActive(true);
+    }
+
+    public void CarUnlockedClicked()
+    {      
+        OpenCarHUD(true);
+
+        PlayerPrefsManager.NewCarUnlocked = true;
+
+        // The car unlocks, gets selected and pays 150 currency only once all its challenges are
+        // done.
+        if (Challenge.AllCarChallengeCompleted(_unlockedCarID))
+        {
+            BlueprintsManager.UnlockCarInfo(_unlockedCarID);
+            Game.instance.gameMenuManager.uiCarSelector.SelectCarWithID(_unlockedCarID);
+            AchievementManager.Currency += _currency;
+
+            //activar la camiseta del coche desbloqueado
+            AchievementManager.UnlockQuestsTShirt((int)_unlockedCarID);
+        }
+    }
+
+    public void StartClick()
+	{
+        // Clears the new-car flag so it only lasts until the player leaves this panel.
+        if (PlayerPrefsManager.NewCarUnlocked)
+            PlayerPrefsManager.NewCarUnlocked = false;
+
+		OpenCarHUD();
+		Hide();
+	}
+}

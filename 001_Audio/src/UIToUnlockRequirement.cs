@@ -1,0 +1,122 @@
+using System;
+using BrireVio.Events;
+using BrireVio.UI;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// One row of an unlock checklist: its checkbox shows whether a distance or blueprint requirement
+/// is met.
+/// </summary>
+public class UIToUnlockRequirement : MonoBehaviour
+{
+	public Image spCheckbox;
+
+	public Image spBlueprint;
+
+	public Text lbRequirement;
+
+	public GameObject fbParent;
+
+	public Sprite spCheckboxPass;
+
+	public Sprite spCheckboxUnpass;
+
+	private CarInfo carInfo;
+
+	private RequirementType requirement;
+
+	private void OnEnable()
+	{
+		// Each refresh method ignores events of the other kind, because both test the requirement
+		// type.
+		Subscriptions.GarageUpdated.Subscribe(new Action(this.UpdateUIByDistance));
+		Subscriptions.CarUnlocked.Subscribe(new Action(this.UpdateUIByBlueprints));
+		BlueprintsScreen.CarMapUpdated += this.UpdateUIByBlueprints;
+		Subscriptions.LanguageChanged.Subscribe(new Action(this.OnLocalized));
+	}
+
+	private void OnDisable()
+	{
+		Subscriptions.GarageUpdated.Unsubscribe(new Action(this.UpdateUIByDistance));
+		Subscriptions.CarUnlocked.Unsubscribe(new Action(this.UpdateUIByBlueprints));
+		BlueprintsScreen.CarMapUpdated -= this.UpdateUIByBlueprints;
+		Subscriptions.LanguageChanged.Unsubscribe(new Action(this.OnLocalized));
+	}
+
+	public void Init(CarInfo carInfo, RequirementType type)
+	{
+		this.carInfo = carInfo;
+		this.requirement = type;
+		this.lbRequirement.text = this.requirement.ToLocalizedString3(carInfo);
+		if (this.spBlueprint != null)
+		{
+			this.spBlueprint.enabled = (this.requirement == RequirementType.BlueprintsGarage);
+		}
+		// Both refreshes run, but only the one matching the requirement type changes anything.
+		this.UpdateUIByDistance();
+		this.UpdateUIByBlueprints();
+	}
+
+	private void UpdateUIByDistance()
+	{
+		if (this.carInfo != null && this.spCheckbox != null && this.fbParent != null && this.requirement.IsDistanceBased())
+		{
+			bool active = !PlayerPersistentData.IsCarUnlocked(this.carInfo.id);
+			this.fbParent.SetActive(active);
+			if (PlayerPersistentData.IsCarUnlocked(this.carInfo.id))
+			{
+				this.spCheckbox.sprite = this.spCheckboxPass;
+			}
+			else
+			{
+				// Passes when max distance times gymMultiplier reaches distanceUnlock; for example
+				// 400 x 2.5 = 1000 meets a requirement of 1000.
+				this.spCheckbox.sprite = (PlayerPersistentData.GetCarMaxDistance(this.carInfo.id, 1) * this.carInfo.gymMultiplier >= this.carInfo.distanceUnlock) ? this.spCheckboxPass : this.spCheckboxUnpass;
+			}
+		}
+	}
+
+	private void UpdateUIByBlueprints()
+	{
+		if (this.carInfo != null && this.spCheckbox != null && this.fbParent != null && this.requirement.IsBlueprintsBased())
+		{
+			bool flag = !PlayerPersistentData.IsCarUnlocked(this.carInfo.id);
+			this.fbParent.SetActive(flag);
+			if (PlayerPersistentData.IsCarUnlocked(this.carInfo.id))
+			{
+				this.spCheckbox.sprite = this.spCheckboxPass;
+			}
+			else if (flag)
+			{
+				// Blueprint count is read from PlayerPrefs keyed by car name, with 0 when absent.
+				int @int = PlayerPrefs.GetInt("Blueprints_" + this.carInfo.name, 0);
+				int blueprintsToUnlock = this.carInfo.blueprintsToUnlock;
+				RequirementType requirementType = this.requirement;
+				if (requirementType != RequirementType.BlueprintsGarage)
+				{
+					if (requirementType == RequirementType.BlueprintsTournament)
+					{
+						this.spCheckbox.sprite = ((@int >= blueprintsToUnlock) ? this.spCheckboxPass : this.spCheckboxUnpass);
+					}
+				}
+				else
+				{
+					// Garage blueprints are compared against BlueprintsCollected rather than
+					// blueprintsToUnlock.
+					this.spCheckbox.sprite = ((@int >= BlueprintsScreen.BlueprintsCollected(this.carInfo.car)) ? this.spCheckboxPass : this.spCheckboxUnpass);
+				}
+			}
+			// Secret cars always hide the row, after the visibility set above.
+			if (this.carInfo.rarity == Rarity.Secret)
+			{
+				this.fbParent.SetActive(false);
+			}
+		}
+	}
+
+	private void OnLocalized()
+	{
+		this.lbRequirement.text = this.requirement.ToLocalizedString3(this.carInfo);
+	}
+}

@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIUnitSystemHut : MonoBehaviour
+{
+	public Text lbUnit;
+	public static Action UnitsChanged;
+	private void Awake()
+	{
+		// The label follows the stored unit system; any value other than Machine shows "Human".
+		this.lbUnit.text = (PlayerPersistentData.GetUnitSystem() == BrireVio.Utils.UnitSystem.Machine) ? "Machine" : "Human";
+	}
+
+	public void ChangeUnitSystem()
+	{
+		// The setting is toggled first, so the label and listeners see the new value.
+		PlayerPersistentData.ChangeUnitSystem();
+		this.lbUnit.text = (PlayerPersistentData.GetUnitSystem() == BrireVio.Utils.UnitSystem.Machine) ? "Machine" : "Human";
+		if (UnitsChanged != null)
+		{
+			UnitsChanged();
+		}
+	}
+}

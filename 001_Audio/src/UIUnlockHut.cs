@@ -1,0 +1,82 @@
+using System;
+using BrireVio.Events;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIUnlockHut : MonoBehaviour
+{
+    public Image spCar;
+
+    public UIToUnlockRequirement[] requirements;
+
+    public Image spPromo;
+
+    private CarID carID;
+
+    /// <summary>
+    /// Refreshes the unlock card: requirement rows when no video promo is available, or the promo
+    /// badge when one is.
+    /// </summary>
+    public void UpdateUI()
+    {
+        CarInfo carInfo = DataBase.GetInfo(this.carID);
+        bool active = !DataBase.IsCarVideoPromoAvailable(this.carID) && !PlayerPersistentData.IsCarUnlocked(this.carID);
+        UIToUnlockRequirement[] array = this.requirements;
+        for (int i = 0; i < array.Length; i++)
+        {
+            UIToUnlockRequirement uIToUnlockRequirement = array[i];
+            uIToUnlockRequirement.gameObject.SetActive(active);
+        }
+        bool active2 = DataBase.IsCarVideoPromoAvailable(this.carID) && !PlayerPersistentData.IsCarUnlocked(this.carID);
+        Image component = this.spCar.GetComponent<Image>();
+        RectTransform rectTransform = component.rectTransform;
+        rectTransform.sizeDelta = new Vector2((float)carInfo.iconVideoOffset, 0f);
+        rectTransform.localPosition = Vector3.zero;
+        component.material = carInfo.locked;
+        this.spPromo.enabled = active2;
+        // The main distance row uses the slot after the additional ones, capped at index 3;
+        // requirements needs at least min(3, n)+1 entries.
+        int num = Mathf.Min(3, carInfo.additionalReqs.Length);
+        // The altitude form applies only when distanceAlt is positive and distanceUnlock does not
+        // exceed skyHeight.
+        if (carInfo.distanceAlt > 0 && carInfo.distanceUnlock <= commons.skyHeight)
+        {
+            this.requirements[num].Init(carInfo, RequirementType.DistanceToAlt);
+        }
+        else
+        {
+            this.requirements[num].Init(carInfo, RequirementType.Distance);
+        }
+        // Indexes requirements by j without the cap, so more than three additional requirements
+        // would overlap the main row or run past the array.
+        for (int j = 0; j < carInfo.additionalReqs.Length; j++)
+        {
+            if (carInfo.additionalReqs[j] == RequirementType.Distance && carInfo.distanceAlt > 0 && carInfo.distanceUnlock <= commons.skyHeight)
+            {
+                this.requirements[j].Init(carInfo, RequirementType.DistanceToAlt);
+            }
+            else
+            {
+                this.requirements[j].Init(carInfo, carInfo.additionalReqs[j]);
+            }
+        }
+    }
+
+    public void ViewCarInGarage()
+    {
+        Actions.UnlockableCarHudClick();
+        Dialog fromPool = Dialog.GetFromPool("To_view_this_bike_you_must_go_to_the_garage", new Action[]
+        {
+            delegate
+            {
+                // The confirm action always opens Katana, whatever carID this card holds.
+                Actions.ChangeAndShowBike(CarID.Katana);
+            },
+            delegate
+			{
+                Actions.BackFromDialog();
+            }
+        });
+        UIManager.Instance.OpenDialog(fromPool);
+    }
+}
