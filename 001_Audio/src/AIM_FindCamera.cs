@@ -1,4 +1,3 @@
-using ECDS;
 using UnityEngine;
 
 /// <summary>

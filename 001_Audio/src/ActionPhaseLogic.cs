@@ -1,8 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Audio;
-using ECDS;
+using Audio.ManagerAudio;
 using UnityEngine;
 
 /// <summary>

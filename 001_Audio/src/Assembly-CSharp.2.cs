@@ -224,25 +224,6 @@ public class DaylyReward_Option
 }
 
 /// <summary>
-/// Values are distinct powers of two, so features combine as a bit mask; a new feature must take
-/// the next free bit, not the next integer. For example, FPS | Log is 513.
-/// </summary>
-public enum DebugFeatures : int
-{
-	FPS = 1,
-	Ads = 2,
-	Analytics = 4,
-	Coordinates = 8,
-	DayNight = 16,
-	Coches = 32,
-	Daily = 64,
-	Firebase = 128,
-	PerformanceProfiles = 256,
-	Log = 512,
-	DebugAds = 1024,
-}
-
-/// <summary>
 /// Field names match the keys of the economy data source, so renaming a field stops it from being
 /// filled on deserialization.
 /// </summary>

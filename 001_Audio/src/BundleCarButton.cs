@@ -1,5 +1,4 @@
 using DG.Tweening;
-using ECDS;
 using ECDS.Bundle.Prize;
 using ECDS.Bundle.UI;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using ECDS;
 using ECDS.Bundle.Prize;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -7,30 +8,56 @@ public class CarsQuery
 {
 	public CarPrice[] carPrices;
 
+	public CarsQuery(CarPricesIF[] carPricesIF)
+	{
+		carPrices = carPricesIF.Select((CarPricesIF carPriceIF) =>
+		{
+			CarPrice carPrice = new CarPrice
+			{
+				car_id = (CarID)Enum.Parse(typeof(CarID), carPriceIF.car_id),
+				challenge_list = string.IsNullOrEmpty(carPriceIF.challenge) ? new ChallengeID[0] : carPriceIF.challenge.Split(',').Select((string id) => (ChallengeID)Enum.Parse(typeof(ChallengeID), id.Trim())).ToArray(),
+				isActive = carPriceIF.is_active,
+				setToOwned = carPriceIF.is_owned,
+				garageOrder = carPriceIF.garage_order,
+				requirements = new List<Requirement[]>()
+			};
+			foreach (string unlock in new string[] { carPriceIF.unlock_1, carPriceIF.unlock_2 })
+			{
+				if (!string.IsNullOrEmpty(unlock))
+				{
+					AddRequierement(unlock, carPrice, carPriceIF);
+				}
+			}
+			return carPrice;
+		}).ToArray();
+	}
+
 	private void AddRequierement(string coma_separated_string, CarPrice carPrice, CarPricesIF carPriceIF)
 	{
 		string[] array = coma_separated_string.Split(',');
-		CarRequierement[] array2 = new CarRequierement[array.Length];
+		Requirement[] array2 = new Requirement[array.Length];
 		for (int i = 0; i < array.Length; i++)
 		{
-			CarRequierement carRequierement = new CarRequierement();
+			Requirement carRequierement = new Requirement();
 			if (!string.IsNullOrEmpty(array[i]))
 			{
-				carRequierement.requierementID = (CarRequierementID)int.Parse(array[i].Trim());
+				carRequierement.requirementType = (RequirementType)int.Parse(array[i].Trim());
+				carRequierement.carID = carPrice.car_id;
+				carRequierement.valueToFinish = (carRequierement.requirementType == RequirementType.currency) ? carPriceIF.currency : ((carRequierement.requirementType == RequirementType.distance) ? carPriceIF.meters : ((carRequierement.requirementType == RequirementType.blueprints) ? carPriceIF.blueprint : 0));
 				array2[i] = carRequierement;
 			}
 		}
-		carPrice.carRequierement = array2;
+		carPrice.requirements.Add(array2);
 	}
 
 	public CarID[] GetCarPricesIDs()
 	{
 		return (from carID in carPrices
-			select carID.carID).ToArray();
+			select carID.car_id).ToArray();
 	}
 
 	public int[] GetIDs_Int()
 	{
-		return carPrices.Select((CarPrice carPrice) => (int)carPrice.carID).ToArray();
+		return carPrices.Select((CarPrice carPrice) => (int)carPrice.car_id).ToArray();
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using WELDALOR;
 using UnityEngine;
 using UnityEngine.UI;
 

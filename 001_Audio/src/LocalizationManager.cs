@@ -5,7 +5,7 @@ using UnityEngine;
 /// Subclasses supply the system language; Awake applies it at once, so localizationData must be
 /// assigned before the singleton wakes.
 /// </summary>
-public abstract class LocalizationManager : WELDALOR.Singleton<LocalizationManager>
+public abstract class LocalizationManager : Singleton<LocalizationManager>
 {
     public delegate void OnLocalizeCallback();
 

@@ -7,7 +7,7 @@ using UnityEngine.Purchasing;
 /// Singleton that sends gameplay, ad and purchase events to analytics and keeps the user profile
 /// properties sent with them.
 /// </summary>
-public class ManagerAnalytics : ECDS.Singleton<ManagerAnalytics>
+public class ManagerAnalytics : Singleton<ManagerAnalytics>
 {
     /// <summary>
     /// Each user is classed as valid country, invalid country or testing.

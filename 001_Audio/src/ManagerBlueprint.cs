@@ -4,7 +4,7 @@ using System;
 /// Singleton that holds the player's blueprints and also exposes the older-format store through
 /// BluePrintsOriginal.
 /// </summary>
-public class ManagerBlueprint : WELDALOR.Singleton<ManagerBlueprint>
+public class ManagerBlueprint : Singleton<ManagerBlueprint>
 {
 	/// <summary>
 	/// Raised by LaunchNewBlueprintEvent with the ID of the blueprint just gained.

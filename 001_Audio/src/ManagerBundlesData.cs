@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using WELDALOR;
 
 public class ManagerBundlesData : Singleton<ManagerBundlesData>
 {

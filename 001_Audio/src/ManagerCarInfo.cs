@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class ManagerCarInfo : WELDALOR.Singleton<ManagerCarInfo>
+public class ManagerCarInfo : Singleton<ManagerCarInfo>
 {
 	public override void Awake()
 	{

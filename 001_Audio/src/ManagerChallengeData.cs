@@ -2,7 +2,7 @@
 /// Singleton that holds the challenge lists, one per challenge kind plus a combined list, and
 /// raises an event when a challenge is completed.
 /// </summary>
-public class ManagerChallengeData : ECDS.Singleton<ManagerChallengeData>
+public class ManagerChallengeData : Singleton<ManagerChallengeData>
 {
 	/// <summary>
 	/// Listeners get the ID of the completed challenge.

@@ -1,4 +1,3 @@
-using ECDS;
 using UnityEngine;
 
 public class ManagerData : Singleton<ManagerData>
@@ -40,18 +39,9 @@ public class ManagerData : Singleton<ManagerData>
 
 	public void CreateQuerys()
 	{
-		carsQuery = new CarsQuery
-		{
-			carPrices = economyData.CarPrices
-		};
-		challengeQuery = new ChallengeQuery
-		{
-			challenges = economyData.challenges
-		};
-		bundleQuery = new BundleQuery
-		{
-			carBundles = economyData.carBundles
-		};
+		carsQuery = new CarsQuery(economyData.car_prices);
+		challengeQuery = new ChallengeQuery(economyData.challenges);
+		bundleQuery = new BundleQuery(economyData.car_bundles);
 		storeQuery = new StoreQuery();
 		rewardsQuery = new RewardsQuery();
 		blueprintQuery = new BlueprintQuery();

@@ -13,7 +13,7 @@ public enum DebugFeatures
     FPSChecker = 1 << 5
 }
 
-public class ManagerDebug : WELDALOR.Singleton<ManagerDebug>
+public class ManagerDebug : Singleton<ManagerDebug>
 {
     public BuildCreatorProperties so;
 

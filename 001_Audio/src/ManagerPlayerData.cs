@@ -1,4 +1,3 @@
-using ECDS;
 using UnityEngine;
 
 public class ManagerPlayerData : Singleton<ManagerPlayerData>

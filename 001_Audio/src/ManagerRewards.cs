@@ -1,5 +1,4 @@
 using System;
-using WELDALOR;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

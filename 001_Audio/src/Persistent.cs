@@ -5,5 +5,6 @@ public class Persistent : MonoBehaviour
 {
     private void Awake()
     {
+        DontDestroyOnLoad(gameObject);
     }
 }

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// Photo-mode camera, one per scene through SceneSingleton.
 /// </summary>
 [Il2CppDummyDll.TokenAttribute(Token = "0x200011F")]
-public class PhotoModeCamLogic : WELDALOR.SceneSingleton<PhotoModeCamLogic>
+public class PhotoModeCamLogic : SceneSingleton<PhotoModeCamLogic>
 {
 	[Il2CppDummyDll.TokenAttribute(Token = "0x4000787")]
 	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x18")]

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using ECDS;
 using UnityEngine;
 
 public class RemoteConfig : Singleton<RemoteConfig>

@@ -1,4 +1,4 @@
-using Audio;
+using Audio.ManagerAudio;
 using UnityEngine;
 
 /// <summary>

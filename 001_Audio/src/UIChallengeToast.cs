@@ -9,7 +9,7 @@ using TMPro;
 /// as the "not shown" flag for Show, Hide and ClickEntryButton.
 /// </summary>
 [RequireComponent(typeof(Canvas), typeof(CanvasGroup), typeof(GraphicRaycaster))]
-public class UIChallengeToast: ECDS.SceneSingleton<UIChallengeToast>
+public class UIChallengeToast: SceneSingleton<UIChallengeToast>
 {
 	public Text lbTrial;
 

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Audio;
+using Audio.ManagerAudio;
 using TMPro;
 
 public class UIDailyReward : Panel

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Audio;
+using Audio.ManagerAudio;
 using TMPro;
 
 /// <summary>

@@ -1,5 +1,5 @@
 using System;
-using Audio;
+using Audio.ManagerAudio;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,5 +1,4 @@
 using System;
-using WELDALOR;
 using Il2CppDummyDll;
 using UnityEngine;
 

@@ -1,0 +1,22 @@
+// The start scene (Scenes.LV_00Start, build index 0) as its scene file would hold it: the
+// persistent object with the game's manager singletons and their serialized fields, and the
+// loader that moves on to the next scene. Fields are set while the object is inactive, so each
+// Awake sees them, as when Unity loads a scene.
+using UnityEngine;
+
+public static class StartScene
+{
+    public static GameObject Create()
+    {
+        GameObject managers = new GameObject("Managers");
+        managers.SetActive(false);
+        managers.AddComponent<Persistent>();
+        managers.SetActive(true);
+
+        GameObject loader = new GameObject("SceneLoader");
+        loader.SetActive(false);
+        loader.AddComponent<SceneLoader>().scene = Scenes.LV_01Main;
+        loader.SetActive(true);
+        return managers;
+    }
+}

@@ -1,0 +1,70 @@
+// Stand-in for the engine's audio types (AudioSource, AudioClip, AudioMixer, AudioMixerGroup): plain holders of the play state and values, no sound.
+using System.Collections.Generic;
+using UnityEngine.Audio;
+
+namespace UnityEngine
+{
+    public sealed class AudioClip : Object { }
+
+    public class AudioSource : Behaviour
+    {
+        private bool playing, paused;
+
+        public AudioClip clip { get; set; }
+        public AudioMixerGroup outputAudioMixerGroup { get; set; }
+        public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
+        public bool loop { get; set; }
+        public bool mute { get; set; }
+        public float time { get; set; }
+        public float maxDistance { get; set; } = 500f;
+        public bool bypassEffects { get; set; }
+        public bool bypassListenerEffects { get; set; }
+        public bool bypassReverbZones { get; set; }
+
+        // Nothing ends a clip here: a source plays from Play until Stop or Pause.
+        public bool isPlaying => playing && !paused && isActiveAndEnabled;
+
+        public void Play()
+        {
+            if (!isActiveAndEnabled)
+            {
+                Debug.LogWarning("Can not play a disabled audio source");
+                return;
+            }
+            playing = true;
+            paused = false;
+            time = 0f;
+        }
+
+        public void Stop()
+        {
+            playing = paused = false;
+            time = 0f;
+        }
+
+        public void Pause() => paused = playing;
+
+        public void UnPause() => paused = false;
+
+        public void PlayOneShot(AudioClip clip) { }
+    }
+}
+
+namespace UnityEngine.Audio
+{
+    public class AudioMixer : Object
+    {
+        private readonly Dictionary<string, float> values = new Dictionary<string, float>();
+
+        public bool SetFloat(string name, float value)
+        {
+            values[name] = value;
+            return true;
+        }
+
+        public bool GetFloat(string name, out float value) => values.TryGetValue(name, out value);
+    }
+
+    public class AudioMixerGroup : Object { }
+}

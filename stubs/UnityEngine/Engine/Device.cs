@@ -1,0 +1,82 @@
+// Stand-in for the engine's device and platform types (Input, Touch, Screen, SystemInfo, Cursor, AndroidJavaClass/Object, Logger): values the host sets, plain defaults otherwise; no Java here.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum KeyCode { None = 0, Escape = 27 }
+
+    public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+
+    public struct Touch
+    {
+        public TouchPhase phase { get; set; }
+    }
+
+    public static class Input
+    {
+        private static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+        private static readonly Dictionary<KeyCode, int> keyDownFrames = new Dictionary<KeyCode, int>();
+
+        public static Touch[] touches { get; set; } = new Touch[0];
+        public static Vector3 mousePosition { get; set; }
+
+        public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float value) ? value : 0f;
+
+        public static bool GetKeyDown(KeyCode key) => keyDownFrames.TryGetValue(key, out int frame) && Time.frameCount - frame >= 0 && Time.frameCount - frame <= 1;
+
+        public static void ResetInputAxes()
+        {
+            axes.Clear();
+            keyDownFrames.Clear();
+            touches = new Touch[0];
+        }
+
+        // The host's side: an axis value held until changed; a key pressed between frames is down during the next frame.
+        public static void SetAxis(string axisName, float value) => axes[axisName] = value;
+        public static void PressKey(KeyCode key) => keyDownFrames[key] = Time.frameCount;
+    }
+
+    public struct Resolution
+    {
+        public int width { get; set; }
+        public int height { get; set; }
+    }
+
+    public static class Screen
+    {
+        public static int width { get; set; } = 1920;
+        public static int height { get; set; } = 1080;
+        public static Resolution currentResolution => new Resolution { width = width, height = height };
+    }
+
+    public static class SystemInfo
+    {
+        public static int graphicsMemorySize { get; set; } = 2048;
+        public static int systemMemorySize { get; set; } = 4096;
+        public static int processorFrequency { get; set; } = 2000;
+        public static string graphicsDeviceName { get; set; } = "Null Device";
+    }
+
+    public enum CursorLockMode { None = 0, Locked = 1, Confined = 2 }
+
+    public static class Cursor
+    {
+        public static CursorLockMode lockState { get; set; }
+        public static bool visible { get; set; } = true;
+    }
+
+    public class AndroidJavaObject
+    {
+        public AndroidJavaObject(string className, params object[] args) { }
+        public T Call<T>(string methodName, params object[] args) => default;
+        public T Get<T>(string fieldName) => default;
+        public T GetStatic<T>(string fieldName) => default;
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className) { }
+    }
+
+    public class Logger { }
+}

@@ -1,0 +1,155 @@
+// Stand-in for the engine's physics types (bodies, colliders, wheel colliders, joints, collisions, layers): plain holders, no simulation; the host or a test delivers collisions by calling the messages.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+
+    [Flags]
+    public enum RigidbodyConstraints
+    {
+        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezePosition = 14,
+        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112, FreezeAll = 126
+    }
+
+    public class Rigidbody : Component
+    {
+        private Vector3 force, torque;
+
+        public Vector3 velocity { get; set; }
+        public Vector3 angularVelocity { get; set; }
+        public Vector3 centerOfMass { get; set; }
+        public bool freezeRotation { get; set; }
+        public float drag { get; set; }
+        public float angularDrag { get; set; } = 0.05f;
+        public RigidbodyConstraints constraints { get; set; }
+        public bool isKinematic { get; set; }
+        public float mass { get; set; } = 1f;
+
+        // No simulation step consumes forces: they add up, as force units, until the host reads them.
+        private Vector3 AsForce(Vector3 f, ForceMode mode)
+        {
+            float step = Time.fixedDeltaTime > 0f ? Time.fixedDeltaTime : 0.02f;
+            switch (mode)
+            {
+                case ForceMode.Acceleration: return f * mass;
+                case ForceMode.Impulse: return f / step;
+                case ForceMode.VelocityChange: return f * mass / step;
+                default: return f;
+            }
+        }
+
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => this.force += AsForce(force, mode);
+        public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) => AddForce(transform.TransformDirection(force), mode);
+        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) => this.torque += AsForce(torque, mode);
+        public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force) => AddTorque(transform.TransformDirection(torque), mode);
+        public Vector3 GetAccumulatedForce() => force;
+        public Vector3 GetAccumulatedTorque() => torque;
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
+        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
+    }
+
+    public class CapsuleCollider : Collider
+    {
+        public float radius { get; set; } = 0.5f;
+        public float height { get; set; } = 2f;
+    }
+
+    [Serializable]
+    public struct JointSpring
+    {
+        public float spring;
+        public float damper;
+        public float targetPosition;
+    }
+
+    public struct WheelHit
+    {
+        public Collider collider { get; set; }
+        public Vector3 point { get; set; }
+        public float force { get; set; }
+    }
+
+    public class WheelCollider : Collider
+    {
+        public float radius { get; set; } = 0.5f;
+        public float suspensionDistance { get; set; } = 0.3f;
+        public JointSpring suspensionSpring { get; set; } = new JointSpring { spring = 35000f, damper = 4500f, targetPosition = 0.5f };
+        public float motorTorque { get; set; }
+        public float brakeTorque { get; set; }
+        public float steerAngle { get; set; }
+
+        public void ConfigureVehicleSubsteps(float speedThreshold, int stepsBelowThreshold, int stepsAboveThreshold) { }
+
+        // Never touching ground, the wheel hangs at full suspension extension, turned by the steer angle.
+        public void GetWorldPose(out Vector3 pos, out Quaternion quat)
+        {
+            pos = transform.position - transform.up * suspensionDistance;
+            quat = transform.rotation * Quaternion.Euler(0f, steerAngle, 0f);
+        }
+
+        public bool GetGroundHit(out WheelHit hit)
+        {
+            hit = default;
+            return false;
+        }
+    }
+
+    public class Joint : Component { }
+
+    public class ConfigurableJoint : Joint { }
+
+    public struct ContactPoint
+    {
+        public Vector3 point { get; set; }
+        public Vector3 normal { get; set; }
+    }
+
+    public class Collision
+    {
+        private GameObject other;
+
+        public Collider collider { get; set; }
+        public Vector3 relativeVelocity { get; set; }
+        public ContactPoint[] contacts { get; set; } = new ContactPoint[0];
+        public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
+        public GameObject gameObject
+        {
+            get => other ?? (rigidbody != null ? rigidbody.gameObject : collider?.gameObject);
+            set => other = value;
+        }
+        public Transform transform => gameObject?.transform;
+    }
+
+    public struct LayerMask
+    {
+        // Unity's built-in layers; any other name the game asks for gets the next free user layer (8..31).
+        private static readonly Dictionary<string, int> layers = new Dictionary<string, int>
+        {
+            ["Default"] = 0, ["TransparentFX"] = 1, ["Ignore Raycast"] = 2, ["Water"] = 4, ["UI"] = 5
+        };
+        private static int nextUserLayer = 8;
+
+        public int value { get; set; }
+
+        public static implicit operator int(LayerMask mask) => mask.value;
+        public static implicit operator LayerMask(int intVal) => new LayerMask { value = intVal };
+
+        public static int NameToLayer(string layerName)
+        {
+            if (string.IsNullOrEmpty(layerName)) return -1;
+            if (!layers.TryGetValue(layerName, out int layer))
+            {
+                if (nextUserLayer > 31) return -1;
+                layers[layerName] = layer = nextUserLayer++;
+            }
+            return layer;
+        }
+    }
+}

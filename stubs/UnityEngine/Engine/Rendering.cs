@@ -1,0 +1,307 @@
+// Stand-in for the engine's rendering types (renderers, materials, shaders, textures, cameras, lights, render and quality settings, screen capture): plain holders, nothing is drawn.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }
+    public enum ShadowQuality { Disable = 0, HardOnly = 1, All = 2 }
+    public enum ShadowResolution { Low = 0, Medium = 1, High = 2, VeryHigh = 3 }
+    public enum ShadowmaskMode { Shadowmask = 0, DistanceShadowmask = 1 }
+    public enum ShadowProjection { CloseFit = 0, StableFit = 1 }
+    public enum AnisotropicFiltering { Disable = 0, Enable = 1, ForceEnable = 2 }
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
+
+    public class Shader : Object
+    {
+        private static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
+        private static readonly Dictionary<int, object> globals = new Dictionary<int, object>();
+
+        public static int globalMaximumLOD { get; set; } = int.MaxValue;
+
+        public static int PropertyToID(string name)
+        {
+            if (!ids.TryGetValue(name, out int id)) ids[name] = id = ids.Count + 1;
+            return id;
+        }
+
+        public static void SetGlobalFloat(int nameID, float value) => globals[nameID] = value;
+        public static void SetGlobalFloat(string name, float value) => SetGlobalFloat(PropertyToID(name), value);
+        public static void SetGlobalColor(int nameID, Color value) => globals[nameID] = value;
+        public static void SetGlobalVector(int nameID, Vector4 value) => globals[nameID] = value;
+        public static void SetGlobalTexture(int nameID, Texture value) => globals[nameID] = value;
+        public static float GetGlobalFloat(int nameID) => globals.TryGetValue(nameID, out object v) && v is float f ? f : 0f;
+        public static Color GetGlobalColor(int nameID) => globals.TryGetValue(nameID, out object v) && v is Color c ? c : default;
+        public static Vector4 GetGlobalVector(int nameID) => globals.TryGetValue(nameID, out object v) ? v is Color c ? c : v is Vector4 x ? x : default : default;
+    }
+
+    public class Material : Object
+    {
+        private readonly Dictionary<string, object> values;
+
+        public Material(Shader shader) => values = new Dictionary<string, object>();
+
+        public Material(Material source)
+        {
+            name = source.name;
+            values = new Dictionary<string, object>(source.values);
+        }
+
+        private Material() : this((Shader)null) { }
+
+        public void SetFloat(string name, float value) => values[name] = value;
+        public float GetFloat(string name) => values.TryGetValue(name, out object v) && v is float f ? f : 0f;
+    }
+
+    public sealed class MaterialPropertyBlock
+    {
+        private readonly Dictionary<int, Texture> textures = new Dictionary<int, Texture>();
+
+        public void SetTexture(int nameID, Texture value) => textures[nameID] = value;
+        public Texture GetTexture(int nameID) => textures.TryGetValue(nameID, out Texture t) ? t : null;
+
+        internal void CopyTo(MaterialPropertyBlock dest)
+        {
+            dest.textures.Clear();
+            foreach (var pair in textures) dest.textures[pair.Key] = pair.Value;
+        }
+    }
+
+    public class Renderer : Component
+    {
+        [Serializable]
+        private struct Slots { public Material[] items; }
+
+        private Slots slots = new Slots { items = new Material[0] };
+        private readonly List<Material> owned = new List<Material>();
+        private readonly MaterialPropertyBlock block = new MaterialPropertyBlock();
+
+        public bool enabled { get; set; } = true;
+
+        public Material material
+        {
+            get => materials.FirstOrDefault();
+            set
+            {
+                Material[] items = slots.items.Length > 0 ? slots.items : new Material[1];
+                items[0] = value;
+                materials = items;
+            }
+        }
+
+        // Reading gives this renderer its own copies of the materials set on it, named "<name> (Instance)", as Unity does.
+        public Material[] materials
+        {
+            get
+            {
+                Material[] items = slots.items;
+                for (int i = 0; i < items.Length; i++)
+                    if (items[i] != null && !owned.Contains(items[i])) owned.Add(items[i] = new Material(items[i]) { name = items[i].name + " (Instance)" });
+                return (Material[])items.Clone();
+            }
+            set => slots.items = (Material[])value.Clone();
+        }
+
+        public void SetPropertyBlock(MaterialPropertyBlock properties) => properties.CopyTo(block);
+        public void GetPropertyBlock(MaterialPropertyBlock dest) => block.CopyTo(dest);
+    }
+
+    public class MeshRenderer : Renderer { }
+
+    public sealed class MeshFilter : Component { }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; protected set; }
+        public virtual int height { get; protected set; }
+    }
+
+    public sealed class Texture2D : Texture
+    {
+        private readonly TextureFormat format;
+        private Color[] pixels;
+        private Color fill;
+
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
+
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
+        {
+            this.width = width;
+            this.height = height;
+            format = textureFormat;
+        }
+
+        private Texture2D() : this(1, 1) { }
+
+        private Color Pixel(int x, int y) => pixels == null ? fill : pixels[y * width + x];
+
+        public Color[] GetPixels() => pixels != null ? (Color[])pixels.Clone() : Enumerable.Repeat(fill, width * height).ToArray();
+
+        public void SetPixels(Color[] colors)
+        {
+            if (colors.Length != width * height) throw new ArgumentException("Array size must be at least width*height");
+            pixels = (Color[])colors.Clone();
+        }
+
+        public void Apply() { }
+
+        // Nothing is rendered, so what is read from the screen or a render texture is black.
+        public void ReadPixels(Rect source, int destX, int destY)
+        {
+            Color black = new Color(0f, 0f, 0f, 1f);
+            if (destX == 0 && destY == 0 && source.width >= width && source.height >= height)
+            {
+                pixels = null;
+                fill = black;
+                return;
+            }
+            pixels = GetPixels();
+            for (int y = destY; y < Math.Min(height, destY + (int)source.height); y++)
+                for (int x = destX; x < Math.Min(width, destX + (int)source.width); x++)
+                    pixels[y * width + x] = black;
+        }
+
+        public byte[] EncodeToPNG()
+        {
+            int channels = format == TextureFormat.RGB24 ? 3 : 4;
+            var data = new MemoryStream();
+            using (var z = new ZLibStream(data, CompressionLevel.Fastest, true))
+            {
+                var row = new byte[1 + width * channels];
+                for (int y = height - 1; y >= 0; y--)
+                {
+                    for (int x = 0; x < width; x++)
+                    {
+                        Color32 c = Pixel(x, y);
+                        int i = 1 + x * channels;
+                        row[i] = c.r; row[i + 1] = c.g; row[i + 2] = c.b;
+                        if (channels == 4) row[i + 3] = c.a;
+                    }
+                    z.Write(row, 0, row.Length);
+                }
+            }
+            var png = new MemoryStream();
+            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+            Chunk(png, "IHDR", Int(width).Concat(Int(height)).Concat(new byte[] { 8, (byte)(channels == 4 ? 6 : 2), 0, 0, 0 }).ToArray());
+            Chunk(png, "IDAT", data.ToArray());
+            Chunk(png, "IEND", new byte[0]);
+            return png.ToArray();
+        }
+
+        private static byte[] Int(int v) => new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v };
+
+        private static void Chunk(Stream s, string type, byte[] body)
+        {
+            byte[] typed = type.Select(c => (byte)c).Concat(body).ToArray();
+            uint crc = 0xFFFFFFFF;
+            foreach (byte b in typed)
+            {
+                crc ^= b;
+                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+            }
+            s.Write(Int(body.Length), 0, 4);
+            s.Write(typed, 0, typed.Length);
+            s.Write(Int((int)~crc), 0, 4);
+        }
+    }
+
+    public class RenderTexture : Texture
+    {
+        public static RenderTexture active { get; set; }
+
+        public RenderTexture(int width, int height, int depth)
+        {
+            this.width = width;
+            this.height = height;
+        }
+    }
+
+    public sealed class Sprite : Object
+    {
+        public Rect rect { get; }
+    }
+
+    public static class ScreenCapture
+    {
+        // Writes the (black) screen as a PNG; a relative name goes under persistentDataPath, as on a phone.
+        public static void CaptureScreenshot(string filename)
+        {
+            var shot = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false);
+            shot.ReadPixels(new Rect(0f, 0f, Screen.width, Screen.height), 0, 0);
+            File.WriteAllBytes(Path.Combine(Application.persistentDataPath, filename), shot.EncodeToPNG());
+        }
+    }
+
+    public class Camera : Behaviour
+    {
+        public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera"));
+
+        public RenderTexture targetTexture { get; set; }
+
+        public void Render() { }
+    }
+
+    public class Light : Behaviour
+    {
+        public Color color { get; set; } = Color.white;
+        public float intensity { get; set; } = 1f;
+        public float shadowStrength { get; set; } = 1f;
+        public float range { get; set; } = 10f;
+        public float spotAngle { get; set; } = 30f;
+        public float cookieSize { get; set; } = 10f;
+        public int cullingMask { get; set; } = -1;
+    }
+
+    public class Projector : Behaviour { }
+
+    public static class RenderSettings
+    {
+        public static bool fog { get; set; }
+        public static FogMode fogMode { get; set; } = FogMode.ExponentialSquared;
+        public static float fogStartDistance { get; set; }
+        public static float fogEndDistance { get; set; } = 300f;
+        public static float fogDensity { get; set; } = 0.01f;
+        public static Color fogColor { get; set; } = new Color(0.5f, 0.5f, 0.5f, 1f);
+        public static Color subtractiveShadowColor { get; set; } = new Color(0.42f, 0.478f, 0.627f, 1f);
+        public static Color ambientLight { get; set; } = new Color(0.212f, 0.227f, 0.259f, 1f);
+        public static float reflectionIntensity { get; set; } = 1f;
+    }
+
+    public static class QualitySettings
+    {
+        public static int masterTextureLimit { get; set; }
+        public static ShadowQuality shadows { get; set; } = ShadowQuality.All;
+        public static ShadowmaskMode shadowmaskMode { get; set; } = ShadowmaskMode.DistanceShadowmask;
+        public static ShadowResolution shadowResolution { get; set; } = ShadowResolution.Medium;
+        public static ShadowProjection shadowProjection { get; set; } = ShadowProjection.StableFit;
+        public static float shadowDistance { get; set; } = 150f;
+        public static float lodBias { get; set; } = 1f;
+    }
+
+    public static class Gizmos
+    {
+        public static Color color { get; set; } = Color.white;
+        public static void DrawLine(Vector3 from, Vector3 to) { }
+        public static void DrawWireSphere(Vector3 center, float radius) { }
+    }
+
+    public static class GUILayout
+    {
+        public static void BeginArea(Rect screenRect) { }
+        public static void EndArea() { }
+        public static void BeginVertical() { }
+        public static void EndVertical() { }
+        public static void BeginHorizontal() { }
+        public static void EndHorizontal() { }
+        public static void Label(string text) { }
+        public static void FlexibleSpace() { }
+    }
+}
+
+namespace UnityEngine.Rendering
+{
+    public enum ShadowCastingMode { Off = 0, On = 1, TwoSided = 2, ShadowsOnly = 3 }
+}

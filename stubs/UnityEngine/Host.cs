@@ -1,0 +1,46 @@
+// The host's side of the engine stand-in: what Unity's player does around the game's scripts.
+// The Player (and the tests) reset the world, run frames and send the application messages.
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public static class Host
+    {
+        // A fresh world: save folder, build list (scene 0 loaded and active), clock at zero.
+        public static void Reset(string persistentDataPath, IEnumerable<string> buildScenes)
+        {
+            Engine.Clear();
+            Resources.prefabs.Clear();
+            Time.Reset();
+            Application.persistentDataPath = Path.GetFullPath(persistentDataPath);
+            Directory.CreateDirectory(Application.persistentDataPath);
+            PlayerPrefs.Forget();
+            SceneManager.Reset(buildScenes);
+        }
+
+        public static void Frame(float deltaTime = 1f / 30f) => Engine.Frame(deltaTime);
+
+        public static void Frames(int count, float deltaTime = 1f / 30f)
+        {
+            for (int i = 0; i < count; i++) Engine.Frame(deltaTime);
+        }
+
+        // The asset that Resources.Load<GameObject>(path) answers with: taken out of the scene.
+        public static void RegisterPrefab(string path, GameObject prefab)
+        {
+            prefab.MoveToScene(null);
+            Resources.prefabs[path] = prefab;
+        }
+
+        public static void SendApplicationFocus(bool focus) => Engine.SendToAll("OnApplicationFocus", focus);
+        public static void SendApplicationPause(bool pause) => Engine.SendToAll("OnApplicationPause", pause);
+
+        public static void Quit()
+        {
+            Engine.SendToAll("OnApplicationQuit");
+            PlayerPrefs.Save();
+        }
+    }
+}
