@@ -1,4 +1,4 @@
-using Audio.ManagerAudio;
+using ManagerAudio = Audio.ManagerAudio;
 using UnityEngine;
 
 /// <summary>

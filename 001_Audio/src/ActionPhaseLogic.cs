@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Audio.ManagerAudio;
+using ManagerAudio = Audio.ManagerAudio;
 using UnityEngine;
 
 /// <summary>

@@ -15,6 +15,6 @@ public class BlueprintQuery
 
 	public int[] GetIDs_Int()
 	{
-		return blueprints.Select((BlueprintInfo blueprintInfo) => (int)blueprintInfo.GetCarID()).ToArray();
+		return blueprints.Select((BlueprintInfo blueprintInfo) => (int)blueprintInfo.carID).ToArray();
 	}
 }

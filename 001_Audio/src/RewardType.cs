@@ -14,5 +14,8 @@ public enum RewardType
 
 	// Token: 0x0400089B RID: 2203
 	[Token(Token = "0x400089B")]
-	distance
+	distance,
+	Dollars,
+	Mysterybox,
+	HackPower
 }

@@ -16,6 +16,30 @@ public class RewardsInfo
     public int rewardID;
     public RewardType rewardType;
     public RewardsInfo_DAO persistentData;
+    /// <summary>
+    /// Name the store gives the reward; economy rows carry none.
+    /// </summary>
+    public string name;
+    public RewardsInfo()
+    {
+    }
+    public RewardsInfo(RewardType rewardType, MissionsIF missionIF)
+    {
+        this.rewardType = rewardType;
+        rewardID = missionIF.save_reward_id;
+    }
+    public RewardsInfo(Daily_RewardIF daily_rewardIF)
+    {
+        rewardType = RewardType.daily;
+        rewardID = daily_rewardIF.save_reward_id;
+    }
+    /// <summary>
+    /// Amount a distance or time reward grants; other rewards carry none.
+    /// </summary>
+    public int quant
+    {
+        get { return (this is DistanceRewardInfo) ? ((DistanceRewardInfo)this).reward : ((this is TimeRewardInfo) ? ((TimeRewardInfo)this).reward : 0); }
+    }
 
     public virtual void Claim()
     {

@@ -27,44 +27,44 @@ public class RewardsQuery
 		return rewardsInfo;
 	}
 
-	public RewardsInfo GetRewardInfoByStoreItem(StoreItems item)
+	public RewardsInfo GetRewardInfoByStoreItem(StoreItem item)
 	{
 		RewardsInfo rewardsInfo = null;
-		if (item.name == "Dollars")
+		if (item.GetStoreName() == "Dollars")
 		{
-			int sum = item.dollarsReward;
-			rewardsInfo = this.rewardsInfo.First((RewardsInfo x) => x.reward.type == RewardType.Dollars && x.quant == sum);
+			int sum = item.GetRewardAmount();
+			rewardsInfo = this.rewardsInfo.First((RewardsInfo x) => x.rewardType == RewardType.Dollars && x.quant == sum);
 		}
-		else if (item.name == "Magnet Power")
+		else if (item.GetStoreName() == "Magnet Power")
 		{
 			rewardsInfo = this.rewardsInfo.First((RewardsInfo x) => x.name == "Magnet");
 		}
-		else if (item.name == "Fly Power")
+		else if (item.GetStoreName() == "Fly Power")
 		{
 			rewardsInfo = this.rewardsInfo.First((RewardsInfo x) => x.name == "Fly");
 		}
-		else if (item.name == "MysteryBox")
+		else if (item.GetStoreName() == "MysteryBox")
 		{
-			rewardsInfo = this.rewardsInfo.First((RewardsInfo x) => x.reward.type == RewardType.Mysterybox);
+			rewardsInfo = this.rewardsInfo.First((RewardsInfo x) => x.rewardType == RewardType.Mysterybox);
 		}
-		else if (item.name == "VaultPower")
+		else if (item.GetStoreName() == "VaultPower")
 		{
-			int quantity = item.vaultReward;
+			int quantity = item.GetRewardAmount();
 			rewardsInfo = this.rewardsInfo.First((RewardsInfo x) => x.name == "TriggerFlyVault" && x.quant == quantity);
 		}
-		else if (item.name == "NitroPower")
+		else if (item.GetStoreName() == "NitroPower")
 		{
 			rewardsInfo = this.rewardsInfo.First((RewardsInfo x) => x.name == "NitroTimeActivation");
 		}
-		else if (item.name == "HackPower")
+		else if (item.GetStoreName() == "HackPower")
 		{
-			rewardsInfo = this.rewardsInfo.First((RewardsInfo x) => x.reward.type == RewardType.HackPower);
+			rewardsInfo = this.rewardsInfo.First((RewardsInfo x) => x.rewardType == RewardType.HackPower);
 		}
 		return rewardsInfo;
 	}
 
 	public int[] GetIDs_Int()
 	{
-		return rewardsInfo.Select((RewardsInfo item) => (int)item.reward.type).ToArray();
+		return rewardsInfo.Select((RewardsInfo item) => (int)item.rewardType).ToArray();
 	}
 }

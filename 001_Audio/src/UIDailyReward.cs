@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Audio.ManagerAudio;
+using ManagerAudio = Audio.ManagerAudio;
 using TMPro;
 
 public class UIDailyReward : Panel

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
-using Audio.ManagerAudio;
+using ManagerAudio = Audio.ManagerAudio;
 
 /// <summary>
 /// Popup that shows a won currency amount or car after a daily reward claim.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Audio.ManagerAudio;
+using ManagerAudio = Audio.ManagerAudio;
 using TMPro;
 
 /// <summary>

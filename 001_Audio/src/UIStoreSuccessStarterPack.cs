@@ -1,5 +1,5 @@
 using System;
-using Audio.ManagerAudio;
+using ManagerAudio = Audio.ManagerAudio;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -101,6 +101,9 @@ namespace UnityEngine
         }
 
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
+
+        public static T FindObjectOfType<T>(bool includeInactive) where T : Object =>
+            !includeInactive ? FindObjectOfType<T>() : Engine.AllGameObjects().SelectMany(g => g.components).OfType<T>().FirstOrDefault(c => !c.destroyed);
         public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
         public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
 

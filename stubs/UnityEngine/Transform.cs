@@ -7,6 +7,8 @@ using System.Linq;
 
 namespace UnityEngine
 {
+    public enum Space { World = 0, Self = 1 }
+
     public class Transform : Component, IEnumerable
     {
         internal readonly List<Transform> children = new List<Transform>();
@@ -152,6 +154,12 @@ namespace UnityEngine
         public void Translate(Vector3 translation) => localPosition += localRotation * translation;
         public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
+
+        public void Rotate(float x, float y, float z, Space relativeTo)
+        {
+            if (relativeTo == Space.Self) Rotate(x, y, z);
+            else rotation = Quaternion.Euler(x, y, z) * rotation;
+        }
         public void LookAt(Transform target) => LookAt(target.position);
         public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
     }

@@ -1,4 +1,4 @@
-// Stand-in for the engine's animation and particle types (Animator, ParticleSystem and its modules): plain holders of the values set, nothing is animated or simulated.
+// Stand-in for the engine's Animator and ParticleSystem: plain holders of the values set, nothing is animated or simulated.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -19,15 +19,13 @@ namespace UnityEngine
         public struct MinMaxCurve
         {
             public float constant { get; set; }
-            public MinMaxCurve(float constant) => this.constant = constant;
-            public static implicit operator MinMaxCurve(float constant) => new MinMaxCurve(constant);
+            public static implicit operator MinMaxCurve(float constant) => new MinMaxCurve { constant = constant };
         }
 
         public struct MinMaxGradient
         {
             public Color color { get; set; }
-            public MinMaxGradient(Color color) => this.color = color;
-            public static implicit operator MinMaxGradient(Color color) => new MinMaxGradient(color);
+            public static implicit operator MinMaxGradient(Color color) => new MinMaxGradient { color = color };
         }
 
         // A view on the system's own values, as Unity's module structs are.

@@ -1,4 +1,4 @@
-// Stand-in for the engine's device and platform types (Input, Touch, Screen, SystemInfo, Cursor, AndroidJavaClass/Object, Logger): values the host sets, plain defaults otherwise; no Java here.
+// Stand-in for the engine's device and platform types (Input, Screen, SystemInfo, Cursor, Android Java bridge, Logger): values the host sets, plain defaults otherwise.
 using System.Collections.Generic;
 
 namespace UnityEngine

@@ -1,7 +1,5 @@
-// Stand-in for UnityEngine.Networking.UnityWebRequest: requests handed on to HttpClient (with no network here they end in a connection error, as on an offline phone); the operation completes on a frame of the engine loop.
+// Stand-in for UnityEngine.Networking: UnityWebRequest handed on to HttpClient (offline here, so requests end in a connection error); the operation completes on a frame.
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading;
@@ -25,9 +23,8 @@ namespace UnityEngine.Networking
         public enum Result { InProgress = 0, Success = 1, ConnectionError = 2, ProtocolError = 3, DataProcessingError = 4 }
 
         private static readonly HttpClient client = new HttpClient { Timeout = Timeout.InfiniteTimeSpan };
-        private CancellationTokenSource cancel;
+        private readonly CancellationTokenSource cancel = new CancellationTokenSource();
         private bool aborted;
-        private Dictionary<string, string> headers = new Dictionary<string, string>();
 
         public UnityWebRequest(string url, string method)
         {
@@ -48,21 +45,19 @@ namespace UnityEngine.Networking
         public string error { get; private set; }
         public long responseCode { get; private set; }
 
-        public string GetResponseHeader(string name) => headers.TryGetValue(name, out string value) ? value : null;
-
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
             var op = new UnityWebRequestAsyncOperation { webRequest = this };
-            cancel = timeout > 0 ? new CancellationTokenSource(TimeSpan.FromSeconds(timeout)) : new CancellationTokenSource();
-            Task<Action> send = Send(cancel.Token);
-            // Polled by the frame loop, like a coroutine that never resumes: the answer is applied on the main thread.
+            if (timeout > 0) cancel.CancelAfter(TimeSpan.FromSeconds(timeout));
+            Task<Action> send = Send();
+            // Polled by the frame loop like a coroutine that never resumes, so the answer lands on the main thread.
             var poll = new Coroutine { phase = Coroutine.Phase.Update };
             poll.ready = () =>
             {
                 if (!send.IsCompleted) return false;
-                send.Result();
                 poll.done = true;
                 Engine.coroutines.Remove(poll);
+                send.Result();
                 op.Step();
                 return false;
             };
@@ -70,24 +65,20 @@ namespace UnityEngine.Networking
             return op;
         }
 
-        private async Task<Action> Send(CancellationToken token)
+        private async Task<Action> Send()
         {
             try
             {
-                using var request = new HttpRequestMessage(new HttpMethod(method), url);
-                using HttpResponseMessage response = await client.SendAsync(request, token);
-                byte[] body = await response.Content.ReadAsByteArrayAsync(token);
+                using var response = await client.SendAsync(new HttpRequestMessage(new HttpMethod(method), url), cancel.Token);
+                byte[] body = await response.Content.ReadAsByteArrayAsync(cancel.Token);
                 long code = (long)response.StatusCode;
-                string reason = response.ReasonPhrase;
-                var received = response.Headers.Concat(response.Content.Headers)
-                    .ToDictionary(h => h.Key, h => string.Join(", ", h.Value), StringComparer.OrdinalIgnoreCase);
+                string status = "HTTP/1.1 " + code + " " + response.ReasonPhrase;
                 return () =>
                 {
                     responseCode = code;
-                    headers = received;
                     if (downloadHandler != null) downloadHandler.data = body;
                     result = code >= 400 ? Result.ProtocolError : Result.Success;
-                    if (code >= 400) error = "HTTP/1.1 " + code + " " + reason;
+                    error = code >= 400 ? status : null;
                 };
             }
             catch (OperationCanceledException)
@@ -113,7 +104,7 @@ namespace UnityEngine.Networking
         public void Dispose()
         {
             aborted = true;
-            cancel?.Cancel();
+            cancel.Cancel();
         }
     }
 }

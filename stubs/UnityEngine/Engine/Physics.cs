@@ -1,4 +1,4 @@
-// Stand-in for the engine's physics types (bodies, colliders, wheel colliders, joints, collisions, layers): plain holders, no simulation; the host or a test delivers collisions by calling the messages.
+// Stand-in for the engine's physics types (bodies, colliders, wheels, joints, collisions, layers): plain holders, no simulation; collisions come from the host calling the messages.
 using System;
 using System.Collections.Generic;
 
@@ -6,12 +6,7 @@ namespace UnityEngine
 {
     public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
 
-    [Flags]
-    public enum RigidbodyConstraints
-    {
-        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezePosition = 14,
-        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112, FreezeAll = 126
-    }
+    public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
 
     public class Rigidbody : Component
     {
@@ -27,18 +22,9 @@ namespace UnityEngine
         public bool isKinematic { get; set; }
         public float mass { get; set; } = 1f;
 
-        // No simulation step consumes forces: they add up, as force units, until the host reads them.
-        private Vector3 AsForce(Vector3 f, ForceMode mode)
-        {
-            float step = Time.fixedDeltaTime > 0f ? Time.fixedDeltaTime : 0.02f;
-            switch (mode)
-            {
-                case ForceMode.Acceleration: return f * mass;
-                case ForceMode.Impulse: return f / step;
-                case ForceMode.VelocityChange: return f * mass / step;
-                default: return f;
-            }
-        }
+        // No physics step consumes them: forces add up, in force units, for the host to read.
+        private Vector3 AsForce(Vector3 f, ForceMode mode) => mode == ForceMode.Force ? f : mode == ForceMode.Acceleration ? f * mass
+            : (mode == ForceMode.Impulse ? f : f * mass) / Time.fixedDeltaTime;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) => this.force += AsForce(force, mode);
         public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) => AddForce(transform.TransformDirection(force), mode);
@@ -51,7 +37,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
         public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
     }
 
@@ -87,7 +72,7 @@ namespace UnityEngine
 
         public void ConfigureVehicleSubsteps(float speedThreshold, int stepsBelowThreshold, int stepsAboveThreshold) { }
 
-        // Never touching ground, the wheel hangs at full suspension extension, turned by the steer angle.
+        // Never on the ground: the wheel hangs at full suspension travel, turned by the steer angle.
         public void GetWorldPose(out Vector3 pos, out Quaternion quat)
         {
             pos = transform.position - transform.up * suspensionDistance;
@@ -111,6 +96,7 @@ namespace UnityEngine
         public Vector3 normal { get; set; }
     }
 
+    // Built by the host or a test and handed to OnCollisionEnter/Stay/Exit.
     public class Collision
     {
         private GameObject other;
@@ -119,22 +105,14 @@ namespace UnityEngine
         public Vector3 relativeVelocity { get; set; }
         public ContactPoint[] contacts { get; set; } = new ContactPoint[0];
         public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
-        public GameObject gameObject
-        {
-            get => other ?? (rigidbody != null ? rigidbody.gameObject : collider?.gameObject);
-            set => other = value;
-        }
+        public GameObject gameObject { get => other ?? (rigidbody != null ? rigidbody.gameObject : collider?.gameObject); set => other = value; }
         public Transform transform => gameObject?.transform;
     }
 
     public struct LayerMask
     {
-        // Unity's built-in layers; any other name the game asks for gets the next free user layer (8..31).
-        private static readonly Dictionary<string, int> layers = new Dictionary<string, int>
-        {
-            ["Default"] = 0, ["TransparentFX"] = 1, ["Ignore Raycast"] = 2, ["Water"] = 4, ["UI"] = 5
-        };
-        private static int nextUserLayer = 8;
+        // The project's layer names are not here: a name first asked for gets the next free user layer (8..31).
+        private static readonly Dictionary<string, int> layers = new Dictionary<string, int> { ["Default"] = 0, ["TransparentFX"] = 1, ["Ignore Raycast"] = 2, ["Water"] = 4, ["UI"] = 5 };
 
         public int value { get; set; }
 
@@ -144,12 +122,8 @@ namespace UnityEngine
         public static int NameToLayer(string layerName)
         {
             if (string.IsNullOrEmpty(layerName)) return -1;
-            if (!layers.TryGetValue(layerName, out int layer))
-            {
-                if (nextUserLayer > 31) return -1;
-                layers[layerName] = layer = nextUserLayer++;
-            }
-            return layer;
+            if (!layers.TryGetValue(layerName, out int layer) && layers.Count < 29) layers[layerName] = layer = layers.Count + 3;
+            return layers.TryGetValue(layerName, out layer) ? layer : -1;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the engine's rendering types (renderers, materials, shaders, textures, cameras, lights, render and quality settings, screen capture): plain holders, nothing is drawn.
+// Stand-in for the engine's rendering types (renderers, materials, shaders, textures, cameras, lights, settings): plain holders, nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,30 +30,29 @@ namespace UnityEngine
 
         public static void SetGlobalFloat(int nameID, float value) => globals[nameID] = value;
         public static void SetGlobalFloat(string name, float value) => SetGlobalFloat(PropertyToID(name), value);
-        public static void SetGlobalColor(int nameID, Color value) => globals[nameID] = value;
+        public static void SetGlobalColor(int nameID, Color value) => globals[nameID] = (Vector4)value;
         public static void SetGlobalVector(int nameID, Vector4 value) => globals[nameID] = value;
         public static void SetGlobalTexture(int nameID, Texture value) => globals[nameID] = value;
         public static float GetGlobalFloat(int nameID) => globals.TryGetValue(nameID, out object v) && v is float f ? f : 0f;
-        public static Color GetGlobalColor(int nameID) => globals.TryGetValue(nameID, out object v) && v is Color c ? c : default;
-        public static Vector4 GetGlobalVector(int nameID) => globals.TryGetValue(nameID, out object v) ? v is Color c ? c : v is Vector4 x ? x : default : default;
+        public static Vector4 GetGlobalVector(int nameID) => globals.TryGetValue(nameID, out object v) && v is Vector4 x ? x : default;
     }
 
     public class Material : Object
     {
-        private readonly Dictionary<string, object> values;
+        private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
-        public Material(Shader shader) => values = new Dictionary<string, object>();
+        public Material(Shader shader) { }
 
         public Material(Material source)
         {
             name = source.name;
-            values = new Dictionary<string, object>(source.values);
+            floats = new Dictionary<string, float>(source.floats);
         }
 
-        private Material() : this((Shader)null) { }
+        private Material() { }
 
-        public void SetFloat(string name, float value) => values[name] = value;
-        public float GetFloat(string name) => values.TryGetValue(name, out object v) && v is float f ? f : 0f;
+        public void SetFloat(string name, float value) => floats[name] = value;
+        public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
     }
 
     public sealed class MaterialPropertyBlock
@@ -115,15 +114,14 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        public virtual int width { get; protected set; }
-        public virtual int height { get; protected set; }
+        public int width { get; protected set; }
+        public int height { get; protected set; }
     }
 
     public sealed class Texture2D : Texture
     {
         private readonly TextureFormat format;
         private Color[] pixels;
-        private Color fill;
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
 
@@ -136,55 +134,31 @@ namespace UnityEngine
 
         private Texture2D() : this(1, 1) { }
 
-        private Color Pixel(int x, int y) => pixels == null ? fill : pixels[y * width + x];
-
-        public Color[] GetPixels() => pixels != null ? (Color[])pixels.Clone() : Enumerable.Repeat(fill, width * height).ToArray();
-
-        public void SetPixels(Color[] colors)
-        {
-            if (colors.Length != width * height) throw new ArgumentException("Array size must be at least width*height");
-            pixels = (Color[])colors.Clone();
-        }
-
+        public Color[] GetPixels() => pixels != null ? (Color[])pixels.Clone() : new Color[width * height];
+        public void SetPixels(Color[] colors) => pixels = (Color[])colors.Clone();
         public void Apply() { }
 
-        // Nothing is rendered, so what is read from the screen or a render texture is black.
-        public void ReadPixels(Rect source, int destX, int destY)
-        {
-            Color black = new Color(0f, 0f, 0f, 1f);
-            if (destX == 0 && destY == 0 && source.width >= width && source.height >= height)
-            {
-                pixels = null;
-                fill = black;
-                return;
-            }
-            pixels = GetPixels();
-            for (int y = destY; y < Math.Min(height, destY + (int)source.height); y++)
-                for (int x = destX; x < Math.Min(width, destX + (int)source.width); x++)
-                    pixels[y * width + x] = black;
-        }
+        // Nothing is rendered: what is read from the screen is black (the game reads whole screens).
+        public void ReadPixels(Rect source, int destX, int destY) => pixels = Enumerable.Repeat(new Color(0f, 0f, 0f, 1f), width * height).ToArray();
 
         public byte[] EncodeToPNG()
         {
             int channels = format == TextureFormat.RGB24 ? 3 : 4;
+            Color[] colors = GetPixels();
             var data = new MemoryStream();
             using (var z = new ZLibStream(data, CompressionLevel.Fastest, true))
-            {
-                var row = new byte[1 + width * channels];
                 for (int y = height - 1; y >= 0; y--)
                 {
+                    var row = new byte[1 + width * channels];
                     for (int x = 0; x < width; x++)
                     {
-                        Color32 c = Pixel(x, y);
-                        int i = 1 + x * channels;
-                        row[i] = c.r; row[i + 1] = c.g; row[i + 2] = c.b;
-                        if (channels == 4) row[i + 3] = c.a;
+                        Color32 c = colors[y * width + x];
+                        new[] { c.r, c.g, c.b, c.a }.AsSpan(0, channels).CopyTo(row.AsSpan(1 + x * channels));
                     }
-                    z.Write(row, 0, row.Length);
+                    z.Write(row);
                 }
-            }
             var png = new MemoryStream();
-            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
             Chunk(png, "IHDR", Int(width).Concat(Int(height)).Concat(new byte[] { 8, (byte)(channels == 4 ? 6 : 2), 0, 0, 0 }).ToArray());
             Chunk(png, "IDAT", data.ToArray());
             Chunk(png, "IEND", new byte[0]);
@@ -196,15 +170,15 @@ namespace UnityEngine
         private static void Chunk(Stream s, string type, byte[] body)
         {
             byte[] typed = type.Select(c => (byte)c).Concat(body).ToArray();
-            uint crc = 0xFFFFFFFF;
+            uint crc = ~0u;
             foreach (byte b in typed)
             {
                 crc ^= b;
                 for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
             }
-            s.Write(Int(body.Length), 0, 4);
-            s.Write(typed, 0, typed.Length);
-            s.Write(Int((int)~crc), 0, 4);
+            s.Write(Int(body.Length));
+            s.Write(typed);
+            s.Write(Int((int)~crc));
         }
     }
 
@@ -264,9 +238,9 @@ namespace UnityEngine
         public static float fogStartDistance { get; set; }
         public static float fogEndDistance { get; set; } = 300f;
         public static float fogDensity { get; set; } = 0.01f;
-        public static Color fogColor { get; set; } = new Color(0.5f, 0.5f, 0.5f, 1f);
-        public static Color subtractiveShadowColor { get; set; } = new Color(0.42f, 0.478f, 0.627f, 1f);
-        public static Color ambientLight { get; set; } = new Color(0.212f, 0.227f, 0.259f, 1f);
+        public static Color fogColor { get; set; }
+        public static Color subtractiveShadowColor { get; set; }
+        public static Color ambientLight { get; set; }
         public static float reflectionIntensity { get; set; } = 1f;
     }
 
