@@ -74,6 +74,7 @@ namespace UnityEngine
         {
             if (typeof(Transform).IsAssignableFrom(componentType) && transformValue.GetType() == componentType) return transformValue;
             Component c = (Component)Activator.CreateInstance(componentType, true);
+            Engine.FillSerialized(c, 0);
             Attach(c);
             if (activeInHierarchy) Engine.Refresh(c);
             return c;
