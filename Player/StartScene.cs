@@ -11,6 +11,7 @@ public static class StartScene
         GameObject managers = new GameObject("Managers");
         managers.SetActive(false);
         managers.AddComponent<Persistent>();
+        managers.AddComponent<ManagerData>().jsonEconomy = Resources.Load<TextAsset>("EconomyData");
         managers.SetActive(true);
 
         GameObject loader = new GameObject("SceneLoader");

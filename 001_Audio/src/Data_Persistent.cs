@@ -1,5 +1,7 @@
 using UnityEngine;
 using System;
+using System.Collections;
+using System.Text;
 using System.Security;
 using System.Security.Cryptography;
 using System.IO;
@@ -16,6 +18,25 @@ public class Data_Persistent
     /// </summary>
     public int enum_intValue;
     public DAO genericDAO;
+
+    /// <summary>
+    /// Keys of the record in preferences and files, set by Init.
+    /// </summary>
+    public int slot;
+    public string id;
+    public string prefKey;
+    public string serializationPrefKey;
+
+    protected bool securityKeysInited;
+    protected bool _DataSet;
+    protected byte[] _bytesListPP;
+    protected string _objectIDPP;
+
+    public bool HasDataSet
+    {
+        get { return _DataSet; }
+        set { _DataSet = value; }
+    }
 
     DESCryptoServiceProvider cryptic = null;
 
@@ -36,6 +57,48 @@ public class Data_Persistent
 
     public virtual void Init(int id)
     {
+    }
+
+    public virtual void Init(string key, int id)
+    {
+        enum_intValue = id;
+        this.id = key + id;
+        prefKey = this.id;
+        serializationPrefKey = this.id + "_bin";
+        _objectIDPP = this.id;
+    }
+
+    /// <summary>
+    /// Save routines run on the persistent object that holds the managers, so a scene change does
+    /// not stop them.
+    /// </summary>
+    protected Coroutine StartCoroutine(IEnumerator routine)
+    {
+        return UnityEngine.Object.FindObjectOfType<Persistent>().StartCoroutine(routine);
+    }
+
+    /// <summary>
+    /// The record's DAO (the subclass's DAO field, else genericDAO) as JSON, then into preferences.
+    /// </summary>
+    protected IEnumerator SetDataToFileAndCloudRoutine()
+    {
+        object dao = GetType().GetField("DAO")?.GetValue(this) ?? genericDAO;
+        _bytesListPP = Encoding.UTF8.GetBytes(JsonUtility.ToJson(dao));
+        yield return null;
+        SetPlayerPref();
+    }
+
+    protected string GetDataFromPlayerPref()
+    {
+        return DataHolderPlayerPref.GetData(id);
+    }
+
+    protected byte[] Decrypt(byte[] data)
+    {
+        using (ICryptoTransform decryptor = SetCrypt().CreateDecryptor(key(), iv()))
+        {
+            return decryptor.TransformFinalBlock(data, 0, data.Length);
+        }
     }
 
     public virtual void ResetDirty()

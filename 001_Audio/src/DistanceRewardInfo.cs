@@ -14,6 +14,10 @@ public class DistanceRewardInfo : RewardsInfo
 	/// Distance accumulated for this reward. It is a float, so large totals lose precision.
 	/// </summary>
 	public float totalDistance;
+	public override int quant
+	{
+		get { return reward; }
+	}
 
 	public override void GetSavedGame()
 	{

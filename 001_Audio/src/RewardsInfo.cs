@@ -36,9 +36,9 @@ public class RewardsInfo
     /// <summary>
     /// Amount a distance or time reward grants; other rewards carry none.
     /// </summary>
-    public int quant
+    public virtual int quant
     {
-        get { return (this is DistanceRewardInfo) ? ((DistanceRewardInfo)this).reward : ((this is TimeRewardInfo) ? ((TimeRewardInfo)this).reward : 0); }
+        get { return 0; }
     }
 
     public virtual void Claim()

@@ -25,4 +25,15 @@ public class RewardsInfo_DAO : DAO
 		{
 		}
 	}
+
+	/// <summary>
+	/// Closes a load: a record loaded ready to claim announces it.
+	/// </summary>
+	public void InitEndCheck()
+	{
+		if (_readyToClaim)
+		{
+			RewardReadyToClaim?.Invoke(rewardType);
+		}
+	}
 }

@@ -7,6 +7,10 @@ public class TimeRewardInfo : RewardsInfo
 {
     public int reward;
     public float time;
+    public override int quant
+    {
+        get { return reward; }
+    }
 
     public override void GetSavedGame()
     {

@@ -1,4 +1,5 @@
 using System;
+using BrireVio.Utils;
 using UnityEngine;
 
 public class TimeRewardsInfo_Persistent : Data_Persistent

@@ -38,6 +38,12 @@ namespace BrireVio.Utils
         }
 
         //--------------------------------------------------------------
+        public static string GetString(byte[] bytes)
+        {
+            return System.Text.Encoding.UTF8.GetString(bytes);
+        }
+
+        //--------------------------------------------------------------
         public static int GetSDKInt()
         {
 #if UNITY_ANDROID
