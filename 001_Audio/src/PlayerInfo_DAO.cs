@@ -1,6 +1,5 @@
 using System;
 using BrireVio.Utils;
-using SA.FocusWarTanks;
 using UnityEngine;
 
 /// <summary>
@@ -24,6 +23,17 @@ public class PlayerInfo_DAO : DAO
 
 	[NonSerialized]
 	public Action<float> MusicVolumeChange;
+
+	/// <summary>
+	/// The persistent record whose values this DAO reads and writes.
+	/// </summary>
+	[NonSerialized]
+	public PlayerInfo_Persistent data;
+
+	public PlayerInfo_DAO()
+	{
+		data = new PlayerInfo_Persistent(this);
+	}
 
 	/// <summary>
 	/// Paired _low/_high fields; only the _low halves are ever assigned here.
