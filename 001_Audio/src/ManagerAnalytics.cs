@@ -33,7 +33,7 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>
     private AmplitudeAnalitycsController amplitudeController;
     private GameAnalitycsController gameAnalyticsController;
     public ABIPrebuildTask abiPrebuildTask;
-    public GraphicQualitySetting graphicsDetector;
+    public PerformanceManager graphicsDetector;
     private bool startAppLaunched;
     private bool canSendFlyMetric;
 
@@ -210,7 +210,8 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>
         exterior = 1,
         interior = 2,
         hood = 3,
-        wheel = 4
+        wheel = 4,
+        Swipe = 5
     }
 
     /// <summary>
@@ -221,6 +222,7 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>
         not_used = 0,
         used_pause = 1,
         used_workshop = 2,
-        used_both = 3
+        used_both = 3,
+        Overview = 4
     }
 }

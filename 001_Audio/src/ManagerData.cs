@@ -6,6 +6,11 @@ public class ManagerData : Singleton<ManagerData>
 
 	private EconomyData economyData;
 
+	/// <summary>
+	/// The economy's in-app product rows.
+	/// </summary>
+	public IapIF[] iaps { get { return economyData.iap; } }
+
 	public CarsQuery carsQuery;
 
 	public ChallengeQuery challengeQuery;

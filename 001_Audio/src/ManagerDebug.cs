@@ -35,14 +35,6 @@ public class ManagerDebug : Singleton<ManagerDebug>
     /// </summary>
     public static bool IsDebugModuleActived(DebugFeatures feature)
     {
-        foreach (var item in debugFeatures.features)
-        {
-            if (item.feature == feature)
-            {
-                return item.active;
-            }
-        }
-
-        return false;
+        return debugFeatures.IsDebugModuleActived(feature);
     }
 }

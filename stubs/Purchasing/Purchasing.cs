@@ -6,6 +6,9 @@ namespace UnityEngine.Purchasing
 
     public class ProductMetadata { }
 
+    /// <summary>Why a purchase failed. The game's files name no member of it.</summary>
+    public enum PurchaseFailureReason { }
+
     public interface INativeStore
     {
         void RetrieveProducts(string json);
