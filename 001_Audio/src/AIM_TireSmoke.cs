@@ -73,7 +73,7 @@ public class AIM_TireSmoke : MonoBehaviour
             WheelHit Hit = wheelState.Hit;
             float skidmarkDensity = wheelState.skidmarkDensity;
             // Timers keep advancing for wheels that are off the ground.
-            particleState[i].time += Time.deltaTime;
+            particleState[i].timeSinceLastParticle += Time.deltaTime;
             if (Hit.collider == null)
                 continue;
 
@@ -89,7 +89,7 @@ public class AIM_TireSmoke : MonoBehaviour
                     * (_vehicleController.w_Wheel.WheelRadius + _vehicleController.w_Wheel.wheelColliders[i].suspensionDistance - Hit.force * _vehicleController.w_Wheel.wheelColliders[i].suspensionSpring.spring / (_vehicleController.vehicleRigidbody.mass * Time.deltaTime * 60000f))
             };
 
-            if (skidmarkDensity > 0f && particleState[i].time >= timeBetweenParticles)
+            if (skidmarkDensity > 0f && particleState[i].timeSinceLastParticle >= timeBetweenParticles)
             {
                 float intensity = EmitParticle_V2(smokePosition, _vehicleController.wheelStates[i].groundHitVelocity, 1f, skidmarkDensity, 10);
                 int particleCount = m_particles.particleCount;
@@ -97,7 +97,7 @@ public class AIM_TireSmoke : MonoBehaviour
                 if (m_particles != null && particleCount == maxParticles)
                     continue;
 
-                particleState[i].time = 0f;
+                particleState[i].timeSinceLastParticle = 0f;
                 particleState[i].lastSize = Mathf.Min(Mathf.Max(intensity, minParticleSize), maxParticleSize);
                 particleState[i].lastAlpha = Mathf.Min(Mathf.Max(intensity, 0f), maxParticleAlpha);
                 // Below 0.001 the ratio is replaced by 0.001. Example: force 3000, ratio 10,
@@ -112,7 +112,7 @@ public class AIM_TireSmoke : MonoBehaviour
             else if (skidmarkDensity < 0.5f)
             {
                 // Preloading the timer lets the next skid emit on its first frame.
-                particleState[i].time = timeBetweenParticles;
+                particleState[i].timeSinceLastParticle = timeBetweenParticles;
             }
         }
     }

@@ -37,6 +37,17 @@ public class CarParticles : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// Dust runs while the car touches the ground.
+	/// </summary>
+	public void Grounded(bool grounded)
+	{
+		if (grounded)
+			dustParticleSystem.Play();
+		else
+			dustParticleSystem.Stop();
+	}
+
 	private void ColorBodywork()
 	{
 	}

@@ -158,11 +158,11 @@ public partial class CarStatus_ActionPhase : CarStatus
 
 	public ConfigurableJoint interiorCameraJoint;
 
-	public CarStatus_ActionPhase.CamerasConfiguration[] GameplayCameras;
+	public CamerasConfiguration[] GameplayCameras;
 
 	private int cameraConfiguration;
 
-	private CarStatus_ActionPhase.CamerasConfiguration currentCamera;
+	private CamerasConfiguration currentCamera;
 
 	private Countdown changeCameraCountdown;
 }

@@ -1,5 +1,4 @@
 using System;
-using Cars;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

@@ -8,4 +8,7 @@ public class WheelSmokeParticleState
 {
     public float timeSkiding = 0;
     public float timeSinceLastParticle = 0;
+    // Size and alpha of the last smoke particle emitted for this wheel.
+    public float lastSize = 0;
+    public float lastAlpha = 0;
 }

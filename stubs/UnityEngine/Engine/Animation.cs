@@ -83,6 +83,7 @@ namespace UnityEngine
 
         public void Emit(EmitParams emitParams, int count) => particleCount = Mathf.Clamp(particleCount + count, 0, maxParticles);
 
+        public void Play() => playing = true;
         public void Stop() => playing = false;
     }
 }

@@ -69,20 +69,24 @@ namespace UnityEngine
         public float motorTorque { get; set; }
         public float brakeTorque { get; set; }
         public float steerAngle { get; set; }
+        // Set by the host or a test, as physics would find it.
+        public bool isGrounded { get; set; }
 
         public void ConfigureVehicleSubsteps(float speedThreshold, int stepsBelowThreshold, int stepsAboveThreshold) { }
 
-        // Never on the ground: the wheel hangs at full suspension travel, turned by the steer angle.
+        // No suspension is simulated: the wheel hangs at full suspension travel, turned by the steer angle.
         public void GetWorldPose(out Vector3 pos, out Quaternion quat)
         {
             pos = transform.position - transform.up * suspensionDistance;
             quat = transform.rotation * Quaternion.Euler(0f, steerAngle, 0f);
         }
 
+        // A grounded wheel touches just below its bottom; the ground's collider is not known here.
         public bool GetGroundHit(out WheelHit hit)
         {
             hit = default;
-            return false;
+            if (isGrounded) hit.point = transform.position - transform.up * radius;
+            return isGrounded;
         }
     }
 
