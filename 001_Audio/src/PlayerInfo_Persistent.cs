@@ -14,7 +14,7 @@ public class PlayerInfo_Persistent : Data_Persistent
 	public static CarID _selectedCar;
 	public static LocalizationManager.Language _currentLanguage;
 	public static float _musicVolume = 1f;
-	public static UnitSystem _units;
+	public static BrireVio.Utils.UnitSystem _units;
 	public static ControlType _controlType;
 	public static AIM_CarInput.DrivingAssistsMode _absMode;
 	public static AIM_CarInput.DrivingAssistsMode _tcMode;
