@@ -38,6 +38,14 @@ public partial class ModuleSetup : ScriptableObject
     }
 
     /// <summary>
+    /// True for a concrete ProfileModule subclass.
+    /// </summary>
+    private static bool IsModuleType(Type type)
+    {
+        return type.IsClass && !type.IsAbstract && type.IsSubclassOf(typeof(ProfileModule));
+    }
+
+    /// <summary>
     /// Keeps only concrete ProfileModule subclasses, and only the first entry for each full type
     /// name.
     /// </summary>

@@ -83,7 +83,7 @@ public class PerformanceManager : Singleton<PerformanceManager>
     public void SetManualProfile(int profileIndex)
     {
         initialResolution = Screen.currentResolution;
-        state = PerfomanceMode.manual;
+        state = PerfomanceMode.Manual;
 
         profilesTimer = new float[3];
         profilesTimer[0] = profileStabilizationTime;
@@ -100,7 +100,7 @@ public class PerformanceManager : Singleton<PerformanceManager>
     public void SetManualProfile(Profile profile)
     {
         initialResolution = Screen.currentResolution;
-        state = PerfomanceMode.manual;
+        state = PerfomanceMode.Manual;
 
         profilesTimer = new float[3];
         profilesTimer[0] = profileStabilizationTime;
@@ -120,7 +120,7 @@ public class PerformanceManager : Singleton<PerformanceManager>
     /// </summary>
     public void SetFinalProfile(int profileIndex)
     {
-        state = PerfomanceMode.manual;
+        state = PerfomanceMode.Manual;
 
         profilesTimer = new float[3];
         profilesTimer[0] = 0;
@@ -223,7 +223,7 @@ public class PerformanceManager : Singleton<PerformanceManager>
     private void Start()
     {
         initialResolution = Screen.currentResolution;
-        state = PerfomanceMode.manual;
+        state = PerfomanceMode.Manual;
 
         // If the saved preferences cannot be read, falls back to profile 0 with the default hold
         // times.
@@ -431,12 +431,22 @@ public class PerformanceManager : Singleton<PerformanceManager>
     }
 
     /// <summary>
+    /// AutoPerformance's measured average: checked only while adjustment is on, not paused and not
+    /// holding a change.
+    /// </summary>
+    public void OnFPSMeasured(float average)
+    {
+        if (adjustProfileWithFPS && !adjustProfilePaused && !justChangedProfile)
+            CheckFPSRange(average);
+    }
+
+    /// <summary>
     /// Below profile 0's minimum drops straight to 0; otherwise it may step up once and then, from
     /// the new index, down once.
     /// </summary>
     private void CheckFPSRange(float average)
     {
-        if (average < performanceTable.profiles[0].fps_min)
+        if (average < performanceTable.profiles[0].minFPS)
         {
             justChangedProfile = true;
             adjustProfileWithFPS = false;
@@ -448,7 +458,7 @@ public class PerformanceManager : Singleton<PerformanceManager>
         // Steps up when the average exceeds the next profile's minimum.
         if (performanceTable.ContainsProfile(actualProfileIndex + 1))
         {
-            if(average > performanceTable.profiles[actualProfileIndex + 1].fps_min)
+            if(average > performanceTable.profiles[actualProfileIndex + 1].minFPS)
             {
                 SetManualProfile(actualProfileIndex + 1);
                 justChangedProfile = true;
@@ -457,7 +467,7 @@ public class PerformanceManager : Singleton<PerformanceManager>
 
         if (performanceTable.ContainsProfile(actualProfileIndex - 1))
         {
-            if (average < performanceTable.profiles[actualProfileIndex].fps_min)
+            if (average < performanceTable.profiles[actualProfileIndex].minFPS)
             {
                 SetManualProfile(actualProfileIndex - 1);
                 justChangedProfile = true;
@@ -485,7 +495,7 @@ public class PerformanceManager : Singleton<PerformanceManager>
         while (true)
         {
             yield return new WaitForSecondsRealtime(1f);
-            PerformanceText.Instance.FinalLock(actualProfile.title);
+            PerformanceText.Instance.FinalLock(actualProfile.nameId);
 
             if (justChangedProfile)
             {

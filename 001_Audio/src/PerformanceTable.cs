@@ -17,6 +17,8 @@ public class PerformanceTable: ScriptableObject {
 
     public Profile GetProfile(int profileIndex){ return null; }
 
+    public bool ContainsProfile(int profileIndex){ return profileIndex >= 0 && profileIndex < profiles.Count; }
+
     public T GetProfileModule<T>(Profile profile) where T : ProfileModule{ return null; }
 
     public void ApplyProfile(Profile profile){}

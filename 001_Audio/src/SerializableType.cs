@@ -12,6 +12,19 @@ public class SerializableType : ISerializationCallbackReceiver
     [SerializeField]
     private string typeFullName;
 
+    /// <summary>
+    /// The wrapped type; setting it also keeps its full name for serialization.
+    /// </summary>
+    public Type Type
+    {
+        get { return type; }
+        set { type = value; typeFullName = value == null ? null : value.FullName; }
+    }
+
+    public SerializableType(){}
+
+    public SerializableType(Type type){ Type = type; }
+
     public void OnBeforeSerialize(){}
 
     public void OnAfterDeserialize(){}
