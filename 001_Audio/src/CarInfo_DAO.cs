@@ -22,6 +22,7 @@ public class CarInfo_DAO : DAO
 	private SerializableColor carBodyColor_serialized;
 	private float _metersDrivenWithThisCar_low;
 	private float _metersDrivenWithThisCar_high;
+	public int skinRepairDurability;
 
 	#region Properties (5)
 
@@ -54,4 +55,12 @@ public class CarInfo_DAO : DAO
 	}
 
 	#endregion Properties
+
+	/// <summary>
+	/// A car record is found by its car.
+	/// </summary>
+	public override int GetID()
+	{
+		return (int)carID;
+	}
 }

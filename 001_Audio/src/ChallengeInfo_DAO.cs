@@ -26,4 +26,9 @@ public class ChallengeInfo_DAO : DAO
 		set { MathA.AddToHighValueFloat(ref _score, value); }
 	}
     #endregion Properties
+
+	public override int GetID()
+	{
+		return (int)challengeID;
+	}
 }

@@ -30,13 +30,13 @@ public class ChallengeInfo_Persistent : Data_Persistent
 		// shared save step.
 		SetPlayerPref ();
 		FileHandler.PlayerDataToXMLFile (prefKey, challengeInfoDAO);
-        s.base_SetDataToFileAndCloud();
+        base.SetDataToFileAndCloud();
     }
 	public override void SetDataToFileFromString()
 	{
 		SetPlayerPref ();
 		FileHandler.PlayerDataToXMLFile (prefKey, challengeInfoDAO);
-        s.base_SetDataToFileFromString();
+        base.SetDataToFileFromString();
     }
     //Get Data
     public override bool GetDataFromFile ()
@@ -46,11 +46,11 @@ public class ChallengeInfo_Persistent : Data_Persistent
 		this.challengeInfoDAO = (ChallengeInfo_DAO)FileHandler.XMLFileToPlayerData(prefKey, typeof(ChallengeInfo_DAO));
 
 
-        return s.base_GetDataFromFile();
+        return base.GetDataFromFile();
     }
 	public override void SetPlayerPref ()
 	{
-        BinarySerializer.SaveObjectToDisk_2(challengeInfoDAO, s.serializationPrefKey);
+        BinarySerializer.SaveObjectToDisk_2(challengeInfoDAO, serializationPrefKey);
     }
 
 	#endregion Methods

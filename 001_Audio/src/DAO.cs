@@ -5,7 +5,7 @@ using System;
 /// Base for serialized data objects; the dirty flag is excluded from serialization.
 /// </summary>
 [System.Serializable]
-public class DAO
+public class DAO : Data_Persistent
 {
     [System.NonSerialized]
     bool _dirty;

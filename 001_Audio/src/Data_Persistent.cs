@@ -5,6 +5,8 @@ using System.Text;
 using System.Security;
 using System.Security.Cryptography;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
 
 /// <summary>
 /// Base for a persistent record holding a DAO; subclasses decide how it is written to file and
@@ -38,6 +40,7 @@ public class Data_Persistent
         set { _DataSet = value; }
     }
 
+    [NonSerialized]
     DESCryptoServiceProvider cryptic = null;
 
     DESCryptoServiceProvider SetCrypt()
@@ -53,6 +56,68 @@ public class Data_Persistent
     byte[] iv()
     {
         return null;
+    }
+
+    /// <summary>
+    /// The save file of the record's kind: every record of a kind goes to the same file.
+    /// </summary>
+    public string SavefileName
+    {
+        get { return GetType().Name + ".sav"; }
+    }
+
+    public virtual int GetID()
+    {
+        return enum_intValue;
+    }
+
+    /// <summary>
+    /// The record as bytes: its key, then its values.
+    /// </summary>
+    public byte[] GetRawDataByteArray()
+    {
+        MemoryStream stream = new MemoryStream();
+        BinaryWriter writer = new BinaryWriter(stream);
+        AddKeyToByte(writer);
+        AddValuesToByte(writer);
+        writer.Flush();
+        return stream.ToArray();
+    }
+
+    public virtual void AddKeyToByte(BinaryWriter writer)
+    {
+        writer.Write(GetID());
+    }
+
+    /// <summary>
+    /// Every serialized field of the record, private ones included (the [Serializable] rules).
+    /// </summary>
+    public virtual void AddValuesToByte(BinaryWriter writer)
+    {
+        MemoryStream values = new MemoryStream();
+        new DataContractSerializer(GetType()).WriteObject(values, this);
+        writer.Write(Encoding.UTF8.GetString(values.ToArray()));
+    }
+
+    public virtual void RecreateKeyFromByte(Stream input)
+    {
+        enum_intValue = new BinaryReader(input, Encoding.UTF8, true).ReadInt32();
+    }
+
+    /// <summary>
+    /// Reads values written by AddValuesToByte into this record; its non-serialized fields stay.
+    /// </summary>
+    public virtual void RecreateValuesFromByte(Stream input)
+    {
+        string values = new BinaryReader(input, Encoding.UTF8, true).ReadString();
+        object read = new DataContractSerializer(GetType()).ReadObject(new MemoryStream(Encoding.UTF8.GetBytes(values)));
+        for (Type type = GetType(); type != typeof(object); type = type.BaseType)
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (!field.IsNotSerialized) field.SetValue(this, field.GetValue(read));
+            }
+        }
     }
 
     public virtual void Init(int id)

@@ -76,7 +76,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         errorsLoadingSaveData.Clear();
         gameLoaded = true;
             
-        LoadGame_GenericInfo<BlueprintInfo_DAO> ();
+        LoadGame_GenericInfo<Blueprint_DAO> ();
         LoadGame_GenericInfo<ChallengeInfo_DAO> ();
         LoadGame_GenericInfo<CarInfo_DAO> ();
         LoadGame_GenericInfo<DailyRewardInfo_DAO> ();
@@ -186,7 +186,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         {
             persistent_CarInfo.Add(persistentData);
         }
-        else if (persistentData is BlueprintInfo_DAO)
+        else if (persistentData is Blueprint_DAO)
         {
             persistent_BlueprintInfo.Add(persistentData);
         }
@@ -208,7 +208,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
             return persistent_PlayerInfo as T_Data;
         }
         
-        if (typeof (T_Data) == typeof (ApplicationSaveGame_DAO))
+        if (typeof (T_Data) == typeof (DAO_ApplicationData))
         {
             return persistent_ApplicationData as T_Data;
         }
@@ -227,7 +227,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
             index = Instance.persistent_CarInfo.FindIndex(obj => (T_Data) obj != null);
         else if (typeof (T_Data) == typeof (DailyRewardInfo_DAO))
             index = Instance.persistent_RewardDailyInfo.FindIndex(obj => (T_Data) obj != null);
-        else if (typeof (T_Data) == typeof (BlueprintInfo_DAO))
+        else if (typeof (T_Data) == typeof (Blueprint_DAO))
             index = Instance.persistent_BlueprintInfo.FindIndex(obj => (T_Data) obj != null);
         else
         {
@@ -241,7 +241,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         if (typeof (T_Data) == typeof (DailyRewardInfo_DAO))
             return Instance.persistent_RewardDailyInfo[index] as T_Data;
 
-        if (typeof (T_Data) == typeof (BlueprintInfo_DAO))
+        if (typeof (T_Data) == typeof (Blueprint_DAO))
             return Instance.persistent_BlueprintInfo[index] as T_Data;
         else
         {
@@ -253,7 +253,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
 
     public T_Data GetPersistentByID<T_Data>(int iD) where T_Data : Data_Persistent
     {
-        if (typeof (T_Data) == typeof (ApplicationSaveGame_DAO))
+        if (typeof (T_Data) == typeof (DAO_ApplicationData))
         {
             return persistent_ApplicationData as T_Data;
         }
@@ -290,7 +290,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         {
             persistent_PlayerInfo = newData;
         }
-        if (typeof (T_Data) == typeof (ApplicationSaveGame_DAO))
+        if (typeof (T_Data) == typeof (DAO_ApplicationData))
         {
             persistent_ApplicationData = newData;
         }
