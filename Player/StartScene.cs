@@ -12,6 +12,7 @@ public static class StartScene
         managers.SetActive(false);
         managers.AddComponent<Persistent>();
         managers.AddComponent<ManagerData>().jsonEconomy = Resources.Load<TextAsset>("EconomyData");
+        managers.AddComponent<ManagerPlayerData>();
         managers.SetActive(true);
 
         GameObject loader = new GameObject("SceneLoader");

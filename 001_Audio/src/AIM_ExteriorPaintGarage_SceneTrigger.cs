@@ -48,8 +48,8 @@ public class AIM_ExteriorPaintGarage_SceneTrigger : MonoBehaviour
 						this.carSpawnPointData.scenePath = ReferencesGatherer.GetInstance().listedScenesDatabase.sceneDatabase[i].Path;
 						this.carSpawnPointData.scene_id = ReferencesGatherer.GetInstance().listedScenesDatabase.sceneDatabase[i].Id;
 						this.carSpawnPointData.sceneName = this.mapSector.ToString();
-						this.carSpawnPointData.position = this.returnSpawnPoint.position;
-						this.carSpawnPointData.rotation = this.returnSpawnPoint.rotation;
+						this.carSpawnPointData.globalPosition = this.returnSpawnPoint.position;
+						this.carSpawnPointData.globalRotation = this.returnSpawnPoint.rotation;
 					}
 					i++;
 				}
@@ -91,8 +91,8 @@ public class AIM_ExteriorPaintGarage_SceneTrigger : MonoBehaviour
 				this.carSpawnPointData.scenePath = ReferencesGatherer.GetInstance().listedScenesDatabase.sceneDatabase[i].Path;
 				this.carSpawnPointData.scene_id = ReferencesGatherer.GetInstance().listedScenesDatabase.sceneDatabase[i].Id;
 				this.carSpawnPointData.sceneName = this.mapSector.ToString();
-				this.carSpawnPointData.position = this.returnSpawnPoint.position;
-				this.carSpawnPointData.rotation = this.returnSpawnPoint.rotation;
+				this.carSpawnPointData.globalPosition = this.returnSpawnPoint.position;
+				this.carSpawnPointData.globalRotation = this.returnSpawnPoint.rotation;
 			}
 			i++;
 		}

@@ -33,6 +33,9 @@ public class CarSpawnPoint
 	public Scenes mapSector;
 	public Vector3 globalPosition;
 	public Quaternion globalRotation;
+	public string scenePath;
+	public int scene_id;
+	public string sceneName;
 }
 
 /// <summary>

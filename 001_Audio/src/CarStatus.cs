@@ -57,4 +57,30 @@ public class CarStatus : MonoBehaviour
 	public CarID carID;
 
 	public Renderer colorMesh;
+
+	/// <summary>
+	/// Garage_ID of the paint garage the car last entered; 0 for none.
+	/// </summary>
+	public int IDPaintGarageGatred { get; private set; }
+
+	/// <summary>
+	/// Where the car goes back to from the paint garage; null until set.
+	/// </summary>
+	public CarLocation LastLocation { get; private set; }
+
+	public void ChangeIDPaintGarageGatred(int id)
+	{
+		this.IDPaintGarageGatred = id;
+	}
+
+	public void ChangePreviousLocation(Scenes scene, Vector3 position, Quaternion rotation)
+	{
+		this.LastLocation = new CarLocation
+		{
+			sceneSelected = (int)scene,
+			SceneSelectedEnum = scene,
+			LocationPosition = position,
+			LocationRotation = rotation
+		};
+	}
 }

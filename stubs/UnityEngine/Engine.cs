@@ -29,8 +29,15 @@ namespace UnityEngine
         private static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         private static float fixedAccumulator;
 
+        // A fresh world: what the old one held counts as destroyed, without messages.
         internal static void Clear()
         {
+            foreach (GameObject g in gameObjects)
+            {
+                g.destroyed = true;
+                foreach (Component c in g.components) c.destroyed = true;
+            }
+            foreach (GameObject g in Resources.prefabs.Values) g.destroyed = true;
             gameObjects.Clear();
             behaviours.Clear();
             destroyQueue.Clear();
