@@ -81,6 +81,7 @@ namespace UnityEngine.SceneManagement
         public static int sceneCountInBuildSettings => buildList.Count;
 
         public static Scene GetActiveScene() => new Scene(active);
+        public static Scene[] GetAllScenes() => loaded.Select(s => new Scene(s)).ToArray();
         public static Scene GetSceneAt(int index) => new Scene(loaded[index]);
         public static Scene GetSceneByName(string name) => new Scene(loaded.FirstOrDefault(s => s.name == name));
         public static Scene GetSceneByBuildIndex(int buildIndex) => new Scene(loaded.FirstOrDefault(s => s.buildIndex == buildIndex));
