@@ -13,6 +13,7 @@ public static class StartScene
         managers.AddComponent<Persistent>();
         managers.AddComponent<ManagerData>().jsonEconomy = Resources.Load<TextAsset>("EconomyData");
         managers.AddComponent<ManagerPlayerData>();
+        managers.AddComponent<ManagerSaveGame>();
         managers.SetActive(true);
 
         GameObject loader = new GameObject("SceneLoader");

@@ -36,6 +36,21 @@ public static class ManageCrypto
 		}
 	}
 
+	/// <summary>
+	/// The text EncryptToStore stored, decrypted with the key kept under its id.
+	/// </summary>
+	public static string DecryptFromStore(string stored)
+	{
+		int separator = stored.IndexOf(':');
+		XElement xmlKey = XElement.Parse(PlayerPrefs.GetString(KEY_PREF + stored.Substring(0, separator)));
+		using (Aes aes = Aes.Create())
+		using (ICryptoTransform decryptor = aes.CreateDecryptor(Convert.FromBase64String(xmlKey.Element("Key").Value), Convert.FromBase64String(xmlKey.Element("IV").Value)))
+		{
+			byte[] cipher = Convert.FromBase64String(stored.Substring(separator + 1));
+			return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(cipher, 0, cipher.Length));
+		}
+	}
+
 	private static string KeyID(string key)
 	{
 		using (SHA256 sha = SHA256.Create())

@@ -4,7 +4,7 @@ public class Popup: Panel
 	{
 		base.Show(doInputTransition);
 		// Every popup shown saves the game first.
-		SaveManager.Instance.Save();
+		ManagerSaveGame.Instance.SaveGame();
 		AudioController.RequestAudio("Popup");
 	}
 

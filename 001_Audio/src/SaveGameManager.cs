@@ -38,6 +38,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         
         Initialize();
         ShouldSave = false;
+        SaveGameSystemReady = EnableSaveGameSystem;
 
         #if UNITY_EDITOR
         SaveGameSystemReady();
@@ -58,6 +59,10 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
 
     void OnApplicationQuit()
     {
+        if (gameLoaded)
+        {
+            SaveGameLastOportunity();
+        }
     }
 
     void OnApplicationFocus(bool focus)
@@ -76,6 +81,8 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         errorsLoadingSaveData.Clear();
         gameLoaded = true;
             
+        LoadGame_GenericInfo<PlayerInfo_DAO> ();
+        LoadGame_GenericInfo<RewardsInfo_DAO> ();
         LoadGame_GenericInfo<Blueprint_DAO> ();
         LoadGame_GenericInfo<ChallengeInfo_DAO> ();
         LoadGame_GenericInfo<CarInfo_DAO> ();
@@ -100,7 +107,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
 
     public void EnableSaveGameSystem()
     {
-
+        LoadGame();
     }
 
 
@@ -116,6 +123,8 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
 
     public void SaveGameToFileFromCloud([Optional]Action actionAfterSave)
     {
+        SaveGame(true);
+        actionAfterSave?.Invoke();
     }
     
     private IEnumerator SaveGameIngame(bool fromCloud = false)
@@ -285,6 +294,35 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         where T_Data : Data_Persistent, new()
     {
         T_Data newData = new T_Data();
+        string path = Application.persistentDataPath + "/" + newData.SavefileName;
+        if (File.Exists(path))
+        {
+            try
+            {
+                if (newData is ChallengeInfo_DAO || newData is CarInfo_DAO || newData is Blueprint_DAO || newData is DailyRewardInfo_DAO)
+                {
+                    // A list kind: one Base64 record a line.
+                    foreach (string line in File.ReadAllLines(path))
+                    {
+                        T_Data record = new T_Data();
+                        MemoryStream recordStream = new MemoryStream(Convert.FromBase64String(line));
+                        record.RecreateKeyFromByte(recordStream);
+                        record.RecreateValuesFromByte(recordStream);
+                        Add_PersitentData(record);
+                    }
+                    return;
+                }
+                string stored = File.ReadAllText(path);
+                MemoryStream _stream = new MemoryStream(Convert.FromBase64String(stored.Contains(":") ? ManageCrypto.DecryptFromStore(stored) : stored));
+                newData.RecreateKeyFromByte(_stream);
+                newData.RecreateValuesFromByte(_stream);
+            }
+            catch (Exception)
+            {
+                RegisterError<T_Data>();
+                newData = new T_Data();
+            }
+        }
 
         if(typeof(T_Data) == typeof(PlayerInfo_DAO))
         {
@@ -434,11 +472,10 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         auxCArInfo.AddKeyToByte(binaryWriterCar);
         auxCArInfo.AddValuesToByte(binaryWriterCar);
         Initialize();
-        _stream = memoryStreamCar;
-        _stream.Position = 0;
+        memoryStreamCar.Position = 0;
         persistent_CarInfo.Add(new CarInfo_DAO());
-        persistent_CarInfo[0].RecreateKeyFromByte(_stream);
-        persistent_CarInfo[0].RecreateValuesFromByte(_stream);
+        persistent_CarInfo[0].RecreateKeyFromByte(memoryStreamCar);
+        persistent_CarInfo[0].RecreateValuesFromByte(memoryStreamCar);
 
         persistent_PlayerInfo = new PlayerInfo_DAO();
         persistent_PlayerInfo.RecreateValuesFromByte(_stream);

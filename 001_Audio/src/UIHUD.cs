@@ -41,7 +41,7 @@ public class UIHUD: Panel
 
 	private void GoToPauseCallback()
 	{
-		SaveManager.Instance.Save();
+		ManagerSaveGame.Instance.SaveGame();
 		UIManager.Instance.playerCashPause.value = SaveManager.Instance.playerCash;
 		UIManager.Instance.gems_pause.value = SaveManager.Instance.playerGem;
 		UIManager.Instance.xp_pause.value = SaveManager.Instance.playerXP;

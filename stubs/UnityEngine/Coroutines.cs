@@ -48,7 +48,9 @@ namespace UnityEngine
             get
             {
                 if (waitUntil < 0f) waitUntil = Time.realtimeSinceStartup + waitTime;
-                return Time.realtimeSinceStartup < waitUntil;
+                bool wait = Time.realtimeSinceStartup < waitUntil;
+                if (!wait) waitUntil = -1f;
+                return wait;
             }
         }
     }
