@@ -339,7 +339,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
 
         if (typeof(T_Data) == typeof (DistanceRewardInfo_DAO))
         {
-            persistent_RewardDistanceInfo = new DistanceRewardInfo_DAO();
+            persistent_RewardDistanceInfo = newData;
         }
         
 
