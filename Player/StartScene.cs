@@ -14,6 +14,7 @@ public static class StartScene
         managers.AddComponent<ManagerData>().jsonEconomy = Resources.Load<TextAsset>("EconomyData");
         managers.AddComponent<ManagerPlayerData>();
         managers.AddComponent<ManagerSaveGame>();
+        managers.AddComponent<StateAppManager>();
         managers.SetActive(true);
 
         GameObject loader = new GameObject("SceneLoader");

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 [Serializable]
 public class AIMDateTime 
@@ -10,7 +11,15 @@ public class AIMDateTime
 
     public string dateTimeString;
 
-    public DateTime GetDateTime(){ return new DateTime(); }
+    public DateTime GetDateTime()
+    {
+        DateTime.TryParse(dateTimeString, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out dateTime);
+        return dateTime;
+    }
 
-    public void SetDateTime( DateTime lastDateTime){}
+    public void SetDateTime( DateTime lastDateTime)
+    {
+        dateTime = lastDateTime;
+        dateTimeString = lastDateTime.ToString("o", CultureInfo.InvariantCulture);
+    }
 }

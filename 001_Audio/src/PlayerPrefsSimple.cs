@@ -6,34 +6,34 @@ using UnityEngine;
 public class PlayerPrefsSimple : PlayerPrefsController
 {
 
-    public override void SetFloat(string key, float value){}
+    public override void SetFloat(string key, float value){ PlayerPrefs.SetFloat(key, value); }
 
-    public override void SetInt(string key, int value){}
+    public override void SetInt(string key, int value){ PlayerPrefs.SetInt(key, value); }
 
-    public override void SetString(string key, string value){}
+    public override void SetString(string key, string value){ PlayerPrefs.SetString(key, value); }
 
-    public override void SetBool(string key, bool value){}
+    public override void SetBool(string key, bool value){ PlayerPrefs.SetInt(key, value ? 1 : 0); }
 
-    public override float GetFloat(string key, float defaultValue){ return default(float); }
+    public override float GetFloat(string key, float defaultValue){ return PlayerPrefs.GetFloat(key, defaultValue); }
 
-    public override int GetInt(string key, int defaultValue){ return default(int); }
+    public override int GetInt(string key, int defaultValue){ return PlayerPrefs.GetInt(key, defaultValue); }
 
     /// <summary>
     /// Overload without a default value, used when the caller supplies no fallback.
     /// </summary>
-    public override int GetInt(string key) { return default(int); }
+    public override int GetInt(string key) { return PlayerPrefs.GetInt(key); }
 
-    public override string GetString(string key, string defaultValue){ return null; }
+    public override string GetString(string key, string defaultValue){ return PlayerPrefs.GetString(key, defaultValue); }
 
-    public override string GetString(string key){ return null; }
+    public override string GetString(string key){ return PlayerPrefs.GetString(key); }
 
-    public override bool GetBool(string key, bool value){ return false; }
+    public override bool GetBool(string key, bool value){ return PlayerPrefs.GetInt(key, value ? 1 : 0) == 1; }
 
-    public override bool HasKey(string key){ return false; }
+    public override bool HasKey(string key){ return PlayerPrefs.HasKey(key); }
 
     /// <summary>
-    /// Maps a plain key to the key form used for storage.
+    /// Maps a plain key to the key form used for storage; these prefs are plain, so the key is kept.
     /// </summary>
-    public override string EncryptedKey(string key){ return null; }
+    public override string EncryptedKey(string key){ return key; }
     
 }

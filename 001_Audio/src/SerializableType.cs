@@ -25,11 +25,11 @@ public class SerializableType : ISerializationCallbackReceiver
 
     public SerializableType(Type type){ Type = type; }
 
-    public void OnBeforeSerialize(){}
+    public void OnBeforeSerialize(){ typeFullName = type == null ? null : type.FullName; }
 
-    public void OnAfterDeserialize(){}
+    public void OnAfterDeserialize(){ type = string.IsNullOrEmpty(typeFullName) ? null : Type.GetType(typeFullName); }
     
-    public override bool Equals(object obj){ return false; }
+    public override bool Equals(object obj){ SerializableType other = obj as SerializableType; return other != null && type == other.type; }
   
-    public override int GetHashCode(){ return 0; }
+    public override int GetHashCode(){ return type == null ? 0 : type.GetHashCode(); }
 }

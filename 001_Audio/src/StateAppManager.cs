@@ -15,30 +15,60 @@ public class StateAppManager : Singleton<StateAppManager>
     private string localTag;
     private Logger logger;
 
-	public void Init(){}
+    public override void Awake()
+    {
+        base.Awake();
+        Init();
+    }
 
-    void OnDisable(){}
+	public void Init()
+    {
+        LoadData(false);
+        TimeManager.OnElapsedTime += OnElapsedTime;
+    }
 
-    public void LoadData(bool loadCloudData){}
+    void OnDisable()
+    {
+        TimeManager.OnElapsedTime -= OnElapsedTime;
+        if (data != null) SaveData();
+    }
+
+    public void LoadData(bool loadCloudData)
+    {
+        data = new StateAppManager.Data();
+        data.Load(loadCloudData);
+    }
     
-    public void SaveData(){}
+    public void SaveData(){ data.Save(); }
 
-    public void OnElapsedTime( float elapsedTime ){}
+    public void OnElapsedTime( float elapsedTime )
+    {
+        gameTime += elapsedTime;
+        data.AddPlayTime(elapsedTime);
+    }
 
-    public float GetPlayTime(){ return 0f; }
+    public float GetPlayTime(){ return data.playTime; }
 
-    public float GetGameTime(){ return 0f; }
+    public float GetGameTime(){ return gameTime; }
 
     [Serializable]
     public class Data
     {
         public float playTime;
+        private const string PLAY_TIME_KEY = "StateAppManager.playTime";
         
-        public void Load(bool readFromCloud = false){}
+        /// <summary>
+        /// An offline device has no cloud copy, so both ways read the stored prefs.
+        /// </summary>
+        public void Load(bool readFromCloud = false){ playTime = AIM_ObscuredPrefs.GetFloat(PLAY_TIME_KEY); }
 
-        public void Save(){}
+        public void Save()
+        {
+            AIM_ObscuredPrefs.SetFloat(PLAY_TIME_KEY, playTime);
+            PlayerPrefs.Save();
+        }
 
-        public void AddPlayTime( float elapsedTime ){}
+        public void AddPlayTime( float elapsedTime ){ playTime += elapsedTime; }
     }
 
 

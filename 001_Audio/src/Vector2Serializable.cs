@@ -7,5 +7,5 @@ public class Vector2Serializable
     public float x;
     public float y;
 
-    public Vector2 ToVector2(){ return new Vector2(); }
+    public Vector2 ToVector2(){ return new Vector2(x, y); }
 }

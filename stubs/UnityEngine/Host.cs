@@ -37,9 +37,12 @@ namespace UnityEngine
         public static void SendApplicationFocus(bool focus) => Engine.SendToAll("OnApplicationFocus", focus);
         public static void SendApplicationPause(bool pause) => Engine.SendToAll("OnApplicationPause", pause);
 
+        // As the player quits: OnApplicationQuit, then every object goes (OnDisable, OnDestroy),
+        // then the prefs are written.
         public static void Quit()
         {
             Engine.SendToAll("OnApplicationQuit");
+            foreach (GameObject g in Engine.AllGameObjects()) if (g.transform.parent == null) Engine.DestroyNow(g);
             PlayerPrefs.Save();
         }
     }
