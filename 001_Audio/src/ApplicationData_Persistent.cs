@@ -37,7 +37,7 @@ public class ApplicationData_Persistent : Data_Persistent
 [System.Serializable]
 public class DAO_ApplicationData : DAO
 {
-    public AIMDateTime lastDateTime;
+    public AIMDateTime lastDateTime = new AIMDateTime();
     public int playedDays;
     public string applicationVersion;
     [SerializeField]
@@ -49,6 +49,7 @@ public class DAO_ApplicationData : DAO
 
     public void SetLastTime(DateTime lastDateTime)
     {
+        this.lastDateTime.SetDateTime(lastDateTime);
     }
 
     /// <summary>
@@ -58,10 +59,11 @@ public class DAO_ApplicationData : DAO
     {
         get
         {
-            return default(DateTime);
+            return DateTime.FromBinary(Convert.ToInt64(_firstOpenedDate));
         }
         set
         {
+            _firstOpenedDate = value.ToBinary().ToString();
         }
     }
 }

@@ -53,14 +53,20 @@ public class Blueprint_DAO : DAO
     {
         get
         {
-            return false;
+            return _owned;
         }
         set
         {
+            _owned = value;
         }
     }
 
     public Blueprint_DAO()
     {
+    }
+
+    public override int GetID()
+    {
+        return (int)blueprint;
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 using UnityEngine;
 
 /// <summary>
@@ -8,18 +9,18 @@ using UnityEngine;
 [Serializable]
 public class CarInfo_DAO : DAO
 {
-	[NonSerialized]
+	[NonSerialized, XmlIgnore]
 	public Action<int> BlueprintCounterChanged;
 	[NonSerialized]
 	public static Action<CarID> CarUnlocked;
-	[NonSerialized]
+	[NonSerialized, XmlIgnore]
 	public Action<CarID> CarClaimed;
 
 	public CarID carID;
 	private bool _owned;
 	private bool _claimed;
 	public bool _carUnlockedFlag;
-	private SerializableColor carBodyColor_serialized;
+	private SerializableColor carBodyColor_serialized = new SerializableColor();
 	private float _metersDrivenWithThisCar_low;
 	private float _metersDrivenWithThisCar_high;
 	public int skinRepairDurability;

@@ -30,24 +30,33 @@ public class CarInfo_Persistent : Data_Persistent
 
     public override void SetDataToFileAndCloud()
     {
+        SetPlayerPref();
+        FileHandler.PlayerDataToXMLFile(prefKey, carInfoDAO);
+        base.SetDataToFileAndCloud();
     }
 
     public override void SetDataToFileFromString()
     {
+        SetPlayerPref();
+        FileHandler.PlayerDataToXMLFile(prefKey, carInfoDAO);
+        base.SetDataToFileFromString();
     }
 
     public override bool GetDataFromFile()
     {
-        return false;
+        this.carInfoDAO = (CarInfo_DAO)FileHandler.XMLFileToPlayerData(prefKey, typeof(CarInfo_DAO));
+        return base.GetDataFromFile();
     }
 
     internal void Init(CarID carID)
     {
+        base.Init((int)carID);
         // The factory supplies a fresh car record, replacing any earlier one.
         this.carInfoDAO = CarFactory.CreateNewCarInfo(carID);
     }
 
     public override void SetPlayerPref()
     {
+        BinarySerializer.SaveObjectToDisk_2(carInfoDAO, serializationPrefKey);
     }
 }

@@ -17,11 +17,14 @@ public class ChallengeInfo_Persistent : Data_Persistent
 	}
     public override void Init(int _challengeID)
     {
+        base.Init(_challengeID);
+        challengeInfoDAO.challengeID = (ChallengeID)_challengeID;
     }
     public ChallengeInfo_Persistent (ChallengeID _challengeID)
 	{
 		challengeInfoDAO = new ChallengeInfo_DAO ();
 		slot = 1;
+		Init((int)_challengeID);
 	}
 	//Set data
 	public override void SetDataToFileAndCloud()

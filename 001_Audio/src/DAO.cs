@@ -14,10 +14,11 @@ public class DAO : Data_Persistent
     {
         get
         {
-            return false;
+            return _dirty;
         }
         set
         {
+            _dirty = value;
         }
     }
 }

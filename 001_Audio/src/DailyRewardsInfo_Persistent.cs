@@ -20,6 +20,7 @@ public class DailyRewardsInfo_Persistent : Data_Persistent
 
 	public DailyRewardsInfo_Persistent(int id)
 	{
+		Init(id);
 	}
 
 	public override void SetDataToFileAndCloud()

@@ -120,8 +120,12 @@ public class Data_Persistent
         }
     }
 
+    /// <summary>
+    /// Keys the record under its kind and id.
+    /// </summary>
     public virtual void Init(int id)
     {
+        Init(GetType().Name, id);
     }
 
     public virtual void Init(string key, int id)
@@ -195,9 +199,12 @@ public class Data_Persistent
     {
     }
 
+    /// <summary>
+    /// Whether the record's file was there to read.
+    /// </summary>
     public virtual bool GetDataFromFile()
     {
-        return false;
+        return File.Exists(GetFilePath());
     }
 
     /// <summary>
@@ -214,7 +221,7 @@ public class Data_Persistent
 
     public virtual string GetFilePath()
     {
-        return null;
+        return FileHandler.GetXMLPath(prefKey);
     }
 
     private byte[] GetByteArrayFromStream(Stream input)

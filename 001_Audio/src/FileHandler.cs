@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public static class FileHandler
 {
-	private static string GetXMLPath(string key)
+	public static string GetXMLPath(string key)
 	{
 		return Path.Combine(Application.persistentDataPath, key + ".xml");
 	}

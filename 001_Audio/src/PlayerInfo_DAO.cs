@@ -1,4 +1,5 @@
 using System;
+using System.Xml.Serialization;
 using BrireVio.Utils;
 using UnityEngine;
 
@@ -9,25 +10,25 @@ using UnityEngine;
 [Serializable]
 public class PlayerInfo_DAO : DAO
 {
-	[NonSerialized]
+	[NonSerialized, XmlIgnore]
 	public Action<int> TotalCurrencyChanged;
 
-	[NonSerialized]
+	[NonSerialized, XmlIgnore]
 	public Action<float> TotalDistanceChanged;
 
-	[NonSerialized]
+	[NonSerialized, XmlIgnore]
 	public Action<float> DistanceChanged;
 
-	[NonSerialized]
+	[NonSerialized, XmlIgnore]
 	public Action<UnitSystem> UnitSystemChanged;
 
-	[NonSerialized]
+	[NonSerialized, XmlIgnore]
 	public Action<float> MusicVolumeChange;
 
 	/// <summary>
 	/// The persistent record whose values this DAO reads and writes.
 	/// </summary>
-	[NonSerialized]
+	[NonSerialized, XmlIgnore]
 	public PlayerInfo_Persistent data;
 
 	public PlayerInfo_DAO()

@@ -64,12 +64,14 @@ public class PlayerInfo_Persistent : Data_Persistent
 	{
 		playerInfoDAO = new PlayerInfo_DAO ();
 		slot = 1;
+		Init(slot);
 	}
 
 	public PlayerInfo_Persistent (PlayerInfo_DAO dao)
 	{
 		playerInfoDAO = dao;
 		slot = 1;
+		Init(slot);
 	}
 	//Set data
 	public override void SetDataToFileAndCloud ()

@@ -13,7 +13,7 @@ public class RewardsInfo_DAO : DAO
 	public bool _readyToClaim;
 
 	/// <summary>
-	/// The setter discards its value; only _readyToClaim changes the state.
+	/// Turning ready to claim announces the reward.
 	/// </summary>
 	public bool readyToClaim
 	{
@@ -23,7 +23,21 @@ public class RewardsInfo_DAO : DAO
 		}
 		set
 		{
+			bool turnsReady = value && !_readyToClaim;
+			_readyToClaim = value;
+			if (turnsReady)
+			{
+				RewardReadyToClaim?.Invoke(rewardType);
+			}
 		}
+	}
+
+	/// <summary>
+	/// A reward record is found by its reward.
+	/// </summary>
+	public override int GetID()
+	{
+		return rewardID;
 	}
 
 	/// <summary>
