@@ -69,5 +69,12 @@ public enum CarID
 	// Token: 0x04000513 RID: 1299
 	car_extra = 999,
 	// Token: 0x04000514 RID: 1300
-	none = -1
+	none = -1,
+	car_038 = 38,
+	car_042 = 42,
+	car_045 = 45,
+	car_046 = 46,
+	car_047 = 47,
+	car_048 = 48,
+	car_111 = 111
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 [Serializable]
@@ -27,6 +28,14 @@ public class CarInfo
 
 	public Sprite blueprint;
 
+	public bool carAlertEnabled;
+
+	/// <summary>
+	/// The row's distance to unlock, in miles; set by ManagerCarInfo.
+	/// </summary>
+	[NonSerialized]
+	public float distanceInMilesRequired;
+
 	/// <summary>
 	/// Backing field for blueprintCounter, which only this class can set.
 	/// </summary>
@@ -36,10 +45,11 @@ public class CarInfo
 	{
 		get
 		{
-			return 0;
+			return _blueprintCounter;
 		}
 		private set
 		{
+			_blueprintCounter = value;
 		}
 	}
 
@@ -49,10 +59,20 @@ public class CarInfo
 
 	public void GetCarPrice()
 	{
+		carPrice = ManagerData.Instance.carsQuery.carPrices.FirstOrDefault((CarPrice x) => x.car_id == carID);
 	}
 
+	/// <summary>
+	/// Takes the car's record from the save game, or makes and registers a new one.
+	/// </summary>
 	public void GetSavedGame()
 	{
+		carPersistentData = ManagerSaveGame.Instance.GetPersistentByID<CarInfo_DAO>((int)carID);
+		if (carPersistentData == null)
+		{
+			carPersistentData = CarFactory.CreateNewCarInfo(carID);
+			ManagerSaveGame.Instance.Add_PersitentData(carPersistentData);
+		}
 	}
 
 	/// <summary>
@@ -61,6 +81,7 @@ public class CarInfo
 	/// </summary>
 	private void LoadUnity4SavedData(ref CarInfo_Persistent data_Persistent)
 	{
+		carPersistentData = data_Persistent.carInfoDAO;
 	}
 
 	private void SetDirty_LoadFromUnity4()
@@ -69,6 +90,11 @@ public class CarInfo
 
 	public void InitializeEvents()
 	{
+		currentPlayerInfo = ManagerPlayerData.Instance.GetDefaultPlayerInfo();
+		managerChallengedata = ManagerChallengeData.Instance;
+		currentPlayerInfo.playerPersistentData.TotalDistanceChanged += OnDistanceUpdated;
+		carPersistentData.BlueprintCounterChanged += OnBlueprintsUpdated;
+		managerChallengedata.ChallengeCompleted += OnChallengeUpdated;
 	}
 
 	/// <summary>
@@ -76,22 +102,61 @@ public class CarInfo
 	/// </summary>
 	public void DeInitializeEvents()
 	{
+		currentPlayerInfo.playerPersistentData.TotalDistanceChanged -= OnDistanceUpdated;
+		carPersistentData.BlueprintCounterChanged -= OnBlueprintsUpdated;
+		managerChallengedata.ChallengeCompleted -= OnChallengeUpdated;
 	}
 
 	private void OnDistanceUpdated(float totalDistance)
 	{
+		CheckUnlockingCondition();
 	}
 
 	private void OnBlueprintsUpdated(int totalBlueprints)
 	{
+		blueprintCounter = totalBlueprints;
+		CheckUnlockingCondition();
 	}
 
 	private void OnChallengeUpdated(ChallengeID challengeID)
 	{
+		CheckUnlockingCondition();
 	}
 
+	/// <summary>
+	/// A locked car unlocks when every requirement of one of its row's ways is met by the
+	/// distance driven, the blueprints found or the challenges completed; ways that ask for
+	/// currency are bought instead.
+	/// </summary>
 	public bool CheckUnlockingCondition()
 	{
+		if (ManagerSaveGame.Instance.IsCarUnlocked(carID))
+		{
+			return false;
+		}
+		foreach (Requirement[] requirementSet in carPrice.requirements)
+		{
+			if (requirementSet.All(IsRequirementMet))
+			{
+				ManagerSaveGame.Instance.UnlockCar(carID);
+				return true;
+			}
+		}
 		return false;
+	}
+
+	private bool IsRequirementMet(Requirement requirement)
+	{
+		switch (requirement.requirementType)
+		{
+		case RequirementType.distance:
+			return currentPlayerInfo.playerPersistentData.totalMetersDriven >= requirement.valueToFinish;
+		case RequirementType.blueprints:
+			return blueprintCounter >= requirement.valueToFinish;
+		case RequirementType.challenge:
+			return carPrice.challenge_list.All((ChallengeID challengeID) => ManagerSaveGame.Instance.persistent_ChallengeInfo.Exists((Data_Persistent x) => ((ChallengeInfo_DAO)x).challengeID == challengeID && ((ChallengeInfo_DAO)x).completed));
+		default:
+			return false;
+		}
 	}
 }

@@ -2,34 +2,48 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// Serializable so Unity can store unlock data on assets; the getters return 0 as written.
+/// Serializable so Unity can store unlock data on assets; the getters answer from the economy
+/// row's requirements, 0 where the row has none of that kind.
 /// </summary>
 [Serializable]
 public class CarPrice
 {
 	public int GetCurrencyToUnlock()
 	{
-		int result = default(int);
-		return result;
+		return GetRequirementValue(RequirementType.currency);
 	}
 
 	public int GetMetersToUnlock()
 	{
-		int result = default(int);
-		return result;
+		return GetRequirementValue(RequirementType.distance);
 	}
 
 	public int GetDistanceToUnlock()
 	{
-		int result = default(int);
-		return result;
+		return GetRequirementValue(RequirementType.distance);
 	}
 
 	public int GetBluePrintsToUnlock()
 	{
-		int result = default(int);
-		return result;
+		return GetRequirementValue(RequirementType.blueprints);
 	}
+
+	private int GetRequirementValue(RequirementType requirementType)
+	{
+		foreach (Requirement[] requirementSet in requirements)
+		{
+			foreach (Requirement requirement in requirementSet)
+			{
+				if (requirement != null && requirement.requirementType == requirementType)
+				{
+					return requirement.valueToFinish;
+				}
+			}
+		}
+		return 0;
+	}
+
+	public CarPriceType type;
 
 	/// <summary>
 	/// Car this price applies to.
@@ -51,7 +65,7 @@ public class CarPrice
 	public int garageOrder;
 
 	/// <summary>
-	/// Each list entry is an array of requirements; the getters do not read it.
+	/// Each list entry is an array of requirements, one way to unlock the car.
 	/// </summary>
 	public List<Requirement[]> requirements;
 }

@@ -28,17 +28,38 @@ public static class Constants
 
     public static string GetAmplitudeID()
     {
-        return null;
+        return UnityEngine.Debug.isDebugBuild ? AMPLITUDE_DEBUG_KEY : AMPLITUDE_KEY;
     }
 
     public static string GetAdmobAdUnitIdByPlacement(Network_Placement placement)
     {
-        return null;
+        switch (placement)
+        {
+            case Network_Placement.NONE:
+                return null;
+            case Network_Placement.internal_b_common:
+                return BANNER_COMMON_ID;
+            case Network_Placement.internal_r_common:
+            case Network_Placement.internal_r_store:
+            case Network_Placement.internal_r_workshop:
+                return INCENTIVIZED_COMMON_ID;
+            case Network_Placement.internal_i_in_game_countdown:
+                return INTERSTITIAL_COUNTDOWN_ID;
+            default:
+                return INTERSTITIAL_COMMON_ID;
+        }
     }
 
     public static Network_Placement GetPlacementByAdUnitId(string idUnitId)
     {
         Network_Placement a = new Network_Placement();
+        switch (idUnitId)
+        {
+            case BANNER_COMMON_ID: a = Network_Placement.internal_b_common; break;
+            case INCENTIVIZED_COMMON_ID: a = Network_Placement.internal_r_common; break;
+            case INTERSTITIAL_COUNTDOWN_ID: a = Network_Placement.internal_i_in_game_countdown; break;
+            case INTERSTITIAL_COMMON_ID: a = Network_Placement.internal_i_common; break;
+        }
         return a;
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 
@@ -12,26 +13,32 @@ public class ManagerBluePrint_Original
 
 	private const string DICTIONARY_ENTRIES_SEPARATOR = ";";
 
+	private const string PREFS_KEY = "ManagerBluePrint_Original.collectables";
+
 	/// <summary>
 	/// Owned blueprint numbers grouped by car type in the older save format.
 	/// </summary>
-	private Dictionary<BluePrintType_Original, List<int>> collectables;
+	private Dictionary<BluePrintType_Original, List<int>> collectables = new Dictionary<BluePrintType_Original, List<int>>();
 
 	public void AddBlueprint(BlueprintID _blueprint)
 	{
+		AddBlueprint_Original(GetBluePrintType_Original(_blueprint), GetBluePrintID_Original(_blueprint));
 	}
 
 	public bool IsOwned_Blueprint(BlueprintID _blueprintID)
 	{
-		return false;
+		List<int> ids;
+		return collectables.TryGetValue(GetBluePrintType_Original(_blueprintID), out ids) && ids.Contains(GetBluePrintID_Original(_blueprintID));
 	}
 
 	public void PrefabsPreSaveGame()
 	{
+		AIM_ObscuredPrefs.SetString(PREFS_KEY, SerializeBlueprints_Original());
 	}
 
 	public void PrefabsLoadGame()
 	{
+		collectables = DeSerializeBlueprints_Original(AIM_ObscuredPrefs.GetString(PREFS_KEY));
 	}
 
 	public static BluePrintType_Original GetBluePrintType_Original(BlueprintID blueprintID)
@@ -41,21 +48,47 @@ public class ManagerBluePrint_Original
 
 	public static int GetBluePrintID_Original(BlueprintID _blueprintID)
 	{
-		return 0;
+		return (int)(BlueprintID_Original)Enum.Parse(typeof(BlueprintID_Original), _blueprintID.ToString());
 	}
 
 	private void AddBlueprint_Original(BluePrintType_Original collectableType, int collectableId)
 	{
+		List<int> ids;
+		if (!collectables.TryGetValue(collectableType, out ids))
+		{
+			ids = new List<int>();
+			collectables[collectableType] = ids;
+		}
+		if (!ids.Contains(collectableId))
+		{
+			ids.Add(collectableId);
+		}
 	}
 
 	public string SerializeBlueprints_Original()
 	{
-		return null;
+		List<string> entries = new List<string>();
+		foreach (KeyValuePair<BluePrintType_Original, List<int>> entry in collectables)
+		{
+			entries.Add((int)entry.Key + KEY_VALUE_SEPARATOR + string.Join(LIST_ELEMENTS_SEPARATOR, entry.Value));
+		}
+		return string.Join(DICTIONARY_ENTRIES_SEPARATOR, entries);
 	}
 
 	public Dictionary<BluePrintType_Original, List<int>> DeSerializeBlueprints_Original(string serializedData)
 	{
-		return null;
+		Dictionary<BluePrintType_Original, List<int>> result = new Dictionary<BluePrintType_Original, List<int>>();
+		foreach (string entry in serializedData.Split(new[] { DICTIONARY_ENTRIES_SEPARATOR }, StringSplitOptions.RemoveEmptyEntries))
+		{
+			string[] keyValue = entry.Split(new[] { KEY_VALUE_SEPARATOR }, StringSplitOptions.None);
+			List<int> ids = new List<int>();
+			foreach (string id in keyValue[1].Split(new[] { LIST_ELEMENTS_SEPARATOR }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				ids.Add(int.Parse(id));
+			}
+			result[(BluePrintType_Original)int.Parse(keyValue[0])] = ids;
+		}
+		return result;
 	}
 
 	/// <summary>

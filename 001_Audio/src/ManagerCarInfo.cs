@@ -10,7 +10,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>
 		base.Awake();
 		// Sort by base price so lookups and any display of carInfoList follow price order; the
 		// CUSTOM multiplier is not part of this key.
-		this.carInfoList.Sort((CarInfo a, CarInfo b) => a.priceCurrency.price.CompareTo(b.priceCurrency.price));
+		this.carInfoList.Sort((CarInfo a, CarInfo b) => a.carPrice.GetCurrencyToUnlock().CompareTo(b.carPrice.GetCurrencyToUnlock()));
 		// Clear before refilling so a second Awake does not duplicate entries in the distance
 		// list.
 		this.carInfoListDistance.Clear();
@@ -26,6 +26,12 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>
 
 	private void Start()
 	{
+		for (int i = 0; i < this.carInfoList.Count; i++)
+		{
+			this.carInfoList[i].GetSavedGame();
+			this.carInfoList[i].GetCarPrice();
+			this.carInfoList[i].InitializeEvents();
+		}
 	}
 
 	public CarInfo GetCarInfoByCarID(CarID target_carID)
@@ -46,20 +52,19 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>
 		{
 			return false;
 		}
-		int carCurrencyPrice = this.GetCarCurrencyPrice(carInfoByCarID.priceCurrency);
-		// The balance is read for the car's own currencyType, while SpendMoney below takes no
-		// currency type.
-		if (ManagerFinance.Instance.GetCurrencyValue(carInfoByCarID.currencyType) >= carCurrencyPrice && !ManagerSaveV3.Instance.IsCarUnlocked(carInfoByCarID.carID))
+		int carCurrencyPrice = this.GetCarCurrencyPrice(carInfoByCarID.carPrice);
+		PlayerInfo playerInfo = ManagerPlayerData.Instance.GetDefaultPlayerInfo();
+		if (playerInfo.playerPersistentData.data.currencyQuantity >= carCurrencyPrice && !ManagerSaveGame.Instance.IsCarUnlocked(carInfoByCarID.carID))
 		{
 			// The car is unlocked before the money is spent, and the price is the one computed
 			// above, not recomputed after the unlock count changes.
-			ManagerSaveV3.Instance.UnlockCar(carInfoByCarID.carID);
-			ManagerFinance.Instance.SpendMoney(carCurrencyPrice);
+			ManagerSaveGame.Instance.UnlockCar(carInfoByCarID.carID);
+			playerInfo.RemoveCurrency(carCurrencyPrice);
 			// Copy the delegate to a local so the null check and the call see the same value.
-			Action<int> action = ManagerFinance.Instance.onMoneyChanged;
+			Action<int> action = playerInfo.playerPersistentData.TotalCurrencyChanged;
 			if (action != null)
 			{
-				action(0);
+				action(playerInfo.playerPersistentData.data.currencyQuantity);
 			}
 			return true;
 		}
@@ -74,30 +79,38 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>
 		CarPriceType type = carPrice.type;
 		if (type == CarPriceType.FIXED)
 		{
-			return carPrice.price;
+			return carPrice.GetCurrencyToUnlock();
 		}
 		if (type != CarPriceType.CUSTOM)
 		{
-			return carPrice.price;
+			return carPrice.GetCurrencyToUnlock();
 		}
 		// CUSTOM price grows threefold per unlocked car beyond the first two. With price 100 and 4
 		// cars unlocked, num = 2 and the result is 100 * 9 = 900.
-		int num = ManagerSaveV3.Instance.GetNumberCarsUnlocked() - 2;
+		int num = ManagerSaveGame.Instance.GetNumberCarsUnlocked() - 2;
 		if (num < 0)
 		{
 			num = 0;
 		}
 		// Mathf.Pow works in float and the product is int, so large num values lose precision or
 		// overflow silently.
-		return carPrice.price * (int)Mathf.Pow(3f, (float)num);
+		return carPrice.GetCurrencyToUnlock() * (int)Mathf.Pow(3f, (float)num);
 	}
 
 	public void OnDestroy()
 	{
+		for (int i = 0; i < this.carInfoList.Count; i++)
+		{
+			this.carInfoList[i].DeInitializeEvents();
+		}
 	}
 
 	private void FillcarInfoListDistance()
 	{
+		for (int i = 0; i < this.carInfoListDistance.Count; i++)
+		{
+			this.carInfoListDistance[i].distanceInMilesRequired = BrireVio.Utils.Conversor.FromMetersToMiles(this.carInfoListDistance[i].carPrice.GetMetersToUnlock());
+		}
 	}
 
 	/// <summary>
@@ -109,7 +122,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>
 		for (int i = 0; i < this.carInfoListDistance.Count; i++)
 		{
 			CarInfo carInfo = this.carInfoListDistance[i];
-			if (!ManagerSaveV3.Instance.IsCarUnlocked(carInfo.carID) && carInfo.unlockingType != CarUnlockingType.CHALLENGE)
+			if (!ManagerSaveGame.Instance.IsCarUnlocked(carInfo.carID) && carInfo.carPrice.challenge_list.Length == 0)
 			{
 				return carInfo;
 			}
@@ -119,8 +132,8 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>
 
 	public CarInfo GetCarUnlockedByChallenge(ChallengeID challengeID)
 	{
-		// Returns the first car whose challengeToCompleteToUnlock matches, or null if none does.
-		return this.carInfoList.Find((CarInfo x) => x.challengeToCompleteToUnlock == challengeID);
+		// Returns the first car whose row names this challenge, or null if none does.
+		return this.carInfoList.Find((CarInfo x) => Array.IndexOf(x.carPrice.challenge_list, challengeID) >= 0);
 	}
 
 	public int GetNumOfCarsUnlockeds()
@@ -128,7 +141,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>
 		int num = 0;
 		for (int i = 0; i < this.carInfoList.Count; i++)
 		{
-			if (ManagerSaveV3.Instance.IsCarUnlocked(this.carInfoList[i].carID))
+			if (ManagerSaveGame.Instance.IsCarUnlocked(this.carInfoList[i].carID))
 			{
 				num++;
 			}
@@ -139,7 +152,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>
 	public bool IsSomeCarAlertActive()
 	{
 		// True when at least one car has its alert flag set and is still locked.
-		return this.carInfoList.FindAll((CarInfo x) => x.carAlertEnabled && !ManagerSaveV3.Instance.IsCarUnlocked(x.carID)).Count > 0;
+		return this.carInfoList.FindAll((CarInfo x) => x.carAlertEnabled && !ManagerSaveGame.Instance.IsCarUnlocked(x.carID)).Count > 0;
 	}
 
 	/// <summary>

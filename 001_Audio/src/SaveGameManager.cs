@@ -173,6 +173,32 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
     }
     
 
+    /// <summary>
+    /// A car with no record is locked.
+    /// </summary>
+    public bool IsCarUnlocked(CarID carID)
+    {
+        CarInfo_DAO car = GetPersistentByID<CarInfo_DAO>((int)carID);
+        return car != null && car.carUnlockedFlag;
+    }
+
+    public void UnlockCar(CarID carID)
+    {
+        CarInfo_DAO car = GetPersistentByID<CarInfo_DAO>((int)carID);
+        if (car == null)
+        {
+            car = CarFactory.CreateNewCarInfo(carID);
+            Add_PersitentData(car);
+        }
+        car.carUnlockedFlag = true;
+        if (CarInfo_DAO.CarUnlocked != null) CarInfo_DAO.CarUnlocked(carID);
+    }
+
+    public int GetNumberCarsUnlocked()
+    {
+        return persistent_CarInfo.FindAll(car => ((CarInfo_DAO)car).carUnlockedFlag).Count;
+    }
+
     public void RegisterError<T>(string optionalString = "")
     {
         errorsLoadingSaveData.Add(typeof(T).ToString() + optionalString);

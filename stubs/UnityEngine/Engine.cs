@@ -209,19 +209,21 @@ namespace UnityEngine
             for (Type t = target.GetType(); t != null && t.Assembly != typeof(Engine).Assembly; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!IsSerialized(f) || f.GetValue(target) != null) continue;
+                    if (!IsSerialized(f)) continue;
                     Type ft = f.FieldType;
-                    object value = null;
-                    if (ft == typeof(string)) value = "";
-                    else if (ft.IsArray && ft.GetArrayRank() == 1) value = Array.CreateInstance(ft.GetElementType(), 0);
-                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(ft);
-                    else if (ft.IsClass && !ft.IsAbstract && ft.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(ft)
-                        && !typeof(Delegate).IsAssignableFrom(ft) && ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                    object value = f.GetValue(target);
+                    bool serializableClass = ft.IsClass && !ft.IsAbstract && ft.IsDefined(typeof(SerializableAttribute), false) && ft.Assembly != typeof(object).Assembly
+                        && !typeof(Object).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft);
+                    if (value == null)
                     {
-                        value = Activator.CreateInstance(ft, true);
-                        FillSerialized(value, depth + 1);
+                        if (ft == typeof(string)) value = "";
+                        else if (ft.IsArray && ft.GetArrayRank() == 1) value = Array.CreateInstance(ft.GetElementType(), 0);
+                        else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(ft);
+                        else if (serializableClass && ft.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                            value = Activator.CreateInstance(ft, true);
+                        if (value != null) f.SetValue(target, value);
                     }
-                    if (value != null) f.SetValue(target, value);
+                    if (value != null && serializableClass) FillSerialized(value, depth + 1);
                 }
         }
 

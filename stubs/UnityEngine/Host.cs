@@ -17,6 +17,7 @@ namespace UnityEngine
             Application.persistentDataPath = Path.GetFullPath(persistentDataPath);
             Directory.CreateDirectory(Application.persistentDataPath);
             PlayerPrefs.Forget();
+            AndroidJavaObject.statics.Clear();
             SceneManager.Reset(buildScenes);
         }
 

@@ -67,10 +67,15 @@ namespace UnityEngine
 
     public class AndroidJavaObject
     {
-        public AndroidJavaObject(string className, params object[] args) { }
+        // Static fields of Java classes as the host set them (SetStatic), by class and field name.
+        internal static readonly Dictionary<string, object> statics = new Dictionary<string, object>();
+        private readonly string className;
+
+        public AndroidJavaObject(string className, params object[] args) => this.className = className;
         public T Call<T>(string methodName, params object[] args) => default;
         public T Get<T>(string fieldName) => default;
-        public T GetStatic<T>(string fieldName) => default;
+        public T GetStatic<T>(string fieldName) => statics.TryGetValue(className + "." + fieldName, out object value) ? (T)value : default;
+        public void SetStatic<T>(string fieldName, T val) => statics[className + "." + fieldName] = val;
     }
 
     public class AndroidJavaClass : AndroidJavaObject

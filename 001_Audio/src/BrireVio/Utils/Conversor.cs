@@ -214,7 +214,7 @@ namespace BrireVio.Utils
             // Hours are dropped and only the 0–59 minute component is shown: 3725 s gives "02".
             string minutes = GetNumericFormat(timeSpan.Duration().Minutes);
             string secs = GetNumericFormat(timeSpan.Duration().Seconds);
-            string miliseconds = GetNumericFormat(timeSpan.Duration().Milliseconds );
+            string miliseconds = timeSpan.Duration().Milliseconds.ToString("000");
 
             return minutes + "." + secs + "." + miliseconds;
         }
