@@ -1,11 +1,12 @@
 using System;
+using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using BrireVio.Utils;
 using UnityEngine;
 
 /// <summary>
-/// Serializable profile record; most getters read PlayerInfo_Persistent statics while setters write
-/// only this instance's fields.
+/// Serializable profile record; getters and setters work on the PlayerInfo_Persistent statics, and
+/// the record's fields carry them when it is written and read back.
 /// </summary>
 [Serializable]
 public class PlayerInfo_DAO : DAO
@@ -116,7 +117,7 @@ public class PlayerInfo_DAO : DAO
 	private string _userIDAuthToken = string.Empty;
 
 	/// <summary>
-	/// The setter ignores the value, so assignments through this property have no effect.
+	/// A new total raises TotalDistanceChanged with it and DistanceChanged with the metres added.
 	/// </summary>
 	public float totalMetersDriven
 	{
@@ -126,11 +127,18 @@ public class PlayerInfo_DAO : DAO
 		}
 		set
 		{
+			if (PlayerInfo_Persistent._totalMetersDriven != value)
+			{
+				_previousTotalDistance = PlayerInfo_Persistent._totalMetersDriven;
+				PlayerInfo_Persistent._totalMetersDriven = value;
+				this.TotalDistanceChanged?.Invoke(value);
+				this.DistanceChanged?.Invoke(value - _previousTotalDistance);
+			}
 		}
 	}
 
 	/// <summary>
-	/// Writes _totalMetersDriven_low directly and raises no distance event.
+	/// Sets the total and raises no distance event.
 	/// </summary>
 	public float totalMetersDrivenDontCheck
 	{
@@ -140,7 +148,7 @@ public class PlayerInfo_DAO : DAO
 		}
 		set
 		{
-			_totalMetersDriven_low = value;
+			PlayerInfo_Persistent._totalMetersDriven = value;
 		}
 	}
 
@@ -150,13 +158,12 @@ public class PlayerInfo_DAO : DAO
 		{
 			return PlayerInfo_Persistent._totalCurrency;
 		}
-		// Compares against the static value, not the local field, before storing and raising
-		// TotalCurrencyChanged.
+		// Compares against the static value before storing and raising TotalCurrencyChanged.
 		set
 		{
 			if (PlayerInfo_Persistent._totalCurrency != value)
 			{
-				_totalCurrency_low = value;
+				PlayerInfo_Persistent._totalCurrency = value;
 				this.TotalCurrencyChanged?.Invoke(value);
 			}
 		}
@@ -174,7 +181,7 @@ public class PlayerInfo_DAO : DAO
 			// the current car does nothing.
 			if (PlayerInfo_Persistent._selectedCar != value)
 			{
-				_selectedCar = value;
+				PlayerInfo_Persistent._selectedCar = value;
 				DataHolderProductsSystem.UpdateUnlocked();
 			}
 		}
@@ -188,11 +195,9 @@ public class PlayerInfo_DAO : DAO
 		}
 		set
 		{
-			// Unlike the other setters, this compares against the local field rather than the
-			// static one.
-			if (_currentLanguage != value)
+			if (PlayerInfo_Persistent._currentLanguage != value)
 			{
-				_currentLanguage = value;
+				PlayerInfo_Persistent._currentLanguage = value;
 			}
 		}
 	}
@@ -225,8 +230,7 @@ public class PlayerInfo_DAO : DAO
 		{
 			if (PlayerInfo_Persistent._units != value)
 			{
-				_units = value;
-				// The event carries the static value, not the value just assigned to _units.
+				PlayerInfo_Persistent._units = value;
 				this.UnitSystemChanged?.Invoke(PlayerInfo_Persistent._units);
 			}
 		}
@@ -240,7 +244,7 @@ public class PlayerInfo_DAO : DAO
 		}
 		set
 		{
-			_controlType = value;
+			PlayerInfo_Persistent._controlType = value;
 			// Also pushed to CarController_Persistent so driving input follows the new control
 			// type.
 			CarController_Persistent.CONTROL_TYPE = value;
@@ -255,7 +259,7 @@ public class PlayerInfo_DAO : DAO
 		}
 		set
 		{
-			_absMode = value;
+			PlayerInfo_Persistent._absMode = value;
 		}
 	}
 
@@ -267,7 +271,7 @@ public class PlayerInfo_DAO : DAO
 		}
 		set
 		{
-			_tcMode = value;
+			PlayerInfo_Persistent._tcMode = value;
 		}
 	}
 
@@ -279,7 +283,7 @@ public class PlayerInfo_DAO : DAO
 		}
 		set
 		{
-			_espMode = value;
+			PlayerInfo_Persistent._espMode = value;
 		}
 	}
 
@@ -298,7 +302,7 @@ public class PlayerInfo_DAO : DAO
 		}
 		set
 		{
-			_photoModeUse = value;
+			PlayerInfo_Persistent._photoModeUse = value;
 		}
 	}
 
@@ -317,7 +321,7 @@ public class PlayerInfo_DAO : DAO
 		}
 		set
 		{
-			_cameraUse = value;
+			PlayerInfo_Persistent._cameraUse = value;
 		}
 	}
 
@@ -329,7 +333,7 @@ public class PlayerInfo_DAO : DAO
 		}
 		set
 		{
-			_usedFlyFeature = value;
+			PlayerInfo_Persistent._usedFlyFeature = value;
 		}
 	}
 
@@ -356,7 +360,7 @@ public class PlayerInfo_DAO : DAO
 		}
 		set
 		{
-			_hasRemoveAds = value;
+			PlayerInfo_Persistent._hasRemoveAds = value;
 		}
 	}
 
@@ -372,7 +376,7 @@ public class PlayerInfo_DAO : DAO
 			// or on clearing.
 			if (value != PlayerInfo_Persistent._starterPackConsumed)
 			{
-				_starterPackConsumed = value;
+				PlayerInfo_Persistent._starterPackConsumed = value;
 				if (value)
 				{
 					DataHolderProductsSystem.NotifyStarterPackPurchased();
@@ -389,7 +393,7 @@ public class PlayerInfo_DAO : DAO
 		}
 		set
 		{
-			_starterPackDoorShowed = value;
+			PlayerInfo_Persistent._starterPackDoorShowed = value;
 		}
 	}
 
@@ -401,7 +405,7 @@ public class PlayerInfo_DAO : DAO
 		}
 		set
 		{
-			_rateUsclicked = value;
+			PlayerInfo_Persistent._rateUsclicked = value;
 		}
 	}
 
@@ -413,7 +417,7 @@ public class PlayerInfo_DAO : DAO
 		}
 		set
 		{
-			_rateUsShowed = value;
+			PlayerInfo_Persistent._rateUsShowed = value;
 		}
 	}
 
@@ -425,7 +429,51 @@ public class PlayerInfo_DAO : DAO
 		}
 		set
 		{
-			_offerRemoveAdshowed = value;
+			PlayerInfo_Persistent._offerRemoveAdshowed = value;
 		}
+	}
+
+	[OnSerializing]
+	private void OnSerializing(StreamingContext context)
+	{
+		CarryValues(true);
+	}
+
+	[OnDeserialized]
+	private void OnDeserialized(StreamingContext context)
+	{
+		CarryValues(false);
+	}
+
+	/// <summary>
+	/// Copies the player's current values into the record's fields before it is written, or back
+	/// from them once it is read.
+	/// </summary>
+	private void CarryValues(bool toRecord)
+	{
+		Carry(ref _totalMetersDriven_low, ref PlayerInfo_Persistent._totalMetersDriven, toRecord);
+		Carry(ref _totalCurrency_low, ref PlayerInfo_Persistent._totalCurrency, toRecord);
+		Carry(ref _selectedCar, ref PlayerInfo_Persistent._selectedCar, toRecord);
+		Carry(ref _currentLanguage, ref PlayerInfo_Persistent._currentLanguage, toRecord);
+		Carry(ref _musicVolume, ref PlayerInfo_Persistent._musicVolume, toRecord);
+		Carry(ref _units, ref PlayerInfo_Persistent._units, toRecord);
+		Carry(ref _controlType, ref PlayerInfo_Persistent._controlType, toRecord);
+		Carry(ref _absMode, ref PlayerInfo_Persistent._absMode, toRecord);
+		Carry(ref _tcMode, ref PlayerInfo_Persistent._tcMode, toRecord);
+		Carry(ref _espMode, ref PlayerInfo_Persistent._espMode, toRecord);
+		Carry(ref _photoModeUse, ref PlayerInfo_Persistent._photoModeUse, toRecord);
+		Carry(ref _cameraUse, ref PlayerInfo_Persistent._cameraUse, toRecord);
+		Carry(ref _usedFlyFeature, ref PlayerInfo_Persistent._usedFlyFeature, toRecord);
+		Carry(ref _hasRemoveAds, ref PlayerInfo_Persistent._hasRemoveAds, toRecord);
+		Carry(ref _starterPackConsumed, ref PlayerInfo_Persistent._starterPackConsumed, toRecord);
+		Carry(ref _starterPackDoorShowed, ref PlayerInfo_Persistent._starterPackDoorShowed, toRecord);
+		Carry(ref _rateUsclicked, ref PlayerInfo_Persistent._rateUsclicked, toRecord);
+		Carry(ref _rateUsShowed, ref PlayerInfo_Persistent._rateUsShowed, toRecord);
+		Carry(ref _offerRemoveAdshowed, ref PlayerInfo_Persistent._offerRemoveAdshowed, toRecord);
+	}
+
+	private static void Carry<T>(ref T field, ref T current, bool toRecord)
+	{
+		if (toRecord) field = current; else current = field;
 	}
 }

@@ -107,8 +107,8 @@ public class UIBundleScreen : Panel
         // The passed bundle ID is stored, but the info is always loaded for the Italy bundle.
         this.currentCarBundle = CarBundlesManager.bundles[BundleID.Italy];
         // Uses currentCarID, so SetCurrentCar must assign it before calling this method.
-        this.btnPackOnly.UpdateInfo(this.currentCarBundle, CarManager.Instance.GetCarInfo(this.currentCarID));
-        this.btnUnlockPack.UpdateInfo(this.currentCarBundle, CarManager.Instance.GetCarInfo(this.currentCarID));
+        this.btnPackOnly.UpdateInfo(this.currentCarBundle, ManagerCarInfo.Instance.GetCarInfoByCarID(this.currentCarID));
+        this.btnUnlockPack.UpdateInfo(this.currentCarBundle, ManagerCarInfo.Instance.GetCarInfoByCarID(this.currentCarID));
         // Owning the pack entitlement, the general pack offer or a premium subscription all count
         // as owning the pack; the selected button index then differs (0 when owned, 1 otherwise).
         if (UserProfile.Instance.IsIapBought(EntitlementID.CarBundle) || UserProfile.Instance.careerState.generalCarBundleOffer || SubscriptionManager.IsPremium(false))
@@ -151,7 +151,7 @@ public class UIBundleScreen : Panel
         {
             this.currentCarID = CarID.Lambo104;
         }
-        _tmpCarInfo = CarManager.Instance.GetCarInfo(this.currentCarID);
+        _tmpCarInfo = ManagerCarInfo.Instance.GetCarInfoByCarID(this.currentCarID);
         // Both branches select the same car; the unlock state does not change what is selected.
         if (_tmpCarInfo != null && !UserProfile.Instance.IsCarUnlocked(_tmpCarInfo.modelCategory))
         {

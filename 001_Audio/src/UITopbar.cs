@@ -124,7 +124,7 @@ public class UITopbar : Topbar
 	void OnDisable()
 	{
 		//Remove the event from the units manager
-		ManagerUnits.GetInstance().onUnitSystemChanged -= this.OnUnitSystemChanged;
+		ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData.UnitSystemChanged -= this.OnUnitSystemChanged;
 	}
 	/// <inheritdoc />
 	public override void Show(bool doInputTransition = true)
@@ -132,7 +132,7 @@ public class UITopbar : Topbar
 		base.Show(doInputTransition);
 
 		//Subscribe to the units manager event fired when the unit system changes
-		ManagerUnits.GetInstance().onUnitSystemChanged += this.OnUnitSystemChanged;
+		ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData.UnitSystemChanged += this.OnUnitSystemChanged;
 	}
 
 	/// <inheritdoc />
@@ -142,7 +142,7 @@ public class UITopbar : Topbar
 		base.Hide();
 
 		//Remove the event from the units manager
-		ManagerUnits.GetInstance().onUnitSystemChanged -= this.OnUnitSystemChanged;
+		ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData.UnitSystemChanged -= this.OnUnitSystemChanged;
 	}
 
 
