@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -7,6 +8,8 @@ using UnityEngine;
 public class AutoPerformance : Singleton<AutoPerformance>
 {
     public float measureTime = 1f;
+
+    public static event Action<float> OnFPSMeasured;
 
     bool monitoring;
     bool paused;
@@ -41,7 +44,9 @@ public class AutoPerformance : Singleton<AutoPerformance>
         frames++;
         if (elapsed >= measureTime)
         {
-            PerformanceManager.Instance.OnFPSMeasured(frames / elapsed);
+            float average = frames / elapsed;
+            PerformanceManager.Instance.OnFPSMeasured(average);
+            OnFPSMeasured?.Invoke(average);
             elapsed = 0;
             frames = 0;
         }

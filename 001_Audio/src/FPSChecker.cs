@@ -7,7 +7,7 @@ public class FPSChecker : MonoBehaviour
     {
         // Destroy(this) removes only this component. It is removed on iPhone or when cheats are
         // off.
-        if (!Core.Instance.IsCheatsActived() || Application.platform == RuntimePlatform.IPhonePlayer)
+        if (!ManagerDebug.IsDebugModuleActived(DebugFeatures.DebugCheats) || Application.platform == RuntimePlatform.IPhonePlayer)
             Destroy(this);
         else
         {

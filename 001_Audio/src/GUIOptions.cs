@@ -14,6 +14,10 @@ public class GUIOptions : MonoBehaviour
 		InvokeRepeating ("UpdateCarCount", 1f, 1f);
 	}
 
+	void UpdateCarCount () {
+		totalCars = spawner.currentVehicleCount;
+	}
+
 	void OnGUI()
 	{
 		// Fixed 150x50 area at (10, 80); both label rows must fit inside it.

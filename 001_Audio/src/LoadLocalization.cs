@@ -15,4 +15,9 @@ public class LoadLocalization : MonoBehaviour
 		});
 		base.Invoke("Delete", 1f);
 	}
+
+	private void Delete()
+	{
+		Destroy(base.gameObject);
+	}
 }

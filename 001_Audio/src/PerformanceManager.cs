@@ -226,11 +226,14 @@ public class PerformanceManager : Singleton<PerformanceManager>
         state = PerfomanceMode.Manual;
 
         // If the saved preferences cannot be read, falls back to profile 0 with the default hold
-        // times.
+        // times. With no choice saved yet, the hardware picks the first profile.
         try
         {
             QualityManager.Instance.Init_Preferences();
-            SetManualProfile(QualityManager.Instance.GetPreferences().quality);
+            if (setInitialProfileByHardware && !QualityManager.Instance.HasPreferences())
+                SetProfileByHardware();
+            else
+                SetManualProfile(QualityManager.Instance.GetPreferences().quality);
         }
         catch (Exception e)
         {

@@ -1,6 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 
+namespace Optimousimize;
+
 
 public class PerformanceProfileButtonDebug : MonoBehaviour
 {

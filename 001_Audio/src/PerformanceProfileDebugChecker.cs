@@ -4,7 +4,7 @@ public class PerformanceProfileDebugChecker : MonoBehaviour
 {
     public void Start()
     {
-        if (!Core.Instance.IsCheatsActived())
+        if (!ManagerDebug.IsDebugModuleActived(DebugFeatures.DebugCheats))
         {
             // Only this component is disabled; the GameObject stays active.
             this.enabled = false;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -15,15 +16,23 @@ public class PerformanceTable: ScriptableObject {
     public int minFPS;
     public int maxFPS;
 
-    public Profile GetProfile(int profileIndex){ return null; }
+    public Profile GetProfile(int profileIndex){ return ContainsProfile(profileIndex) ? profiles[profileIndex] : null; }
 
     public bool ContainsProfile(int profileIndex){ return profileIndex >= 0 && profileIndex < profiles.Count; }
 
-    public T GetProfileModule<T>(Profile profile) where T : ProfileModule{ return null; }
+    public T GetProfileModule<T>(Profile profile) where T : ProfileModule{ return profile.modules.OfType<T>().FirstOrDefault(); }
 
-    public void ApplyProfile(Profile profile){}
+    public void ApplyProfile(Profile profile){ foreach (var module in profile.modules) module.Apply(); }
 
-    public Profile ApplyProfileByHardware(ProfileHardwareParams hardwareParams){ return null; }
+    /// <summary>
+    /// Applies and returns the highest profile whose hardware requirements the given device meets;
+    /// null, with nothing applied, when it meets none.
+    /// </summary>
+    public Profile ApplyProfileByHardware(ProfileHardwareParams hardwareParams){
+        Profile profile = profiles.LastOrDefault(p => hardwareParams.CompareTo(p.hardwareParams) >= 0);
+        if (profile != null) ApplyProfile(profile);
+        return profile;
+    }
 }
 
 
@@ -33,8 +42,14 @@ public class ProfileHardwareParams : System.IComparable {
     public int vRam;
     public int processorFrequency;
 
+    /// <summary>
+    /// Orders by RAM, then video RAM, then CPU frequency.
+    /// </summary>
     public int CompareTo( object obj ){ 
-        int a = 0;
+        ProfileHardwareParams other = (ProfileHardwareParams)obj;
+        int a = ram.CompareTo(other.ram);
+        if (a == 0) a = vRam.CompareTo(other.vRam);
+        if (a == 0) a = processorFrequency.CompareTo(other.processorFrequency);
         return a; 
     }
 }

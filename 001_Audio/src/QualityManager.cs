@@ -28,4 +28,9 @@ public class QualityManager : Singleton<QualityManager>
     {
         return preferences;
     }
+
+    public bool HasPreferences()
+    {
+        return preferences != null;
+    }
 }

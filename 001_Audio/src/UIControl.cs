@@ -1,5 +1,4 @@
 using System.Collections;
-using BrireVio.Settings;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

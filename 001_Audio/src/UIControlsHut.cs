@@ -1,4 +1,3 @@
-using BrireVio.Settings;
 using UnityEngine;
 
 public class UIControlsHut : MonoBehaviour
@@ -9,11 +8,15 @@ public class UIControlsHut : MonoBehaviour
     public UIControl[] controls;
     void Awake()
     {
-
+        ControlType saved = ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData.controlType;
+        foreach (UIControl uiControl in controls)
+            uiControl.InstantFade(uiControl.control == saved);
     }
     //Selects the passed control
     public void SelectControl(ControlType control)
     {
-        
+        ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData.controlType = control;
+        foreach (UIControl uiControl in controls)
+            uiControl.FadeImage(uiControl.control == control);
     }
 }

@@ -1,8 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using BrireVio.AddIn.CountryDetection;
-using BrireVio.Menu.UI;
-using BrireVio.Settings;
 
 /// <summary>
 /// Language hut showing a flag image for the chosen language.
@@ -17,10 +14,25 @@ public class UILanguageHut : MonoBehaviour
     
     void Start()
     {
-        
+        ShowFlag(ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData.currentLanguage);
     }
+    /// <summary>
+    /// Steps to the language after the saved one in languages (back to the first after the last),
+    /// applies and saves it.
+    /// </summary>
     public void ChangeLanguage()
     {
-        
+        PlayerInfo_DAO record = ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData;
+        int index = System.Array.FindIndex(languages, l => l.language == record.currentLanguage);
+        LocalizationManager.Language next = languages[(index + 1) % languages.Length].language;
+        LocalizationManager.Instance.SetLanguage(next);
+        record.currentLanguage = next;
+        ShowFlag(next);
+    }
+    void ShowFlag(LocalizationManager.Language language)
+    {
+        UILanguage shown = System.Array.Find(languages, l => l.language == language);
+        if (shown != null)
+            spFlag.sprite = shown.spFlag;
     }
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using BrireVio.Utils;
-using BrireVio.Settings;
 
 /// <summary>
 /// Music hut driven by the slMusic slider.
@@ -12,14 +11,14 @@ public class UIMusicHut : MonoBehaviour
 
     void Awake()
     {
-        
+        slMusic.value = ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData.musicVolume;
     }
 
     /// <summary>
-    /// Slider callback; its body is empty.
+    /// Slider callback: saves the volume, which raises MusicVolumeChange when it differs.
     /// </summary>
     public void OnValueChanged()
     {
-        
+        ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData.musicVolume = slMusic.value;
     }
 }

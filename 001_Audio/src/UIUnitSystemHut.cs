@@ -9,7 +9,7 @@ public class UIUnitSystemHut : MonoBehaviour
 	private void Awake()
 	{
 		// The label follows the stored unit system; any value other than Machine shows "Human".
-		this.lbUnit.text = (ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData.units == BrireVio.Utils.UnitSystem.Machine) ? "Machine" : "Human";
+		this.lbUnit.text = (ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData.units == BrireVio.Utils.UnitSystem.Metric) ? "Machine" : "Human";
 	}
 
 	public void ChangeUnitSystem()
@@ -17,7 +17,7 @@ public class UIUnitSystemHut : MonoBehaviour
 		// The setting is toggled first, so the label and listeners see the new value.
 		PlayerInfo_DAO record = ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData;
 		record.units = (record.units == BrireVio.Utils.UnitSystem.Metric) ? BrireVio.Utils.UnitSystem.Imperial : BrireVio.Utils.UnitSystem.Metric;
-		this.lbUnit.text = (ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData.units == BrireVio.Utils.UnitSystem.Machine) ? "Machine" : "Human";
+		this.lbUnit.text = (ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData.units == BrireVio.Utils.UnitSystem.Metric) ? "Machine" : "Human";
 		if (UnitsChanged != null)
 		{
 			UnitsChanged();

@@ -7,5 +7,8 @@ public class VsyncCount : MonoBehaviour
     /// </summary>
     private void Awake()
     {
+        // No count is set for this game: 0 turns v-sync off, so Application.targetFrameRate
+        // governs the frame rate.
+        QualitySettings.vSyncCount = 0;
     }
 }

@@ -42,7 +42,8 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static bool isDebugBuild => true;
+        // True in the editor's Play Mode; the host may set it to play a release build.
+        public static bool isDebugBuild { get; set; } = true;
 
         private static void Write(LogType type, object message)
         {

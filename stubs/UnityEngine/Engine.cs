@@ -385,6 +385,8 @@ namespace UnityEngine
             }
             RunCoroutines(Coroutine.Phase.Update);
             SendAll("LateUpdate");
+            GUILayout.labels.Clear();
+            SendAll("OnGUI");
             RunCoroutines(Coroutine.Phase.EndOfFrame);
             while (destroyQueue.Count > 0)
             {

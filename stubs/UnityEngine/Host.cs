@@ -35,6 +35,9 @@ namespace UnityEngine
             Resources.prefabs[path] = prefab;
         }
 
+        // The labels the last frame's OnGUI pass drew.
+        public static IReadOnlyList<string> GUILabels => GUILayout.labels;
+
         public static void SendApplicationFocus(bool focus) => Engine.SendToAll("OnApplicationFocus", focus);
         public static void SendApplicationPause(bool pause) => Engine.SendToAll("OnApplicationPause", pause);
 

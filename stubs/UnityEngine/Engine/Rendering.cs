@@ -253,6 +253,7 @@ namespace UnityEngine
         public static ShadowProjection shadowProjection { get; set; } = ShadowProjection.StableFit;
         public static float shadowDistance { get; set; } = 150f;
         public static float lodBias { get; set; } = 1f;
+        public static int vSyncCount { get; set; } = 1;
     }
 
     public static class Gizmos
@@ -264,13 +265,16 @@ namespace UnityEngine
 
     public static class GUILayout
     {
+        // The labels of the current frame's OnGUI pass, in order (cleared before each pass).
+        internal static readonly List<string> labels = new List<string>();
+
         public static void BeginArea(Rect screenRect) { }
         public static void EndArea() { }
         public static void BeginVertical() { }
         public static void EndVertical() { }
         public static void BeginHorizontal() { }
         public static void EndHorizontal() { }
-        public static void Label(string text) { }
+        public static void Label(string text) => labels.Add(text);
         public static void FlexibleSpace() { }
     }
 }
