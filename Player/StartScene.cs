@@ -32,6 +32,11 @@ public static class StartScene
         profileText.AddComponent<UnityEngine.UI.Text>();
         profileText.AddComponent<PerformanceText>();
         profileText.transform.SetParent(managers.transform);
+        // The game's map with its persistent sector scene; its sectors are loaded by their triggers.
+        managers.AddComponent<ManagerScenes>().currentGameMode = new GameMode { mode = GameMode.Mode.Free, map = Scenes.LV_02Game, addictionalScene = Scenes.LA_02_Persistent };
+        managers.AddComponent<MapScenesManager>();
+        managers.AddComponent<SyncSceneController>();
+        managers.AddComponent<MainTitleFlow>();
         managers.SetActive(true);
 
         GameObject loader = new GameObject("SceneLoader");

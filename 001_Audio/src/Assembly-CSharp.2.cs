@@ -98,6 +98,18 @@ public enum ChallengeID : int
 	trial_2 = 10,
 	trial_3 = 11,
 	trial_4 = 12,
+	Race_Vinewood_Polygon1_Time_60s_Licence = 13,
+	Race_VinewoodCorkscrew_Polygon1_Time_60s_Licence = 14,
+	Drift_Vinewood_Polygon1_Points_10000pts_Licence = 15,
+	Race_Canyon_Polygon1_Time_75s_Licence = 16,
+	Drift_Canyon_Polygon1_Points_15000pts_Licence = 17,
+	Race_CanyonEco_Polygon1_Time_75s_Licence = 18,
+	Race_Mars_Polygon1_Time_35s_Licence = 19,
+	Race_MarsBlueCorkscrew_Polygon1_Time_35s_Licence = 20,
+	Drift_Mars_Polygon1_Points_5000pts_Licence = 21,
+	Race_Oasis_Polygon1_Time_60s_Licence = 22,
+	Drift_Oasis_Polygon1_Points_10000pts_Licence = 23,
+	Race_OasisSandstone_Polygon1_Time_60s_Licence = 24,
 }
 
 public enum ChallengeState : int
@@ -277,11 +289,28 @@ public static class GPGSIds
 	public const string achievement_test4 = "ACHIEVEMENT_TEST4_ID";
 }
 
-public enum GameMode : int
+/// <summary>
+/// A mode of play with the scenes it loads: its map, an extra scene, and the sector zone of each map.
+/// </summary>
+[Serializable]
+public class GameMode
 {
-	Free = 0,
-	Checkpoint = 1,
-	Traffic = 2,
+	public enum Mode : int
+	{
+		Free = 0,
+		Checkpoint = 1,
+		Traffic = 2,
+	}
+
+	public Mode mode;
+	public Scenes map;
+	public Scenes addictionalScene;
+	public List<SectorZone> sectorZones = new List<SectorZone>();
+
+	public SectorZone GetZone(Scenes scene)
+	{
+		return sectorZones.Find(zone => zone.map == scene);
+	}
 }
 
 public enum GameplayCameraView : int

@@ -1,3 +1,5 @@
+using UnityEngine.SceneManagement;
+
 /// <summary>
 /// Activates the scene in the scene field after that scene has finished loading.
 /// </summary>
@@ -9,14 +11,35 @@ public class CheckAndActiveScene : UnityEngine.MonoBehaviour
 	public Scenes scene; // 0x18
 
 	// RVA: 0x8A2C70 Offset: 0x8A2C70 VA: 0x8A2C70
-	private void Awake() { }
+	private void Awake()
+	{
+		ManagerScenes.AdditiveSyncSceneLoaded += this.OnAdditiveSyncSceneLoaded;
+	}
 
 	// RVA: 0x8A2C74 Offset: 0x8A2C74 VA: 0x8A2C74
-	private System.Collections.IEnumerator Start() { return null; }
+	private System.Collections.IEnumerator Start()
+	{
+		while (!this.CheckIfSceneIsLoaded())
+		{
+			yield return null;
+		}
+		this.OnAdditiveSyncSceneLoaded(this.scene);
+	}
 
 	// RVA: 0x8A2D14 Offset: 0x8A2D14 VA: 0x8A2D14
-	private void OnAdditiveSyncSceneLoaded(Scenes _scene) { }
+	private void OnAdditiveSyncSceneLoaded(Scenes _scene)
+	{
+		if (_scene != this.scene || !this.CheckIfSceneIsLoaded())
+		{
+			return;
+		}
+		ManagerScenes.AdditiveSyncSceneLoaded -= this.OnAdditiveSyncSceneLoaded;
+		SceneManager.SetActiveScene(SceneManager.GetSceneByName(this.scene.ToString()));
+	}
 
 	// RVA: 0x8A2F10 Offset: 0x8A2F10 VA: 0x8A2F10
-	private bool CheckIfSceneIsLoaded() { return default; }
+	private bool CheckIfSceneIsLoaded()
+	{
+		return SceneManager.GetSceneByName(this.scene.ToString()).isLoaded;
+	}
 }

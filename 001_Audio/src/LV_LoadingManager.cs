@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class LV_LoadingManager : SceneSingleton<LV_LoadingManager>
 {
 	/// <summary>
-	/// Only showing takes effect; calling with false starts a coroutine that changes nothing.
+	/// Shows or hides the loading screen; hiding raises OnLoadingDisabled.
 	/// </summary>
 	public void ToggleLoading(bool state)
 	{
@@ -21,6 +21,13 @@ public class LV_LoadingManager : SceneSingleton<LV_LoadingManager>
 			this.raycaster.enabled = true;
 			this.parent.SetActive(true);
 			yield break;
+		}
+		this.canvas.enabled = false;
+		this.raycaster.enabled = false;
+		this.parent.SetActive(false);
+		if (LV_LoadingManager.OnLoadingDisabled != null)
+		{
+			LV_LoadingManager.OnLoadingDisabled();
 		}
 		yield break;
 	}

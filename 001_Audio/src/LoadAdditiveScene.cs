@@ -7,7 +7,7 @@ public class LoadAdditiveScene : MonoBehaviour
     /// </summary>
     private void Start()
     {
-        LoadAdditiveSceneManager.LoadAdditiveScene(this._additiveScene);
+        ManagerScenes.Instance.LoadAdditiveScene(this._additiveScene);
     }
 
     public Scenes _additiveScene;

@@ -10,6 +10,10 @@ public class LoadAdditiveSceneTrigger : MonoBehaviour
     private void Start()
     {
         GameplayData_SO.zone = this.zone;
+        if (ManagerScenes.ZoneLoaded != null)
+        {
+            ManagerScenes.ZoneLoaded(this.zone);
+        }
         if (LoadAdditiveSceneTrigger.NewMapSectorLoaded != null)
         {
             LoadAdditiveSceneTrigger.NewMapSectorLoaded(this._sceneName);
@@ -17,7 +21,7 @@ public class LoadAdditiveSceneTrigger : MonoBehaviour
         // Every Scenes value counts as a sector, so LoadScene unloads only scenes whose names are
         // outside the enum.
         this.sectorScenes = Enum.GetValues(typeof(Scenes)) as Scenes[];
-        LoadAdditiveSceneManager.OnSyncSceneUnloaded += this.OnAdditiveSyncScenesUnloaded;
+        ManagerScenes.AdditiveSyncScenesUnloaded += this.OnAdditiveSyncScenesUnloaded;
     }
 
     /// <summary>
@@ -44,7 +48,7 @@ public class LoadAdditiveSceneTrigger : MonoBehaviour
 
     private bool SceneIsLoaded()
     {
-        return LoadAdditiveSceneManager.GetScene(this._sceneName).isLoaded;
+        return SceneManager.GetSceneByName(this._sceneName.ToString()).isLoaded;
     }
 
     private void UnLoadPreviousScene()
@@ -55,6 +59,18 @@ public class LoadAdditiveSceneTrigger : MonoBehaviour
     private void OnAdditiveSyncScenesUnloaded()
     {
         this.loadOperationPending = true;
+    }
+
+    /// <summary>
+    /// A pending load runs on the next frame.
+    /// </summary>
+    private void Update()
+    {
+        if (this.loadOperationPending)
+        {
+            this.loadOperationPending = false;
+            this.LoadScene();
+        }
     }
 
     private void LoadScene()
@@ -84,12 +100,12 @@ public class LoadAdditiveSceneTrigger : MonoBehaviour
             }
             if (!flag2 && !flag)
             {
-                LoadAdditiveSceneManager.UnLoadAdditiveSceneSync(scene2);
+                ManagerScenes.Instance.UnLoadAdditiveScene(scene2);
             }
         }
         // Subscribe before the load so the completion callback is not missed.
-        LoadAdditiveSceneManager.OnSceneLoaded += this.OnAdditiveSyncSceneLoaded;
-        LoadAdditiveSceneManager.LoadAdditiveSceneSync(this._sceneName);
+        ManagerScenes.AdditiveSyncSceneLoaded += this.OnAdditiveSyncSceneLoaded;
+        ManagerScenes.Instance.LoadAdditiveScene(this._sceneName);
     }
 
     /// <summary>
@@ -97,9 +113,9 @@ public class LoadAdditiveSceneTrigger : MonoBehaviour
     /// </summary>
     private void OnAdditiveSyncSceneLoaded(Scenes scene)
     {
-        Scene scene2 = LoadAdditiveSceneManager.GetScene(scene);
+        Scene scene2 = SceneManager.GetSceneByName(scene.ToString());
         SceneManager.SetActiveScene(scene2);
-        LoadAdditiveSceneManager.OnSceneLoaded -= this.OnAdditiveSyncSceneLoaded;
+        ManagerScenes.AdditiveSyncSceneLoaded -= this.OnAdditiveSyncSceneLoaded;
     }
 
     public Scenes _sceneName;

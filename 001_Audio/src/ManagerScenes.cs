@@ -51,9 +51,8 @@ public partial class ManagerScenes : Singleton<ManagerScenes>
 
 	public void LoadSingleScene(Scenes scene)
 	{
-		// MainSceneLoaded is invoked with no null check, so at least one subscriber must exist
-		// before any single-scene load.
-		ManagerScenes.MainSceneLoaded(scene);
+		// Subscribers hear of the new main scene before it loads.
+		ManagerScenes.MainSceneLoaded?.Invoke(scene);
 		// The sector zone is worked out before the load, so unloading later knows which sector
 		// scenes belong to this map.
 		this.CheckMapZone(scene);
@@ -129,9 +128,8 @@ public partial class ManagerScenes : Singleton<ManagerScenes>
 		if (SceneManager.GetSceneByName(scene.ToString()).isLoaded)
 		{
 			SceneManager.UnloadSceneAsync(scene.ToString());
-			// The unloaded event fires at once, before the async unload is done, and has no null
-			// check.
-			ManagerScenes.AdditiveSyncSceneUnloaded(scene);
+			// The unloaded event fires at once, before the async unload is done.
+			ManagerScenes.AdditiveSyncSceneUnloaded?.Invoke(scene);
 		}
 	}
 
@@ -216,12 +214,8 @@ public partial class ManagerScenes : Singleton<ManagerScenes>
 				if (item.asyncOperation != null)
 				{
 					item.scene = scenes;
-					// Only the first operation in the batch gets the completion callback; the
-					// other entries are removed when that callback runs.
-					if (this.unLoadingScenes.Count == 0)
-					{
-						item.asyncOperation.completed += this.OnUnloadAdditiveScenesCompleted;
-					}
+					// Each operation in the batch removes its own entry when it completes.
+					item.asyncOperation.completed += this.OnUnloadAdditiveScenesCompleted;
 					this.unLoadingScenes.Add(item);
 				}
 			}
@@ -229,14 +223,13 @@ public partial class ManagerScenes : Singleton<ManagerScenes>
 	}
 
 	/// <summary>
-	/// Removes each finished entry and sets the loaded level to the highest base scene plus one
-	/// among the removed non-first scenes. For example, removing scenes with base 1 and 3 sets it
-	/// to 4.
+	/// Removes each finished entry and lowers the loaded level below each removed non-first scene,
+	/// so it can load again. For example, removing scenes with base 1 and 3 sets it to 0.
 	/// </summary>
 	private void OnUnloadAdditiveScenesCompleted(AsyncOperation asyncOperation)
 	{
 		int count = this.unLoadingScenes.Count;
-		int num = 0;
+		int num = this.currentLoadedScenes;
 		for (int i = 0; i < count; i++)
 		{
 			ManagerScenes.AsyncSceneOperation asyncSceneOperation = this.unLoadingScenes[count - 1 - i];
@@ -246,7 +239,7 @@ public partial class ManagerScenes : Singleton<ManagerScenes>
 				this.unLoadingScenes.RemoveAt(count - 1 - i);
 				if (!asyncSceneOperation.scene.IsFirstScene())
 				{
-					num = Mathf.Max(num, asyncSceneOperation.scene.GetBaseScene() + 1);
+					num = Mathf.Min(num, asyncSceneOperation.scene.GetBaseScene() - 1);
 				}
 			}
 		}
@@ -276,7 +269,7 @@ public partial class ManagerScenes : Singleton<ManagerScenes>
 		// main scene change.
 		if (mainScene != Scenes.MATH_STATIC)
 		{
-			ManagerScenes.MainSceneLoaded(mainScene);
+			ManagerScenes.MainSceneLoaded?.Invoke(mainScene);
 		}
 		base.StartCoroutine(this.LoadingProcess(mainScene, additiveScenes));
 	}
@@ -359,12 +352,8 @@ public partial class ManagerScenes : Singleton<ManagerScenes>
 				ManagerScenes.AsyncSceneOperation item;
 				item.asyncOperation = SceneManager.LoadSceneAsync(scenes.ToString(), LoadSceneMode.Additive);
 				item.scene = scenes;
-				// Only the first load gets the completion callback, as in unloading; the handler
-				// clears the matching entries.
-				if (this.loadingScenes.Count == 0)
-				{
-					item.asyncOperation.completed += this.OnLoadingProcessSceneCompleted;
-				}
+				// Each load removes its own entry when it completes, as in unloading.
+				item.asyncOperation.completed += this.OnLoadingProcessSceneCompleted;
 				this.loadingScenes.Add(item);
 				// The level is moved up as each scene is queued, so a later scene with the same or
 				// lower base is skipped.

@@ -22,14 +22,14 @@ public class ReloadGame : MonoBehaviour
         {
             Destroy(item);
         }
-        Scene mainScene = SceneManager.GetSceneByName("Prestart");
+        Scene mainScene = SceneManager.GetSceneByName(Scenes.LV_000PreStart.ToString());
         // Prestart is unloaded first only if it is already loaded, so the additive load does not
         // leave two copies.
         if (mainScene.isLoaded)
         {
-            yield return SceneManager.UnloadSceneAsync("Prestart");
+            yield return SceneManager.UnloadSceneAsync(Scenes.LV_000PreStart.ToString());
         }
-        yield return StartCoroutine(LoadingManager.LoadSceneAsyncCoroutine("Prestart", LoadSceneMode.Additive));
+        yield return StartCoroutine(ManagerScenes.LoadSceneAsyncCoroutine(Scenes.LV_000PreStart.ToString(), LoadSceneMode.Additive));
     }
 
 

@@ -6,7 +6,7 @@ public class SecurityLoadAdditiveSceneTrigger : MonoBehaviour
 {
     private void Start()
     {
-        LoadAdditiveSceneManager.LoadAdditiveSceneSync(this._sceneName);
+        ManagerScenes.Instance.LoadAdditiveScene(this._sceneName);
     }
 
     private void OnTriggerEnter(Collider other)
@@ -21,20 +21,20 @@ public class SecurityLoadAdditiveSceneTrigger : MonoBehaviour
         }
         // The handler is attached after the load call, so a load finishing inside that call would
         // not reach it.
-        LoadAdditiveSceneManager.LoadAdditiveSceneSync(this._sceneName);
-        LoadAdditiveSceneManager.OnSceneLoaded += this.OnAdditiveSyncSceneLoaded;
+        ManagerScenes.Instance.LoadAdditiveScene(this._sceneName);
+        ManagerScenes.AdditiveSyncSceneLoaded += this.OnAdditiveSyncSceneLoaded;
     }
 
     private bool SceneIsLoaded()
     {
-        return LoadAdditiveSceneManager.GetScene(this._sceneName).isLoaded;
+        return SceneManager.GetSceneByName(this._sceneName.ToString()).isLoaded;
     }
 
     private void OnAdditiveSyncSceneLoaded(Scenes scene)
     {
-        Scene scene2 = LoadAdditiveSceneManager.GetScene(scene);
+        Scene scene2 = SceneManager.GetSceneByName(scene.ToString());
         SceneManager.SetActiveScene(scene2);
-        LoadAdditiveSceneManager.OnSceneLoaded -= this.OnAdditiveSyncSceneLoaded;
+        ManagerScenes.AdditiveSyncSceneLoaded -= this.OnAdditiveSyncSceneLoaded;
     }
 
     public Scenes _sceneName;

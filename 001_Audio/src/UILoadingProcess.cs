@@ -3,12 +3,13 @@ using ManagerAudio = Audio.ManagerAudio;
 using TMPro;
 
 /// <summary>
-/// Show does not call the base version, so the panel's own show logic does not run from here.
+/// The loading panel, shown and hidden as any panel.
 /// </summary>
 public class UILoadingProcess : Panel
 {
     public override void Show(bool doInputTransition = true)
     {
+        base.Show(doInputTransition);
     }
 
     public override void Hide()
