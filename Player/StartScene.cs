@@ -37,6 +37,12 @@ public static class StartScene
         managers.AddComponent<MapScenesManager>();
         managers.AddComponent<SyncSceneController>();
         managers.AddComponent<MainTitleFlow>();
+        managers.AddComponent<ManagerAnalytics>();
+        managers.AddComponent<RemoteConfigInstanceInitializer>();
+        managers.AddComponent<RemoteConfig>();
+        managers.AddComponent<ManagerAds>().adsService = managers.AddComponent<Galdara.Ads.AdMobAdsService>();
+        managers.AddComponent<ManagerTime>().internetTimeUtiliy = managers.AddComponent<InternetTimeUtility>();
+        managers.AddComponent<ManagerNotifications>();
         managers.SetActive(true);
 
         GameObject loader = new GameObject("SceneLoader");

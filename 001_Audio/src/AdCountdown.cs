@@ -8,6 +8,10 @@ public class AdCountdown : Countdown
 
 	private float freezedTime;
 
+	public AdCountdown(float time, System.Action action) : base(time, action)
+	{
+	}
+
 	public override void CheckTime()
 	{
 		if (!freezed)

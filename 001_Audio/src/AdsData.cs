@@ -4,6 +4,27 @@ using System;
 [Serializable]
 public class AdsData
 {
+	public AdsData()
+	{
+	}
+
+	/// <summary>
+	/// A copy of this platform's entry in the initializer's remote config data (the first one);
+	/// with no entry the values stay at zero.
+	/// </summary>
+	public AdsData(RemoteConfigInstanceInitializer initializer)
+	{
+#if UNITY_IOS
+		AdsData[] entries = initializer.remoteConfigData.remote_ads_ios;
+#else
+		AdsData[] entries = initializer.remoteConfigData.remote_ads_android;
+#endif
+		if (entries != null && entries.Length > 0)
+		{
+			UnityEngine.JsonUtility.FromJsonOverwrite(UnityEngine.JsonUtility.ToJson(entries[0]), this);
+		}
+	}
+
 	// Token: 0x040007AA RID: 1962
 	public float time_for_event;
 

@@ -83,7 +83,7 @@ public static class AimLocalNotification
                         .SCENE_TO_LOAD_NAME;
 
                     for (int e = 0;
-                        e < SceneManager.GetSceneByName(sceneToLoad).GetRootGameObjects().Length;
+                        SceneManager.GetSceneByName(sceneToLoad).isLoaded && e < SceneManager.GetSceneByName(sceneToLoad).GetRootGameObjects().Length;
                         e++)
                     {
                         var rootGo = SceneManager.GetSceneByName(sceneToLoad).GetRootGameObjects()[e];
@@ -183,7 +183,7 @@ public static class AimLocalNotification
                             .SCENE_TO_LOAD_NAME;
 
                         for (int i = 0;
-                             i < SceneManager.GetSceneByName(sceneToLoad).GetRootGameObjects().Length;
+                             SceneManager.GetSceneByName(sceneToLoad).isLoaded && i < SceneManager.GetSceneByName(sceneToLoad).GetRootGameObjects().Length;
                              i++)
                         {
                             var rootGo = SceneManager.GetSceneByName(sceneToLoad).GetRootGameObjects()[i];

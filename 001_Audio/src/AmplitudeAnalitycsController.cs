@@ -2,6 +2,12 @@ using System.Collections.Generic;
 
 public class AmplitudeAnalitycsController : IAnalitycsEvents
 {
+	public AmplitudeAnalitycsController()
+	{
+		this.amplitude = Amplitude.Instance;
+		this.amplitude.init(Constants.GetAmplitudeID());
+	}
+
 	public void SetOnceUserProperty(string eventId, object value)
 	{
 		this.amplitude.setOnce(eventId, value);

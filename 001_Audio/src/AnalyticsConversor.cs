@@ -45,88 +45,44 @@ public static class AnalyticsConversor
 	{
 		switch (challengeID)
 		{
-		case ChallengeID.Race_Vinewood_Polygon1_Time_60s_Licence:
-		case ChallengeID.Race_VinewoodCorkscrew_Polygon1_Time_60s_Licence:
-		case ChallengeID.Drift_Vinewood_Polygon1_Points_10000pts_Licence:
-			return CarUnlockedBy_Original.Map1_license;
-		case ChallengeID.Race_Canyon_Polygon1_Time_75s_Licence:
-		case ChallengeID.Drift_Canyon_Polygon1_Points_15000pts_Licence:
-		case ChallengeID.Race_CanyonEco_Polygon1_Time_75s_Licence:
-			return CarUnlockedBy_Original.Map2_license;
-		case ChallengeID.Race_Mars_Polygon1_Time_35s_Licence:
-		case ChallengeID.Race_MarsBlueCorkscrew_Polygon1_Time_35s_Licence:
-		case ChallengeID.Drift_Mars_Polygon1_Points_5000pts_Licence:
-			return CarUnlockedBy_Original.Map3_license;
-		case ChallengeID.Race_Oasis_Polygon1_Time_60s_Licence:
-		case ChallengeID.Drift_Oasis_Polygon1_Points_10000pts_Licence:
-		case ChallengeID.Race_OasisSandstone_Polygon1_Time_60s_Licence:
-			return CarUnlockedBy_Original.Map4_license;
+		case ChallengeID.trial_1:
+		case ChallengeID.trial_2:
+		case ChallengeID.trial_3:
+		case ChallengeID.trial_4:
+			return CarUnlockedBy_Original.challenges_Trial;
+		case ChallengeID.destruction_1:
+		case ChallengeID.destruction_2:
+		case ChallengeID.destruction_3:
+		case ChallengeID.destruction_4:
+			return CarUnlockedBy_Original.challenges_Crashable;
 		default:
-			return CarUnlockedBy_Original.none;
+			return CarUnlockedBy_Original.challenges_DEFAULT;
 		}
 	}
 
 	public static string BlueprintIDToOriginalBlueprint(BlueprintID blueprintID)
 	{
-		switch (blueprintID)
-		{
-		case BlueprintID.Map1:
-			return "Map1_Blueprint";
-		case BlueprintID.Map2:
-			return "Map2_Blueprint";
-		case BlueprintID.Map3:
-			return "Map3_Blueprint";
-		case BlueprintID.Map4:
-			return "Map4_Blueprint";
-		default:
-			return "none";
-		}
+		return blueprintID.ToString();
 	}
 
 	public static ChallengeType_Original ChallengeTypeToOriginal(ChallengeType challengeType)
 	{
 		switch (challengeType)
 		{
-		case ChallengeType.Race:
-			return ChallengeType_Original.Race;
-		case ChallengeType.Drift:
-			return ChallengeType_Original.Drift;
+		case ChallengeType.trial:
+			return ChallengeType_Original.Trial;
+		case ChallengeType.radar:
+			return ChallengeType_Original.Radar;
+		case ChallengeType.destruction:
+			return ChallengeType_Original.Crashable;
 		default:
-			return ChallengeType_Original.Race;
+			return ChallengeType_Original.Trial;
 		}
 	}
 
 	public static string ChallengeIDToOriginalChallengeID(ChallengeID challengeID)
 	{
-		switch (challengeID)
-		{
-		case ChallengeID.Race_Vinewood_Polygon1_Time_60s_Licence:
-			return "OriginalVinewoodRace";
-		case ChallengeID.Race_VinewoodCorkscrew_Polygon1_Time_60s_Licence:
-			return "OriginalVinewoodCorkscrewRace";
-		case ChallengeID.Drift_Vinewood_Polygon1_Points_10000pts_Licence:
-			return "OriginalVinewoodDrift";
-		case ChallengeID.Race_Canyon_Polygon1_Time_75s_Licence:
-			return "OriginalCanyonRace";
-		case ChallengeID.Drift_Canyon_Polygon1_Points_15000pts_Licence:
-			return "OriginalCanyonDrift";
-		case ChallengeID.Race_Mars_Polygon1_Time_35s_Licence:
-			return "OriginalMarsRace";
-		case ChallengeID.Race_MarsBlueCorkscrew_Polygon1_Time_35s_Licence:
-			return "OriginalMarsCorkscrewRace";
-		case ChallengeID.Drift_Mars_Polygon1_Points_5000pts_Licence:
-			return "OriginalMarsDrift";
-		case ChallengeID.Race_Oasis_Polygon1_Time_60s_Licence:
-			return "OriginalOasisRace";
-		case ChallengeID.Drift_Oasis_Polygon1_Points_10000pts_Licence:
-			return "OriginalOasisDrift";
-		case ChallengeID.Race_CanyonEco_Polygon1_Time_75s_Licence:
-			return "OriginalCanyonEcoRace";
-		case ChallengeID.Race_OasisSandstone_Polygon1_Time_60s_Licence:
-			return "OriginalOasisSandstoneRace";
-		default:
-			return "None";
-		}
+		return challengeID.ToString();
 	}
 
 	/// <summary>
@@ -180,14 +136,16 @@ public static class AnalyticsConversor
 	{
 		switch (cameraView)
 		{
-		case GameplayCameraView.TopView:
-			return ManagerAnalytics.Camera_Use.Top_View;
-		case GameplayCameraView.RearView:
-			return ManagerAnalytics.Camera_Use.Rear_View;
-		case GameplayCameraView.FollowView:
-			return ManagerAnalytics.Camera_Use.Follow_View;
+		case GameplayCameraView.ThirdPersonCamera:
+			return ManagerAnalytics.Camera_Use.exterior;
+		case GameplayCameraView.LeftFrontWheelCamera:
+			return ManagerAnalytics.Camera_Use.wheel;
+		case GameplayCameraView.HoodCamera:
+			return ManagerAnalytics.Camera_Use.hood;
+		case GameplayCameraView.InteriorCamera:
+			return ManagerAnalytics.Camera_Use.interior;
 		default:
-			return ManagerAnalytics.Camera_Use.Rear_View;
+			return ManagerAnalytics.Camera_Use.default_exterior;
 		}
 	}
 
@@ -195,14 +153,14 @@ public static class AnalyticsConversor
 	{
 		switch (rewardType)
 		{
-		case RewardType.None:
-			return Rewards_Original.None;
-		case RewardType.FreeSpin:
-			return Rewards_Original.Free_Spin;
-		case RewardType.GameCoins:
-			return Rewards_Original.Game_Coins;
+		case RewardType.time:
+			return Rewards_Original.hourly;
+		case RewardType.daily:
+			return Rewards_Original.daily;
+		case RewardType.distance:
+			return Rewards_Original.km;
 		default:
-			return Rewards_Original.None;
+			return Rewards_Original.daily;
 		}
 	}
 

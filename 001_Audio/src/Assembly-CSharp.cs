@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.Networking;
 
@@ -42,52 +43,129 @@ public class InternetTimeUtility : MonoBehaviour
 	[HideInInspector]
 	public string[] serverList { get; private set; }
 
+	/// <summary>
+	/// Checks at once when enabled.
+	/// </summary>
 	private void OnEnable()
 	{
+		timeToCheckInternet = Time.unscaledTime;
 	}
 
+	/// <summary>
+	/// Drops the request in progress; its answer is ignored.
+	/// </summary>
 	private void OnDisable()
 	{
+		if (webRequest != null)
+		{
+			webRequest.Dispose();
+			webRequest = null;
+			webRequestAsync = null;
+		}
 	}
 
 	private void Awake()
 	{
+		SetTimeServers(null);
 	}
 
+	/// <summary>
+	/// Asks the current server for its time, unless a request is already out.
+	/// </summary>
 	public void TryUpdateNetTime()
 	{
+		if (webRequest != null)
+		{
+			return;
+		}
+		webRequest = UnityWebRequest.Get(serverList[currentServerIndex]);
+		webRequestAsync = webRequest.SendWebRequest();
+		webRequestAsync.completed += OnWebRequestCompleted;
 	}
 
+	/// <summary>
+	/// Asks for the time and waits for the answer.
+	/// </summary>
 	public IEnumerator TryUpdateNetTimeCoroutine()
 	{
-		return null;
+		TryUpdateNetTime();
+		while (webRequest != null)
+		{
+			yield return null;
+		}
 	}
 
+	/// <summary>
+	/// The servers to take the time from, in order; none means INTERNET_REQUEST_SERVER.
+	/// </summary>
 	public void SetTimeServers(string[] timeServers)
 	{
+		serverList = timeServers != null && timeServers.Length > 0 ? timeServers : new string[] { INTERNET_REQUEST_SERVER };
+		currentServerIndex = 0;
 	}
 
 	public bool HasTimeFromInternet()
 	{
-		return default(bool);
+		return timeFromInternet.HasValue;
 	}
 
+	/// <summary>
+	/// The network time (UTC) now: the time received plus what has passed since.
+	/// </summary>
 	public DateTime GetTimeFromInternet()
 	{
-		return default(DateTime);
+		return timeFromInternet.Value.AddSeconds(Time.realtimeSinceStartup - timeWhenTimeUpdated);
 	}
 
 	public DateTime GetTimeFromInternetPlusLocalTimenZone()
 	{
-		return default(DateTime);
+		return TimeZoneInfo.ConvertTimeFromUtc(GetTimeFromInternet(), TimeZoneInfo.Local);
 	}
 
 	private void Update()
 	{
+		if (webRequest == null && Time.unscaledTime >= timeToCheckInternet)
+		{
+			TryUpdateNetTime();
+		}
 	}
 
+	/// <summary>
+	/// Takes the time from the answer's Date header. A failed server passes on to the next one;
+	/// when all have failed there is no internet, and the round is tried again after a while.
+	/// </summary>
 	private void OnWebRequestCompleted(AsyncOperation asyncOperation)
 	{
+		UnityWebRequest request = ((UnityWebRequestAsyncOperation)asyncOperation).webRequest;
+		if (request != webRequest)
+		{
+			return;
+		}
+		webRequest = null;
+		webRequestAsync = null;
+		string date = request.result == UnityWebRequest.Result.Success ? request.GetResponseHeader("Date") : null;
+		request.Dispose();
+		if (date != null && DateTime.TryParse(date, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal, out DateTime time))
+		{
+			timeFromInternet = DateTime.SpecifyKind(time, DateTimeKind.Utc);
+			timeWhenTimeUpdated = Time.realtimeSinceStartup;
+			currentServerIndex = 0;
+			timeToCheckInternet = Time.unscaledTime + CHECK_INTERNET_TIME;
+			currentInternetState = true;
+			InternetAvailable?.Invoke(true);
+			InternetTimeIsReady?.Invoke();
+			return;
+		}
+		currentServerIndex++;
+		if (currentServerIndex < serverList.Length)
+		{
+			timeToCheckInternet = Time.unscaledTime + TIME_BETWEEN_SERVER;
+			return;
+		}
+		currentServerIndex = 0;
+		timeToCheckInternet = Time.unscaledTime + TIME_FOR_TRY_AGAIN;
+		currentInternetState = false;
+		InternetAvailable?.Invoke(false);
 	}
 }
 
@@ -119,12 +197,18 @@ public abstract class TimeManager : Singleton<TimeManager>
 	{
 		get
 		{
-			return default(bool);
+			return internetTimeUtiliy != null && internetTimeUtiliy.currentInternetState;
 		}
 	}
 
+	/// <summary>
+	/// Today becomes the last day seen, is saved, and OnNewDay is raised.
+	/// </summary>
 	public void LaunchNewDay()
 	{
+		lastDateTime = currentDateTime;
+		Save();
+		OnNewDay?.Invoke();
 	}
 
 	/// <summary>
@@ -133,22 +217,33 @@ public abstract class TimeManager : Singleton<TimeManager>
 	/// </summary>
 	private void Reset()
 	{
+		internetTimeUtiliy = GetComponent<InternetTimeUtility>();
 	}
 
 	private void Awake()
 	{
+		base.Awake();
+		if (instance == this)
+		{
+			Init();
+		}
 	}
 
 	protected virtual void OnEnable()
 	{
+		InternetTimeUtility.InternetAvailable += InternetStateChanged;
+		InternetTimeUtility.InternetTimeIsReady += OnInternetUtilityReady;
 	}
 
 	protected virtual void OnDisable()
 	{
+		InternetTimeUtility.InternetAvailable -= InternetStateChanged;
+		InternetTimeUtility.InternetTimeIsReady -= OnInternetUtilityReady;
 	}
 
 	private void InternetStateChanged(bool internetAvailable)
 	{
+		OnInternetStateChanged?.Invoke(internetAvailable);
 	}
 
 	/// <summary>
@@ -157,26 +252,71 @@ public abstract class TimeManager : Singleton<TimeManager>
 	/// </summary>
 	private void OnApplicationPause(bool pause)
 	{
+		if (pause)
+		{
+			Save();
+			return;
+		}
+		ApplyElapsedTime();
 	}
 
+	/// <summary>
+	/// A date after the last day seen launches a new day.
+	/// </summary>
 	private void CheckDateToday(DateTime dateTime)
 	{
+		currentDateTime = dateTime;
+		if (dateTime.Date > lastDateTime.Date)
+		{
+			LaunchNewDay();
+		}
 	}
 
 	private void OnInternetUtilityReady()
 	{
+		CheckDateToday(internetTimeUtiliy.GetTimeFromInternetPlusLocalTimenZone());
 	}
 
 	private void Init()
 	{
+		Load();
+		timeToDoNextUpdate = UPDATE_TIME_FREQ;
+		CheckDateToday(Now());
 	}
 
+	/// <summary>
+	/// The time that passed while the app was away is handed on at once.
+	/// </summary>
 	private void ApplyElapsedTime()
 	{
+		DateTime now = Now();
+		elapsedTime = Math.Max(0.0, (now - currentDateTime).TotalSeconds);
+		OnElapsedTime?.Invoke((float)elapsedTime);
+		CheckDateToday(now);
+	}
+
+	/// <summary>
+	/// The network time when there is one, else the device's clock.
+	/// </summary>
+	private DateTime Now()
+	{
+		return internetTimeUtiliy != null && internetTimeUtiliy.HasTimeFromInternet() ? internetTimeUtiliy.GetTimeFromInternetPlusLocalTimenZone() : DateTime.Now;
 	}
 
 	private void Update()
 	{
+		if (debugNewDay)
+		{
+			debugNewDay = false;
+			LaunchNewDay();
+		}
+		timeToDoNextUpdate -= Time.unscaledDeltaTime;
+		if (timeToDoNextUpdate <= 0f)
+		{
+			timeToDoNextUpdate += UPDATE_TIME_FREQ;
+			OnElapsedTime?.Invoke(UPDATE_TIME_FREQ);
+			CheckDateToday(Now());
+		}
 	}
 
 	/// <summary>
@@ -191,11 +331,13 @@ public abstract class TimeManager : Singleton<TimeManager>
 
 	public void SetTimeScale(float newTimeScale)
 	{
+		Time.timeScale = newTimeScale;
+		OnTimeScaleChanged?.Invoke(newTimeScale);
 	}
 
 	public float GetTimeScale()
 	{
-		return default(float);
+		return Time.timeScale;
 	}
 }
 
@@ -209,21 +351,41 @@ public class Chronometer
 
 	public bool unscaledTime;
 
+	/// <summary>
+	/// Starts measuring from zero.
+	/// </summary>
 	public virtual void Start()
 	{
+		elapsedTime = 0f;
+		lastTime = Now();
+		running = true;
 	}
 
 	public void Stop()
 	{
+		UpdateElapsed();
+		running = false;
 	}
 
 	private void UpdateElapsed()
 	{
+		if (running)
+		{
+			float now = Now();
+			elapsedTime += now - lastTime;
+			lastTime = now;
+		}
 	}
 
 	public float GetElapsedTime()
 	{
-		return default(float);
+		UpdateElapsed();
+		return elapsedTime;
+	}
+
+	private float Now()
+	{
+		return unscaledTime ? Time.unscaledTime : Time.time;
 	}
 }
 
@@ -241,24 +403,74 @@ public class Countdown
 
 	public bool over;
 
+	/// <summary>
+	/// Seconds left, as of the last check.
+	/// </summary>
+	protected float timeLeft;
+
+	/// <summary>
+	/// Starts counting down time seconds; action runs once when they are up.
+	/// </summary>
+	public Countdown(float time, Action action)
+	{
+		this.time = time;
+		this.action = action;
+		Restart();
+	}
+
+	/// <summary>
+	/// Called every frame by its owner.
+	/// </summary>
 	public virtual void CheckTime()
 	{
+		if (over || paused)
+		{
+			return;
+		}
+		timeLeft = Mathf.Max(0f, timeToAction - Time.time);
+		if (timeLeft <= 0f)
+		{
+			over = true;
+			action?.Invoke();
+		}
 	}
 
 	public void Pause()
 	{
+		if (!paused)
+		{
+			paused = true;
+			pausedTime = Time.time;
+		}
 	}
 
 	public void Resume()
 	{
+		if (paused)
+		{
+			paused = false;
+			timeToAction += Time.time - pausedTime;
+		}
 	}
 
 	public virtual void Restart()
 	{
+		over = false;
+		paused = false;
+		timeLeft = time;
+		UpdateTime();
+	}
+
+	/// <summary>
+	/// Sets the moment of the action from timeLeft.
+	/// </summary>
+	protected void UpdateTime()
+	{
+		timeToAction = Time.time + timeLeft;
 	}
 
 	public string GetDebugTimer()
 	{
-		return null;
+		return timeLeft.ToString("0.0");
 	}
 }

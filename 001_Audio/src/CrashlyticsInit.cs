@@ -13,6 +13,7 @@ public partial class CrashlyticsInit : MonoBehaviour
 
     void Start()
     {
+        Init(Application.internetReachability != NetworkReachability.NotReachable);
     }
     private void OnDisable()
     {
@@ -36,7 +37,7 @@ public partial class CrashlyticsInit : MonoBehaviour
     void InitializeRemoteConfig()
     {
         FetchDataAsync();
-        UnityThread.executeInUpdate(() => { FetchCallback(FirebaseRemoteConfig.DefaultInstance.FetchAsync()); });
+        UnityThread.executeInUpdate(() => { FetchCallback(Firebase.RemoteConfig.FirebaseRemoteConfig.DefaultInstance.FetchAsync()); });
     }
 
     /// <summary>

@@ -12,13 +12,18 @@ public class CrashyliticsTester : MonoBehaviour
         throwExceptionEvery60Updates();
     }
     /// <summary>
-    /// The counter stops at 60 and nothing is ever thrown.
+    /// Throws a test exception on every 60th Update, for Crashlytics to report.
     /// </summary>
     void throwExceptionEvery60Updates()
     {
         if (updatesBeforeException < 60)
         {
             updatesBeforeException++;
+        }
+        if (updatesBeforeException == 60)
+        {
+            updatesBeforeException = 0;
+            throw new System.Exception("Crashlytics test exception");
         }
     }
 }

@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Firebase;
+using Firebase.Extensions;
 using UnityEngine;
 
 // Token: 0x0200014A RID: 330
@@ -115,11 +118,21 @@ public class FirebaseRemoteConfig : MonoBehaviour
 	private bool firebaseInitSuccess;
 
 	/// <summary>
+	/// Raised when the remote values have been read into the AdsData, or the defaults kept.
+	/// </summary>
+	public Action RemoteConfigReaded;
+
+	/// <summary>
 	/// Entry point for remote settings. It receives the ads configuration that the remote values
 	/// are meant to fill.
 	/// </summary>
 	public void Init(AdsData adsConfigurationData)
 	{
+		_adsRemoteConfigurationData = adsConfigurationData;
+		defaults = new Dictionary<string, object>();
+		InitializeRemoteParams(adsConfigurationData, ref defaults);
+		DefaultsParams_Android8_1(ref adsConfigurationData, ref defaults);
+		CheckFirebaseStatus();
 	}
 
 	/// <summary>
@@ -128,6 +141,28 @@ public class FirebaseRemoteConfig : MonoBehaviour
 	/// </summary>
 	private void InitializeRemoteParams(AdsData adsConfigurationData, ref Dictionary<string, object> somethingDefault)
 	{
+		AddDefault(somethingDefault, time_for_event, adsConfigurationData.time_for_event);
+		AddDefault(somethingDefault, version_key, adsConfigurationData.version);
+		AddDefault(somethingDefault, interstitial_first_time_key, adsConfigurationData.interstitial_first_time);
+		AddDefault(somethingDefault, interstitial_generic_timer_key, adsConfigurationData.interstitial_generic_timer);
+		AddDefault(somethingDefault, interstitial_pause_times_key, adsConfigurationData.interstitial_pause_times);
+		AddDefault(somethingDefault, interstitial_in_game_start_timer_key, adsConfigurationData.interstitial_in_game_start_timer);
+		AddDefault(somethingDefault, interstitial_in_game_countdown_timer_key, adsConfigurationData.interstitial_in_game_countdown_timer);
+		AddDefault(somethingDefault, interstitial_fail_number_key, adsConfigurationData.interstitial_fail_number);
+		AddDefault(somethingDefault, interstitial_amplitude_key, adsConfigurationData.interstitial_amplitude);
+		AddDefault(somethingDefault, weldalor_i_in_game_start_key, adsConfigurationData.ecds_i_in_game_start);
+		AddDefault(somethingDefault, weldalor_i_garage_key, adsConfigurationData.ecds_i_garage);
+		AddDefault(somethingDefault, weldalor_i_challenge_fail_retry_key, adsConfigurationData.ecds_i_challenge_fail_retry);
+		AddDefault(somethingDefault, weldalor_i_challenge_start_key, adsConfigurationData.ecds_i_challenge_start);
+		AddDefault(somethingDefault, weldalor_i_challenge_end_key, adsConfigurationData.ecds_i_challenge_end);
+		AddDefault(somethingDefault, weldalor_i_pause_key, adsConfigurationData.ecds_i_pause);
+		AddDefault(somethingDefault, weldalor_i_in_game_countdown_key, adsConfigurationData.ecds_i_in_game_countdown);
+		AddDefault(somethingDefault, max_videos_per_hour_key, adsConfigurationData.max_videos_per_hour);
+		AddDefault(somethingDefault, video_reward_cooldown_key, adsConfigurationData.video_reward_cooldown);
+		AddDefault(somethingDefault, currency_reward_key, adsConfigurationData.currency_reward);
+		AddDefault(somethingDefault, time_servers_key, JoinList(adsConfigurationData.time_servers));
+		AddDefault(somethingDefault, rewarded_home_activation_key, adsConfigurationData.rewarded_home_activation);
+		AddDefault(somethingDefault, amplitude_countries_key, JoinList(adsConfigurationData.amplitude_countries));
 	}
 
 	/// <summary>
@@ -136,6 +171,10 @@ public class FirebaseRemoteConfig : MonoBehaviour
 	/// </summary>
 	private void DefaultsParams_Android8_1(ref AdsData adsConfigurationData, ref Dictionary<string, object> somethingDefault)
 	{
+		defaultJSON_A = JsonUtility.ToJson(adsConfigurationData.android8_1_filters);
+		defaultJSON_B = JsonUtility.ToJson(adsConfigurationData.android8_1_placements);
+		somethingDefault[nameof(AdsData.android8_1_filters)] = defaultJSON_A;
+		somethingDefault[nameof(AdsData.android8_1_placements)] = defaultJSON_B;
 	}
 
 	private void OnDisable()
@@ -144,6 +183,12 @@ public class FirebaseRemoteConfig : MonoBehaviour
 
 	private void GetFirebaseConfig()
 	{
+		Firebase.RemoteConfig.FirebaseRemoteConfig remoteConfig = Firebase.RemoteConfig.FirebaseRemoteConfig.DefaultInstance;
+		remoteConfig.SetDefaultsAsync(defaults).ContinueWithOnMainThread(task =>
+		{
+			isFetching = true;
+			remoteConfig.FetchAsync().ContinueWithOnMainThread(SetFireBaseValues);
+		});
 	}
 
 	/// <summary>
@@ -151,14 +196,36 @@ public class FirebaseRemoteConfig : MonoBehaviour
 	/// </summary>
 	private void SetFireBaseValues(Task task)
 	{
+		isFetching = false;
+		if (task.IsFaulted || task.IsCanceled)
+		{
+			// Without fetched values the defaults are what the reads answer.
+			Debug.Log("FirebaseRemoteConfig: fetch failed, the defaults stay. " + task.Exception?.GetBaseException().Message);
+			ReadAllData();
+			return;
+		}
+		Firebase.RemoteConfig.FirebaseRemoteConfig.DefaultInstance.ActivateAsync().ContinueWithOnMainThread(activated => ReadAllData());
 	}
 
 	private void FinishedReading()
 	{
+		RemoteConfigReaded?.Invoke();
 	}
 
 	private void CheckFirebaseStatus()
 	{
+		FirebaseApp.CheckAndFixDependenciesAsync().ContinueWithOnMainThread(task =>
+		{
+			if (task.Result == DependencyStatus.Available)
+			{
+				firebaseInitSuccess = true;
+				GetFirebaseConfig();
+				return;
+			}
+			firebaseInitFail = true;
+			Debug.LogWarning("FirebaseRemoteConfig: Firebase is not available (" + task.Result + "), the defaults stay.");
+			FinishedReading();
+		});
 	}
 
 	/// <summary>
@@ -166,6 +233,31 @@ public class FirebaseRemoteConfig : MonoBehaviour
 	/// </summary>
 	private void GetRemoteParams(ref AdsData adsRemoteConfig)
 	{
+		Read(time_for_event, ref adsRemoteConfig.time_for_event);
+		if (TryGetValue(version_key, out Firebase.RemoteConfig.ConfigValue version))
+		{
+			adsRemoteConfig.version = (int)version.LongValue;
+		}
+		Read(interstitial_first_time_key, ref adsRemoteConfig.interstitial_first_time);
+		Read(interstitial_generic_timer_key, ref adsRemoteConfig.interstitial_generic_timer);
+		Read(interstitial_pause_times_key, ref adsRemoteConfig.interstitial_pause_times);
+		Read(interstitial_in_game_start_timer_key, ref adsRemoteConfig.interstitial_in_game_start_timer);
+		Read(interstitial_in_game_countdown_timer_key, ref adsRemoteConfig.interstitial_in_game_countdown_timer);
+		Read(interstitial_fail_number_key, ref adsRemoteConfig.interstitial_fail_number);
+		Read(interstitial_amplitude_key, ref adsRemoteConfig.interstitial_amplitude);
+		Read(weldalor_i_in_game_start_key, ref adsRemoteConfig.ecds_i_in_game_start);
+		Read(weldalor_i_garage_key, ref adsRemoteConfig.ecds_i_garage);
+		Read(weldalor_i_challenge_fail_retry_key, ref adsRemoteConfig.ecds_i_challenge_fail_retry);
+		Read(weldalor_i_challenge_start_key, ref adsRemoteConfig.ecds_i_challenge_start);
+		Read(weldalor_i_challenge_end_key, ref adsRemoteConfig.ecds_i_challenge_end);
+		Read(weldalor_i_pause_key, ref adsRemoteConfig.ecds_i_pause);
+		Read(weldalor_i_in_game_countdown_key, ref adsRemoteConfig.ecds_i_in_game_countdown);
+		Read(max_videos_per_hour_key, ref adsRemoteConfig.max_videos_per_hour);
+		Read(video_reward_cooldown_key, ref adsRemoteConfig.video_reward_cooldown);
+		Read(currency_reward_key, ref adsRemoteConfig.currency_reward);
+		Read(time_servers_key, ref adsRemoteConfig.time_servers);
+		Read(rewarded_home_activation_key, ref adsRemoteConfig.rewarded_home_activation);
+		Read(amplitude_countries_key, ref adsRemoteConfig.amplitude_countries);
 	}
 
 	/// <summary>
@@ -174,6 +266,14 @@ public class FirebaseRemoteConfig : MonoBehaviour
 	/// </summary>
 	private void GetRemoteParams_Android8_1(ref AdsData adsRemoteConfig)
 	{
+		if (TryGetValue(nameof(AdsData.android8_1_filters), out Firebase.RemoteConfig.ConfigValue filters))
+		{
+			adsRemoteConfig.android8_1_filters = JsonUtility.FromJson<Android8_1_Filters>(filters.StringValue);
+		}
+		if (TryGetValue(nameof(AdsData.android8_1_placements), out Firebase.RemoteConfig.ConfigValue placements))
+		{
+			adsRemoteConfig.android8_1_placements = JsonUtility.FromJson<Android8_1_AdsPlacements>(placements.StringValue);
+		}
 	}
 
 	/// <summary>
@@ -181,5 +281,70 @@ public class FirebaseRemoteConfig : MonoBehaviour
 	/// </summary>
 	public void ReadAllData()
 	{
+		GetRemoteParams(ref _adsRemoteConfigurationData);
+		GetRemoteParams_Android8_1(ref _adsRemoteConfigurationData);
+		FinishedReading();
+	}
+
+	/// <summary>
+	/// A remote flag; a key with no value answers defaultValue.
+	/// </summary>
+	public static bool GetBool(string key, bool defaultValue)
+	{
+		return TryGetValue(key, out Firebase.RemoteConfig.ConfigValue value) ? value.BooleanValue : defaultValue;
+	}
+
+	/// <summary>
+	/// A key left empty in the inspector is not read or given a default.
+	/// </summary>
+	private static void AddDefault(Dictionary<string, object> somethingDefault, string key, object value)
+	{
+		if (!string.IsNullOrEmpty(key))
+		{
+			somethingDefault[key] = value;
+		}
+	}
+
+	private static bool TryGetValue(string key, out Firebase.RemoteConfig.ConfigValue value)
+	{
+		value = default(Firebase.RemoteConfig.ConfigValue);
+		if (string.IsNullOrEmpty(key))
+		{
+			return false;
+		}
+		value = Firebase.RemoteConfig.FirebaseRemoteConfig.DefaultInstance.GetValue(key);
+		return value.Source != Firebase.RemoteConfig.ValueSource.StaticValue;
+	}
+
+	private static void Read(string key, ref float field)
+	{
+		if (TryGetValue(key, out Firebase.RemoteConfig.ConfigValue value))
+		{
+			field = (float)value.DoubleValue;
+		}
+	}
+
+	private static void Read(string key, ref bool field)
+	{
+		if (TryGetValue(key, out Firebase.RemoteConfig.ConfigValue value))
+		{
+			field = value.BooleanValue;
+		}
+	}
+
+	/// <summary>
+	/// Lists travel as one comma-separated string.
+	/// </summary>
+	private static void Read(string key, ref string[] field)
+	{
+		if (TryGetValue(key, out Firebase.RemoteConfig.ConfigValue value))
+		{
+			field = value.StringValue.Length == 0 ? new string[0] : value.StringValue.Split(',');
+		}
+	}
+
+	private static string JoinList(string[] list)
+	{
+		return list == null ? "" : string.Join(",", list);
 	}
 }

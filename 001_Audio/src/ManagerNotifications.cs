@@ -10,7 +10,7 @@ public class ManagerNotifications : MonoBehaviour
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x7C96E4", Offset = "0x7C96E4", VA = "0x7C96E4")]
 	private void Awake()
 	{
-
+		AimLocalNotification.CancelAllNotifications();
 	}
 
 	/// <summary>
@@ -21,7 +21,14 @@ public class ManagerNotifications : MonoBehaviour
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x7C96EC", Offset = "0x7C96EC", VA = "0x7C96EC")]
 	private void OnApplicationPause(bool pause)
 	{
-
+		if (pause)
+		{
+			AimLocalNotification.Init();
+		}
+		else
+		{
+			AimLocalNotification.CancelAllNotifications();
+		}
 	}
 
 	/// <summary>
@@ -31,9 +38,8 @@ public class ManagerNotifications : MonoBehaviour
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x7C97D4", Offset = "0x7C97D4", VA = "0x7C97D4")]
 	private int GetNotificationTimer(ManagerNotifications.Notifications_id id)
 	{
-		int a;
-		a = default(int);
-		return a;
+		TimeReward_DAO timeReward = ManagerRewards.instance.timeRewardInfo.persistentData as TimeReward_DAO;
+		return timeReward == null ? 0 : (int)timeReward.timeLeft;
 	}
 
 	/// <summary>

@@ -28,6 +28,7 @@ public class RemoteConfig : Singleton<RemoteConfig>
 		fireBaseRemoteConfig = new FirebaseRemoteConfig();
 		DefaultsAndroid_81();
 		fireBaseRemoteConfig.RemoteConfigReaded = OnFireBaseReady;
+		fireBaseRemoteConfig.Init(adsData);
 		base.Awake();
 		AppInit.UpdatePercentLoading(20);
 	}
@@ -118,6 +119,7 @@ public class RemoteConfig : Singleton<RemoteConfig>
 			RemoteConfigInstanceInitializer.instance.remoteConfigData.mysteryBoxesEnabled = false;
 			ManagerAnalytics.instance.SetActiveReviewProcess(_actived: true);
 		}
+		RemoteConfigReaded?.Invoke();
 		AppInit.UpdatePercentLoading(80);
 	}
 

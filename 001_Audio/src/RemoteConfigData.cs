@@ -16,4 +16,53 @@ public class RemoteConfigData
 	[Token(Token = "0x40007A9")]
 	[FieldOffset(Offset = "0x18")]
 	public AdsData[] remote_ads_ios;
+
+	/// <summary>
+	/// The tutorial variations that show the yellow direction indicator.
+	/// </summary>
+	public static float[] first_tutorial_variation = new float[0];
+
+	public float rewardedRate;
+
+	public int logYellowDirectionIndicator;
+
+	public bool iosReviewPopup;
+
+	public bool magnetEnabled;
+
+	public bool lightingQualityLowSettings;
+
+	public bool chaserEnabled;
+
+	public bool antiLagEnabled;
+
+	public bool aiEnabled;
+
+	public bool disableTutorials;
+
+	public float aiTrafficSpeedFactor;
+
+	public bool mysteryBoxesEnabled;
+
+	public bool preBuildItems;
+
+	public MinVersion MinVersion;
+
+	public int localDeviceVersion;
+
+	public bool ExistMinVersion
+	{
+		get
+		{
+			return MinVersion != null && MinVersion.Version > 0;
+		}
+	}
+
+	/// <summary>
+	/// Reads this device's Android SDK version.
+	/// </summary>
+	public void UpdateLocalDeviceVersions()
+	{
+		localDeviceVersion = BrireVio.Utils.Utils.GetSDKInt();
+	}
 }

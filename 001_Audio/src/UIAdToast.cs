@@ -48,11 +48,11 @@ public class UIAdToast : Toast
     protected override void OnHUDShow()
     {
         this.countdown = (int)GameInfo.AD_COUNTDOWN;
-        this.lbCountdown.text = "s_str_action_phase_ad_countdown".ToUI(true, this.countdown);
+        this.lbCountdown.text = KEY_AD_COUNTDOWN.ToUI(true, this.countdown);
         this.ShowCountdownRoutine = this.ShowCountdown();
         base.StartCoroutine(this.ShowCountdownRoutine);
         // The countdown label is visible only when the remote Not_Cancellable flag is set.
-        this.lbCountdown.enabled = ManagerFirebase.GetBool(Vars.Not_Cancellable.ToString(), false);
+        this.lbCountdown.enabled = FirebaseRemoteConfig.GetBool(Vars.Not_Cancellable.ToString(), false);
         managerAds.ShowNewInterstitialAdWithCountdown();
         if (UIAdToast.PreInterstitialState != null)
         {
@@ -91,7 +91,7 @@ public class UIAdToast : Toast
             yield return this.wait;
             this.countdown--;
             this.lbCountdown.text = "str_action_phase_ad_countdown".ToUI(true, this.countdown);
-            bool flag = ManagerFirebase.GetBool(Vars.Not_Cancellable.ToString(), false);
+            bool flag = FirebaseRemoteConfig.GetBool(Vars.Not_Cancellable.ToString(), false);
             // The label can be switched on once during the countdown, the first time the flag
             // reads true; it is never switched off here.
             if (value && flag)

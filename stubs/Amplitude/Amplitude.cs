@@ -15,6 +15,18 @@ public class Amplitude
         public Dictionary<string, object> eventProperties;
     }
 
+    private static Amplitude instance;
+
+    /// <summary>The one client of the app.</summary>
+    public static Amplitude Instance => instance ?? (instance = new Amplitude());
+
+    public string apiKey { get; private set; }
+
+    public void init(string apiKey)
+    {
+        this.apiKey = apiKey;
+    }
+
     public readonly List<KeyValuePair<string, Dictionary<string, object>>> loggedEvents = new List<KeyValuePair<string, Dictionary<string, object>>>();
     public readonly List<Revenue> loggedRevenues = new List<Revenue>();
     public readonly Dictionary<string, object> userProperties = new Dictionary<string, object>();

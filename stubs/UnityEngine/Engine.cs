@@ -63,6 +63,22 @@ namespace UnityEngine
             return found;
         }
 
+        [ThreadStatic] internal static bool creatingComponent;
+
+        // A component as the engine makes it (AddComponent, Instantiate), not with 'new'.
+        internal static Component NewComponent(Type type)
+        {
+            creatingComponent = true;
+            try
+            {
+                return (Component)Activator.CreateInstance(type, true);
+            }
+            finally
+            {
+                creatingComponent = false;
+            }
+        }
+
         internal static void Send(Object target, string message, params object[] args)
         {
             MethodInfo m = FindMethod(target.GetType(), message, args.Length);
@@ -167,7 +183,7 @@ namespace UnityEngine
             map[source] = clone;
             foreach (Component c in source.components)
             {
-                Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
+                Component copy = NewComponent(c.GetType());
                 clone.Attach(copy);
                 map[c] = copy;
             }

@@ -73,7 +73,7 @@ namespace UnityEngine
         public Component AddComponent(Type componentType)
         {
             if (typeof(Transform).IsAssignableFrom(componentType) && transformValue.GetType() == componentType) return transformValue;
-            Component c = (Component)Activator.CreateInstance(componentType, true);
+            Component c = Engine.NewComponent(componentType);
             Engine.FillSerialized(c, 0);
             Attach(c);
             if (activeInHierarchy) Engine.Refresh(c);

@@ -13,6 +13,7 @@ namespace UnityEngine
         {
             Engine.Clear();
             Resources.prefabs.Clear();
+            Resources.assets.Clear();
             Time.Reset();
             Application.persistentDataPath = Path.GetFullPath(persistentDataPath);
             Directory.CreateDirectory(Application.persistentDataPath);

@@ -167,6 +167,15 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
+        // Made with 'new' rather than by the engine: Unity warns, and the object has no engine side,
+        // so it compares equal to null (its C# members still work).
+        public MonoBehaviour()
+        {
+            if (Engine.creatingComponent) return;
+            Debug.LogWarning("You are trying to create a MonoBehaviour using the 'new' keyword.  This is not allowed.  MonoBehaviours can only be added using AddComponent(). Alternatively, your script can inherit from ScriptableObject or no base class at all");
+            destroyed = true;
+        }
+
         public static void print(object message) => Debug.Log(message);
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);

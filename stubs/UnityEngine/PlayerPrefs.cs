@@ -20,7 +20,7 @@ namespace UnityEngine
                 {
                     loadedFrom = FilePath;
                     values = File.Exists(FilePath)
-                        ? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(FilePath))
+                        ? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(FilePath), new JsonSerializerSettings { DateParseHandling = DateParseHandling.None })
                         : new Dictionary<string, object>();
                 }
                 return values;

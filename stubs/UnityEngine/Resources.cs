@@ -1,5 +1,7 @@
 // Stand-in for UnityEngine.Resources: TextAssets read from the shipped Resources folder, prefabs
-// that the host registered, and blank placeholders for art, named after their path.
+// that the host registered, ScriptableObject assets read from their shipped JSON file (loaded once,
+// then the same object, as Unity keeps a loaded asset), and blank placeholders for art, named after
+// their path.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,6 +12,7 @@ namespace UnityEngine
     public static class Resources
     {
         internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+        internal static readonly Dictionary<string, ScriptableObject> assets = new Dictionary<string, ScriptableObject>();
 
         public static string Folder => Path.Combine(AppContext.BaseDirectory, "Resources");
 
@@ -24,6 +27,17 @@ namespace UnityEngine
                 string dir = Path.GetDirectoryName(Path.Combine(Folder, path));
                 string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
                 if (file != null) return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
+            }
+            if (typeof(ScriptableObject).IsAssignableFrom(systemTypeInstance) && !systemTypeInstance.IsAbstract)
+            {
+                if (assets.TryGetValue(path, out ScriptableObject asset)) return systemTypeInstance.IsInstanceOfType(asset) ? asset : null;
+                string dir = Path.GetDirectoryName(Path.Combine(Folder, path));
+                string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".json").FirstOrDefault() : null;
+                if (file == null) return null;
+                asset = ScriptableObject.CreateInstance(systemTypeInstance);
+                JsonUtility.FromJsonOverwrite(File.ReadAllText(file), asset);
+                asset.name = Path.GetFileName(path);
+                return assets[path] = asset;
             }
             if (systemTypeInstance == typeof(Object) || systemTypeInstance == typeof(GameObject) || systemTypeInstance == typeof(TextAsset) || systemTypeInstance.IsAbstract) return null;
             Object art = (Object)Activator.CreateInstance(systemTypeInstance, true);

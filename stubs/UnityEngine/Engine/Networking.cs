@@ -1,5 +1,7 @@
 // Stand-in for UnityEngine.Networking: UnityWebRequest handed on to HttpClient (offline here, so requests end in a connection error); the operation completes on a frame.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading;
@@ -44,6 +46,10 @@ namespace UnityEngine.Networking
         public bool isHttpError => result == Result.ProtocolError;
         public string error { get; private set; }
         public long responseCode { get; private set; }
+        private Dictionary<string, string> responseHeaders;
+
+        public string GetResponseHeader(string name) => responseHeaders != null && responseHeaders.TryGetValue(name, out string value) ? value : null;
+        public Dictionary<string, string> GetResponseHeaders() => responseHeaders;
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
@@ -73,9 +79,12 @@ namespace UnityEngine.Networking
                 byte[] body = await response.Content.ReadAsByteArrayAsync(cancel.Token);
                 long code = (long)response.StatusCode;
                 string status = "HTTP/1.1 " + code + " " + response.ReasonPhrase;
+                var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                foreach (var header in response.Headers.Concat(response.Content.Headers)) headers[header.Key] = string.Join(", ", header.Value);
                 return () =>
                 {
                     responseCode = code;
+                    responseHeaders = headers;
                     if (downloadHandler != null) downloadHandler.data = body;
                     result = code >= 400 ? Result.ProtocolError : Result.Success;
                     error = code >= 400 ? status : null;

@@ -25,6 +25,8 @@ namespace UnityEngine.SceneManagement
 
         public GameObject[] GetRootGameObjects()
         {
+            if (data == null) throw new ArgumentException("The scene is invalid.");
+            if (!data.isLoaded) throw new ArgumentException("The scene is not loaded.");
             SceneManager.SceneData d = data;
             return Engine.AllGameObjects().Where(g => g.transform.parent == null && g.sceneData == d).ToArray();
         }

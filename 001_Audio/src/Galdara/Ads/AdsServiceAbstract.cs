@@ -88,60 +88,77 @@ namespace Galdara.Ads
 
         protected void AdStarted()
         {
+            OnAdStarted?.Invoke();
         }
 
         protected void AdClosed()
         {
+            OnAdClosed?.Invoke();
         }
 
         protected void FetchReady()
         {
+            onFetchReadyCallback?.Invoke();
         }
 
         protected void VideoRewardCompleted()
         {
+            OnIncentivizedCompleted?.Invoke(incentivizedPlacement);
+            onVideoRewardCompletedCallback?.Invoke();
         }
 
         protected void VideoRewardNotCompleted()
         {
+            onVideoRewardNotCompletedCallback?.Invoke();
         }
 
+        /// <summary>
+        /// The interstitial has been shown and closed.
+        /// </summary>
         protected void InterstitialShowed()
         {
+            OnInterstitialClosed?.Invoke();
+            onInterstitialClosedCallback?.Invoke();
         }
 
         protected void BannerChanged()
         {
+            OnBannerChanged?.Invoke(bannerActive);
         }
 
         public bool IsBannerActive()
         {
-            bool result = false;
+            bool result = bannerActive;
 
             return result;
         }
 
         public bool IsBannerLoaded()
         {
-            bool result = false;
+            bool result = bannerLoaded;
 
             return result;
         }
 
         protected void VideoRewardStateChanged(Network_Placement placement, bool available)
         {
+            OnIncentivizedChangedState?.Invoke(placement, available);
         }
 
         protected void FetchFailed(AdType adType)
         {
+            OnAdFetchFailed?.Invoke(adType);
+            onFetchFailedCallback?.Invoke();
         }
 
         protected void ShowFailed(AdType adType)
         {
+            OnAdShowFailed?.Invoke(adType);
         }
 
         protected void NativeAppInstalledAdAvailable()
         {
+            OnNativeAppInstalledAdAvailable?.Invoke();
         }
     }
 }

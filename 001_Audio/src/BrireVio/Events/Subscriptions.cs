@@ -1,0 +1,13 @@
+namespace BrireVio.Events
+{
+    /// <summary>
+    /// The game's event channels.
+    /// </summary>
+    public static class Subscriptions
+    {
+        /// <summary>
+        /// Raised when the interstitial being shown cannot be cancelled.
+        /// </summary>
+        public static readonly Channel NotCancellableAd = new Channel();
+    }
+}
