@@ -3,7 +3,9 @@
 // loader that moves on to the next scene. Fields are set while the object is inactive, so each
 // Awake sees them, as when Unity loads a scene.
 using System.Linq;
+using Audio.ManagerAudio;
 using UnityEngine;
+using UnityEngine.Audio;
 
 public static class StartScene
 {
@@ -43,6 +45,7 @@ public static class StartScene
         managers.AddComponent<ManagerAds>().adsService = managers.AddComponent<Galdara.Ads.AdMobAdsService>();
         managers.AddComponent<ManagerTime>().internetTimeUtiliy = managers.AddComponent<InternetTimeUtility>();
         managers.AddComponent<ManagerNotifications>();
+        AddAudio(managers);
         managers.SetActive(true);
 
         GameObject loader = new GameObject("SceneLoader");
@@ -97,4 +100,75 @@ public static class StartScene
             modules = new System.Collections.Generic.List<ProfileModule> { fog, shadow, textures, geometry, shader },
         };
     }
+    // The audio proxy starts the menu music; its manager and the five controllers sit on children,
+    // with the mixer, the sources and pools, and tables of placeholder clips (blank, of a length).
+    private static void AddAudio(GameObject managers)
+    {
+        BriteTiaProxy proxy = managers.AddComponent<BriteTiaProxy>();
+        proxy.autoRun = proxy.autoRun_Music = true;
+        proxy.start_music_theme = MUSIC_ZONE.Menu;
+        proxy.volume = Volumes();
+        proxy.volume.ui = 1f;
+        proxy.volume.ads = 0f;
+        ManagerAudio manager = proxy.managerAudioInstance = Child(managers, "ManagerAudio").AddComponent<ManagerAudio>();
+        manager.masterAudioMixer = new AudioMixer { name = "MasterMixer" };
+        manager.volumeConfiguration = Volumes();
+        manager.volumeConfiguration.id_parameter_fx_ui = "FxUI";
+        manager.volumeConfiguration.id_parameter_fx_gameplay = "FxGameplay";
+        manager.volumeConfiguration.id_parameter_fx_ambient = "FxAmbient";
+        manager.volumeConfiguration.id_parameter_music = "Music";
+        manager.volumeConfiguration.id_parameter_car_fx = "CarFx";
+
+        GameObject ui = Child(manager.gameObject, "UI");
+        UI_AudioController uiController = manager.ui_AudioControllerManager = ui.AddComponent<UI_AudioController>();
+        uiController.SourceFX = ui.AddComponent<AudioSource>();
+        uiController.SourceMusic = ui.AddComponent<AudioSource>();
+        uiController.soundsArray = new[] { UI_SOUND_TYPE.Popup, UI_SOUND_TYPE.ButtonClick, UI_SOUND_TYPE.NewCarUnlocked }
+            .Select(type => new UI_SOUND { uiSoundType = type, clips = new[] { Clip("Audio/UI/" + type, 1f) } }).ToArray();
+
+        GameObject music = Child(manager.gameObject, "Music");
+        Music_AudioController musicController = manager.music_AudioControllerManager = music.AddComponent<Music_AudioController>();
+        musicController.audioSource = music.AddComponent<AudioSource>();
+        musicController.audioSourceFadeOut = music.AddComponent<AudioSource>();
+        musicController.fadeTime = 2f;
+        musicController.musicZoneArray = new[] { MUSIC_ZONE.Menu, MUSIC_ZONE.Gameplay }
+            .Select(zone => new Music_Data { music_Zone = zone, clips = new[] { Clip("Audio/Music/" + zone + "1", 120f), Clip("Audio/Music/" + zone + "2", 120f) } }).ToArray();
+
+        GameObject ambient = Child(manager.gameObject, "Ambient");
+        Ambient_AudioController ambientController = manager.ambient_AudioControllerManager = ambient.AddComponent<Ambient_AudioController>();
+        ambientController.audioSource = ambient.AddComponent<AudioSource>();
+        ambientController.fadeTime = 2f;
+        ambientController.ambientZoneArray = new[] { AMBIENT_ZONE.Menu, AMBIENT_ZONE.Gameplay, AMBIENT_ZONE.Example1 }
+            .Select(zone => new Ambient_Data { ambient_Zone = zone, clips = new[] { Clip("Audio/Ambient/" + zone, 60f) } }).ToArray();
+
+        GameplayFX_AudioController gameplayFX = manager.gameplayFX_AudioControllerManager = Pooled<GameplayFX_AudioController>(manager.gameObject, "GameplayFX");
+        gameplayFX.soundsArray = new[] { GAMEPLAY_FX_SOUND_TYPE.GameplayFX_Flash, GAMEPLAY_FX_SOUND_TYPE.GameplayFX_Blueprint_obtain, GAMEPLAY_FX_SOUND_TYPE.GameplayFX_Sound_Workshop_Door, GAMEPLAY_FX_SOUND_TYPE.GameplayFX_Challenge_checkpoint }
+            .Select(type => new GameplayFX_SOUND { sound_Type = type, clips = new[] { Clip("Audio/GameplayFX/" + type, 1f) } }).ToArray();
+        manager.playerFX_AudioControllerManager = Pooled<PlayerFX_AudioController>(manager.gameObject, "PlayerFX");
+    }
+
+    private static VolumeConfiguration Volumes() => new VolumeConfiguration
+    {
+        min = -80f, max = 0f, fx_ui_value = true, fx_gameplay_value = true, music_value = true, sound_value = true,
+    };
+
+    private static GameObject Child(GameObject parent, string name)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.SetParent(parent.transform);
+        return child;
+    }
+
+    // A controller with its template source and a pool of four sources on children.
+    private static T Pooled<T>(GameObject parent, string name) where T : BriteTiaController
+    {
+        GameObject holder = Child(parent, name);
+        T controller = holder.AddComponent<T>();
+        controller.audioSource = holder.AddComponent<AudioSource>();
+        controller.audioSourcePool = new AudioSourcePool();
+        for (int i = 0; i < 4; i++) controller.audioSourcePool.audioSources.Add(Child(holder, name + "Source" + i).AddComponent<AudioSource>());
+        return controller;
+    }
+
+    private static AudioClip Clip(string path, float seconds) => AudioClip.Create(path, (int)(seconds * 44100), 2, 44100, false);
 }

@@ -4,7 +4,14 @@ using UnityEngine.Audio;
 
 namespace UnityEngine
 {
-    public sealed class AudioClip : Object { }
+    public sealed class AudioClip : Object
+    {
+        // A placeholder clip has no samples; a clip made by Create lasts lengthSamples / frequency seconds.
+        public float length { get; private set; }
+
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
+            new AudioClip { name = name, length = frequency > 0 ? (float)lengthSamples / frequency : 0f };
+    }
 
     public class AudioSource : Behaviour
     {

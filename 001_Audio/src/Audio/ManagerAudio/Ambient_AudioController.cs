@@ -1,3 +1,4 @@
+using System.Collections;
 using Il2CppDummyDll;
 using UnityEngine;
 
@@ -69,22 +70,66 @@ namespace Audio.ManagerAudio
 		[Address(RVA = "0x920304", Offset = "0x920304", VA = "0x920304")]
 		public void PauseAmbient(bool pause = true)
 		{
-			// Only a playing source can be paused or unpaused here. If it is already stopped, only
-			// the paused flag is cleared.
+			// Only a playing source can be paused, and the paused flag holds the loop. A paused
+			// source no longer counts as playing, so unpausing goes by the flag.
 			if (this.audioSource.isPlaying)
 			{
 				if (pause)
 				{
 					this.audioSource.Pause();
+					this.paused = true;
 				}
 				else
 				{
 					this.audioSource.UnPause();
 				}
 			}
-			else if (this.paused)
+			else if (this.paused && !pause)
 			{
+				this.audioSource.UnPause();
 				this.paused = false;
+			}
+		}
+
+		/// <summary>
+		/// Plays random clips of the current zone one after another on the one source, each fading
+		/// in over its first fadeTime seconds and out over its last. The waits use the unscaled
+		/// clock and hold while paused.
+		/// </summary>
+		private IEnumerator PlayAmbientThread()
+		{
+			AudioClip[] clips = null;
+			foreach (Ambient_Data ambient_Data in this.ambientZoneArray)
+			{
+				if (ambient_Data.ambient_Zone == this.currentAmbientZone)
+				{
+					clips = ambient_Data.clips;
+					break;
+				}
+			}
+			if (clips == null || clips.Length == 0)
+			{
+				yield break;
+			}
+			for (;;)
+			{
+				this.selectedClip = clips[UnityEngine.Random.Range(0, clips.Length)];
+				this.audioSource.clip = this.selectedClip;
+				this.audioSource.volume = (this.fadeTime > 0f) ? 0f : 1f;
+				this.audioSource.Play();
+				this.timeToWait = this.selectedClip.length;
+				this.timeLeft = this.timeToWait;
+				do
+				{
+					yield return null;
+					this.timeStep = (this.paused ? 0f : Time.unscaledDeltaTime);
+					this.timeLeft -= this.timeStep;
+					if (this.fadeTime > 0f)
+					{
+						this.audioSource.volume = Mathf.Clamp01(Mathf.Min(this.timeToWait - this.timeLeft, this.timeLeft) / this.fadeTime);
+					}
+				}
+				while (this.timeLeft > 0f);
 			}
 		}
 

@@ -14,11 +14,45 @@ namespace Audio.ManagerAudio
         AudioSource_3d_Loop
     };
 
-    [System.Serializable]
-    public class AudioPlayer
+    /// <summary>
+    /// One player of a BriteTiaController: plays on the AudioSource of its own object.
+    /// </summary>
+    public class AudioPlayer : MonoBehaviour
     {
         public AudioSource audiosource = null;
         public AudioClip clip = null;
+
+        private AudioSource Source => this.audiosource ? this.audiosource : (this.audiosource = GetComponent<AudioSource>());
+
+        public void PlaySound(AudioClip clip)
+        {
+            this.clip = clip;
+            Source.clip = clip;
+            Source.Play();
+        }
+
+        public void PlaySound(AudioClip clip, Vector3 position)
+        {
+            transform.position = position;
+            PlaySound(clip);
+        }
+
+        public void Stop()
+        {
+            Source.Stop();
+        }
+
+        public void Pause(bool pause)
+        {
+            if (pause)
+            {
+                Source.Pause();
+            }
+            else
+            {
+                Source.UnPause();
+            }
+        }
     }
 
     /// <summary>
@@ -81,7 +115,46 @@ namespace Audio.ManagerAudio
     public class GameplayFX_SOUND
     {
         public GAMEPLAY_FX_SOUND_TYPE sound_Type;
-        public AudioClip clip;
+        public AudioClip[] clips;
         public bool One_At_A_Time;
+        public float volume = 1f;
+        public float pitch = 1f;
+        public bool IsLoop;
+    }
+
+    public enum PLAYER_SOUND_TYPE
+    {
+        None
+    }
+
+    [System.Serializable]
+    public class PLAYER_SOUND
+    {
+        public PLAYER_SOUND_TYPE playerSoundType;
+        public AudioClip[] clips;
+        public float volume = 1f;
+        public float pitch = 1f;
+        public bool IsLoop;
+    }
+
+    /// <summary>
+    /// The sounds the UI asks for by name.
+    /// </summary>
+    public enum UI_SOUND_TYPE
+    {
+        None,
+        Popup,
+        ButtonClick,
+        NewCarUnlocked
+    }
+
+    [System.Serializable]
+    public class UI_SOUND
+    {
+        public UI_SOUND_TYPE uiSoundType;
+        public AudioClip[] clips;
+        public float volume = 1f;
+        public float pitch = 1f;
+        public bool IsLoop;
     }
 }

@@ -17,6 +17,17 @@ namespace Audio.ManagerAudio
         // Main volume for all players.
         public float mainVolume;
 
+        // The source the controller plays on (the template the pooled sources copy).
+        public AudioSource audioSource;
+
+        // Stops the template source before each new sound.
+        public bool interruptOtherSoundOnPlay;
+
+        public AudioSourcePool audioSourcePool;
+
+        // The pooled source taken for the sound being played.
+        protected AudioSource audioSourceInstantiate;
+
         /// <summary>
         /// Every player plays the clip at once, so with three players the clip sounds three times,
         /// overlapping.
@@ -56,6 +67,10 @@ namespace Audio.ManagerAudio
 
         public void RefreshVolumeConfiguration()
         {
+            foreach (AudioPlayer player in AudioPlayers)
+            {
+                player.GetComponent<AudioSource>().volume = soundEnabled ? mainVolume : 0f;
+            }
         }
 
         public void StopAllTracks()

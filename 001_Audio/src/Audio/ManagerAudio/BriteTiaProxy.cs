@@ -32,12 +32,22 @@ namespace Audio.ManagerAudio
 		[Address(RVA = "0x91F9CC", Offset = "0x91F9CC", VA = "0x91F9CC")]
 		private void OnEnable()
 		{
+			// The music volume saved in the player's record is pushed to the mixer. The player's
+			// data is absent from scenes without it and may be gone first when the game quits.
+			if (ManagerPlayerData.instance != null)
+			{
+				ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData.MusicVolumeChange += this.VolumeChanged;
+			}
 		}
 
 		[Token(Token = "0x60013A6")]
 		[Address(RVA = "0x91FB40", Offset = "0x91FB40", VA = "0x91FB40")]
 		private void OnDisable()
 		{
+			if (ManagerPlayerData.instance != null)
+			{
+				ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData.MusicVolumeChange -= this.VolumeChanged;
+			}
 		}
 
 		/// <summary>
@@ -73,6 +83,7 @@ namespace Audio.ManagerAudio
 		[Address(RVA = "0x91FF0C", Offset = "0x91FF0C", VA = "0x91FF0C")]
 		public void SetVolumeDebug()
 		{
+			this.managerAudioInstance.SetAudioVolume(this.volume);
 		}
 
 		[Token(Token = "0x60013AB")]
@@ -83,7 +94,7 @@ namespace Audio.ManagerAudio
 			// null, so a menu with no audio set up stays silent instead of crashing.
 			try
 			{
-				this.managerAudioInstance.music_AudioControllerManager.PlayMusic(MUSIC_ZONE.menu);
+				this.managerAudioInstance.music_AudioControllerManager.PlayMusic(MUSIC_ZONE.Menu);
 			}
 			catch (Exception)
 			{
@@ -100,7 +111,7 @@ namespace Audio.ManagerAudio
 		{
 			// There is no guard here, unlike PlayMusicMenu, so a missing manager or controller
 			// throws to the caller.
-			this.managerAudioInstance.music_AudioControllerManager.PlayMusic(MUSIC_ZONE.gameplay);
+			this.managerAudioInstance.music_AudioControllerManager.PlayMusic(MUSIC_ZONE.Gameplay);
 		}
 
 		[Token(Token = "0x60013AD")]
@@ -121,21 +132,21 @@ namespace Audio.ManagerAudio
 		[Address(RVA = "0x91FE18", Offset = "0x91FE18", VA = "0x91FE18")]
 		public void PlayAmbientMenu()
 		{
-			this.managerAudioInstance.ambient_AudioControllerManager.PlayAmbient(AMBIENT_ZONE.menu);
+			this.managerAudioInstance.ambient_AudioControllerManager.PlayAmbient(AMBIENT_ZONE.Menu);
 		}
 
 		[Token(Token = "0x60013B0")]
 		[Address(RVA = "0x91FE98", Offset = "0x91FE98", VA = "0x91FE98")]
 		public void PlayAmbientGameplay()
 		{
-			this.managerAudioInstance.ambient_AudioControllerManager.PlayAmbient(AMBIENT_ZONE.gameplay);
+			this.managerAudioInstance.ambient_AudioControllerManager.PlayAmbient(AMBIENT_ZONE.Gameplay);
 		}
 
 		[Token(Token = "0x60013B1")]
 		[Address(RVA = "0x920234", Offset = "0x920234", VA = "0x920234")]
 		public void PlayAmbientExample1()
 		{
-			this.managerAudioInstance.ambient_AudioControllerManager.PlayAmbient(AMBIENT_ZONE.example1);
+			this.managerAudioInstance.ambient_AudioControllerManager.PlayAmbient(AMBIENT_ZONE.Example1);
 		}
 
 		[Token(Token = "0x60013B2")]

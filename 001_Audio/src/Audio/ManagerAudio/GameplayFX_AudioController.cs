@@ -25,7 +25,7 @@ namespace Audio.ManagerAudio
 			// random clip.
 			foreach (GameplayFX_SOUND gameplayFX_SOUND in this.soundsArray)
 			{
-				if (GameplayFXSound == gameplayFX_SOUND.gameplayFX_SoundType)
+				if (GameplayFXSound == gameplayFX_SOUND.sound_Type)
 				{
 					// With int arguments, Random.Range excludes the maximum, so with 3 clips the
 					// index is 0, 1 or 2.

@@ -1,3 +1,4 @@
+using System.Collections;
 using Il2CppDummyDll;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -95,22 +96,81 @@ namespace Audio.ManagerAudio
 		[Address(RVA = "0x920104", Offset = "0x920104", VA = "0x920104")]
 		public void PauseMusic(bool pause = true)
 		{
-			// Unpausing only works on a source that still counts as playing. A stopped source is
-			// left alone and only the paused flag is cleared.
+			// Only a playing source is paused, and the paused flag holds the loop. A paused source
+			// no longer counts as playing, so unpausing goes by the flag; a stopped source is left
+			// alone.
 			if (this.audioSource.isPlaying)
 			{
 				if (pause)
 				{
 					this.audioSource.Pause();
+					this.audioSourceFadeOut.Pause();
+					this.paused = true;
 				}
 				else
 				{
 					this.audioSource.UnPause();
 				}
 			}
-			else if (this.paused)
+			else if (this.paused && !pause)
 			{
+				this.audioSource.UnPause();
+				this.audioSourceFadeOut.UnPause();
 				this.paused = false;
+			}
+		}
+
+		/// <summary>
+		/// Plays random clips of the current zone one after another. Each new clip starts on the
+		/// free source fadeTime before the current one ends, fading in while the other fades out.
+		/// Audio runs in real time, so the waits use the unscaled clock and hold while paused.
+		/// </summary>
+		private IEnumerator PlayMusicThread()
+		{
+			AudioClip[] clips = null;
+			foreach (Music_Data music_Data in this.musicZoneArray)
+			{
+				if (music_Data.music_Zone == this.currentMusicZone)
+				{
+					clips = music_Data.clips;
+					break;
+				}
+			}
+			if (clips == null || clips.Length == 0)
+			{
+				yield break;
+			}
+			for (;;)
+			{
+				this.selectedClip = clips[UnityEngine.Random.Range(0, clips.Length)];
+				// The sources swap roles: audioSource always holds the clip that plays on.
+				this.currentSource = this.audioSourceFadeOut;
+				this.audioSourceFadeOut = this.audioSource;
+				this.audioSource = this.currentSource;
+				this.audioSource.clip = this.selectedClip;
+				this.audioSource.volume = (this.fadeTime > 0f) ? 0f : 1f;
+				this.audioSource.Play();
+				this.timeStepPlaying = 0f;
+				this.timeStepTransition = 0f;
+				while (this.timeStepTransition < this.fadeTime)
+				{
+					yield return null;
+					this.timeStep = (this.paused ? 0f : Time.unscaledDeltaTime);
+					this.timeStepTransition += this.timeStep;
+					this.timeStepPlaying += this.timeStep;
+					this.audioSource.volume = Mathf.Clamp01(this.timeStepTransition / this.fadeTime);
+					this.audioSourceFadeOut.volume = 1f - this.audioSource.volume;
+				}
+				this.audioSourceFadeOut.Stop();
+				this.timeToWait = this.selectedClip.length - this.fadeTime;
+				do
+				{
+					yield return null;
+					this.timeStep = (this.paused ? 0f : Time.unscaledDeltaTime);
+					this.timeStepPlaying += this.timeStep;
+					this.timeLeft = this.timeToWait - this.timeStepPlaying;
+				}
+				while (this.timeLeft > 0f);
 			}
 		}
 
@@ -165,5 +225,7 @@ namespace Audio.ManagerAudio
 		[Token(Token = "0x40010C6")]
 		[FieldOffset(Offset = "0x68")]
 		private AudioSource currentSource;
+
+		public AudioSource audioSourceFadeOut;
 	}
 }
