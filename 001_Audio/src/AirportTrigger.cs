@@ -9,6 +9,8 @@ public class AirportTrigger : MonoBehaviour
 {
 	public void AddTrigger(VehicleController vc)
 	{
+		numTriggersInside++;
+		InTrigger(vc);
 	}
 
 	/// <summary>
@@ -17,18 +19,27 @@ public class AirportTrigger : MonoBehaviour
 	private IEnumerator CheckTriggerOut(int lastNumTriggerInside)
 	{
 		yield return null;
+		// Leaving one sender for the next one in the same frame keeps the vehicle inside.
+		if (lastNumTriggerInside == 0 && numTriggersInside == 0)
+		{
+			OutTrigger();
+		}
 	}
 
 	private void OutTrigger()
 	{
+		vehicle = null;
 	}
 
 	public void RemoveTrigger()
 	{
+		numTriggersInside--;
+		StartCoroutine(CheckTriggerOut(numTriggersInside));
 	}
 
 	private void InTrigger(VehicleController vc)
 	{
+		vehicle = vc;
 	}
 
 	public int numTriggersInside;

@@ -8,14 +8,37 @@ public class AirportTriggerSender : MonoBehaviour
 {
 	private void Start()
 	{
+		airportTrigger = GetComponentInParent<AirportTrigger>();
 	}
 
 	private void OnTriggerEnter(Collider other)
 	{
+		VehicleController vc = other.GetComponentInParent<VehicleController>();
+		if (vc == null || (currentVehicle != null && currentVehicle != vc))
+		{
+			return;
+		}
+		numColliderInside++;
+		if (numColliderInside == 1)
+		{
+			currentVehicle = vc;
+			airportTrigger.AddTrigger(vc);
+		}
 	}
 
 	private void OnTriggerExit(Collider other)
 	{
+		VehicleController vc = other.GetComponentInParent<VehicleController>();
+		if (vc == null || vc != currentVehicle)
+		{
+			return;
+		}
+		numColliderInside--;
+		if (numColliderInside == 0)
+		{
+			currentVehicle = null;
+			airportTrigger.RemoveTrigger();
+		}
 	}
 
 	/// <summary>
@@ -24,4 +47,6 @@ public class AirportTriggerSender : MonoBehaviour
 	private int numColliderInside;
 
 	private VehicleController currentVehicle;
+
+	private AirportTrigger airportTrigger;
 }

@@ -163,5 +163,7 @@ public class CarGlobalSwitcherHD : MonoBehaviour
 
     private bool last_updateRealTime;
 
+    private bool forceUpdateLights;
+
     private int _AmbientColorCarID;
 }

@@ -5,6 +5,14 @@ using System;
 /// </summary>
 public class DayNightManager
 {
+    /// <summary>
+    /// A cycle of a 10 s day and a 10 s night, each followed by a 2 s transition.
+    /// </summary>
+    public DayNightManager()
+    {
+        this.satatesDuration = new float[] { 10f, 2f, 10f, 2f };
+    }
+
     public static void ResetState()
     {
         DayNightManager.state = DayNightManager.DayNightState.Day;

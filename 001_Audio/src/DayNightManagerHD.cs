@@ -11,6 +11,15 @@ public class DayNightManagerHD
 
 	private static float satatesDuration;
 
+	/// <summary>
+	/// Every phase lasts the given seconds; the phase clock starts again at 0.
+	/// </summary>
+	public DayNightManagerHD(float stateDuration)
+	{
+		satatesDuration = stateDuration;
+		currentTime = 0f;
+	}
+
 	public static void ResetState()
 	{
 		state = DayNightState.Day;
@@ -54,6 +63,7 @@ public class DayNightManagerHD
 			else
 			{
 				LightMapGlobalSwitcherHD.instance.stateDuration = satatesDuration;
+				currentTime = 0f;
 			}
 			float t = 0f;
 			float b = 0f;
@@ -112,10 +122,10 @@ public class DayNightManagerHD
 			StateChanged(state);
 			switch (state)
 			{
-				case DayNightState.Day: AnalyticsController.LogEvent("Day_started"); break;
-				case DayNightState.Afternoon: AnalyticsController.LogEvent("Afternoon_started"); break;
-				case DayNightState.Night: AnalyticsController.LogEvent("Night_started"); break;
-				case DayNightState.Sunrise: AnalyticsController.LogEvent("Sunrise_started"); break;
+				case DayNightState.Day: ManagerAnalytics.Instance.LogEvent("Day_started"); break;
+				case DayNightState.Afternoon: ManagerAnalytics.Instance.LogEvent("Afternoon_started"); break;
+				case DayNightState.Night: ManagerAnalytics.Instance.LogEvent("Night_started"); break;
+				case DayNightState.Sunrise: ManagerAnalytics.Instance.LogEvent("Sunrise_started"); break;
 			}
 		}
 	}

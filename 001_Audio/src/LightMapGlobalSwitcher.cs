@@ -31,13 +31,13 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
                 this.Start_Additive();
                 return;
             }
+            this.SetUpShadersIDs();
             // A fresh manager is made and the shared static state reset so each scene starts the
             // cycle at Day.
             if (this._updateInEditor || this._updateRealTime)
             {
                 this.dayNightManager = new DayNightManager();
                 DayNightManager.ResetState();
-                this.SetUpShadersIDs();
                 if (this._updateRealTime)
                 {
                     this.SetRealTimeLighting();
@@ -71,10 +71,10 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
 
     private void SetRealTimeLighting()
     {
-        this.dayLight = this.realTimeLightSettings.lights[0];
-        this.nightLight = this.realTimeLightSettings.lights[1];
-        this.dayLight_car = this.carRealTimeSettings.lights[0];
-        this.nightLight_car = this.carRealTimeSettings.lights[1];
+        this.dayLight = this.realTimeLightSettings.dayLight;
+        this.nightLight = this.realTimeLightSettings.nightLight;
+        this.dayLight_car = this.carRealTimeSettings.dayLight;
+        this.nightLight_car = this.carRealTimeSettings.nightLight;
     }
 
     /// <summary>
@@ -192,6 +192,7 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
                 this.lerpDayNight = this.dayNightManager.GetDayNightTime();
                 this.SetGlobalValues();
             }
+            this.last_updateRealTime = this._updateRealTime;
             return;
         }
         if (this._updateRealTime != this.last_updateRealTime)
@@ -267,7 +268,7 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
         {
             return;
         }
-        if (this.propertyBlocks == null)
+        if (this.propertyBlocks == null || this.propertyBlocks.Length < this.nightLightmapColor.Length)
         {
             this.propertyBlocks = new MaterialPropertyBlock[this.nightLightmapColor.Length];
         }
@@ -367,6 +368,12 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
         this.propertyBlocks[num] = materialPropertyBlock;
         this.ResetLights();
         this.SetUpRenderers();
+    }
+
+    private void ResetLights()
+    {
+        this.realTimeLightSettings.lightsReferences.ResetLights();
+        this.carRealTimeSettings.lightsReferences.ResetLights();
     }
 
     public static LightMapGlobalSwitcher instance;

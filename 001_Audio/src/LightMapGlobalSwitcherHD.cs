@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 public static class LerpUtils
@@ -185,6 +186,11 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 	{
 		if (Application.isPlaying)
 		{
+			// The scene's own cycle; an additive scene follows the instance's.
+			if (!sceneIsAdditive)
+			{
+				DayNightManagerHD = new DayNightManagerHD(stateDuration);
+			}
 			// Adds a listener on a static delegate that is never removed here, so it outlives this
 			// object.
 			DayNightManagerHD.StateChanged = (Action<DayNightManagerHD.DayNightState>)Delegate.Combine(DayNightManagerHD.StateChanged, new Action<DayNightManagerHD.DayNightState>(delegate(DayNightManagerHD.DayNightState state)
@@ -224,6 +230,10 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 
 	private void Update()
 	{
+		if (Application.isPlaying && DayNightManagerHD != null)
+		{
+			DayNightManagerHD.Update(Time.deltaTime);
+		}
 		if (sceneIsAdditive)
 		{
 			// Copies phase, duration, light and lightmap roots from the shared instance each frame
@@ -242,7 +252,7 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 			last_lerpDayNight = 0f;
 			_manualMode = manualMode;
 		}
-		if (!DOTA_LevelManager.mainMenu)
+		if (ManagerScenes.Instance.GetCurrentScene() != Scenes.LV_01Main)
 		{
 			if (manualMode)
 			{
@@ -476,21 +486,75 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Each child renderer from lightMapStartIndex on gets its own block carrying the night,
+	/// afternoon and sunrise lightmaps at its position, up to the lightmap cap.
+	/// </summary>
 	private void SetAdditionalLIghtmaps()
 	{
-    }
+		MeshRenderer[] renderers = GetComponentsInChildren<MeshRenderer>();
+		if (propertyBlocks == null || propertyBlocks.Length < renderers.Length)
+		{
+			Array.Resize(ref propertyBlocks, renderers.Length);
+		}
+		for (int i = lightMapStartIndex; i < renderers.Length && i < (int)ShaderValues.MAX_LIGHT_MAPS; i++)
+		{
+			if (propertyBlocks[i] == null)
+			{
+				propertyBlocks[i] = new MaterialPropertyBlock();
+			}
+			propertyBlocks[i].SetTexture(_NightLM_ID, LightmapAt(nightLightmapColor, i));
+			propertyBlocks[i].SetTexture(_AfternoonLM_ID, LightmapAt(afternoon_LightmapColor, i));
+			propertyBlocks[i].SetTexture(_SunriseLM_ID, LightmapAt(sunrise_LightmapColor, i));
+			renderers[i].SetPropertyBlock(propertyBlocks[i]);
+		}
+	}
 
+	private static Texture2D LightmapAt(Texture2D[] lightmaps, int index)
+	{
+		return (lightmaps != null && index < lightmaps.Length) ? lightmaps[index] : null;
+	}
+
+	/// <summary>
+	/// Appends the lightmaps of each kind up to MAX_LIGHT_MAPS, refreshes the renderers from the
+	/// first new position and returns the last night index.
+	/// </summary>
 	public int AddLightMaps(Texture2D[] newNightTextures, Texture2D[] newAfternoonTextures, Texture2D[] newSunriseTextures)
 	{
-		return 0;
+		lightMapStartIndex = nightLightmapColor.Length;
+		nightLightmapColor = nightLightmapColor.Concat(newNightTextures).Take((int)ShaderValues.MAX_LIGHT_MAPS).ToArray();
+		afternoon_LightmapColor = afternoon_LightmapColor.Concat(newAfternoonTextures).Take((int)ShaderValues.MAX_LIGHT_MAPS).ToArray();
+		sunrise_LightmapColor = sunrise_LightmapColor.Concat(newSunriseTextures).Take((int)ShaderValues.MAX_LIGHT_MAPS).ToArray();
+		SetAdditionalLIghtmaps();
+		return nightLightmapColor.Length - 1;
 	}
 
+	/// <summary>
+	/// Drops the last lenght lightmaps of each kind; the start argument only gates whether anything
+	/// happens, as in LightMapGlobalSwitcher.
+	/// </summary>
 	public void RemoveLightMaps(int start, int lenght)
 	{
+		if (start <= nightLightmapColor.Length)
+		{
+			nightLightmapColor = nightLightmapColor.Take(nightLightmapColor.Length - lenght).ToArray();
+			afternoon_LightmapColor = afternoon_LightmapColor.Take(afternoon_LightmapColor.Length - lenght).ToArray();
+			sunrise_LightmapColor = sunrise_LightmapColor.Take(sunrise_LightmapColor.Length - lenght).ToArray();
+			lightMapStartIndex = 0;
+			SetAdditionalLIghtmaps();
+			Shader.SetGlobalTexture(_NightLM_ID, null);
+			Shader.SetGlobalTexture(_AfternoonLM_ID, null);
+			Shader.SetGlobalTexture(_SunriseLM_ID, null);
+		}
 	}
 
+	/// <summary>
+	/// An additive scene shows the phase the cycle is in.
+	/// </summary>
 	private void Start_Additive()
 	{
+		currentTransitionState = DayNightManagerHD.GetState();
+		UpdatePlayMode();
 	}
 
 	private void OnDestroy()

@@ -40,6 +40,55 @@ public class LightsReferences
         this.night.intensity = 1f;
     }
 
+    /// <summary>
+    /// Keeps the four lights in day, afternoon, night, sunrise order for the power switches.
+    /// </summary>
+    public void SetLightReferences()
+    {
+        this.lights = new Light[]
+        {
+            this.day,
+            this.afternoon,
+            this.night,
+            this.sunrise
+        };
+    }
+
+    /// <summary>
+    /// Gives the kept lights their full intensity back.
+    /// </summary>
+    public void SetLightPower()
+    {
+        for (int i = 0; i < this.lights.Length; i++)
+        {
+            this.lights[i].intensity = 1f;
+        }
+    }
+
+    /// <summary>
+    /// Dims the kept lights to nothing.
+    /// </summary>
+    public void UnSetLightPower()
+    {
+        for (int i = 0; i < this.lights.Length; i++)
+        {
+            this.lights[i].intensity = 0f;
+        }
+    }
+
+    /// <summary>
+    /// Ambient values per phase; the switcher reads the first entry.
+    /// </summary>
+    [Serializable]
+    public class DirectionalLd
+    {
+        public Color ambientColor;
+
+        public float ambienceIntensity;
+    }
+
+    public DirectionalLd[] directionalLds;
+
     public Light day;
 
     public Light afternoon;

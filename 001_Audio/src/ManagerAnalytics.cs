@@ -108,6 +108,15 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>
         }
     }
 
+    /// <summary>
+    /// A named event without an EventType, handed to both services as it is.
+    /// </summary>
+    public void LogEvent(string eventId, Dictionary<string, object> paramsEvents = null)
+    {
+        amplitudeController.LogEvent(eventId, paramsEvents);
+        gameAnalyticsController.LogEvent(eventId, paramsEvents);
+    }
+
     public void FireStartApp(bool isLegit) { FireEvent(EventType.start_app, Data(DataIds.is_legit, isLegit), true, true); }
     /// <summary>
     /// Sends one dictionary of data. ignoreLegit lets an event skip the legit check, and

@@ -14,4 +14,14 @@ public class RealTimeLightSettings : MonoBehaviour
 	[Token(Token = "0x40003B1")]
 	[FieldOffset(Offset = "0x20")]
 	public Light nightLight;
+
+	/// <summary>
+	/// The scene's day, afternoon, night and sunrise lights that the switcher blends.
+	/// </summary>
+	public LightsReferences lightsReferences;
+
+	/// <summary>
+	/// How far (0..1) the light directions are pulled toward straight down.
+	/// </summary>
+	public float lineHalf;
 }

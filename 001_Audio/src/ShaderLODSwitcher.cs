@@ -17,9 +17,11 @@ public class ShaderLODSwitcher : MonoBehaviour
 
 	private void Start()
 	{
+		Shader.globalMaximumLOD = (int)lod;
 	}
 
 	private void OnValidate()
 	{
+		Shader.globalMaximumLOD = (int)lod;
 	}
 }

@@ -12,11 +12,11 @@ public class UIDayNightStateText : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        DayNightManager.Instance.OnDayNightStateChanged += OnDayNightStateChaned;
+        DayNightManager.StateChanged += OnDayNightStateChaned;
     }
     private void OnDisable()
     {
-        DayNightManager.Instance.OnDayNightStateChanged -= OnDayNightStateChaned;
+        DayNightManager.StateChanged -= OnDayNightStateChaned;
     }
     void OnDayNightStateChaned(DayNightManager.DayNightState state)
     {

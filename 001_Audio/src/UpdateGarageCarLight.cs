@@ -9,7 +9,7 @@ public class UpdateGarageCarLight : MonoBehaviour
     private void Start()
     {
         this._LightDirectionID_car = Shader.PropertyToID("_LightDirection_car");
-        this.day_lightDir = -SceneManager.Instance.dayLight.transform.forward;
+        this.day_lightDir = -UnityEngine.Object.FindObjectOfType<RealTimeLightSettings>().dayLight.transform.forward;
         this.day_lightDir.y = 0f;
 
         Shader.SetGlobalVector(this._LightDirectionID_car, this.day_lightDir.normalized);
@@ -17,7 +17,7 @@ public class UpdateGarageCarLight : MonoBehaviour
 
     private void Update()
     {
-        Light dayLight = SceneManager.Instance.dayLight;
+        Light dayLight = UnityEngine.Object.FindObjectOfType<RealTimeLightSettings>().dayLight;
         if (dayLight != null)
         {
             // A day light at full intensity is switched off, so the garage keeps it at 0.

@@ -25,7 +25,8 @@ namespace UnityEngine
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.NotReachable;
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static bool isEditor => true;
-        public static bool isPlaying { get; internal set; } = true;
+        // False stands for the editor outside Play Mode: only [ExecuteInEditMode] scripts get messages.
+        public static bool isPlaying { get; set; } = true;
         public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
         public static string version { get; set; } = "1.0";
         public static string identifier { get; set; } = "com.game.driving";

@@ -82,7 +82,7 @@ namespace UnityEngine
         internal static void Send(Object target, string message, params object[] args)
         {
             MethodInfo m = FindMethod(target.GetType(), message, args.Length);
-            if (m == null) return;
+            if (m == null || !Application.isPlaying && !target.GetType().IsDefined(typeof(ExecuteInEditMode), true)) return;
             try
             {
                 object result = m.Invoke(target, args);

@@ -15,6 +15,7 @@ namespace UnityEngine
             Resources.prefabs.Clear();
             Resources.assets.Clear();
             Time.Reset();
+            Application.isPlaying = true;
             Application.persistentDataPath = Path.GetFullPath(persistentDataPath);
             Directory.CreateDirectory(Application.persistentDataPath);
             PlayerPrefs.Forget();

@@ -31,10 +31,17 @@ namespace UnityEngine
         public static void SetGlobalFloat(int nameID, float value) => globals[nameID] = value;
         public static void SetGlobalFloat(string name, float value) => SetGlobalFloat(PropertyToID(name), value);
         public static void SetGlobalColor(int nameID, Color value) => globals[nameID] = (Vector4)value;
+        public static void SetGlobalColor(string name, Color value) => SetGlobalColor(PropertyToID(name), value);
         public static void SetGlobalVector(int nameID, Vector4 value) => globals[nameID] = value;
+        public static void SetGlobalVector(string name, Vector4 value) => SetGlobalVector(PropertyToID(name), value);
         public static void SetGlobalTexture(int nameID, Texture value) => globals[nameID] = value;
+        public static void SetGlobalTexture(string name, Texture value) => SetGlobalTexture(PropertyToID(name), value);
         public static float GetGlobalFloat(int nameID) => globals.TryGetValue(nameID, out object v) && v is float f ? f : 0f;
+        public static float GetGlobalFloat(string name) => GetGlobalFloat(PropertyToID(name));
         public static Vector4 GetGlobalVector(int nameID) => globals.TryGetValue(nameID, out object v) && v is Vector4 x ? x : default;
+        public static Vector4 GetGlobalVector(string name) => GetGlobalVector(PropertyToID(name));
+        public static Color GetGlobalColor(string name) => GetGlobalVector(name);
+        public static Texture GetGlobalTexture(string name) => globals.TryGetValue(PropertyToID(name), out object v) ? v as Texture : null;
     }
 
     public class Material : Object
