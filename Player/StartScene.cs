@@ -46,6 +46,9 @@ public static class StartScene
         managers.AddComponent<ManagerTime>().internetTimeUtiliy = managers.AddComponent<InternetTimeUtility>();
         managers.AddComponent<ManagerNotifications>();
         AddAudio(managers);
+        // This build's debug features: none on.
+        managers.AddComponent<ManagerDebug>().so = ScriptableObject.CreateInstance<BuildCreatorProperties>();
+        managers.AddComponent<AIM_IngameLog>();
         managers.SetActive(true);
 
         GameObject loader = new GameObject("SceneLoader");

@@ -3,11 +3,12 @@ using UnityEngine;
 public class BuildCreatorProperties : ScriptableObject
 {
     /// <summary>
-    /// Always returns false, so no debug feature ever reads as active.
+    /// A feature is active when the build lists it in debugFeaturesActives or sets its bit in
+    /// debugFeaturesFlag.
     /// </summary>
     public bool IsDebugModuleActived(DebugFeatures debugModule)
     {
-        return false;
+        return System.Array.IndexOf(debugFeaturesActives, debugModule) >= 0 || (debugFeaturesFlag & debugModule) == debugModule;
     }
     /// <summary>
     /// Debug features kept both as an array and as a single flag value.

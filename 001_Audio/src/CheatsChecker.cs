@@ -5,11 +5,11 @@ public class CheatsChecker : MonoBehaviour
     public bool forceCheats;
     void Start()
     {
-        // forceCheats only disables this component; the object is still destroyed when cheats are
-        // off.
+        // forceCheats keeps the object whatever the cheats flag says; only this component is
+        // disabled.
         if (forceCheats)
         enabled = false;
-        if(!Core.Instance.IsCheatsActived())
+        else if(!ManagerDebug.IsDebugModuleActived(DebugFeatures.DebugCheats))
         Destroy(gameObject);
     }
 }

@@ -5,8 +5,8 @@ public class DebugCarCheats : MonoBehaviour
     private void Start()
     {
         // Unsubscribing first keeps the handler from being added twice if Start runs again.
-        GameAPI.Ads.OnAdEvent -= ClickButton;
-        GameAPI.Ads.OnAdEvent += ClickButton;
+        ManagerAds.instance.adsService.OnAdClosed -= ClickButton;
+        ManagerAds.instance.adsService.OnAdClosed += ClickButton;
     }
 
     /// <summary>
@@ -15,13 +15,13 @@ public class DebugCarCheats : MonoBehaviour
     /// </summary>
     private void ClickButton()
     {
-        if (!Core.Instance.IsCheatsActived()) return;
+        if (!ManagerDebug.IsDebugModuleActived(DebugFeatures.DebugCheats)) return;
 
         if (Core.Instance.GetMainMenu() is not MainMenuHW lmain) return;
 
         if (!lmain.GetCanvasGroup().interactable) return;
 
-        Core.Instance.AddCarrot(400);
+        ManagerPlayerData.instance.GetDefaultPlayerInfo().AddCurrency(400);
         Core.Instance.EnablePopUp("Recompensa Cheat", "+ 400 Carrots", () =>
         {
             lmain.CurrencyBtnAnimationPlay(lmain.carrotBtn.transform.GetChild(0).gameObject);

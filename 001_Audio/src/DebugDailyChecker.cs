@@ -6,8 +6,8 @@ public class DebugDailyChecker : MonoBehaviour
     void Start()
     {
         // Daily login is raised to at least 7, so every day's reward stays reachable.
-        if (GameData.daily_login <= 6)
-            GameData.daily_login = 7;
+        if (ManagerRewards.instance.currentDailyDay <= 6)
+            ManagerRewards.instance.currentDailyDay = 7;
 
         UIDailyButton.Refresh();
         if (UIDailyButton.Instance)

@@ -26,7 +26,7 @@ public class FirebaseDebug : BuildCreator_BuildTask
                 //PATH LOGIC
                 destinationPath = shouldSetDebug ? "/GoogleService-Info.plist" : "/GoogleService-Info.plist";
 
-                if (SceneManager.GetActiveScene().name.Equals("LoginScene") || SceneManager.GetActiveScene().name.Equals("Prestart"))
+                if (shouldSetDebug)
                 {
                     if (shouldSetDebug)
                         Debug.Log($"\n{Debug.ExtColor("Success", ColorPattern._PastelGreen)} - Activate Google Debug service for Debug Instance");
@@ -44,7 +44,7 @@ public class FirebaseDebug : BuildCreator_BuildTask
                     if (AssetDatabase.CopyAsset(origenPath, path + destinationPath))
                     {
                         AssetDatabase.Refresh();
-                        Debug.Log($"Success - Path: {path + destinationPath}", current);
+                        Debug.Log($"Success - Path: {path + destinationPath} ({current})");
                     }
                     else Debug.Log($"Error - Path: {path + destinationPath}");
                 }
@@ -63,7 +63,7 @@ public class FirebaseDebug : BuildCreator_BuildTask
                     if (AssetDatabase.CopyAsset(origenPath, path + destinationPath))
                     {
                         AssetDatabase.Refresh();
-                        Debug.Log($"Success - Path: {path + destinationPath}", current);
+                        Debug.Log($"Success - Path: {path + destinationPath} ({current})");
                     }
                     else Debug.Log($"Error - Path: {path + destinationPath}");
                 }
@@ -73,7 +73,7 @@ public class FirebaseDebug : BuildCreator_BuildTask
 
                 var shouldDebug = SceneManager.GetActiveScene().name.Equals("LoginScene") || SceneManager.GetActiveScene().name.Equals("Prestart") || ManagerDebug.IsDebugModuleActived(DebugFeatures.FirebaseOnRelease);
 
-                if (SceneManager.GetActiveScene().name.Equals("LoginScene") || SceneManager.GetActiveScene().name.Equals("Prestart"))
+                if (shouldDebug)
                 {
                     if (shouldDebug)
                         Debug.Log($"\n{Debug.ExtColor("Success", ColorPattern._PastelGreen)} - Activate Google Debug service for Debug Instance");
@@ -91,7 +91,7 @@ public class FirebaseDebug : BuildCreator_BuildTask
                     if (AssetDatabase.CopyAsset(origenPath, path + destinationPath))
                     {
                         AssetDatabase.Refresh();
-                        Debug.Log($"Success - Path: {path + destinationPath}", current);
+                        Debug.Log($"Success - Path: {path + destinationPath} ({current})");
                     }
                     else Debug.Log($"Error - Path: {path + destinationPath}");
                 }
@@ -110,7 +110,7 @@ public class FirebaseDebug : BuildCreator_BuildTask
                     if (AssetDatabase.CopyAsset(origenPath, path + destinationPath))
                     {
                         AssetDatabase.Refresh();
-                        Debug.Log($"Success - Path: {path + destinationPath}", current);
+                        Debug.Log($"Success - Path: {path + destinationPath} ({current})");
                     }
                     else Debug.Log($"Error - Path: {path + destinationPath}");
                 }

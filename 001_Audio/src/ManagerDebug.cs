@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Values are single bits, although IsDebugModuleActived compares them by equality, not as masks.
+/// Values are single bits, so a build's debugFeaturesFlag can hold several at once.
 /// </summary>
 public enum DebugFeatures
 {
@@ -31,7 +31,7 @@ public class ManagerDebug : Singleton<ManagerDebug>
     }
 
     /// <summary>
-    /// The first matching entry wins; a feature that is not listed counts as inactive.
+    /// A feature that the build's properties do not enable counts as inactive.
     /// </summary>
     public static bool IsDebugModuleActived(DebugFeatures feature)
     {

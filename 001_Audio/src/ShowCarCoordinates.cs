@@ -16,14 +16,14 @@ public class ShowCarCoordinates : MonoBehaviour {
     public void OnEnable()
     {
         // Takes the current input first, since the event only reports later changes.
-        CarInputChange(AIM_CarInputWrapper.Instance.carInput);
-        AIM_CarInputWrapper.OnInputChanges += CarInputChange;
+        CarInputChange(ActionPhaseLogic.instance.currentCarInput);
+        ActionPhaseLogic.instance.NewCarInput += CarInputChange;
     }
     
     public void OnDisable()
     {
-        // Unsubscribes so the static event keeps no reference to a disabled object.
-        AIM_CarInputWrapper.OnInputChanges -= CarInputChange;
+        // Unsubscribes so the event keeps no reference to a disabled object.
+        ActionPhaseLogic.instance.NewCarInput -= CarInputChange;
     }
 
     public void CarInputChange(AIM_CarInput carinput)

@@ -16,14 +16,14 @@ public class UICheatBluePrintScrollItem : MonoBehaviour {
     }
 
     void UpdateInfo() {
-        carIDText.text = _carInfo.data.id.ToString();
+        carIDText.text = _carInfo.carID.ToString();
         // Shown count is the unlock total minus what remains; 10 needed with 3 remaining shows 7.
-        totalBluePrintsText.text = (_carInfo.GetEnoughBluePrintsToUnlock()-_carInfo.data.remainingPartsToUnlock).ToString();
+        totalBluePrintsText.text = (_carInfo.carPrice.GetBluePrintsToUnlock()-(_carInfo.carPrice.GetBluePrintsToUnlock()-_carInfo.blueprintCounter)).ToString();
     }
 
     public void AddBluePrint(int amount) {
-        // Always removes one remaining part, regardless of the amount passed.
-        _carInfo.data.remainingPartsToUnlock--;
+        // The car's record reports the raised count, which the car takes as its blueprint counter.
+        _carInfo.carPersistentData.BlueprintCounterChanged?.Invoke(_carInfo.blueprintCounter + amount);
         UpdateInfo();
     }
 }

@@ -15,14 +15,14 @@ public class UICheatChallengeScrollItem : MonoBehaviour {
     }
 
     void UpdateInfo() {
-        challengeNameKey.text = _challengeInfo.id.ToString();                
-        completedKey.text = _challengeInfo.completed.ToString();
+        challengeNameKey.text = _challengeInfo.challengeID.ToString();                
+        completedKey.text = _challengeInfo.challengePersistentData.completed.ToString();
     }
 
     public void CompleteChallenge(bool isCompleted)
     {
         // Writes straight to the shared challenge info, so the change is seen outside this list.
-        _challengeInfo.completed = isCompleted;
+        _challengeInfo.challengePersistentData.completed = isCompleted;
         UpdateInfo();
     }
 }

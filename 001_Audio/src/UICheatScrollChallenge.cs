@@ -12,7 +12,7 @@ public class UICheatScrollChallenge : MonoBehaviour {
         // list.
         scrollItemPrefab = transform.GetChild(0).gameObject;
 
-        ChallengeInfo[] _challengeInfo = ManagerChallenge_BH.currentChallengesInfo;        
+        ChallengeInfo[] _challengeInfo = ManagerChallengeData.instance.ChallengeInfo.ToArray();        
         items = new UICheatChallengeScrollItem[_challengeInfo.Length];
         transform.DetachChildren();
 

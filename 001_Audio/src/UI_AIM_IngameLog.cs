@@ -44,10 +44,9 @@ public class UI_AIM_IngameLog : MonoBehaviour {
         inGameLog = FindObjectOfType<AIM_IngameLog>();
 
         CreateTextsFromLog();
-        UpdateUI();
-        // Captured after UpdateUI, so the first tab colouring uses the default Color value rather
-        // than the button colour.
+        // Captured before UpdateUI, so the unselected tabs take the button colour.
         originalColor = openCloseButton.GetComponent<Image>().color;
+        UpdateUI();
     }
 
     void OnEnable()
@@ -152,7 +151,7 @@ public class UI_AIM_IngameLog : MonoBehaviour {
         {
             logText.text += log.text;
         }
-        else if (currentLogType == UI_LogTypes.Error)
+        else if (type == LogType.Error && currentLogType == UI_LogTypes.Error)
         {
             errorText.text += log.text;
             errorAlert.gameObject.SetActive(true);

@@ -39,6 +39,14 @@ namespace UnityEngine
         public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
 
         internal static void Log(string text, string stack, LogType type) => logMessageReceived?.Invoke(text, stack, type);
+
+        // The last world's objects stop listening to the log, as they do when Play Mode ends.
+        internal static void ForgetObjectListeners()
+        {
+            if (logMessageReceived == null) return;
+            foreach (Delegate listener in logMessageReceived.GetInvocationList())
+                if (listener.Target is Object) logMessageReceived -= (LogCallback)listener;
+        }
     }
 
     public static class Debug

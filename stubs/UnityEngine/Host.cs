@@ -12,6 +12,7 @@ namespace UnityEngine
         public static void Reset(string persistentDataPath, IEnumerable<string> buildScenes)
         {
             Engine.Clear();
+            Application.ForgetObjectListeners();
             Resources.prefabs.Clear();
             Resources.assets.Clear();
             Time.Reset();

@@ -206,6 +206,7 @@ namespace UnityEngine
         {
             ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
             so.name = "";
+            Engine.FillSerialized(so, 0);
             Engine.Send(so, "Awake");
             Engine.Send(so, "OnEnable");
             return so;
