@@ -49,6 +49,9 @@ public static class StartScene
         // This build's debug features: none on.
         managers.AddComponent<ManagerDebug>().so = ScriptableObject.CreateInstance<BuildCreatorProperties>();
         managers.AddComponent<AIM_IngameLog>();
+        managers.AddComponent<ConfigurationManager>().configurationData.EnableChallengeSystem = true;
+        Rewards(managers.AddComponent<ManagerRewards>(), JsonUtility.FromJson<EconomyData>(economy.text));
+        managers.AddComponent<ManagerBlueprint>();
         managers.SetActive(true);
 
         GameObject loader = new GameObject("SceneLoader");
@@ -56,6 +59,28 @@ public static class StartScene
         loader.AddComponent<SceneLoader>().scene = Scenes.LV_01Main;
         loader.SetActive(true);
         return managers;
+    }
+
+    // The rewards as the inspector holds them, from the economy's rows: the kilometres and the
+    // seconds of the retention rewards, and each day with its options.
+    public static void Rewards(ManagerRewards rewards, EconomyData economy)
+    {
+        MissionsIF km = economy.retention_reward.First(row => row.reward_type == "km_reward");
+        MissionsIF time = economy.retention_reward.First(row => row.reward_type == "time_reward");
+        rewards.distanceRewardInfo = new DistanceRewardInfo { rewardID = km.save_reward_id, rewardType = RewardType.distance, reward = km.reward, totalDistance = km.condition_value * 1000f };
+        rewards.timeRewardInfo = new TimeRewardInfo { rewardID = time.save_reward_id, rewardType = RewardType.time, reward = time.reward, time = time.condition_value };
+        rewards.dailyRewardInfos = economy.daily_reward.Select(row => new DailyRewardInfo
+        {
+            rewardID = row.save_reward_id, rewardType = RewardType.daily, day = row.day,
+            option1 = Option(row.reward_type_1, row.reward_value_1), option2 = Option(row.reward_type_2, row.reward_value_2),
+        }).ToArray();
+    }
+
+    private static DaylyReward_Option Option(string type, string value)
+    {
+        if (type == "currency") return new DaylyReward_Option { type = DailyReward_OptionType.Currency, currency = int.Parse(value) };
+        if (type == "car") return new DaylyReward_Option { type = DailyReward_OptionType.Car, carID = (CarID)System.Enum.Parse(typeof(CarID), value) };
+        return new DaylyReward_Option { type = DailyReward_OptionType.None };
     }
 
     // The performance table asset: three profiles, lowest first, each with its five modules

@@ -79,9 +79,9 @@ public class AIMInputGetTrafficAILow : MonoBehaviour
 		{
 			// Each wheel collider needs at least one child; the first child is taken as that
 			// wheel's motor transform.
-			wheels[i].trueMotor = wheels[i].collider.transform.GetChild(0).transform;
+			wheels[i].trueMotor = wheels[i].colliderWheel.transform.GetChild(0).transform;
 			// 30 substeps below a speed of 100, 4 above it.
-			wheels[i].collider.ConfigureVehicleSubsteps(100f, 30, 4);
+			wheels[i].colliderWheel.ConfigureVehicleSubsteps(100f, 30, 4);
 		}
 		for (int i = 0; i < steeringWheels.Length; i++)
 		{
@@ -104,6 +104,7 @@ public class AIMInputGetTrafficAILow : MonoBehaviour
 	void Awake()
 	{
 		audioManager = GetComponent<TrafficCarAudioManager>();
+		trafficAI = GetComponent<TSTrafficAI>();
 	}
 
 	public void OnAIUpdate(float steering, float brake, float throttle, float speed, bool isUpSideDown, Vector3 targetPoint, bool playerDetected = false)
@@ -178,7 +179,7 @@ public class AIMInputGetTrafficAILow : MonoBehaviour
 		}
 
 		UpdateCarSpeed(out var carSpeed);
-		if (Math.Abs(carSpeed) < 0.2f && throttle < 0.1f && steer > 0.1f && steer < -0.1f)
+		if (Math.Abs(carSpeed) < 0.2f && throttle < 0.1f && Math.Abs(steer) < 0.1f)
 		{
 			for (int index = 0; index < tractorWheels.Length; index++)
 			{
@@ -251,7 +252,7 @@ public class AIMInputGetTrafficAILow : MonoBehaviour
 				// wheels are the front ones.
 				if (index < 2)
 				{
-					wheels[index].collider.steerAngle = steer * SteerLimit * Mathf.Deg2Rad;
+					wheels[index].colliderWheel.steerAngle = steer * SteerLimit * Mathf.Deg2Rad;
 				}
 				if (!crashed)
 				{
@@ -267,7 +268,7 @@ public class AIMInputGetTrafficAILow : MonoBehaviour
 		for (int i = 0; i < wheels.Count; i++)
 		{
 			// Wheel colliders are off in basic mode and back on in precision mode.
-			wheels[i].collider.enabled = !basic;
+			wheels[i].colliderWheel.enabled = !basic;
 		}
 		basicPhysics = basic;
 		if (basicPhysics)
@@ -290,14 +291,14 @@ public class AIMInputGetTrafficAILow : MonoBehaviour
 		rigidBody = GetComponent<Rigidbody>();
 
 		// Updating wheels visual aspect and rotation
-		ApplyLocalPositionToVisuals(tractorWheels[0], wheels[0].wheelMotor,
-			wheels[0].invertRenderer);
-		ApplyLocalPositionToVisuals(tractorWheels[1], wheels[1].wheelMotor,
-			wheels[1].invertRenderer);
-		ApplyLocalPositionToVisuals(steeringWheels[0], wheels[2].wheelMotor,
-			wheels[2].invertRenderer);
-		ApplyLocalPositionToVisuals(steeringWheels[1], wheels[3].wheelMotor,
-			wheels[3].invertRenderer);
+		ApplyLocalPositionToVisuals(tractorWheels[0], wheels[0].visualWheel,
+			wheels[0].flipVisuals);
+		ApplyLocalPositionToVisuals(tractorWheels[1], wheels[1].visualWheel,
+			wheels[1].flipVisuals);
+		ApplyLocalPositionToVisuals(steeringWheels[0], wheels[2].visualWheel,
+			wheels[2].flipVisuals);
+		ApplyLocalPositionToVisuals(steeringWheels[1], wheels[3].visualWheel,
+			wheels[3].flipVisuals);
 
 
 		// Apply motor torque and brakes
@@ -456,22 +457,22 @@ public class AIMInputGetTrafficAILow : MonoBehaviour
 				{
 					// Example: brake 0.5, deltaTime 0.02, radius 0.4 gives -0.25 / 0.02 / 10 / 0.4
 					// = -3.125 torque.
-					wheels[i].collider.motorTorque = -brakeInput * brakeInput / deltaTime / 10 / wheels[i].collider.radius;
+					wheels[i].colliderWheel.motorTorque = -brakeInput * brakeInput / deltaTime / 10 / wheels[i].colliderWheel.radius;
 				}
 				else
 				{
-					wheels[i].collider.brakeTorque = brakeInput * brakeInput / deltaTime / 10;
+					wheels[i].colliderWheel.brakeTorque = brakeInput * brakeInput / deltaTime / 10;
 				}
 			}
 			for (var i = 0; i < wheels.Count; i++)
 			{
 				if (trafficAI.currentMPH > trafficAI.maxMPH * 0.1f)
 				{
-					wheels[i].collider.motorTorque = 0;
+					wheels[i].colliderWheel.motorTorque = 0;
 				}
 				else
 				{
-					wheels[i].collider.brakeTorque = brakeInput * brakeInput / deltaTime / 10;
+					wheels[i].colliderWheel.brakeTorque = brakeInput * brakeInput / deltaTime / 10;
 				}
 			}
 			previousTime = Time.time;
@@ -482,6 +483,7 @@ public class AIMInputGetTrafficAILow : MonoBehaviour
 	private void Accell(float aceleration, float deltaTime)
 	{
 		// At 250 mph or more torque drops to 0.01; otherwise it is twice basicAceleration.
+		basicAceleration = aceleration;
 		if (trafficAI.currentMPH >= 250)
 		{
 			for (int i = 0; i < tractorWheels.Length; i++)

@@ -13,4 +13,19 @@ public class AxesSimplePhysicsCarWheel
 
 	// Token: 0x040001F6 RID: 502
 	public bool flipVisuals;
+
+	// The wheel collider's first child, taken when the car is enabled.
+	public Transform trueMotor;
+
+	// Poses the visual wheel where the wheel collider is.
+	public void tuneWheelAxle()
+	{
+		if (visualWheel == null)
+		{
+			return;
+		}
+		colliderWheel.GetWorldPose(out var position, out var rotation);
+		visualWheel.position = position;
+		visualWheel.rotation = rotation;
+	}
 }

@@ -8,6 +8,14 @@ public class BlueprintQuery
 	[SerializeField]
 	private BlueprintInfo[] blueprints;
 
+	/// <summary>
+	/// One entry per blueprint.
+	/// </summary>
+	public BlueprintQuery()
+	{
+		blueprints = ((BlueprintID[])Enum.GetValues(typeof(BlueprintID))).Select((BlueprintID id) => new BlueprintInfo(id)).ToArray();
+	}
+
 	public BlueprintInfo[] GetBlueprintInfo()
 	{
 		return blueprints;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 /// <summary>
 /// Singleton that holds the player's blueprints and also exposes the older-format store through
@@ -19,6 +20,11 @@ public class ManagerBlueprint : Singleton<ManagerBlueprint>
 
 	public override void Awake()
 	{
+		base.Awake();
+		BluePrintsOriginal = new ManagerBluePrint_Original();
+		BluePrintsOriginal.PrefabsLoadGame();
+		InitializeBlueprints();
+		LoadSavedGame();
 	}
 
 	private void Start()
@@ -33,35 +39,52 @@ public class ManagerBlueprint : Singleton<ManagerBlueprint>
 	{
 	}
 
+	/// <summary>
+	/// One entry per blueprint.
+	/// </summary>
 	private void InitializeBlueprints()
 	{
+		blueprints = ((BlueprintID[])Enum.GetValues(typeof(BlueprintID))).Select((BlueprintID id) => new BlueprintInfo(id)).ToArray();
 	}
 
 	public void LaunchNewBlueprintEvent(BlueprintID blueprintID)
 	{
+		OnNewBlueprint?.Invoke(blueprintID);
 	}
 
 	private void LoadSavedGame()
 	{
+		for (int i = 0; i < blueprints.Length; i++)
+		{
+			blueprints[i].GetSavedGame();
+		}
 	}
 
 	public BlueprintInfo[] GetBlueprintsInfo()
 	{
-		return null;
+		return blueprints;
 	}
 
 	public BlueprintInfo[] GetBlueprintsInfoByCarID(CarID carID)
 	{
-		return null;
+		return blueprints.Where((BlueprintInfo x) => x.carID == carID).ToArray();
 	}
 
 	public BlueprintInfo GetBlueprintInfoByID(BlueprintID id)
 	{
-		return null;
+		return blueprints.FirstOrDefault((BlueprintInfo x) => x.blueprint == id);
 	}
 
 	public int GetBlueprintsAmountOwnedByCarID(CarID carID)
 	{
-		return 0;
+		return blueprints.Count((BlueprintInfo x) => x.carID == carID && x.persistentData.owned);
+	}
+
+	/// <summary>
+	/// The number the toast shows for a blueprint: how many of its car's blueprints are owned.
+	/// </summary>
+	public int GetBlueprintsMultiplier(BlueprintID blueprintID)
+	{
+		return GetBlueprintsAmountOwnedByCarID(GetBlueprintInfoByID(blueprintID).carID);
 	}
 }

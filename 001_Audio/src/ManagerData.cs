@@ -48,7 +48,7 @@ public class ManagerData : Singleton<ManagerData>
 		challengeQuery = new ChallengeQuery(economyData.challenges);
 		bundleQuery = new BundleQuery(economyData.car_bundles);
 		storeQuery = new StoreQuery();
-		rewardsQuery = new RewardsQuery();
+		rewardsQuery = new RewardsQuery(economyData.retention_reward, economyData.daily_reward);
 		blueprintQuery = new BlueprintQuery();
 	}
 }

@@ -18,8 +18,23 @@ public class RewardNotification : MonoBehaviour
 		_managerRewards = GameObject.FindObjectOfType<ManagerRewards>();
 	}
 
+	/// <summary>
+	/// Initialises the tweens once, then follows the claim, the rewards' state and the panels shown.
+	/// </summary>
 	void OnEnable()
 	{
+		if(!_initialized)
+		{
+			_Initialize();
+			_initialized = true;
+		}
+		if(_managerRewards != null)
+		{
+			_managerRewards.OnDailyRewardClaim += _OnDailyRewardClaim;
+			_managerRewards.OnRewardChangedState += _OnRewardChangedState;
+		}
+		ScreenHandler.PanelShowed += _OnPanelShowed;
+		_CheckRewardsButton();
 	}
 
 	/// <summary>
@@ -57,7 +72,7 @@ public class RewardNotification : MonoBehaviour
             _managerRewards.OnRewardChangedState -= _OnRewardChangedState;
         }		
 		// Unsubscribed whether or not the rewards manager was found.
-		UIPanelController.Opened -= _OnPanelShowed;
+		ScreenHandler.PanelShowed -= _OnPanelShowed;
 	}
 
 	private void _CheckRewardsButton()
@@ -108,13 +123,16 @@ public class RewardNotification : MonoBehaviour
 
 	private void _OnPanelShowed(Panel panel, bool showed)
 	{
+		_CheckRewardsButton();
 	}
 
 	private void _OnDailyRewardClaim(int day, CarID carID)
 	{
+		_CheckRewardsButton();
 	}
 
 	private void _OnRewardChangedState(RewardType rewardType)
 	{
+		_CheckRewardsButton();
 	}
 }

@@ -41,10 +41,19 @@ public class RewardsInfo
         get { return 0; }
     }
 
+    /// <summary>
+    /// Closes a claim: the reward is no longer ready and the claim is announced.
+    /// </summary>
     public virtual void Claim()
     {
+        persistentData.readyToClaim = false;
+        OnRewardClaimed?.Invoke(rewardType);
     }
+    /// <summary>
+    /// Takes the reward's record from the save game.
+    /// </summary>
     public virtual void GetSavedGame()
     {
+        persistentData = ManagerSaveGame.Instance.GetPersistent<RewardsInfo_DAO>();
     }
 }

@@ -12,6 +12,18 @@ public class RewardsQuery
 	[SerializeField]
 	public RewardsInfo[] rewardsInfo;
 
+	/// <summary>
+	/// One reward per economy row: the retention rows ("km_reward" by distance, else by time), then
+	/// the days.
+	/// </summary>
+	public RewardsQuery(MissionsIF[] retention_reward, Daily_RewardIF[] daily_rewards)
+	{
+		this.retention_reward = retention_reward;
+		this.daily_rewards = daily_rewards;
+		rewardsInfo = retention_reward.Select((MissionsIF x) => CreateRewardInfo((x.reward_type == "km_reward") ? RewardType.distance : RewardType.time, x))
+			.Concat(daily_rewards.Select((Daily_RewardIF x) => CreateRewardInfo(x))).ToArray();
+	}
+
 	private RewardsInfo CreateRewardInfo(RewardType rewardType, MissionsIF missionIF)
 	{
 		return new RewardsInfo(rewardType, missionIF);

@@ -82,7 +82,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         gameLoaded = true;
             
         LoadGame_GenericInfo<PlayerInfo_DAO> ();
-        LoadGame_GenericInfo<RewardsInfo_DAO> ();
+        LoadGame_GenericInfo<TimeReward_DAO> ();
         LoadGame_GenericInfo<Blueprint_DAO> ();
         LoadGame_GenericInfo<ChallengeInfo_DAO> ();
         LoadGame_GenericInfo<CarInfo_DAO> ();
@@ -358,7 +358,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         {
             persistent_ApplicationData = newData;
         }
-        if (typeof(T_Data) == typeof(RewardsInfo_DAO))
+        if (typeof(T_Data) == typeof(TimeReward_DAO))
         {
             persistent_RewardTimeInfo = newData;
         }

@@ -3,6 +3,11 @@ using UnityEngine;
 
 public class TrafficCarPaintsPool : MonoBehaviour
 {
+	private void Awake()
+	{
+		TrafficCarPaintsPool.Instance = this;
+	}
+
 	/// <summary>
 	/// Only BERLINA and BAN have palettes here. Other types, or an empty palette, return null,
 	/// which callers must handle.
@@ -10,11 +15,11 @@ public class TrafficCarPaintsPool : MonoBehaviour
 	public Material GetRandomTrafficCarPaint(TrafficCarType car)
 	{
 		Material[] array = new Material[0];
-		if (car == TrafficCarType.BERLINA)
+		if (car == TrafficCarType.berlina)
 		{
 			array = this.berlinaCarMaterials;
 		}
-		else if (car == TrafficCarType.BAN)
+		else if (car == TrafficCarType.ban)
 		{
 			array = this.banCarMaterials;
 		}
@@ -36,4 +41,8 @@ public class TrafficCarPaintsPool : MonoBehaviour
 	public Material[] truckCarMaterials;
 
 	public Material[] busCarMaterials;
+
+	public Material[] poolOfMaterialsForTrafficVehicles;
+
+	public static TrafficCarPaintsPool Instance;
 }

@@ -41,6 +41,14 @@ public class UIBlueprintToast : Toast
         Subscriptions.BlueprintLogoFinishedFlyingToClipboard.Unsubscribe(new Action(this.OnFlyFinished));
     }
 
+    /// <summary>
+    /// The toast hides once the blueprint logo has landed.
+    /// </summary>
+    private void OnFlyFinished()
+    {
+        Hide();
+    }
+
     public override void OnDisable()
     {
         base.OnDisable();

@@ -13,6 +13,7 @@ public class UIDailyReward : Panel
     public Text lbBody;
     private CarID rewardCarID;
     private int rewardCurrency;
+    private bool hasToShowInmediate;
     /// <summary>
     /// Base Show runs first so the panel is visible before the label text is chosen.
     /// </summary>
@@ -29,7 +30,7 @@ public class UIDailyReward : Panel
     IEnumerator ShowNoConectionPopup()
     {
         yield return new WaitForEndOfFrame();
-        ManagerGameFlow.instance.ui.ToggleUI(Panels.InternetInfo);
+        ScreenHandler.Instance.noInternetPopup.Show();
     }
     /// <summary>
     /// Only sets the loading text when reachable; with no network the label keeps whatever text it
@@ -48,12 +49,21 @@ public class UIDailyReward : Panel
             lbBody.text = "Loading your rewards..\n If this message persists, please check your internet connection";
         }
         Debug.Log("Start Load");
+        InternetTimeUtility.InternetAvailable += OnInternetAvailable;
     }
     private void OnDisable()
     {
+        InternetTimeUtility.InternetAvailable -= OnInternetAvailable;
     }
+    /// <summary>
+    /// A lost connection brings up the no-internet popup.
+    /// </summary>
     void OnInternetAvailable(bool available)
     {
+        if (!available)
+        {
+            StartCoroutine(ShowNoConectionPopup());
+        }
     }
     public override void Hide()
     {
@@ -68,6 +78,11 @@ public class UIDailyReward : Panel
     {
         Debug.Log("CheckDailyRewards");
         this.managerRewards = ManagerRewards.instance;
+        // Each day's element shows the manager's day at its place.
+        for (int i = 0; i < dailyRewardItems.Length && i < managerRewards.dailyRewardInfos.Length; i++)
+        {
+            dailyRewardItems[i].InitializeDailyRewardItem(managerRewards.dailyRewardInfos[i]);
+        }
 
         bool available = Application.internetReachability != NetworkReachability.NotReachable;
 

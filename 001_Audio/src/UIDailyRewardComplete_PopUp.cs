@@ -15,8 +15,17 @@ public class UIDailyRewardComplete_PopUp : MonoBehaviour
     private int currencyReward;
     private CarID carIDReward;
     private bool rewardsIsCar;
+    /// <summary>
+    /// A car reward shows the car, any other the amount won.
+    /// </summary>
     public void InitPopUP(int currency, CarID carID)
     {
+        currencyReward = currency;
+        carIDReward = carID;
+        rewardsIsCar = carID != CarID.none;
+        lb_currency.text = currency.ToString();
+        sp_currency.gameObject.SetActive(!rewardsIsCar);
+        sp_car.gameObject.SetActive(rewardsIsCar);
     }
 
     /// <summary>
@@ -34,5 +43,7 @@ public class UIDailyRewardComplete_PopUp : MonoBehaviour
 
     public void RewardsSuccessPopUP_OkButton()
     {
+        ui_sound.ReproduceUISoundEffect();
+        HidePopUP();
     }
 }

@@ -1,0 +1,10 @@
+using System;
+
+/// <summary>
+/// The game's configuration switches.
+/// </summary>
+[Serializable]
+public class ConfigurationData
+{
+	public bool EnableChallengeSystem;
+}
