@@ -287,4 +287,31 @@ public class DebugToolsTests : World
         Assert.True(core.popUp.activeSelf);
         Assert.Equal("+ 400 Carrots", core.popUpBody.text);
     }
+
+    [Fact]
+    public void ClaimNextClaimsTheDailyRewardThatIsReady()
+    {
+        StartGame();
+        int before = ManagerPlayerData.instance.profilePlayerInfo.playerPersistentData.totalCurrency;
+        Assert.True(ManagerRewards.instance.IsDailyRewardReadyToBeClaimed());
+
+        Place<DailyRewards_Debug>("DailyDebug").ClaimNext();
+
+        Assert.False(ManagerRewards.instance.IsDailyRewardReadyToBeClaimed());
+        Assert.True(ManagerPlayerData.instance.profilePlayerInfo.playerPersistentData.totalCurrency > before);
+    }
+
+    [Fact]
+    public void CoordinatesFollowTheCarInputTheActionPhaseAnnounces()
+    {
+        Place<ActionPhaseLogic>("ActionPhase");
+        ShowCarCoordinates coordinates = Place<ShowCarCoordinates>("Coordinates", c => NewText("Label", c.transform));
+        AIM_CarInput car = Place<AIM_CarInput>("Car");
+        car.transform.position = new Vector3(12.5f, 0f, 3f);
+
+        ActionPhaseLogic.instance.NewCarInput(car);
+        Host.Frame();
+
+        Assert.Equal(car.transform.position.ToString("0000.00 000000.00"), coordinates.GetComponentInChildren<Text>().text);
+    }
 }
