@@ -52,6 +52,13 @@ public static class StartScene
         managers.AddComponent<ConfigurationManager>().configurationData.EnableChallengeSystem = true;
         Rewards(managers.AddComponent<ManagerRewards>(), JsonUtility.FromJson<EconomyData>(economy.text));
         managers.AddComponent<ManagerBlueprint>();
+        // The back key and the popups it asks before running an action (idle: none is showing).
+        managers.AddComponent<BackButton>();
+        managers.AddComponent<TransitionManager>();
+        managers.AddComponent<BuyLapPopup>();
+        managers.AddComponent<GarazePopups>();
+        managers.AddComponent<DifficultyPopup>();
+        managers.AddComponent<ManagerTargetRatio>();
         managers.SetActive(true);
 
         GameObject loader = new GameObject("SceneLoader");

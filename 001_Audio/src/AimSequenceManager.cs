@@ -2,16 +2,30 @@ using UnityEngine;
 
 public class AimSequenceManager : MonoBehaviour
 {
+    private static AimSequenceManager instance;
+
+    private void Awake()
+    {
+        instance = this;
+    }
+
     /// <summary>
-    /// Always returns false, so callers always see the system as disabled.
+    /// True while a sequence manager is in the scene and enabled.
     /// </summary>
     public static bool IsSystemEnabled()
     {
-        return false;
+        return instance != null && instance.isActiveAndEnabled;
     }
 
+    /// <summary>
+    /// Stops every sequence in the scene where it is.
+    /// </summary>
     public static void KillAllSequences()
     {
+        foreach (AimSequence sequence in FindObjectsOfType<AimSequence>())
+        {
+            sequence.Kill();
+        }
     }
     /// <summary>
     /// Pool sizes for tweeners and sequences.

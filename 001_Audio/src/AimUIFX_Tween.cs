@@ -29,4 +29,52 @@ public abstract class AimUIFX_Tween : MonoBehaviour
 
 	// Token: 0x04000032 RID: 50
 	protected float currentTime;
+
+	/// <summary>
+	/// Whether the tween runs from target back to original, and whether its curve shapes the run
+	/// (false: a straight line).
+	/// </summary>
+	protected bool backward;
+
+	protected bool distorsion = true;
+
+	public void PlayForward(bool distorsionWhenAppearing)
+	{
+		backward = false;
+		distorsion = distorsionWhenAppearing;
+		PlayAnimation();
+	}
+
+	public void PlayBackward(bool distorsionWhenAppearing)
+	{
+		backward = true;
+		distorsion = distorsionWhenAppearing;
+		PlayAnimation();
+	}
+
+	/// <summary>
+	/// Moves the clock on and answers how far the value is from original (0) to target (1); at the
+	/// end a looping tween starts again, any other stops.
+	/// </summary>
+	protected float Advance(float deltaTime, float animationTime, AnimationCurve animationCurve)
+	{
+		currentTime += deltaTime;
+		float progress = animationTime > 0f ? Mathf.Clamp01(currentTime / animationTime) : 1f;
+		if (progress >= 1f)
+		{
+			if (loop)
+			{
+				currentTime = 0f;
+			}
+			else
+			{
+				canAnimate = false;
+			}
+		}
+		if (backward)
+		{
+			progress = 1f - progress;
+		}
+		return (distorsion && animationCurve != null && animationCurve.length > 0) ? animationCurve.Evaluate(progress) : progress;
+	}
 }

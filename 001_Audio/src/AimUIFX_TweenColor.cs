@@ -5,22 +5,38 @@ public class AimUIFX_TweenColor : AimUIFX_Tween
 {
     void Start()
     {
+        UIImageComponent = GetComponent<Image>();
+        if (playOnAwake)
+        {
+            PlayAnimation();
+        }
     }
 
     void Update()
     {
+        if (canAnimate)
+        {
+            AnimationIteration(Time.deltaTime);
+        }
     }
 
     public override void PlayAnimation()
     {
+        currentTime = 0f;
+        canAnimate = true;
+        AnimationIteration(0f);
     }
 
     public override void PauseResumeAnimation(bool pause)
     {
+        canAnimate = !pause;
     }
 
     public override void AnimationIteration(float deltaTime)
     {
+        currentChangeFactor = Advance(deltaTime, animationTime, animationCurve);
+        currentColorChangeValue = Color.Lerp(originalColor, targetColor, currentChangeFactor);
+        UIImageComponent.color = currentColorChangeValue;
     }
 
     public AnimationCurve animationCurve;

@@ -4,22 +4,37 @@ public class AimUIFX_TweenRotation_Simple : AimUIFX_Tween
 {
     void Start()
     {
+        if (playOnAwake)
+        {
+            PlayAnimation();
+        }
     }
 
     void Update()
     {
+        if (canAnimate)
+        {
+            AnimationIteration(Time.deltaTime);
+        }
     }
 
     public override void PlayAnimation()
     {
+        currentTime = 0f;
+        canAnimate = true;
+        AnimationIteration(0f);
     }
 
     public override void PauseResumeAnimation(bool pause)
     {
+        canAnimate = !pause;
     }
 
     public override void AnimationIteration(float deltaTime)
     {
+        currentAnimationProgress = Advance(deltaTime, animationTime, animationCurve);
+        currenTargetRotation = originalRotation + (targetRotation - originalRotation) * currentAnimationProgress;
+        animationTarget.localEulerAngles = currenTargetRotation;
     }
 
     public AnimationCurve animationCurve;

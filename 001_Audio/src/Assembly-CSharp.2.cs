@@ -110,6 +110,7 @@ public enum ChallengeID : int
 	Race_Oasis_Polygon1_Time_60s_Licence = 22,
 	Drift_Oasis_Polygon1_Points_10000pts_Licence = 23,
 	Race_OasisSandstone_Polygon1_Time_60s_Licence = 24,
+	BrandNew = 25,
 }
 
 public enum ChallengeState : int
@@ -168,6 +169,7 @@ public enum ControlType : int
 	Accelerometer = 1,
 	Buttons = 2,
 	Default_buttons = 3,
+	Arrows = 4,
 }
 
 public enum Customization_Original : int

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Stores;
 using UnityEngine;
 
 public class BackButton: Singleton<BackButton>
@@ -8,6 +7,11 @@ public class BackButton: Singleton<BackButton>
 	public Stack<Action> actionsStack = new Stack<Action>();
 
 	public bool backbuttonEnabled { get; set; }
+
+	/// <summary>
+	/// The action the back key ran last before the qualifier was finished.
+	/// </summary>
+	public Action AccessPoiceAction;
 
 	private void OnEnable()
 	{
@@ -61,7 +65,7 @@ public class BackButton: Singleton<BackButton>
 		}
 		else if (BuyLapPopup.Instance.currentPopup == BuyLapPopup.LapState.CanBuy)
 		{
-			BuyLapPopup.Instance.backButton.Click();
+			BuyLapPopup.Instance.backButton.onClick.Invoke();
 		}
 		else
 		{
@@ -71,20 +75,20 @@ public class BackButton: Singleton<BackButton>
 			}
 			if (GarazePopups.Instance.currentPopup == GarazePopups.GarazeState.ChooseMission)
 			{
-				GarazePopups.Instance.panelCarInfor.buyProgressBar.backButton.Click();
+				GarazePopups.Instance.panelCarInfor.buyProgressBar.backButton.onClick.Invoke();
 				GauragePanelManager.Instance.isOpenMissionMode = false;
 				return;
 			}
 			if (DifficultyPopup.Instance.IsShow())
 			{
-				DifficultyPopup.Instance.backButton.Click();
+				DifficultyPopup.Instance.backButton.onClick.Invoke();
 				return;
 			}
-			if (!SaveManager.Instance.hasFinishQualify)
+			if (!ManagerSaveGame.Instance.hasFinishQualify)
 			{
 				// Before the qualifier is finished the popped action is also kept on UIManager.
-				UIManager.Instance.AccessPoiceAction = actionsStack.Pop();
-				UIManager.Instance.AccessPoiceAction();
+				AccessPoiceAction = actionsStack.Pop();
+				AccessPoiceAction();
 				return;
 			}
 			if (actionsStack.Count > 0)

@@ -10,21 +10,33 @@ public class CustomToggle : MonoBehaviour
 
     public void Start()
     {
+        Initialize();
     }
 
+    /// <summary>
+    /// Shows the on image while active, the off image otherwise.
+    /// </summary>
     public void Initialize()
     {
+        image_On.enabled = isActive;
+        image_Off.enabled = !isActive;
     }
 
     public void Toggle()
     {
+        isActive = !isActive;
+        Initialize();
     }
 
     public void ToggleOn()
     {
+        isActive = true;
+        Initialize();
     }
 
     public void ToggleOff()
     {
+        isActive = false;
+        Initialize();
     }
 }

@@ -12,6 +12,13 @@ public class GameScreenHandler : ScreenHandler
     public UIPostChallenge postChallenge;
     public UIActionPhaseChallenge actionPhaseChallenge;
     public UIOfferRemoveAds removeAdsOffer;
+
+    /// <summary>
+    /// The pause screen's credits, gems and experience read-outs.
+    /// </summary>
+    public Text playerCashPause;
+    public Text gems_pause;
+    public Text xp_pause;
     
     
     private void Start()
@@ -22,8 +29,8 @@ public class GameScreenHandler : ScreenHandler
     {
         //Go to store screen
         #if UNITY_ANDROID
-            ScreensConfiguration.GetInstance().SetTimeScaleSource(TimeScaleSource.Store);
-            ScreenChanger.GetInstance().GoTo(ScreenID.Store);
+            ActionPhaseLogic.Instance.PauseGame();
+            store.Show();
         #endif
     }
 }

@@ -28,7 +28,12 @@ public class InGameButton : MonoBehaviour
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x89F2BC", Offset = "0x89F2BC", VA = "0x89F2BC")]
 	private void Start()
 	{
-
+		mButton = GetComponent<Button>();
+		carInput = FindObjectOfType<CarInputManager>();
+		if (kind == InGameButton.InGameButtonKind.ResetButton && mButton != null)
+		{
+			mButton.onClick.AddListener(ResetClick);
+		}
 	}
 
 	/// <summary>
@@ -39,14 +44,25 @@ public class InGameButton : MonoBehaviour
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x89F3A0", Offset = "0x89F3A0", VA = "0x89F3A0")]
 	private void OnEnable()
 	{
-
+		if (vehicleManager == null)
+		{
+			vehicleManager = FindObjectOfType<VehicleManager>();
+		}
+		if (vehicleManager != null)
+		{
+			vehicleManager.onVehicleChanged += OnVehicleChanged;
+			manager_selected_target = vehicleManager.currentVehicle;
+		}
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x600070C")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x89F584", Offset = "0x89F584", VA = "0x89F584")]
 	private void OnDisable()
 	{
-
+		if (vehicleManager != null)
+		{
+			vehicleManager.onVehicleChanged -= OnVehicleChanged;
+		}
 	}
 
 	/// <summary>
@@ -56,7 +72,7 @@ public class InGameButton : MonoBehaviour
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x89F6DC", Offset = "0x89F6DC", VA = "0x89F6DC")]
 	private void OnVehicleChanged(VehicleController newVehicle)
 	{
-
+		manager_selected_target = newVehicle;
 	}
 
 	/// <summary>
@@ -67,35 +83,35 @@ public class InGameButton : MonoBehaviour
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x89F788", Offset = "0x89F788", VA = "0x89F788")]
 	public void Steel_Update(float value)
 	{
-
+		carInput.SteerInput(value);
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x600070F")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x89F844", Offset = "0x89F844", VA = "0x89F844")]
 	public void Gas_Update(float value)
 	{
-
+		carInput.ThrottleInput(value);
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x6000710")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x89F900", Offset = "0x89F900", VA = "0x89F900")]
 	public void Brake_Update(float value)
 	{
-
+		carInput.BrakeInput(value);
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x6000711")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x89F9BC", Offset = "0x89F9BC", VA = "0x89F9BC")]
 	public void HandBrake_Update(float value)
 	{
-
+		carInput.HandBrakeInput(value);
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x6000712")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x89FA78", Offset = "0x89FA78", VA = "0x89FA78")]
 	public void ResetClick()
 	{
-
+		SelectedCarInput().RespawnBehaviour();
 	}
 
 	/// <summary>
@@ -106,21 +122,29 @@ public class InGameButton : MonoBehaviour
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x89FD10", Offset = "0x89FD10", VA = "0x89FD10")]
 	public void ToggleABS()
 	{
-
+		SelectedCarInput().ToggleABS();
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x6000714")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x89FDB8", Offset = "0x89FDB8", VA = "0x89FDB8")]
 	public void ToggleTC()
 	{
-
+		SelectedCarInput().ToggleTC();
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x6000715")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x89FE60", Offset = "0x89FE60", VA = "0x89FE60")]
 	public void ToggleESP()
 	{
+		SelectedCarInput().ToggleESP();
+	}
 
+	/// <summary>
+	/// The car input of the vehicle the vehicle manager has selected.
+	/// </summary>
+	private AIM_CarInput SelectedCarInput()
+	{
+		return manager_selected_target.GetComponent<AIM_CarInput>();
 	}
 
 	/// <summary>

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
@@ -58,14 +59,53 @@ public class InGameButtonRaycaster : MonoBehaviour
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x7B2284", Offset = "0x7B2284", VA = "0x7B2284")]
 	private void Start()
 	{
-
+		m_Raycaster = GetComponent<GraphicRaycaster>();
+		m_EventSystem = EventSystem.current;
+		inGameButtons = GetComponentsInChildren<InGameButton>(true);
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x6000718")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x7B2328", Offset = "0x7B2328", VA = "0x7B2328")]
 	private void Update()
 	{
-
+		isDirectionPressed = false;
+		gasIsPressed = false;
+		brakeIsPressed = false;
+		handBrakeIsPressed = false;
+		foreach (Touch touch in Input.touches)
+		{
+			if (touch.phase != TouchPhase.Ended && touch.phase != TouchPhase.Canceled)
+			{
+				InputPositionUpdate(touch.position);
+			}
+		}
+		// Steering eases back to centre once no direction is held; the pedals are on or off.
+		if (!isDirectionPressed)
+		{
+			directionValue = LinearToZero(directionValue, directionGravity * Time.deltaTime);
+		}
+		gasValue = gasIsPressed ? 1f : 0f;
+		brakeValue = brakeIsPressed ? 1f : 0f;
+		handBrakeValue = handBrakeIsPressed ? 1f : 0f;
+		foreach (InGameButton inGameButton in inGameButtons)
+		{
+			switch (inGameButton.kind)
+			{
+			case InGameButton.InGameButtonKind.Left:
+			case InGameButton.InGameButtonKind.Right:
+				inGameButton.Steel_Update(directionValue);
+				break;
+			case InGameButton.InGameButtonKind.Gas:
+				inGameButton.Gas_Update(gasValue);
+				break;
+			case InGameButton.InGameButtonKind.Brake:
+				inGameButton.Brake_Update(brakeValue);
+				break;
+			case InGameButton.InGameButtonKind.HandBrake:
+				inGameButton.HandBrake_Update(handBrakeValue);
+				break;
+			}
+		}
 	}
 
 	/// <summary>
@@ -75,15 +115,49 @@ public class InGameButtonRaycaster : MonoBehaviour
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x7B2800", Offset = "0x7B2800", VA = "0x7B2800")]
 	private void InputPositionUpdate(Vector3 inputPosition)
 	{
-
+		PointerEventData pointerEventData = new PointerEventData(m_EventSystem);
+		pointerEventData.position = inputPosition;
+		List<RaycastResult> results = new List<RaycastResult>();
+		m_Raycaster.Raycast(pointerEventData, results);
+		foreach (RaycastResult result in results)
+		{
+			InGameButton inGameButton = result.gameObject.GetComponent<InGameButton>();
+			if (inGameButton == null)
+			{
+				continue;
+			}
+			switch (inGameButton.kind)
+			{
+			case InGameButton.InGameButtonKind.Left:
+				isDirectionPressed = true;
+				directionValue = Mathf.Clamp(directionValue - directionSensibility * Time.deltaTime, -1f, 1f);
+				break;
+			case InGameButton.InGameButtonKind.Right:
+				isDirectionPressed = true;
+				directionValue = Mathf.Clamp(directionValue + directionSensibility * Time.deltaTime, -1f, 1f);
+				break;
+			case InGameButton.InGameButtonKind.Gas:
+				gasIsPressed = true;
+				break;
+			case InGameButton.InGameButtonKind.Brake:
+				brakeIsPressed = true;
+				break;
+			case InGameButton.InGameButtonKind.HandBrake:
+				handBrakeIsPressed = true;
+				break;
+			}
+		}
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x600071A")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x7B2C48", Offset = "0x7B2C48", VA = "0x7B2C48")]
 	private float LinearToZero(float value, float amount)
 	{
-		float a;
-		a = default(float);
-		return a;
+		// Moves value toward zero by amount, never past it.
+		if (value > 0f)
+		{
+			return Mathf.Max(0f, value - amount);
+		}
+		return Mathf.Min(0f, value + amount);
 	}
 }

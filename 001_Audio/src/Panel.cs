@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
@@ -18,6 +19,16 @@ public abstract class Panel: MonoBehaviour
 	private const float DELAY_INPUT = 0.2f;
 
 	private WaitForSecondsRealtime delayInputWait = new WaitForSecondsRealtime(0.2f);
+
+	/// <summary>
+	/// Raised by every Show (true) and Hide (false) with the panel.
+	/// </summary>
+	public static Action<Panel, bool> PanelShowed;
+
+	/// <summary>
+	/// The panel shown last.
+	/// </summary>
+	public static Panel actualPanel;
 
 	protected virtual void Awake()
 	{
@@ -49,6 +60,8 @@ public abstract class Panel: MonoBehaviour
 		{
 			raycaster.enabled = true;
 		}
+		actualPanel = this;
+		PanelShowed?.Invoke(this, true);
 	}
 
 	/// <summary>
@@ -80,6 +93,7 @@ public abstract class Panel: MonoBehaviour
 		}
 		// Input stops at once, while the tweens play backward.
 		raycaster.enabled = false;
+		PanelShowed?.Invoke(this, false);
 	}
 
 	/// <summary>

@@ -1,3 +1,5 @@
+using Audio.ManagerAudio;
+
 public class Popup: Panel
 {
 	public override void Show(bool doInputTransition = true)
@@ -5,12 +7,12 @@ public class Popup: Panel
 		base.Show(doInputTransition);
 		// Every popup shown saves the game first.
 		ManagerSaveGame.Instance.SaveGame();
-		AudioController.RequestAudio("Popup");
+		BriteTiaProxy.Instance.managerAudioInstance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.Popup);
 	}
 
 	public void CloseButton()
 	{
-		AudioController.RequestAudio("ButtonClick");
+		BriteTiaProxy.Instance.managerAudioInstance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.ButtonClick);
 		Hide();
 	}
 }

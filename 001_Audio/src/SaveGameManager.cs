@@ -28,6 +28,20 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
     public static Action GameLoaded;
 
     public bool useCloud = false;
+
+    /// <summary>
+    /// Whether the player has finished the qualifier; until then the back key keeps the action it runs.
+    /// </summary>
+    public bool hasFinishQualify;
+
+    /// <summary>
+    /// Gems, experience and fire points the pause screen shows; the fire gift shows in the pause
+    /// while showFireGiftInPause holds.
+    /// </summary>
+    public int playerGem;
+    public int playerXP;
+    public int firePointCollected;
+    public bool showFireGiftInPause;
     
     private List<string> errorsLoadingSaveData = new List<string>();
     private IEnumerator SaveGameRoutine;

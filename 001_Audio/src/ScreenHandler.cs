@@ -20,7 +20,7 @@ public abstract partial class ScreenHandler : SceneSingleton<ScreenHandler>
     private CanvasGroup canvasGroup;
     private Canvas canvas;
 
-    public static Action<Panel, bool> PanelShowed;
+    public static Action<Panel, bool> PanelShowed { get => Panel.PanelShowed; set => Panel.PanelShowed = value; }
 
     private NeedMoreCredits _needMoreCredits;
     private CloudConflictPanel _cloudConflictPanel;

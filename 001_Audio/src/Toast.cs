@@ -23,6 +23,7 @@ public abstract class Toast : MonoBehaviour
     {
         canvas = GetComponent<Canvas>();
         raycaster = GetComponent<GraphicRaycaster>();
+        screenHandler = ScreenHandler.instance as GameScreenHandler;
     }
 
     protected virtual void OnEnable()
@@ -75,8 +76,15 @@ public abstract class Toast : MonoBehaviour
         return gameObject.activeInHierarchy;
     }
 
+    /// <summary>
+    /// A toast goes when the HUD it shows over hides.
+    /// </summary>
     private void OnPanelShowed(Panel panel, bool show)
     {
+        if (!show && screenHandler != null && panel == screenHandler.hud)
+        {
+            Hide();
+        }
     }
 
     protected abstract void OnHUDShow();

@@ -5,8 +5,12 @@ using UnityEngine;
 /// </summary>
 public class Topbar : Panel
 {
+    /// <summary>
+    /// The top bar's back arrow does what the back key does.
+    /// </summary>
     public void Back()
     {
+        BackButton.Instance.ExecuteBackButtonAction();
     }
     
     public override void Show(bool doInputTransition = true)

@@ -10,21 +10,29 @@ public class TopbarTitle : MonoBehaviour
 
     private void Reset()
     {
+        lbTitle = GetComponent<Text>();
     }
 
     private void OnEnable()
     {
+        OnNewTopbarTitle += UpdateTitle;
     }
 
     private void OnDisable()
     {
+        OnNewTopbarTitle -= UpdateTitle;
     }
 
     private void UpdateTitle(string title)
     {
+        lbTitle.text = title;
     }
 
+    /// <summary>
+    /// Every enabled title label shows the title.
+    /// </summary>
     public static void _UpdateTitle(string title)
     {
+        OnNewTopbarTitle?.Invoke(title);
     }
 }

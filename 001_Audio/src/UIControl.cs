@@ -17,32 +17,40 @@ public class UIControl : MonoBehaviour, IPointerClickHandler
     bool selected;
     void Awake()
     {
-        
+        controlHut = GetComponentInParent<UIControlsHut>();
     }
     //If the control moused below is clicked, we change to that control
     public void OnPointerClick(PointerEventData eventData)
     {
-        
+        controlHut.SelectControl(control);
     }
 
     /// <summary>
-    /// The selected flag picks which fade direction applies.
+    /// The selected flag picks which fade direction applies: a selected control fades to full
+    /// colour, the others to colorFadeout, over fadeTime.
     /// </summary>
     public void FadeImage(bool selected)
     {
-        
+        this.selected = selected;
+        StopAllCoroutines();
+        StartCoroutine(FadeImageCoroutine(selected));
     }
 
-    /// <summary>
-    /// Returns null, so starting it as a coroutine yields nothing to run.
-    /// </summary>
     IEnumerator FadeImageCoroutine(bool selected)
     {
-        return null;
+        Color from = sprite.color;
+        Color to = selected ? Color.white : colorFadeout;
+        for (float time = 0f; time < fadeTime; time += Time.deltaTime)
+        {
+            sprite.color = Color.Lerp(from, to, time / fadeTime);
+            yield return null;
+        }
+        sprite.color = to;
     }
 
     public void InstantFade(bool selected)
     {
-
+        this.selected = selected;
+        sprite.color = selected ? Color.white : colorFadeout;
     }
 }

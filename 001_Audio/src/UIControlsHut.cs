@@ -16,6 +16,7 @@ public class UIControlsHut : MonoBehaviour
     public void SelectControl(ControlType control)
     {
         ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData.controlType = control;
+        ControlsManager.ControlsChangedEvent?.Invoke();
         foreach (UIControl uiControl in controls)
             uiControl.FadeImage(uiControl.control == control);
     }

@@ -9,5 +9,6 @@ public class UIDynamicParent : MonoBehaviour
 
     private void Start()
     {
+        dynamicElements = GetComponentsInChildren<UIDynamicElement>(true);
     }
 }

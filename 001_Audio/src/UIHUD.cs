@@ -1,4 +1,5 @@
 using System.Collections;
+using Audio.ManagerAudio;
 using UnityEngine;
 
 public class UIHUD: Panel
@@ -22,18 +23,25 @@ public class UIHUD: Panel
 	public CustomToggle ESP_Button;
 
 	/// <summary>
+	/// The scene's screen handler, which holds the HUD, the pause and the store.
+	/// </summary>
+	private GameScreenHandler screenHandler => (GameScreenHandler)ScreenHandler.instance;
+
+	private PlayerInfo_DAO profile => ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData;
+
+	/// <summary>
 	/// Every Show pushes the pause action, so the back key opens pause while driving.
 	/// </summary>
 	public override void Show(bool doInputTransition = true)
 	{
 		base.Show(doInputTransition);
 		BackButton.Instance.AddAction(GoToPauseCallback);
+		CheckAssistControls();
 	}
 
 	public void GoToPause()
 	{
-		FirebaseAnalyticKey.PlayScene_Pause_Click.LogEvent();
-		UIManager.Instance.soundButtonClick.Play();
+		BriteTiaProxy.Instance.managerAudioInstance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.ButtonClick);
 		// Pushes and then immediately runs nothing; the pause opens only when the back key pops
 		// this action.
 		BackButton.Instance.AddActionAndCheck(GoToPauseCallback);
@@ -42,12 +50,13 @@ public class UIHUD: Panel
 	private void GoToPauseCallback()
 	{
 		ManagerSaveGame.Instance.SaveGame();
-		UIManager.Instance.playerCashPause.value = SaveManager.Instance.playerCash;
-		UIManager.Instance.gems_pause.value = SaveManager.Instance.playerGem;
-		UIManager.Instance.xp_pause.value = SaveManager.Instance.playerXP;
-		if (OnScreenLog.Instance != null)
+		screenHandler.playerCashPause.text = profile.totalCurrency.ToString();
+		screenHandler.gems_pause.text = ManagerSaveGame.Instance.playerGem.ToString();
+		screenHandler.xp_pause.text = ManagerSaveGame.Instance.playerXP.ToString();
+		UI_AIM_IngameLog onScreenLog = FindObjectOfType<UI_AIM_IngameLog>();
+		if (onScreenLog != null)
 		{
-			OnScreenLog.Instance.gameObject.SetActive(value: false);
+			onScreenLog.gameObject.SetActive(value: false);
 		}
 		ShowPause();
 	}
@@ -57,18 +66,18 @@ public class UIHUD: Panel
 		Debug.Log("UIHUD==> show Pause.");
 		UIChallengeManager.Instance.ShowButtonChallenge();
 		// Time.time > 3 keeps a pause right after scene start from resetting the popup flag.
-		if (Time.time > 3f && SaveManager.Instance.firePointCollected > 80)
+		if (Time.time > 3f && ManagerSaveGame.Instance.firePointCollected > 80)
 		{
 			FireGiftSpawn.Instance.isPopupEnd = false;
 		}
 		FireGiftSpawn.Instance.FireBlue.SetActive(FireGiftSpawn.Instance.isMaxLevel());
 		FireGiftSpawn.Instance.showButtonFireGift.SetActive(value: false);
 		UISelectCar.Instance.carSelectInGaraze.buttonFireGift.SetActive(FireGiftSpawn.Instance.CanShowButtonGift());
-		UIManager.Instance.ShowPanel(UIManager.Instance.panelPause);
-		UIManager.Instance.HidePanel(1f, UIManager.Instance.panelHud);
+		screenHandler.pause.Show();
+		screenHandler.hud.Hide();
 		if (FireGiftSpawn.Instance.btPPLucKy != null && FireGiftSpawn.Instance.countDown != null)
 		{
-			if (SaveManager.Instance.firePointCollected < 100)
+			if (ManagerSaveGame.Instance.firePointCollected < 100)
 			{
 				FireGiftSpawn.Instance.btPPLucKy.gameObject.SetActive(value: true);
 			}
@@ -81,20 +90,19 @@ public class UIHUD: Panel
 
 	public void GoToDailyRewards()
 	{
-		FirebaseAnalyticKey.PlayScene_Pause_DailyReward_Click.LogEvent();
-		UIManager.Instance.soundButtonClick.Play();
-		if (SaveManager.Instance.HasCollectedDailyReward())
+		BriteTiaProxy.Instance.managerAudioInstance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.ButtonClick);
+		if (!ManagerRewards.Instance.IsDailyRewardReadyToBeClaimed())
 		{
 			// A reward already taken today sends the player to the store's daily reward page
 			// instead of the rewards panel.
-			UIManager.Instance.ShowPanel(UIManager.Instance.panelStore);
+			screenHandler.store.Show();
 			CarBackgrounds.Instance.dummyController.Hide();
 			CarBackgrounds.Instance.ActiveViewOutLineCar();
 			StartCoroutine(GoToStore());
 		}
 		else
 		{
-			UIManager.Instance.ShowPanel(UIManager.Instance.panelDailyRewards);
+			screenHandler.dailyReward.Show();
 			BackButton.Instance.AddActionAndCheck(BackFromPause);
 		}
 	}
@@ -104,14 +112,14 @@ public class UIHUD: Panel
 		// Realtime wait, so it still elapses when the game is paused with timeScale 0; it gives
 		// the store panel time to show before switching its page.
 		yield return new WaitForSecondsRealtime(0.2f);
-		UIStore.Instance.GoDailyReward();
+		screenHandler.store.OpenDailyReward();
 		BackButton.Instance.AddActionAndCheck(BackFromStoreToPause);
 	}
 
 	private void BackFromStoreToPause()
 	{
-		UIManager.Instance.panelStore.Hide();
-		UIManager.Instance.panelPause.Show();
+		screenHandler.store.Hide();
+		screenHandler.pause.Show();
 		// The back key already popped this action, so this pops the next one, the pause action
 		// pushed on HUD show.
 		BackButton.Instance.actionsStack.Pop();
@@ -119,25 +127,33 @@ public class UIHUD: Panel
 
 	private void BackFromPause()
 	{
-		UIManager.Instance.panelDailyRewards.Hide();
-		UIManager.Instance.panelPause.Show();
+		screenHandler.dailyReward.Hide();
+		screenHandler.pause.Show();
 		BackButton.Instance.actionsStack.Pop();
 	}
 
+	/// <summary>
+	/// The steering controls reach the car through their uihud; the action phase hands over each
+	/// new car input.
+	/// </summary>
 	public void OnEnable()
 	{
 		ControlsManager.ControlsChangedEvent += CheckControlType;
-		AIM_SteerControl_SteeringWheel.SteeringWheelEvent += Steer_Update;
-		AIM_SteerControl_Arrows.SteerArrowsEvent += Steer_Update;
-		AIM_SteerControl_Accelerometer.Instance.AccelerometerChanged += Steer_Update;
+		_carLoader = ActionPhaseLogic.Instance;
+		if (_carLoader != null)
+		{
+			_carLoader.NewCarInput += CarInputChange;
+			CarInputChange(_carLoader.currentCarInput);
+		}
 	}
 
 	public void OnDisable()
 	{
 		ControlsManager.ControlsChangedEvent -= CheckControlType;
-		AIM_SteerControl_SteeringWheel.SteeringWheelEvent -= Steer_Update;
-		AIM_SteerControl_Arrows.SteerArrowsEvent -= Steer_Update;
-		AIM_SteerControl_Accelerometer.Instance.AccelerometerChanged -= Steer_Update;
+		if (_carLoader != null)
+		{
+			_carLoader.NewCarInput -= CarInputChange;
+		}
 	}
 
 	/// <summary>
@@ -145,65 +161,67 @@ public class UIHUD: Panel
 	/// </summary>
 	public void CheckControlType()
 	{
-		if (controlType != default(ControlType))
+		controlType = profile.controlType;
+		if (controlType == ControlType.Wheel || controlType == ControlType.Arrows || controlType == ControlType.Accelerometer)
 		{
 			if (controlType == ControlType.Wheel)
 			{
-				steerControlArrows.Hide();
-				steerControlSteeringWheel.Show();
-				steerControlAccelerometer.Hide();
+				steerControlArrows.EnableSteerControl(false);
+				steerControlSteeringWheel.EnableSteerControl(true);
+				steerControlAccelerometer.EnableSteerControl(false);
 				if (_carInput != null)
 				{
-					steerControlSteeringWheel.SetCarInput(_carInput);
-					steerControlArrows.SetCarInput(null);
+					steerControlSteeringWheel.uihud = this;
+					steerControlArrows.uihud = null;
 				}
 			}
 			else if (controlType == ControlType.Arrows)
 			{
-				steerControlArrows.Show();
-				steerControlSteeringWheel.Hide();
-				steerControlAccelerometer.Hide();
+				steerControlArrows.EnableSteerControl(true);
+				steerControlSteeringWheel.EnableSteerControl(false);
+				steerControlAccelerometer.EnableSteerControl(false);
 				if (_carInput != null)
 				{
-					steerControlArrows.SetCarInput(_carInput);
-					steerControlSteeringWheel.SetCarInput(null);
+					steerControlArrows.uihud = this;
+					steerControlSteeringWheel.uihud = null;
 				}
 			}
 			else if (controlType == ControlType.Accelerometer)
 			{
-				steerControlArrows.Hide();
-				steerControlSteeringWheel.Hide();
-				steerControlAccelerometer.Show();
+				steerControlArrows.EnableSteerControl(false);
+				steerControlSteeringWheel.EnableSteerControl(false);
+				steerControlAccelerometer.EnableSteerControl(true);
 				if (_carInput != null)
 				{
 					// In accelerometer mode neither on-screen control drives the car; steering
 					// comes through the AccelerometerChanged event.
-					steerControlSteeringWheel.SetCarInput(null);
-					steerControlArrows.SetCarInput(null);
+					steerControlSteeringWheel.uihud = null;
+					steerControlArrows.uihud = null;
 				}
 			}
 			return;
 		}
-		steerControlArrows.Show();
-		steerControlSteeringWheel.Hide();
-		steerControlAccelerometer.Hide();
+		steerControlArrows.EnableSteerControl(true);
+		steerControlSteeringWheel.EnableSteerControl(false);
+		steerControlAccelerometer.EnableSteerControl(false);
 		if (_carInput != null)
 		{
-			steerControlArrows.SetCarInput(_carInput);
-			steerControlSteeringWheel.SetCarInput(null);
+			steerControlArrows.uihud = this;
+			steerControlSteeringWheel.uihud = null;
 		}
 	}
 
 	public void CarInputChange(AIM_CarInput carinput)
 	{
 		_carInput = carinput;
+		CheckControlType();
 	}
 
 	public void Steer_Update(float value)
 	{
 		if (_carInput != null)
 		{
-			_carInput.steer = value;
+			_carInput.Steer_Update(value);
 		}
 	}
 
@@ -211,7 +229,7 @@ public class UIHUD: Panel
 	{
 		if (_carInput != null)
 		{
-			_carInput.accel = value;
+			_carInput.Gas_Update(value);
 		}
 	}
 
@@ -219,7 +237,7 @@ public class UIHUD: Panel
 	{
 		if (_carInput != null)
 		{
-			_carInput.brake = value;
+			_carInput.Brake_Update(value);
 		}
 	}
 
@@ -227,84 +245,121 @@ public class UIHUD: Panel
 	{
 		if (_carInput != null)
 		{
-			_carInput.handbrake = value;
+			_carInput.HandBrake_Update(value);
 		}
 	}
 
 	public void ResetClick()
 	{
-		if (_carLoader != null)
+		if (_carInput != null)
 		{
-			_carLoader.btReset.Click();
+			_carInput.RespawnBehaviour();
 		}
 	}
 
 	public void RepairClick()
 	{
-		if (_carLoader != null)
+		if (_carInput != null)
 		{
-			_carLoader.btRepair.Click();
+			_carInput.RepairBehaviour();
 		}
 	}
 
 	public void ChangeCameraClick()
 	{
-		if (_carLoader != null)
+		if (_carInput != null)
 		{
-			_carLoader.btChangeCamera.Click();
+			_carInput.ChangeCamera();
 		}
 	}
 
 	public void ToggleABS()
 	{
-		CameraController.Instance.cam.isABSEnabled = !CameraController.Instance.cam.isABSEnabled;
-		SaveManager.Instance.StateABS = CameraController.Instance.cam.isABSEnabled;
-		CheckAssistControls.Instance.ChangeStateButtonAssistControls();
+		AIM_CarInput.DrivingAssistsMode mode = Flipped(profile.absMode);
+		_carInput.ToggleABS();
+		profile.absMode = mode;
+		CheckAssistControls();
 	}
 
 	public void ToggleTC()
 	{
 		// Needs a car input set through CarInputChange; with none this throws.
-		_carInput.tractionControl = !_carInput.tractionControl;
-		SaveManager.Instance.StateTC = _carInput.tractionControl;
-		CheckAssistControls.Instance.ChangeStateButtonAssistControls();
+		AIM_CarInput.DrivingAssistsMode mode = Flipped(profile.tcMode);
+		_carInput.ToggleTC();
+		profile.tcMode = mode;
+		CheckAssistControls();
 	}
 
 	public void ToggleESP()
 	{
-		CameraController.Instance.cam.isESPEnabled = !CameraController.Instance.cam.isESPEnabled;
-		SaveManager.Instance.StateESP = CameraController.Instance.cam.isESPEnabled;
-		CheckAssistControls.Instance.ChangeStateButtonAssistControls();
+		AIM_CarInput.DrivingAssistsMode mode = Flipped(profile.espMode);
+		_carInput.ToggleESP();
+		profile.espMode = mode;
+		CheckAssistControls();
 	}
 
 	public void ResetAssistControls()
 	{
 		// Defaults are TC and ABS on, ESP off, saved along with the live state.
-		SaveManager.Instance.StateTC = (_carInput.tractionControl = true);
-		SaveManager.Instance.StateABS = (CameraController.Instance.cam.isABSEnabled = true);
-		SaveManager.Instance.StateESP = (CameraController.Instance.cam.isESPEnabled = false);
-		CheckAssistControls.Instance.ChangeStateButtonAssistControls();
+		if (!IsOn(profile.tcMode))
+		{
+			ToggleTC();
+		}
+		if (!IsOn(profile.absMode))
+		{
+			ToggleABS();
+		}
+		if (IsOn(profile.espMode))
+		{
+			ToggleESP();
+		}
+		CheckAssistControls();
+	}
+
+	/// <summary>
+	/// An aid left at default_on is on; a flip of it turns it off.
+	/// </summary>
+	private static bool IsOn(AIM_CarInput.DrivingAssistsMode mode)
+	{
+		return mode != AIM_CarInput.DrivingAssistsMode.off;
+	}
+
+	private static AIM_CarInput.DrivingAssistsMode Flipped(AIM_CarInput.DrivingAssistsMode mode)
+	{
+		return IsOn(mode) ? AIM_CarInput.DrivingAssistsMode.off : AIM_CarInput.DrivingAssistsMode.on;
+	}
+
+	/// <summary>
+	/// The ABS, TC and ESP toggles show the saved aids.
+	/// </summary>
+	private void CheckAssistControls()
+	{
+		ABS_Button.isActive = IsOn(profile.absMode);
+		TC_Button.isActive = IsOn(profile.tcMode);
+		ESP_Button.isActive = IsOn(profile.espMode);
+		ABS_Button.Initialize();
+		TC_Button.Initialize();
+		ESP_Button.Initialize();
 	}
 
 	public void LightClick()
 	{
-		Lights[] array = UnityEngine.Object.FindObjectsOfType<Lights>();
+		AIM_CarInput[] array = UnityEngine.Object.FindObjectsOfType<AIM_CarInput>();
 		for (int i = 0; i < array.Length; i++)
 		{
-			array[i].GetComponent<Lights>().PlayerToggleLights();
+			array[i].ToggleFrontLights();
 		}
 	}
 
 	public void DebugChangeDayNight()
 	{
-		// Flips between full day and night: a blend of 0.5 or less becomes 1, anything else 0.
-		GameController.Instance.environmentBlend = ((GameController.Instance.environmentBlend <= 0.5f) ? 1 : 0);
-		GameController.Instance.UpdateSkybox();
+		// Moves the day and night cycle on to its next state.
+		DayNightManager.NextState();
 	}
 
 	public void FireGiftClicked()
 	{
-		SaveManager.Instance.showFireGiftInPause = false;
+		ManagerSaveGame.Instance.showFireGiftInPause = false;
 		FireGiftSpawn.Instance.isPopupEnd = true;
 		FireGiftSpawn.Instance.CheckFireBlue();
 		if (!FireGiftSpawn.Instance.CanShowButtonGift())

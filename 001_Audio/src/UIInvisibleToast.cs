@@ -17,11 +17,9 @@ public class UIInvisibleToast: Toast
 
 	protected override void OnHUDShow()
 	{
-		Show();
 	}
 
 	protected override void OnHUDHide()
 	{
-		Hide();
 	}
 }

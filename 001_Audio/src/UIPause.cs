@@ -1,10 +1,5 @@
 using System.Linq;
-using BrireVio.Procedural;
-using BrireVio.Settings;
-using BrireVio.Side_Quest.Procedural;
-using BrireVio.Side_Quest.Utils;
 using BrireVio.Utils;
-using SimpleJSON;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Serialization;
@@ -20,6 +15,11 @@ public class UIPause : Panel
 	public GameObject challengeMode;
 	
 	private ManagerPlayerData managerPlayerData;
+
+	/// <summary>
+	/// The scene's screen handler, with the HUD, the store and the bundle screen.
+	/// </summary>
+	private GameScreenHandler Screens => (GameScreenHandler)ScreenHandler.instance;
 
 	/// <inheritdoc />
 	public override void Show(bool doInputTransition = true)
@@ -41,7 +41,7 @@ public class UIPause : Panel
 	{
 
 		//Remove the event from the units manager
-		ManagerUnits.GetInstance().onUnitSystemChanged -= this.OnUnitSystemChanged;
+		ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData.UnitSystemChanged -= this.OnUnitSystemChanged;
 	}
 	/// <summary>
 	/// Called when the player has changed the unit system, update the panel assets
@@ -56,7 +56,9 @@ public class UIPause : Panel
 		#if ELRALIO
 		#elif UNITY_ANDROID
 			//Go to game screen
-			SettingsManagerOLDSellerix.GetInstance().GoTo("AIM.ScreenChanger.PauseToGame");
+			Hide();
+			Screens.hud.Show();
+			ActionPhaseLogic.Instance.ResumePause();
 		#endif
 	}
 
@@ -66,8 +68,8 @@ public class UIPause : Panel
 		#elif UNITY_ANDROID
 			//Go to store screen
 			GetComponent<AudioSource>().Play();
-			SettingsManagerOLDSellerix.GetInstance().SetTimeScaleSource(TimeScaleSource.Store);
-			SettingsManagerOLDSellerix.GetInstance().GoTo("AIM.ScreenChanger.PauseToStore");
+			Hide();
+			Screens.GoToStore();
 		#endif
 	}
 
@@ -79,7 +81,8 @@ public class UIPause : Panel
 	public void GoToMainmenu()
 	{
 		//Go to main menu screen
-		SettingsManagerOLDSellerix.GetInstance().GoTo("AIM.ScreenChanger.PauseToMenu");
+		GetComponent<AudioSource>().Play();
+		ManagerScenes.Instance.LoadSingleScene(Scenes.LV_01Main);
 	}
 
 	public void GoToBundle(BundleID bundleID)
@@ -92,8 +95,8 @@ public class UIPause : Panel
 		#elif UNITY_ANDROID
 			//Go back to pause screen
 			GetComponent<AudioSource>().Play();
-			SettingsManagerOLDSellerix.GetInstance().SetTimeScaleSource(TimeScaleSource.Pause);
-			SettingsManagerOLDSellerix.GetInstance().GoTo("AIM.ScreenChanger.BundleToPause");
+			Screens.bundleScreen.Hide();
+			Show();
 		#endif
 	}
 
@@ -107,8 +110,8 @@ public class UIPause : Panel
 		#elif UNITY_ANDROID
 			//Go back to pause screen
 			GetComponent<AudioSource>().Play();
-			SettingsManagerOLDSellerix.GetInstance().SetTimeScaleSource(TimeScaleSource.Pause);
-			SettingsManagerOLDSellerix.GetInstance().GoTo("AIM.ScreenChanger.StoreToPause");
+			Screens.store.Hide();
+			Show();
 		#endif
 	}
 
@@ -116,8 +119,8 @@ public class UIPause : Panel
 	{
 		#if ELRALIO
 		#elif UNITY_ANDROID
-		ManagerSideQuests.GetInstance().SetChallengeDestination(new JSONArray());
-		SettingsManagerOLDSellerix.GetInstance().GoTo("AIM.ScreenChanger.PauseToActionPhase");
+		ActionPhaseLogic.Instance.SetChallengeMode(ChallengeType.none);
+		ManagerScenes.Instance.LoadActionPhase();
 		#endif
 	}
 
@@ -126,18 +129,18 @@ public class UIPause : Panel
 	public void ResetChallenge()
 	{
 		//Clear the track
-		ManagerSideQuests.GetInstance().SetChallengeDestination(new JSONArray());
-		ManagerSideQuests.GetInstance().Reset();
-		ManagerSideQuests.GetInstance().InitSideQuests();
+		ChallengeType challengeType = ActionPhaseLogic.Instance.GetChallengeType();
+		ActionPhaseLogic.Instance.SetChallengeMode(ChallengeType.none);
+		ActionPhaseLogic.Instance.SetChallengeMode(challengeType);
 	}
 
 	public void CheckRemoveAdsOffer()
 	{
 		#if ELRALIO
 		#elif UNITY_ANDROID
-		if (roamMode.activeSelf && !MonetizationConfiguration.GetInstance().AreAdsDisabled())
+		if (roamMode.activeSelf && !ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData.hasRemoveAds)
 		{
-			UIOfferRemoveAds offer = (UIOfferRemoveAds) UIManager.GetInstance().GetPanel(PanelType.OfferRemoveAds);
+			UIOfferRemoveAds offer = Screens.removeAdsOffer;
 			offer.hud.SetActive(true);
 			offer.gotoImmediately = false;
 			offer.isPoster = false;

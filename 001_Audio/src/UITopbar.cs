@@ -1,10 +1,8 @@
 using System.Text;
 using BrireVio.Utils;
-using BrireVio.Menu.UI;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using BrireVio.Settings;
 
 public class UITopbar : Topbar
 {
@@ -20,12 +18,17 @@ public class UITopbar : Topbar
 
 	PlayerInfo_DAO playerPersistentData;
 
+	/// <summary>
+	/// The scene's screen handler, with the pause, the store and the other screens.
+	/// </summary>
+	GameScreenHandler Screens => (GameScreenHandler)ScreenHandler.instance;
+
 	/// <inheritdoc />
 	protected override void Awake ()
 	{
 
-		if (!UIManager.GetInstance ().GetTopbar (TopbarType.Game))
-			UIManager.GetInstance ().SetTopbar (TopbarType.Game, this);
+		if (!ScreenHandler.instance.currentTopbarPanel)
+			ScreenHandler.instance.currentTopbarPanel = this;
 
 		base.Awake ();
 	}
@@ -116,10 +119,18 @@ public class UITopbar : Topbar
 		Canvas.ForceUpdateCanvases();
 
 		//Initialize the distance from the playerPersistentData
-		this.OnDistanceUpdated((1000f * this.playerPersistentData.GetEntity().totalDistanceTraveled));
+		this.OnDistanceUpdated(this.playerPersistentData.totalMetersDriven);
 
 		//Initialize the currency from the playerInfoPersistentData
-		this.currencyLabel.text = this.playerPersistentData.GetEntity().money + " " + IDCarUtils.currency;
+		this.currencyLabel.text = this.playerPersistentData.totalCurrency + " " + IDCarUtils.currency;
+	}
+
+	/// <summary>
+	/// The distance follows the player's unit system while the bar is shown.
+	/// </summary>
+	void OnUnitSystemChanged(UnitSystem unitSystem)
+	{
+		this.OnDistanceUpdated(this.playerPersistentData.totalMetersDriven);
 	}
 	void OnDisable()
 	{
@@ -149,8 +160,7 @@ public class UITopbar : Topbar
 	public void GoToStore()
 	{
 		#if UNITY_ANDROID
-			SettingsManagerOLDSellerix.GetInstance().SetStoreNavigationSource(StoreNavigationSource.Menu);
-			SceneManager.LoadScene("AIM.Sce.StoreImageChoice");
+			this._GoToStore();
 		#endif
 	}
 
@@ -158,19 +168,18 @@ public class UITopbar : Topbar
 	{
 		#if ELRALIO
 		#elif UNITY_ANDROID
-			if (PauseManager.GetInstance().locked) return;
+			if (ScreenHandler.instance.InputIsBlocked()) return;
 
-			if (UIManager.currentPanelType == PanelType.Pause)
+			if (Screens.pause.IsShowed())
 			{
-				lastOpenedPanel = UIManager.GetCurrentPanel();
-				UIManager.GetInstance().GetPanel(PanelType.Store).Show();
+				lastOpenedPanel = Panel.actualPanel;
+				Screens.store.Show();
 			}
 			else
 			{
 				lastOpenedPanel = null;
 				//Go to store screen
-				SettingsManagerOLDSellerix.GetInstance().SetTimeScaleSource(TimeScaleSource.Store);
-				ScreenChanger.GetInstance().GoTo("AIM.ScreenChanger.GameToStore");
+				Screens.GoToStore();
 			}
 		#endif
 	}
@@ -178,7 +187,7 @@ public class UITopbar : Topbar
 	void BackFromStarterPack()
 	{
 		#if UNITY_ANDROID
-			UIManager.GetInstance().GetPanel(PanelType.Pause).Show();
+			Screens.pause.Show();
 		#endif
 	}
 
@@ -186,14 +195,14 @@ public class UITopbar : Topbar
 	{
 		#if ELRALIO
 		#elif UNITY_ANDROID
+			Screens.store.Hide();
 			if (lastOpenedPanel != null)
 			{
 				lastOpenedPanel.Show();
 			}
 			else
 			{
-				SettingsManagerOLDSellerix.GetInstance().SetTimeScaleSource(TimeScaleSource.Pause);
-				ScreenChanger.GetInstance().GoTo("AIM.ScreenChanger.StoreToGame");
+				ActionPhaseLogic.Instance.ResumePause();
 			}
 		#endif
 	}
@@ -201,22 +210,22 @@ public class UITopbar : Topbar
 	public void GoToCheats()
 	{
 		#if UNITY_ANDROID
-			if (PauseManager.GetInstance().locked) return;
+			if (ScreenHandler.instance.InputIsBlocked()) return;
 
-			if (UIManager.currentPanelType == PanelType.Pause)
+			if (Screens.pause.IsShowed())
 			{
-				lastOpenedPanel = UIManager.GetCurrentPanel();
+				lastOpenedPanel = Panel.actualPanel;
 				GetComponent<AudioSource>().Play();
 				//Go to cheats panel
-				UIManager.GetInstance().GetPanel(PanelType.Cheats).Show();
+				Screens.cheats.Show();
 			}
 			else
 			{
 				lastOpenedPanel = null;
 				GetComponent<AudioSource>().Play();
 				//Go to cheats screen
-				SettingsManagerOLDSellerix.GetInstance().SetTimeScaleSource(TimeScaleSource.Cheats);
-				ScreenChanger.GetInstance().GoTo("AIM.ScreenChanger.GameToCheat");
+				ActionPhaseLogic.Instance.PauseGame();
+				Screens.cheats.Show();
 			}
 		#endif
 	}
@@ -224,14 +233,14 @@ public class UITopbar : Topbar
 	public void BackFromCheats()
 	{
 		#if UNITY_ANDROID
+			Screens.cheats.Hide();
 			if (lastOpenedPanel != null)
 			{
 				lastOpenedPanel.Show();
 			}
 			else
 			{
-				SettingsManagerOLDSellerix.GetInstance().SetTimeScaleSource(TimeScaleSource.Pause);
-				ScreenChanger.GetInstance().GoTo("AIM.ScreenChanger.CheatToGame");
+				ActionPhaseLogic.Instance.ResumePause();
 			}
 		#endif
 	}
@@ -239,20 +248,20 @@ public class UITopbar : Topbar
 	public void GoToBundle()
 	{
 		#if UNITY_ANDROID
-			if (UIManager.currentPanelType == PanelType.Pause)
+			if (Screens.pause.IsShowed())
 			{
-				lastOpenedPanel = UIManager.GetCurrentPanel();
+				lastOpenedPanel = Panel.actualPanel;
 				GetComponent<AudioSource>().Play();
 				//Go to bundle panel
-				UIManager.GetInstance().GetPanel(PanelType.Bundle).Show();
+				Screens.bundleScreen.Show();
 			}
 			else
 			{
 				lastOpenedPanel = null;
 				GetComponent<AudioSource>().Play();
 				//Go to bundle screen
-				SettingsManagerOLDSellerix.GetInstance().SetTimeScaleSource(TimeScaleSource.Cheats);
-				ScreenChanger.GetInstance().GoTo("AIM.ScreenChanger.GameToBundle");
+				ActionPhaseLogic.Instance.PauseGame();
+				Screens.bundleScreen.Show();
 			}
 		#endif
 	}
@@ -260,14 +269,14 @@ public class UITopbar : Topbar
 	public void BackFromBundle()
 	{
 		#if UNITY_ANDROID
+			Screens.bundleScreen.Hide();
 			if (lastOpenedPanel != null)
 			{
 				lastOpenedPanel.Show();
 			}
 			else
 			{
-				SettingsManagerOLDSellerix.GetInstance().SetTimeScaleSource(TimeScaleSource.Pause);
-				ScreenChanger.GetInstance().GoTo("AIM.ScreenChanger.BundleToGame");
+				ActionPhaseLogic.Instance.ResumePause();
 			}
 		#endif
 	}
@@ -316,7 +325,7 @@ public class UITopbar : Topbar
 		}
 		else
 		{
-			distance = BrireVio.Utils.Units.ChangeUnits(distance, BrireVio.Utils.UnitsType.METERS, BrireVio.Utils.UnitsType.MILES, ManagerUnits.GetInstance().GetPrecision());
+			distance = (float)System.Math.Round(Conversor.FromMetersToMiles(distance), 3);
 			this.strDistance.Append(distance);
 			this.strDistance.Append(" ");
 			this.strDistance.Append(IDCarUtils.metric);

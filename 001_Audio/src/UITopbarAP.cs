@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using BrireVio.Events;
 using BrireVio.Utils;
-using Stores;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -26,13 +25,15 @@ public class UITopbarAP : Topbar
 
 	private PlayerInfo_DAO playerPersistentData;
 
+	private PlayerInfo_DAO Profile => ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData;
+
 	public override void Show(bool doInputTransition = true)
 	{
 		// Subscribing on every Show while unsubscribing only in OnDisable can register a handler
 		// more than once if Show repeats.
-		Subscriptions.LanguageChanged.Subscribe(new Action(this.OnLocalized));
-		Subscriptions.UnitSystemUpdated.Subscribe(new Action<BrireVio.Utils.UnitSystem>(this.OnUnitsSystemChanged));
-		Subscriptions.CurrencyUpdated.Subscribe(new Action<int>(this.OnCurrencyUpdated));
+		LocalizationManager.OnLocalized += this.OnLocalized;
+		Profile.UnitSystemChanged += this.OnUnitsSystemChanged;
+		Profile.TotalCurrencyChanged += this.OnCurrencyUpdated;
 
 		// Distance and currency are hidden on show; the handlers below still write their text.
 		lbDistance.gameObject.SetActive(false);
@@ -53,9 +54,9 @@ public class UITopbarAP : Topbar
 	{
 		// The champion name is stored in PlayerPrefs under "Champion_" plus the challenge name; an
 		// empty value shows "None".
-		string @string = PlayerPrefs.GetString("Champion_" + DataBase.GetChallengeInfo(challengeID).name);
+		string @string = PlayerPrefs.GetString("Champion_" + ManagerChallengeData.Instance.GetChallengeByID(challengeID).challengeNameKey);
 		this.lbTopInfo_challenge.text = "Challenge champion: " + ((@string != "") ? @string : "None");
-		this.lbBottomInfo_challenge.text = "POINTS NEEDED: " + DataBase.GetChallenge(challengeID).baseScore.ToString();
+		this.lbBottomInfo_challenge.text = "POINTS NEEDED: " + ManagerData.instance.challengeQuery.GetChallenge(challengeID).target.ToString();
 	}
 
 	public override void Hide()
@@ -66,16 +67,38 @@ public class UITopbarAP : Topbar
 
 	private void OnDisable()
 	{
-		Subscriptions.LanguageChanged.Unsubscribe(new Action(this.OnLocalized));
-		Subscriptions.UnitSystemUpdated.Unsubscribe(new Action<BrireVio.Utils.UnitSystem>(this.OnUnitsSystemChanged));
-		Subscriptions.CurrencyUpdated.Unsubscribe(new Action<int>(this.OnCurrencyUpdated));
+		LocalizationManager.OnLocalized -= this.OnLocalized;
+		Profile.UnitSystemChanged -= this.OnUnitsSystemChanged;
+		Profile.TotalCurrencyChanged -= this.OnCurrencyUpdated;
 	}
 
 	private void OnUnitsSystemChanged(BrireVio.Utils.UnitSystem unitSystem)
 	{
-		// Longest flight for the selected car and gym, scaled by that gym's distance factor.
-		double machineUnitsMeters = PlayerPersistentData.GetLongestFlight(Stores.DataBase.GetSelectedCarID(), Stores.DataBase.GetSelectedGymID()) * (double)DataBase.GetGym(Stores.DataBase.GetSelectedGymID()).scaleDistance;
+		// The distance this game records: the metres the player has driven.
+		double machineUnitsMeters = Profile.totalMetersDriven;
 		this.UpdateMetersText(machineUnitsMeters);
+	}
+
+	/// <summary>
+	/// Distance in the player's units, kilometres or miles, three decimals.
+	/// </summary>
+	private void UpdateMetersText(double meters)
+	{
+		UnitSystem units = Profile.units;
+		this.strDistance.Clear();
+		this.strDistance.Append(Conversor.FromMettersTotUnit(units, (float)meters).ToString("F3"));
+		this.strDistance.Append(" ");
+		this.strDistance.Append(Conversor.GetDistanceUnitBySystem(units));
+		this.lbDistance.text = this.strDistance.ToString();
+	}
+
+	/// <summary>
+	/// A new language writes the bar's texts again.
+	/// </summary>
+	private void OnLocalized()
+	{
+		this.OnUnitsSystemChanged(Profile.units);
+		this.OnCurrencyUpdated(Profile.totalCurrency);
 	}
 
 	private void OnCurrencyUpdated(int currency)
@@ -85,12 +108,12 @@ public class UITopbarAP : Topbar
 
 	public void GoToStore()
 	{
-		Actions.Store();
-		AnalyticsManager.FireEvent(AnalyticsIDs.TOPBAR_COIN_CLICK.GetName(), new EventParam("SOURCE_SCREEN", Panel.actualPanel.ToString()));
+		ScreenHandler.instance.GoToStore();
+		ManagerAnalytics.Instance.FireIAPClicked("TOPBAR_COIN_CLICK", Panel.actualPanel.ToString());
 	}
 
 	public void FireGiftClickedAP()
 	{
-		AnalyticsManager.FireEvent(AnalyticsIDs.TOPBAR_GIFT_CLICK.GetName(), new EventParam("SOURCE_SCREEN", Panel.actualPanel.ToString()));
+		ManagerAnalytics.Instance.FireGiftClicked(Gift_Placement.top_bar_action_phase);
 	}
 }

@@ -10,6 +10,7 @@ namespace UnityEngine
     public struct Touch
     {
         public TouchPhase phase { get; set; }
+        public Vector2 position { get; set; }
     }
 
     public static class Input

@@ -222,6 +222,10 @@ namespace UnityEngine
 
         public RenderTexture targetTexture { get; set; }
 
+        // The viewport's width over its height: the screen's unless set.
+        private float? aspectValue;
+        public float aspect { get => aspectValue ?? (float)Screen.width / Screen.height; set => aspectValue = value; }
+
         public void Render() { }
     }
 

@@ -17,6 +17,12 @@ namespace UnityEngine.EventSystems
 
     public abstract class BaseRaycaster : UIBehaviour { }
 
+    public struct RaycastResult
+    {
+        public GameObject gameObject { get; set; }
+        public BaseRaycaster module { get; set; }
+    }
+
     public class BaseEventData
     {
         public BaseEventData(EventSystem eventSystem) { }
