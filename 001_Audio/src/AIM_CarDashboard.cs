@@ -35,30 +35,127 @@ public class AIM_CarDashboard : MonoBehaviour
     private float lastDistance;
     private float currentDistance;
 
-    public void OnEnable() { }
-    public void OnDisable() { }
+    public void OnEnable()
+    {
+        UIUnitSystemHut.UnitsChanged += OnUnitsChanged;
+        _carLoader = ActionPhaseLogic.Instance;
+        if (_carLoader != null)
+        {
+            _carLoader.NewCarInput += CarInputChange;
+        }
+    }
 
-    private void Start() { }
-    private void OnUnitsChanged() { }
+    public void OnDisable()
+    {
+        UIUnitSystemHut.UnitsChanged -= OnUnitsChanged;
+        if (_carLoader != null)
+        {
+            _carLoader.NewCarInput -= CarInputChange;
+        }
+    }
 
-    public void CarInputChange(AIM_CarInput carinput) { }
+    private void Start()
+    {
+        managerPlayerData = ManagerPlayerData.Instance;
+        playerInfo = managerPlayerData.GetDefaultPlayerInfo();
+        UpdateUnits(playerInfo.playerPersistentData.units);
+        if (_carInput == null && _carLoader != null && _carLoader.currentCarInput != null)
+        {
+            CarInputChange(_carLoader.currentCarInput);
+        }
+    }
 
-    private void Update() { }
+    private void OnUnitsChanged()
+    {
+        UpdateUnits(playerInfo.playerPersistentData.units);
+    }
 
-    private void UpdateDashboardValues() { }
+    public void CarInputChange(AIM_CarInput carinput)
+    {
+        _carInput = carinput;
+    }
 
-    private float Get_CurrentSpeed() { return default; }
-    private int  Get_CurrentGear() { return default; }
+    private void Update()
+    {
+        if (_carInput != null)
+        {
+            UpdateDashboardValues();
+        }
+    }
 
-    private bool CheckGear() { return default; }
-    private void Update_CurrentGearString() { }
+    private void UpdateDashboardValues()
+    {
+        currentSpeed = Mathf.RoundToInt(Get_CurrentSpeed());
+        if (currentSpeed != lastSpeed)
+        {
+            speedLabel.text = currentSpeed.ToString();
+            lastSpeed = currentSpeed;
+        }
+        if (CheckGear())
+        {
+            Update_CurrentGearString();
+        }
+        rpmSlider.value = Get_Normalized_RPM();
+        if (CheckDistanceDriven())
+        {
+            UpdateDistanceDriven();
+        }
+    }
+
+    private float Get_CurrentSpeed()
+    {
+        float speed = _carInput.Get_CurrentSpeed();
+        return units == BrireVio.Utils.UnitSystem.Metric ? Conversor.FromMSToKmH(speed) : Conversor.FromMSToMPH(speed);
+    }
+
+    private int  Get_CurrentGear() { return _carInput.Get_CurrentGear(); }
+
+    private bool CheckGear()
+    {
+        currentGear = Get_CurrentGear();
+        return currentGear != lastGear;
+    }
+
+    /// <summary>
+    /// R reversing, N at rest, else the gear number.
+    /// </summary>
+    private void Update_CurrentGearString()
+    {
+        gear = currentGear < 0 ? "R" : currentGear == 0 ? "N" : currentGear.ToString();
+        gearLabel.text = gear;
+        lastGear = currentGear;
+    }
 
     /// <summary>
     /// Returns a value for rpmSlider, so keep it within the slider's range.
     /// </summary>
-    private float Get_Normalized_RPM() { return default; }
-    private bool  CheckDistanceDriven() { return default; }
-    private void  UpdateDistanceDriven() { }
+    private float Get_Normalized_RPM()
+    {
+        return Mathf.Lerp(rpmSlider.minValue, rpmSlider.maxValue, _carInput.Get_NormalizedRPM());
+    }
 
-    private void UpdateUnits(BrireVio.Utils.UnitSystem unitSystem) { }
+    private bool  CheckDistanceDriven()
+    {
+        currentDistance = playerInfo.playerPersistentData.totalMetersDriven;
+        return currentDistance != lastDistance;
+    }
+
+    private void  UpdateDistanceDriven()
+    {
+        distanceString = Conversor.FromMettersTotUnit(units, currentDistance).ToString("F1");
+        odometerLabel.text = distanceString;
+        lastDistance = currentDistance;
+    }
+
+    /// <summary>
+    /// Sets the unit labels; the values are shown again in the new units on the next frame.
+    /// </summary>
+    private void UpdateUnits(BrireVio.Utils.UnitSystem unitSystem)
+    {
+        units = unitSystem;
+        speedUnitLabel.text = Conversor.GetSpeedUnitBySystem(units);
+        odometerUnitLabel.text = Conversor.GetDistanceUnitBySystem(units);
+        lastSpeed = -1;
+        lastDistance = -1f;
+    }
 }

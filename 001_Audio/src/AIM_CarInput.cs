@@ -72,10 +72,14 @@ public class AIM_CarInput : MonoBehaviour
 
 	private void Awake()
 	{
+		carStatus = GetComponent<CarStatus_ActionPhase>();
+		isActive = true;
+		jumpChrono = new Chronometer();
 	}
 
 	public void ToggleInputEnable(bool state)
 	{
+		isActive = state;
 	}
 
 	/// <summary>
@@ -83,6 +87,7 @@ public class AIM_CarInput : MonoBehaviour
 	/// </summary>
 	protected virtual void FixedUpdate()
 	{
+		ApplyInput();
 	}
 
 	protected virtual void ApplyInput()
@@ -91,49 +96,54 @@ public class AIM_CarInput : MonoBehaviour
 
 	public virtual void Brake_Update(float value)
 	{
+		reverseInput = value;
 	}
 
 	public virtual void Gas_Update(float value)
 	{
+		forwardInput = value;
 	}
 
 	public virtual void HandBrake_Update(float value)
 	{
+		handBrakeInput = value;
 	}
 
 	public virtual void Steer_Update(float value)
 	{
+		steerInput = value;
 	}
 
 	public virtual void PauseVehicle(bool state)
 	{
+		ToggleInputEnable(!state);
 	}
 
 	public float Get_SteerInput()
 	{
-		return 0f;
+		return steerInput;
 	}
 
 	public float Get_GasInput()
 	{
-		return 0f;
+		return forwardInput;
 	}
 	/// <summary>
 	/// The name keeps its spelling because callers use it as it stands.
 	/// </summary>
 	public float Get_BreakInput()
 	{
-		return 0f;
+		return reverseInput;
 	}
 
 	public float Get_HandBrakeInput()
 	{
-		return 0f;
+		return handBrakeInput;
 	}
 
 	public virtual float Get_CurrentSpeed()
 	{
-		return 0f;
+		return carStatus.CarRigidbody.velocity.magnitude;
 	}
 
 	public virtual int Get_CurrentGear()
@@ -148,7 +158,7 @@ public class AIM_CarInput : MonoBehaviour
 
 	public virtual bool IsBraking()
 	{
-		return false;
+		return reverseInput > 0f;
 	}
 
 	public virtual bool IsReversing()
@@ -158,18 +168,47 @@ public class AIM_CarInput : MonoBehaviour
 
 	public virtual void RespawnAtPoint(Vector3 pos, Quaternion rot)
 	{
+		carStatus.StopRigidbody(true);
+		transform.SetPositionAndRotation(pos, rot);
+		carStatus.StopRigidbody(false);
 	}
 
+	/// <summary>
+	/// Sets the car upright where it stands, keeping its heading.
+	/// </summary>
 	public virtual void RespawnBehaviour()
 	{
+		Vector3 heading = transform.forward;
+		heading.y = 0f;
+		RespawnAtPoint(transform.position, Quaternion.LookRotation(heading));
 	}
 
 	private void ResetJumpFlag()
 	{
+		jumping = false;
+		jumpCounter = 0;
+		jumpChrono.Stop();
 	}
 
+	/// <summary>
+	/// A jump made in the air at speed counts as flying; the fourth is reported once.
+	/// </summary>
 	private void CheckUseJumpLikeFly()
 	{
+		jumpCounter++;
+		jumpChrono.Start();
+		if (carStatus.CheckAnyGroundedWheels() || Get_CurrentSpeed() <= SPEED_START_COUNTING_FLY)
+		{
+			return;
+		}
+		jumpWhileFlyingCounter++;
+		if (jumpWhileFlyingCounter == JUMPS_NUM_START_COUNTING_FLY)
+		{
+			PlayerInfo playerInfo = ManagerPlayerData.Instance.GetDefaultPlayerInfo();
+			playerInfo.playerPersistentData.usedFlyFeature = true;
+			playerInfo.flyFeatureUsedCounter++;
+			ManagerAnalytics.Instance.FireFlyFeature(carStatus.carID, gameObject.scene.name, ManagerScenes.Instance ? ManagerScenes.Instance.currentGameMode.mode.ToString() : string.Empty);
+		}
 	}
 
 	public virtual void RepairBehaviour()
@@ -178,37 +217,78 @@ public class AIM_CarInput : MonoBehaviour
 
 	public virtual void ChangeCamera()
 	{
+		carStatus.CicleTroughCameras();
 	}
 
 	public virtual void ToggleABS()
 	{
+		ABS = !ABS;
+		RestartAssistCountdown(ref usingABSAssistCountdown, SaveABSMode);
 	}
 
 	public virtual void ToggleTC()
 	{
+		TC = !TC;
+		RestartAssistCountdown(ref usingTCAssistCountdown, SaveTCMode);
 	}
 
 	public virtual void ToggleESP()
 	{
+		ESP = !ESP;
+		RestartAssistCountdown(ref usingESPAssistCountdown, SaveESPMode);
+	}
+
+	/// <summary>
+	/// An aid is saved once it has stayed as set for TIME_TO_SET_TO_USE_DRIVING_ASSIST seconds.
+	/// </summary>
+	private void RestartAssistCountdown(ref Countdown countdown, System.Action save)
+	{
+		if (countdown == null)
+		{
+			countdown = new Countdown(TIME_TO_SET_TO_USE_DRIVING_ASSIST, save);
+		}
+		else
+		{
+			countdown.Restart();
+		}
 	}
 
 	private void Update()
 	{
+		// jumping is counted once when set, and cleared FLY_JUMP_TIME seconds later.
+		if (jumping)
+		{
+			if (jumpCounter == 0)
+			{
+				CheckUseJumpLikeFly();
+			}
+			else if (jumpChrono.GetElapsedTime() >= FLY_JUMP_TIME)
+			{
+				ResetJumpFlag();
+			}
+		}
+		usingABSAssistCountdown?.CheckTime();
+		usingTCAssistCountdown?.CheckTime();
+		usingESPAssistCountdown?.CheckTime();
 	}
 
 	private void SaveABSMode()
 	{
+		ManagerPlayerData.Instance.GetDefaultPlayerInfo().playerPersistentData.absMode = ABS ? DrivingAssistsMode.on : DrivingAssistsMode.off;
 	}
 
 	private void SaveTCMode()
 	{
+		ManagerPlayerData.Instance.GetDefaultPlayerInfo().playerPersistentData.tcMode = TC ? DrivingAssistsMode.on : DrivingAssistsMode.off;
 	}
 
 	private void SaveESPMode()
 	{
+		ManagerPlayerData.Instance.GetDefaultPlayerInfo().playerPersistentData.espMode = ESP ? DrivingAssistsMode.on : DrivingAssistsMode.off;
 	}
 
 	public virtual void ToggleFrontLights()
 	{
+		carStatus.ToggleFrontLights();
 	}
 }

@@ -151,6 +151,15 @@ public class AIM_EdysAdjustments : MonoBehaviour
 	[Address(RVA = "0x7E07E0", Offset = "0x7E07E0", VA = "0x7E07E0")]
 	private void Start()
 	{
+		if (vehicleController == null)
+		{
+			vehicleController = GetComponent<EVP.VehicleController>();
+		}
+		_originalHandlingBiasValue = vehicleController.handlingBias;
+		_originalAntiRollValue = vehicleController.antiRoll;
+		_originalMotorDriveForce = vehicleController.maxDriveForce;
+		_originalTireFriction = vehicleController.rearWheelsTireFriction;
+		normalSpeed = vehicleController.topSpeed;
 	}
 
 	// Token: 0x060003CB RID: 971
@@ -158,6 +167,33 @@ public class AIM_EdysAdjustments : MonoBehaviour
 	[Address(RVA = "0x7E08E4", Offset = "0x7E08E4", VA = "0x7E08E4")]
 	private void FixedUpdate()
 	{
+		float steer = Mathf.Abs(vehicleController.steerInput);
+		float accel = Mathf.Clamp01(vehicleController.throttleInput);
+		vehicleController.topSpeed = Mathf.Min(normalSpeed, maxSpeed);
+		if (handlingBiasEnable)
+		{
+			handlingBiasValueChanger = (handlingBiasByAccelInput - _originalHandlingBiasValue) * accel;
+			vehicleController.handlingBias = _originalHandlingBiasValue + handlingBiasValueChanger;
+			if (accel > 0f)
+			{
+				vehicleController.rearToFrontTireFriction = tireFrictionBalanceWhileAccel;
+			}
+		}
+		DriftingModifier();
+		// Steering eases the anti-roll (down to minRollValue of it), the drive force and the tire friction.
+		if (rollEnable)
+		{
+			antiRollChanger = Mathf.Lerp(1f, minRollValue, steer);
+			vehicleController.antiRoll = _originalAntiRollValue * antiRollChanger;
+		}
+		if (driveForceEnable)
+		{
+			vehicleController.maxDriveForce = _originalMotorDriveForce * (1f - driveForceMultiplierBySteer * steer);
+		}
+		if (tireFriectionEnable)
+		{
+			vehicleController.rearWheelsTireFriction = Mathf.Lerp(vehicleController.rearWheelsTireFriction, _originalTireFriction * (1f - tireFrictionMultiplierBySteer * steer), tireFrictionSpeed * Time.deltaTime);
+		}
 	}
 
 	// Token: 0x060003CC RID: 972
@@ -165,5 +201,21 @@ public class AIM_EdysAdjustments : MonoBehaviour
 	[Address(RVA = "0x7E0C04", Offset = "0x7E0C04", VA = "0x7E0C04")]
 	private void DriftingModifier()
 	{
+		// Turning under throttle (or on the handbrake) for timeBeforeDrifting seconds starts a drift,
+		// which moves the balance and bias from their before-drift values to the drift ones.
+		if (vehicleController.handbrakeInput > 0f || (vehicleController.throttleInput > 0f && Mathf.Abs(vehicleController.steerInput) > 0.5f))
+		{
+			driftTime += Time.deltaTime;
+		}
+		else
+		{
+			driftTime = 0f;
+		}
+		if (driftTime > timeBeforeDrifting)
+		{
+			float t = (driftTime - timeBeforeDrifting) * timeMultiplierFromAccelToDrift;
+			vehicleController.rearToFrontTireFriction = Mathf.Lerp(tireFrictionBalanceBeforeDrfit, tireFrictionBalanceWhileDrift, t);
+			vehicleController.handlingBias = Mathf.Lerp(handlingBiasBeforeDrift, handlingBiasFinalDfrift, t);
+		}
 	}
 }

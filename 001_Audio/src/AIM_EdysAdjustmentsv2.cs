@@ -57,6 +57,10 @@ public class AIM_EdysAdjustmentsv2 : MonoBehaviour
 	[Address(RVA = "0x7E0EBC", Offset = "0x7E0EBC", VA = "0x7E0EBC")]
 	private void Start()
 	{
+		if (vehicleController == null)
+		{
+			vehicleController = GetComponent<EVP.VehicleController>();
+		}
 	}
 
 	// Token: 0x060003C3 RID: 963
@@ -64,5 +68,11 @@ public class AIM_EdysAdjustmentsv2 : MonoBehaviour
 	[Address(RVA = "0x7E0F4C", Offset = "0x7E0F4C", VA = "0x7E0F4C")]
 	private void FixedUpdate()
 	{
+		// Accelerating eases the tires toward the speed-up handling, otherwise back to the normal one.
+		bool speedUp = vehicleController.throttleInput > 0f;
+		float t = (speedUp ? lerpMultiplierSpeedUp : lerpMultiplierNoSpeedUp) * Time.deltaTime;
+		vehicleController.rearWheelsTireFriction = Mathf.Lerp(vehicleController.rearWheelsTireFriction, speedUp ? tireFrictionSpeedUp : tireFrictionNoSpeedUp, t);
+		vehicleController.handlingBias = Mathf.Lerp(vehicleController.handlingBias, speedUp ? handlingBiasSpeedUp : handlingBiasNoSpeedUp, t);
+		vehicleController.rearToFrontTireFriction = Mathf.Lerp(vehicleController.rearToFrontTireFriction, speedUp ? frictionBalanceSpeedUp : frictionBalanceNoSpeedUp, t);
 	}
 }

@@ -42,6 +42,10 @@ public class AIM_EdysAdjustmentsv2Suspensions : MonoBehaviour
 	[Address(RVA = "0x7E11B0", Offset = "0x7E11B0", VA = "0x7E11B0")]
 	private void Start()
 	{
+		if (vehicleController == null)
+		{
+			vehicleController = GetComponent<EVP.VehicleController>();
+		}
 	}
 
 	// Token: 0x060003CF RID: 975
@@ -49,5 +53,9 @@ public class AIM_EdysAdjustmentsv2Suspensions : MonoBehaviour
 	[Address(RVA = "0x7E1240", Offset = "0x7E1240", VA = "0x7E1240")]
 	private void FixedUpdate()
 	{
+		// Only the tire friction follows the throttle here.
+		bool speedUp = vehicleController.throttleInput > 0f;
+		float t = (speedUp ? lerpMultiplierSpeedUp : lerpMultiplierNoSpeedUp) * Time.deltaTime;
+		vehicleController.rearWheelsTireFriction = Mathf.Lerp(vehicleController.rearWheelsTireFriction, speedUp ? tireFrictionSpeedUp : tireFrictionNoSpeedUp, t);
 	}
 }

@@ -77,6 +77,14 @@ public class AIM_EdysAdjustmentsv3 : MonoBehaviour
 	[Address(RVA = "0x7E1344", Offset = "0x7E1344", VA = "0x7E1344")]
 	private void Start()
 	{
+		if (vehicleController == null)
+		{
+			vehicleController = GetComponent<EVP.VehicleController>();
+		}
+		// The speed-up targets and the normal balance as set, before any change at run time.
+		_tireFrictionSpeedUp = tireFrictionSpeedUp;
+		_handlingBiasSpeedUp = handlingBiasSpeedUp;
+		_frictionBalanceNoSpeedUp = frictionBalanceNoSpeedUp;
 	}
 
 	// Token: 0x060003D2 RID: 978
@@ -84,5 +92,12 @@ public class AIM_EdysAdjustmentsv3 : MonoBehaviour
 	[Address(RVA = "0x7E13E4", Offset = "0x7E13E4", VA = "0x7E13E4")]
 	private void FixedUpdate()
 	{
+		// info_maxSpeed shows the top speed reached, in km/h.
+		info_maxSpeed = Mathf.Max(info_maxSpeed, BrireVio.Utils.Conversor.FromMSToKmH(vehicleController.speed));
+		bool speedUp = vehicleController.throttleInput > 0f;
+		float t = (speedUp ? lerpMultiplierSpeedUp : lerpMultiplierNoSpeedUp) * Time.deltaTime;
+		vehicleController.rearWheelsTireFriction = Mathf.Lerp(vehicleController.rearWheelsTireFriction, speedUp ? _tireFrictionSpeedUp : tireFrictionNoSpeedUp, t);
+		vehicleController.handlingBias = Mathf.Lerp(vehicleController.handlingBias, speedUp ? _handlingBiasSpeedUp : handlingBiasNoSpeedUp, t);
+		vehicleController.rearToFrontTireFriction = Mathf.Lerp(vehicleController.rearToFrontTireFriction, speedUp ? frictionBalanceSpeedUp : _frictionBalanceNoSpeedUp, t);
 	}
 }

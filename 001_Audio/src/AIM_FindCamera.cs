@@ -9,14 +9,23 @@ public class AIM_FindCamera : SceneSingleton<AIM_FindCamera>
 
 	private void Start()
 	{
+		GetCamera();
 	}
 
 	public void ToggleCam(bool state)
 	{
+		GetCamera().enabled = state;
 	}
 
+	/// <summary>
+	/// The camera on this object or below it, found once.
+	/// </summary>
 	public Camera GetCamera()
 	{
-		return null;
+		if (aimCam == null)
+		{
+			aimCam = GetComponentInChildren<Camera>(true);
+		}
+		return aimCam;
 	}
 }

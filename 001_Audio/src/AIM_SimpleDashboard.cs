@@ -36,6 +36,11 @@ public class AIM_SimpleDashboard : MonoBehaviour
 	[Address(RVA = "0x7E6618", Offset = "0x7E6618", VA = "0x7E6618")]
 	private void Update()
 	{
+		if (_vc != null)
+		{
+			value = Mathf.RoundToInt(BrireVio.Utils.Conversor.FromMSToKmH(_vc.speed));
+			kmh.text = value.ToString();
+		}
 	}
 
 	// Token: 0x060003C6 RID: 966
@@ -43,6 +48,12 @@ public class AIM_SimpleDashboard : MonoBehaviour
 	[Address(RVA = "0x7E6704", Offset = "0x7E6704", VA = "0x7E6704")]
 	private void OnEnable()
 	{
+		vehicleManager = FindObjectOfType<EVP.VehicleManager>();
+		if (vehicleManager != null)
+		{
+			vehicleManager.onVehicleChanged += OnVehicleChanged;
+			OnVehicleChanged(vehicleManager.currentVehicle);
+		}
 	}
 
 	// Token: 0x060003C7 RID: 967
@@ -50,6 +61,10 @@ public class AIM_SimpleDashboard : MonoBehaviour
 	[Address(RVA = "0x7E68E8", Offset = "0x7E68E8", VA = "0x7E68E8")]
 	private void OnDisable()
 	{
+		if (vehicleManager != null)
+		{
+			vehicleManager.onVehicleChanged -= OnVehicleChanged;
+		}
 	}
 
 	// Token: 0x060003C8 RID: 968
@@ -57,5 +72,10 @@ public class AIM_SimpleDashboard : MonoBehaviour
 	[Address(RVA = "0x7E6A40", Offset = "0x7E6A40", VA = "0x7E6A40")]
 	private void OnVehicleChanged(EVP.VehicleController newVehicle)
 	{
+		manager_selected_target = newVehicle;
+		if (newVehicle != null)
+		{
+			_vc = newVehicle;
+		}
 	}
 }

@@ -12,30 +12,46 @@ public class CarInputManager : MonoBehaviour
 
 	public void SteerInput(float steerAmount)
 	{
+		steerInput = steerAmount;
 	}
 
 	public void ThrottleInput(float throttleAmount)
 	{
+		forwardInput = throttleAmount;
 	}
 
 	public void BrakeInput(float brakeAmount)
 	{
+		reverseInput = brakeAmount;
 	}
 
 	public void HandBrakeInput(float handBrakeAmount)
 	{
+		handbrakeInput = handBrakeAmount;
 	}
 
 	private void OnEnable()
 	{
+		vehicleManager = FindObjectOfType<VehicleManager>();
+		if (vehicleManager != null)
+		{
+			vehicleManager.onVehicleChanged += OnVehicleChanged;
+			OnVehicleChanged(vehicleManager.currentVehicle);
+		}
 	}
 
 	private void OnDisable()
 	{
+		if (vehicleManager != null)
+		{
+			vehicleManager.onVehicleChanged -= OnVehicleChanged;
+		}
 	}
 
 	private void OnVehicleChanged(VehicleController newVehicle)
 	{
+		manager_selected_target = newVehicle;
+		target = newVehicle;
 	}
 
 	/// <summary>
@@ -48,6 +64,17 @@ public class CarInputManager : MonoBehaviour
 
 	private void ApplyInput()
 	{
+		if (target == null)
+		{
+			return;
+		}
+		// The brake pedal reverses a vehicle that is stopped or already going backwards.
+		Rigidbody body = target.GetComponent<Rigidbody>();
+		bool reverse = reverseInput > 0f && forwardInput <= 0f && Vector3.Dot(body.velocity, body.transform.forward) < 1f;
+		target.steerInput = steerInput;
+		target.throttleInput = reverse ? -reverseInput : forwardInput;
+		target.brakeInput = reverse ? 0f : reverseInput;
+		target.handbrakeInput = handbrakeInput;
 	}
 
 	/// <summary>

@@ -12,10 +12,21 @@ public class CarStatus : MonoBehaviour
 
 	protected virtual void Awake()
 	{
+		CarRigidbody = GetComponent<Rigidbody>();
+		CarInfo = ManagerCarInfo.Instance.GetCarInfoByCarID(carID);
 	}
 
+	/// <summary>
+	/// true holds the body still (no velocity, kinematic); false lets it move again.
+	/// </summary>
 	public void StopRigidbody(bool action)
 	{
+		if (action)
+		{
+			CarRigidbody.velocity = Vector3.zero;
+			CarRigidbody.angularVelocity = Vector3.zero;
+		}
+		CarRigidbody.isKinematic = action;
 	}
 
 	protected virtual void OnEnable()
@@ -28,10 +39,19 @@ public class CarStatus : MonoBehaviour
 
 	public void ApplyColor(Color _color)
 	{
+		if (colorMesh == null)
+		{
+			FindColorMesh();
+		}
+		colorMesh.material.color = _color;
 	}
 
+	/// <summary>
+	/// The body is the car's first renderer.
+	/// </summary>
 	public void FindColorMesh()
 	{
+		colorMesh = GetComponentInChildren<Renderer>();
 	}
 
 	public virtual void EnterGameplayCamera()

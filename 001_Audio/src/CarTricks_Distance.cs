@@ -3,12 +3,33 @@
 /// </summary>
 public class CarTricks_Distance : CarTricks
 {
-	public override void UpdateTrick(float deltaTime)
+	public CarTricks_Distance(CarStatus_ActionPhase carStatus) : base(carStatus)
 	{
 	}
 
+	public override void UpdateTrick(float deltaTime)
+	{
+		currentSpeed = _carStatus.CarRigidbody.velocity.magnitude;
+		if (currentSpeed > velocityThreshold)
+		{
+			distanceIncrement += currentSpeed * deltaTime;
+			if (distanceIncrement >= distanceSaveThreshold)
+			{
+				ForceUpdateTrick();
+			}
+		}
+	}
+
+	/// <summary>
+	/// The distance driven since the last time joins the profile's total.
+	/// </summary>
 	public override void ForceUpdateTrick()
 	{
+		if (distanceIncrement > 0f)
+		{
+			ManagerPlayerData.Instance.GetDefaultPlayerInfo().playerPersistentData.totalMetersDriven += distanceIncrement;
+			distanceIncrement = 0f;
+		}
 	}
 
 	public float distanceSaveThreshold;
@@ -16,7 +37,8 @@ public class CarTricks_Distance : CarTricks
 	public float velocityThreshold;
 
 	/// <summary>
-	/// Increment and its limit are private and set by no shown code, so they stay 0.
+	/// distanceIncrement holds the metres not yet in the profile; the limit is set by no shown
+	/// code, so it stays 0.
 	/// </summary>
 	private float distanceIncrement;
 

@@ -384,13 +384,16 @@ namespace UnityEngine
                 mb.started = true;
                 Send(mb, "Start");
             }
-            fixedAccumulator += Time.deltaTime;
+            float frameDelta = Time.deltaTime;
+            fixedAccumulator += frameDelta;
             while (fixedAccumulator >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0f)
             {
                 fixedAccumulator -= Time.fixedDeltaTime;
+                Time.SetDeltaTime(Time.fixedDeltaTime);
                 SendAll("FixedUpdate");
                 RunCoroutines(Coroutine.Phase.Fixed);
             }
+            Time.SetDeltaTime(frameDelta);
             SendAll("Update");
             foreach (Invocation i in invokes.Where(i => Time.time >= i.at).ToList())
             {

@@ -35,5 +35,8 @@ namespace UnityEngine
         }
 
         internal static void MarkLevelLoad() => levelLoadTime = time;
+
+        // Inside FixedUpdate deltaTime reads the fixed step, as in Unity.
+        internal static void SetDeltaTime(float dt) => deltaTime = dt;
     }
 }

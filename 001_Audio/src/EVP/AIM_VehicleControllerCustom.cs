@@ -315,7 +315,7 @@ namespace EVP
             sideRollingResistanceApplied = activate;
 
             ESP_state = activate;
-            steeringLimit = ESP_state != true ? steeringLimit_ESP_On : steeringLimit_ESP_Off;
+            steeringLimit = ESP_state == true ? steeringLimit_ESP_On : steeringLimit_ESP_Off;
         }
 
         public void Set_ABS(bool activate)

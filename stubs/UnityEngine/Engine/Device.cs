@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { None = 0, Escape = 27, Space = 32, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276 }
 
     public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
 
@@ -17,24 +17,30 @@ namespace UnityEngine
     {
         private static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         private static readonly Dictionary<KeyCode, int> keyDownFrames = new Dictionary<KeyCode, int>();
+        private static readonly Dictionary<KeyCode, int> keyUpFrames = new Dictionary<KeyCode, int>();
 
         public static Touch[] touches { get; set; } = new Touch[0];
         public static Vector3 mousePosition { get; set; }
+        public static Vector3 acceleration { get; set; }
 
         public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out float value) ? value : 0f;
 
         public static bool GetKeyDown(KeyCode key) => keyDownFrames.TryGetValue(key, out int frame) && Time.frameCount - frame >= 0 && Time.frameCount - frame <= 1;
+        public static bool GetKeyUp(KeyCode key) => keyUpFrames.TryGetValue(key, out int frame) && Time.frameCount - frame >= 0 && Time.frameCount - frame <= 1;
 
         public static void ResetInputAxes()
         {
             axes.Clear();
             keyDownFrames.Clear();
+            keyUpFrames.Clear();
+            acceleration = Vector3.zero;
             touches = new Touch[0];
         }
 
         // The host's side: an axis value held until changed; a key pressed between frames is down during the next frame.
         public static void SetAxis(string axisName, float value) => axes[axisName] = value;
         public static void PressKey(KeyCode key) => keyDownFrames[key] = Time.frameCount;
+        public static void ReleaseKey(KeyCode key) => keyUpFrames[key] = Time.frameCount;
     }
 
     public struct Resolution

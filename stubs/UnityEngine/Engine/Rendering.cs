@@ -53,10 +53,13 @@ namespace UnityEngine
         public Material(Material source)
         {
             name = source.name;
+            color = source.color;
             floats = new Dictionary<string, float>(source.floats);
         }
 
         private Material() { }
+
+        public Color color { get; set; } = Color.white;
 
         public void SetFloat(string name, float value) => floats[name] = value;
         public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
@@ -117,7 +120,19 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer { }
 
-    public sealed class MeshFilter : Component { }
+    public sealed class Mesh : Object
+    {
+        private Vector3[] verts = new Vector3[0];
+
+        // Copies in and out, as Unity's are.
+        public Vector3[] vertices { get => (Vector3[])verts.Clone(); set => verts = (Vector3[])value.Clone(); }
+    }
+
+    public sealed class MeshFilter : Component
+    {
+        public Mesh sharedMesh { get; set; }
+        public Mesh mesh { get => sharedMesh ?? (sharedMesh = new Mesh()); set => sharedMesh = value; }
+    }
 
     public class Texture : Object
     {
@@ -221,6 +236,7 @@ namespace UnityEngine
         public static Camera main => Object.FindObjectsOfType<Camera>().FirstOrDefault(c => c.CompareTag("MainCamera"));
 
         public RenderTexture targetTexture { get; set; }
+        public float fieldOfView { get; set; } = 60f;
 
         // The viewport's width over its height: the screen's unless set.
         private float? aspectValue;

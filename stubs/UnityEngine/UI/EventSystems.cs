@@ -37,6 +37,7 @@ namespace UnityEngine.EventSystems
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
+        public Camera pressEventCamera { get; set; }
         public InputButton button { get; set; }
     }
 
