@@ -75,6 +75,13 @@ public class AIM_CarShadow : MonoBehaviour
 	[Address(RVA = "0x7DD2C0", Offset = "0x7DD2C0", VA = "0x7DD2C0")]
 	private void Start()
 	{
+		this.lightMapGlobalSwitcher = LightMapGlobalSwitcher.instance;
+		this.otherRenderers = base.GetComponentsInChildren<Renderer>();
+		this.ResetLight();
+		this.CheckDayOrNight();
+		this.SearchForShadow();
+		this.last_shadowIntensity = -1f;
+		this.SetLightParameters();
 	}
 
 	// Token: 0x060003B6 RID: 950
@@ -82,6 +89,16 @@ public class AIM_CarShadow : MonoBehaviour
 	[Address(RVA = "0x7DD45C", Offset = "0x7DD45C", VA = "0x7DD45C")]
 	private void Update()
 	{
+		this.CheckDayOrNight();
+		if (this.numInsideLight > 0)
+		{
+			this.SearchForLight();
+		}
+		else
+		{
+			this.SearchForShadow();
+		}
+		this.SetLightParameters();
 	}
 
 	// Token: 0x060003B7 RID: 951
@@ -89,6 +106,8 @@ public class AIM_CarShadow : MonoBehaviour
 	[Address(RVA = "0x7DD54C", Offset = "0x7DD54C", VA = "0x7DD54C")]
 	private void CheckDayOrNight()
 	{
+		// True by day: the lightmap switcher's blend is under half way to night.
+		this.dayOrNight = !this.forceNight && (this.lightMapGlobalSwitcher == null || this.lightMapGlobalSwitcher.lerpDayNight < 0.5f);
 	}
 
 	// Token: 0x060003B8 RID: 952
@@ -96,6 +115,20 @@ public class AIM_CarShadow : MonoBehaviour
 	[Address(RVA = "0x7DD59C", Offset = "0x7DD59C", VA = "0x7DD59C")]
 	private void SetLightParameters()
 	{
+		// Lit cars show no shadow, cars in the dark a full one, neutral half way.
+		this.shadowIntensity = (this.carLightState == AIM_CarShadow.CarLightState.Light) ? 0f : ((this.carLightState == AIM_CarShadow.CarLightState.Shadow) ? 1f : 0.5f);
+		if (this.shadowIntensity == this.last_shadowIntensity)
+		{
+			return;
+		}
+		this.last_shadowIntensity = this.shadowIntensity;
+		for (int i = 0; i < this.otherRenderers.Length; i++)
+		{
+			foreach (Material material in this.otherRenderers[i].materials)
+			{
+				material.SetFloat("_ShadowIntensity", this.shadowIntensity);
+			}
+		}
 	}
 
 	// Token: 0x060003B9 RID: 953
@@ -103,6 +136,8 @@ public class AIM_CarShadow : MonoBehaviour
 	[Address(RVA = "0x7DD6EC", Offset = "0x7DD6EC", VA = "0x7DD6EC")]
 	private void SearchForShadow()
 	{
+		// Out of every light zone the car is in the dark by night.
+		this.carLightState = this.dayOrNight ? AIM_CarShadow.CarLightState.Neutral : AIM_CarShadow.CarLightState.Shadow;
 	}
 
 	// Token: 0x060003BA RID: 954
@@ -110,6 +145,7 @@ public class AIM_CarShadow : MonoBehaviour
 	[Address(RVA = "0x7DDA04", Offset = "0x7DDA04", VA = "0x7DDA04")]
 	private void SearchForLight()
 	{
+		this.carLightState = AIM_CarShadow.CarLightState.Light;
 	}
 
 	// Token: 0x060003BB RID: 955
@@ -117,6 +153,21 @@ public class AIM_CarShadow : MonoBehaviour
 	[Address(RVA = "0x7DDB64", Offset = "0x7DDB64", VA = "0x7DDB64")]
 	public void LightTriggerEnter(bool inside, bool forceLight)
 	{
+		// Leaving a forced zone resets the light whatever other zones were counted.
+		if (forceLight && !inside)
+		{
+			this.ResetLight();
+			return;
+		}
+		this.numInsideLight = Mathf.Max(0, this.numInsideLight + (inside ? 1 : -1));
+		if (this.numInsideLight > 0)
+		{
+			this.SearchForLight();
+		}
+		else
+		{
+			this.ResetLight();
+		}
 	}
 
 	// Token: 0x060003BC RID: 956
@@ -124,6 +175,8 @@ public class AIM_CarShadow : MonoBehaviour
 	[Address(RVA = "0x7DDA64", Offset = "0x7DDA64", VA = "0x7DDA64")]
 	private void ResetLight()
 	{
+		this.numInsideLight = 0;
+		this.carLightState = AIM_CarShadow.CarLightState.Neutral;
 	}
 
 	// Token: 0x0200031F RID: 799

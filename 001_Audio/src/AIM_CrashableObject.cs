@@ -230,7 +230,7 @@ public class AIM_CrashableObject : MonoBehaviour
 
 	public bool reposition;
 
-	private bool conditionFlag_goodAsNew;
+	private bool conditionFlag_goodAsNew = true;
 
 	private Vector3 originalGlobalPosition;
 

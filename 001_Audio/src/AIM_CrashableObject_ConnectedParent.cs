@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>
 /// Root of a group of props; marks the whole group crashed or restores it in one pass.
 /// </summary>
-public class AIM_CrashableObject_ConnectedParent : MonoBehaviour
+public class AIM_CrashableObject_ConnectedParent : MonoBehaviour, ISetStatus
 {
 	/// <summary>
 	/// Global event raised by any prop under this group when it is hit; subscribers receive the

@@ -10,14 +10,26 @@ public class CarCollisionController : MonoBehaviour
 
 	private void OnCollisionEnter(Collision collision)
 	{
+		if (this.carParticles != null)
+		{
+			this.carParticles.CollisionEnter(collision);
+		}
 	}
 
 	private void OnCollisionStay(Collision collision)
 	{
+		if (this.carParticles != null)
+		{
+			this.carParticles.CollisionStay(collision);
+		}
 	}
 
 	private void OnCollisionExit(Collision collision)
 	{
+		if (this.carParticles != null)
+		{
+			this.carParticles.CollisionExit(collision);
+		}
 	}
 
 	private CarParticles carParticles;

@@ -9,9 +9,14 @@ public class CarDummyPhysics : MonoBehaviour
 
 	private void Update()
 	{
+		this.RepositionWheels();
 	}
 
 	public void RepositionWheels()
 	{
+		for (int i = 0; i < this.wheels.Length; i++)
+		{
+			this.wheels[i].RepositionWheel();
+		}
 	}
 }

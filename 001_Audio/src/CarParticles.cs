@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty body; holds the dust and spark systems and impact fields for the car's collision effects.
+/// The car's collision effects: sparks and bodywork particles on impacts, dust while grounded.
 /// </summary>
 public class CarParticles : MonoBehaviour
 {
@@ -23,18 +23,42 @@ public class CarParticles : MonoBehaviour
 
 	private void OnNewCarInput(AIM_CarInput carInput)
 	{
+		this.carStatus = carInput.GetComponent<CarStatus>();
+		this.ColorBodywork();
 	}
 
+	/// <summary>
+	/// An impact faster than the threshold throws sparks at the contact and bodywork particles.
+	/// </summary>
 	public void CollisionEnter(Collision collision)
 	{
+		this.impactVelocityVector = collision.relativeVelocity;
+		this.impactVelocity = this.GetSpeedMS(this.impactVelocityVector);
+		if (this.impactVelocity > this.thresholdParticlesCarVelocity)
+		{
+			Vector3 point = collision.contacts[0].point;
+			this.sparksParticleSystem.transform.position = point;
+			this.sparksParticleSystem.Play();
+			this.bodyworkParticles.transform.position = point;
+			this.bodyworkParticles.particles.Play();
+		}
 	}
 
+	/// <summary>
+	/// While the contact lasts the sparks follow it.
+	/// </summary>
 	public void CollisionStay(Collision collision)
 	{
+		if (this.sparksParticleSystem.isPlaying)
+		{
+			this.sparksParticleSystem.transform.position = collision.contacts[0].point;
+		}
 	}
 
 	public void CollisionExit(Collision collisionInfo)
 	{
+		this.sparksParticleSystem.Stop();
+		this.bodyworkParticles.particles.Stop();
 	}
 
 	/// <summary>
@@ -48,14 +72,17 @@ public class CarParticles : MonoBehaviour
 			dustParticleSystem.Stop();
 	}
 
+	/// <summary>
+	/// The bodywork particles take the colour of the car's paint.
+	/// </summary>
 	private void ColorBodywork()
 	{
+		this.bodyworkParticles.Init(this.carStatus.colorMesh.material.color);
 	}
 
 	public float GetSpeedMS(Vector3 velocity)
 	{
-		float result = default(float);
-		return result;
+		return velocity.magnitude;
 	}
 
 	public BodyworkParticles bodyworkParticles;

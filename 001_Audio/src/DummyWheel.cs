@@ -22,5 +22,11 @@ public class DummyWheel
 
 	public void RepositionWheel()
 	{
+		this.wheelCollider.GetWorldPose(out this.worldWheelPosition, out this.worldWheelRotation);
+		this.wheelVisuals.SetPositionAndRotation(this.worldWheelPosition, this.worldWheelRotation);
+		if (this.wheelCalliperVisuals != null)
+		{
+			this.wheelCalliperVisuals.position = this.worldWheelPosition;
+		}
 	}
 }

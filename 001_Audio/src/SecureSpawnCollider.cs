@@ -9,17 +9,31 @@ public class SecureSpawnCollider : MonoBehaviour
 	private void Start()
 	{
 		this.mRigidbody = base.GetComponent<Rigidbody>();
+		// Each car input the action phase hands over tells whether the driver gives throttle.
+		this.actionPhaseLogic = ActionPhaseLogic.Instance;
+		if (this.actionPhaseLogic != null)
+		{
+			this.actionPhaseLogic.NewCarInput += this.OnNewCarInput;
+		}
+	}
+
+	private void OnDestroy()
+	{
+		if (this.actionPhaseLogic != null)
+		{
+			this.actionPhaseLogic.NewCarInput -= this.OnNewCarInput;
+		}
 	}
 
 	private void OnNewCarInput(AIM_CarInput carInput)
 	{
 		if (carInput != null)
 		{
-			if (carInput.accelerate == 0f)
+			if (carInput.Get_GasInput() == 0f)
 			{
 				this.condition_velocity = false;
 			}
-			if (carInput.accelerate != 0f)
+			if (carInput.Get_GasInput() != 0f)
 			{
 				this.condition_velocity = true;
 			}

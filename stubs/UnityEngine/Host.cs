@@ -15,6 +15,7 @@ namespace UnityEngine
             Application.ForgetObjectListeners();
             Resources.prefabs.Clear();
             Resources.assets.Clear();
+            LayerMask.Reset();
             Time.Reset();
             Application.isPlaying = true;
             Application.persistentDataPath = Path.GetFullPath(persistentDataPath);
@@ -36,6 +37,19 @@ namespace UnityEngine
         {
             prefab.MoveToScene(null);
             Resources.prefabs[path] = prefab;
+        }
+
+        // A user layer of the project's settings (8..31) under its name, for LayerMask.NameToLayer.
+        public static void SetLayerName(int layer, string name) => LayerMask.layers[name] = layer;
+
+        // As the editor's scene view draws: clears what was drawn, then sends OnDrawGizmos; returns the calls
+        // (DrawLine: from a to b; DrawWireSphere: centre a, radius) with the colour each was drawn in.
+        public static IReadOnlyList<(string call, Color color, Vector3 a, Vector3 b, float radius)> DrawGizmos()
+        {
+            Gizmos.drawn.Clear();
+            Gizmos.color = Color.white;
+            Engine.SendToAll("OnDrawGizmos");
+            return Gizmos.drawn;
         }
 
         // The labels the last frame's OnGUI pass drew.

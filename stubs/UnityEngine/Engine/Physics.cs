@@ -115,19 +115,22 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        // The project's layer names are not here: a name first asked for gets the next free user layer (8..31).
-        private static readonly Dictionary<string, int> layers = new Dictionary<string, int> { ["Default"] = 0, ["TransparentFX"] = 1, ["Ignore Raycast"] = 2, ["Water"] = 4, ["UI"] = 5 };
+        // The project's layer names, as its settings hold them: the engine's own, plus those the host sets.
+        internal static readonly Dictionary<string, int> layers = new Dictionary<string, int>();
 
         public int value { get; set; }
 
         public static implicit operator int(LayerMask mask) => mask.value;
         public static implicit operator LayerMask(int intVal) => new LayerMask { value = intVal };
 
-        public static int NameToLayer(string layerName)
+        static LayerMask() => Reset();
+
+        internal static void Reset()
         {
-            if (string.IsNullOrEmpty(layerName)) return -1;
-            if (!layers.TryGetValue(layerName, out int layer) && layers.Count < 29) layers[layerName] = layer = layers.Count + 3;
-            return layers.TryGetValue(layerName, out layer) ? layer : -1;
+            layers.Clear();
+            foreach (var (name, layer) in new[] { ("Default", 0), ("TransparentFX", 1), ("Ignore Raycast", 2), ("Water", 4), ("UI", 5) }) layers[name] = layer;
         }
+
+        public static int NameToLayer(string layerName) => layerName != null && layers.TryGetValue(layerName, out int layer) ? layer : -1;
     }
 }

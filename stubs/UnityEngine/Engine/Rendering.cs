@@ -256,7 +256,11 @@ namespace UnityEngine
         public int cullingMask { get; set; } = -1;
     }
 
-    public class Projector : Behaviour { }
+    public class Projector : Behaviour
+    {
+        public Material material { get; set; }
+        public float aspectRatio { get; set; } = 1f;
+    }
 
     public static class RenderSettings
     {
@@ -285,9 +289,11 @@ namespace UnityEngine
 
     public static class Gizmos
     {
+        internal static readonly List<(string call, Color color, Vector3 a, Vector3 b, float radius)> drawn = new List<(string, Color, Vector3, Vector3, float)>();
+
         public static Color color { get; set; } = Color.white;
-        public static void DrawLine(Vector3 from, Vector3 to) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
+        public static void DrawLine(Vector3 from, Vector3 to) => drawn.Add(("DrawLine", color, from, to, 0f));
+        public static void DrawWireSphere(Vector3 center, float radius) => drawn.Add(("DrawWireSphere", color, center, center, radius));
     }
 
     public static class GUILayout

@@ -1,0 +1,7 @@
+/// <summary>
+/// Something under a crashable group that takes the group's crash (a group in a group).
+/// </summary>
+public interface ISetStatus
+{
+	void SetCrashed();
+}
