@@ -326,4 +326,94 @@ public class CarEffectsTests : World
         Assert.Equal(("DrawWireSphere", Color.red, new Vector3(3f, 0f, 0f), new Vector3(3f, 0f, 0f), 0.4f), drawn[3]);
         Assert.Equal(("DrawLine", Vector3.zero, Vector3.forward), (drawn[4].call, drawn[4].a, drawn[4].b));
     }
+
+    [Fact]
+    public void ASpawnedCarStaysKinematicUntilThrottleOrSpeed()
+    {
+        ActionPhaseLogic actionPhase = Place<ActionPhaseLogic>("actionPhase");
+        AIM_CarInput input = null;
+        SecureSpawnCollider spawn = Place<SecureSpawnCollider>("car", s =>
+        {
+            s.gameObject.AddComponent<Rigidbody>();
+            input = s.gameObject.AddComponent<AIM_CarInput>();
+        });
+        Rigidbody body = spawn.GetComponent<Rigidbody>();
+        Host.Frame();
+        Assert.True(body.isKinematic);
+
+        input.Gas_Update(1f);
+        actionPhase.NewCarInput(input);
+        Host.Frame();
+        Assert.False(body.isKinematic);
+        input.Gas_Update(0f);
+        actionPhase.NewCarInput(input);
+        body.velocity = new Vector3(0f, 0f, 1f);
+        Host.Frame();
+        Assert.False(body.isKinematic);
+
+        var errors = new List<string>();
+        Application.LogCallback collect = (text, stack, type) => { if (type == LogType.Error) errors.Add(text); };
+        Application.logMessageReceived += collect;
+        actionPhase.NewCarInput(null);
+        Application.logMessageReceived -= collect;
+        Assert.Equal(new[] { "No input recived in this script" }, errors);
+        spawn.enabled = false;
+        Assert.Equal(Vector3.zero, body.velocity);
+    }
+
+    [Fact]
+    public void ANewCarInputTintsTheBodyworkWithTheCarsPaint()
+    {
+        ActionPhaseLogic actionPhase = Place<ActionPhaseLogic>("actionPhase");
+        BodyworkParticles bodywork = null;
+        CarParticles particles = Place<CarParticles>("effects", p =>
+        {
+            bodywork = p.bodyworkParticles = Child<BodyworkParticles>(p, "bodywork");
+            bodywork.particles = Child<ParticleSystem>(bodywork, "chips");
+        });
+        CarStatus car = Place<CarStatus>("car", c =>
+        {
+            c.colorMesh = Child<MeshRenderer>(c, "body");
+            c.colorMesh.material = new Material((Shader)null) { color = Color.red };
+        });
+        var input = car.gameObject.AddComponent<AIM_CarInput>();
+        particles.Init();
+        actionPhase.NewCarInput(input);
+        Assert.Equal(Color.red, bodywork.particles.main.startColor.color);
+
+        particles.Deinitialize();
+        car.colorMesh.material.color = Color.blue;
+        actionPhase.NewCarInput?.Invoke(input);
+        Assert.Equal(Color.red, bodywork.particles.main.startColor.color);
+    }
+
+    [Fact]
+    public void LightZonesLightTheCarWhileItIsInAnyOfThem()
+    {
+        LightMapGlobalSwitcher.instance = null;
+        GameObject car = Car(Vector3.zero);
+        car.AddComponent<AIM_CarShadow>();
+        var body = Child<MeshRenderer>(car.transform, "body");
+        body.material = new Material((Shader)null);
+        var lamp = new GameObject("lamp").AddComponent<AIM_CarShadowLight>();
+        var tunnel = new GameObject("tunnel").AddComponent<AIM_CarShadowLight>();
+        Host.Frame();
+        AIM_CarShadow shadow = car.GetComponent<AIM_CarShadow>();
+        Assert.Equal(AIM_CarShadow.CarLightState.Neutral, shadow.carLightState);
+
+        Collider collider = car.GetComponent<Collider>();
+        lamp.SendMessage("OnTriggerEnter", collider);
+        tunnel.SendMessage("OnTriggerEnter", collider);
+        lamp.SendMessage("OnTriggerExit", collider);
+        Host.Frame();
+        Assert.Equal(AIM_CarShadow.CarLightState.Light, shadow.carLightState);
+        Assert.Equal(0f, body.material.GetFloat("_ShadowIntensity"));
+        tunnel.SendMessage("OnTriggerExit", new GameObject("crate") { layer = 9 }.AddComponent<Collider>());
+        Host.Frame();
+        Assert.Equal(AIM_CarShadow.CarLightState.Light, shadow.carLightState);
+        tunnel.SendMessage("OnTriggerExit", collider);
+        Host.Frame();
+        Assert.Equal(AIM_CarShadow.CarLightState.Neutral, shadow.carLightState);
+        Assert.Equal(0.5f, body.material.GetFloat("_ShadowIntensity"));
+    }
 }

@@ -20,6 +20,7 @@ public class AIM_CarShadowLight : MonoBehaviour
 	[Address(RVA = "0x7DDBE4", Offset = "0x7DDBE4", VA = "0x7DDBE4")]
 	private void Start()
 	{
+		this.playerLayer = LayerMask.NameToLayer("Player");
 	}
 
 	// Token: 0x060003BF RID: 959
@@ -27,6 +28,7 @@ public class AIM_CarShadowLight : MonoBehaviour
 	[Address(RVA = "0x7DDC94", Offset = "0x7DDC94", VA = "0x7DDC94")]
 	private void OnTriggerEnter(Collider other)
 	{
+		this.LightTrigger(other, true);
 	}
 
 	// Token: 0x060003C0 RID: 960
@@ -34,5 +36,22 @@ public class AIM_CarShadowLight : MonoBehaviour
 	[Address(RVA = "0x7DDD74", Offset = "0x7DDD74", VA = "0x7DDD74")]
 	private void OnTriggerExit(Collider other)
 	{
+		this.LightTrigger(other, false);
+	}
+
+	/// <summary>
+	/// A collider of the player's car tells its car that it entered or left this light zone.
+	/// </summary>
+	private void LightTrigger(Collider other, bool inside)
+	{
+		if (other.gameObject.layer != this.playerLayer)
+		{
+			return;
+		}
+		AIM_CarShadow carShadow = other.GetComponentInParent<AIM_CarShadow>();
+		if (carShadow != null)
+		{
+			carShadow.LightTriggerEnter(inside, this.forceLight);
+		}
 	}
 }

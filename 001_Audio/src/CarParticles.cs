@@ -7,18 +7,29 @@ public class CarParticles : MonoBehaviour
 {
 	private void OnDisable()
 	{
+		this.Deinitialize();
 	}
 
 	private void Update()
 	{
 	}
 
+	/// <summary>
+	/// Called by the action phase: each new car input it hands over recolours the bodywork.
+	/// </summary>
 	public void Init()
 	{
+		this.actionPhaseLogic = ActionPhaseLogic.Instance;
+		this.actionPhaseLogic.NewCarInput += this.OnNewCarInput;
 	}
 
 	public void Deinitialize()
 	{
+		if (this.actionPhaseLogic != null)
+		{
+			this.actionPhaseLogic.NewCarInput -= this.OnNewCarInput;
+			this.actionPhaseLogic = null;
+		}
 	}
 
 	private void OnNewCarInput(AIM_CarInput carInput)
@@ -92,6 +103,8 @@ public class CarParticles : MonoBehaviour
 	public ParticleSystem sparksParticleSystem;
 
 	private CarStatus carStatus;
+
+	private ActionPhaseLogic actionPhaseLogic;
 
 	private Vector3 impactVelocityVector;
 
