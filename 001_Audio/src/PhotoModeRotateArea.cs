@@ -27,7 +27,7 @@ public class PhotoModeRotateArea : MonoBehaviour, IPointerDownHandler, IEventSys
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x81BBAC", Offset = "0x81BBAC", VA = "0x81BBAC")]
 	private void OnEnable()
 	{
-
+		PhotoModeCamLogic.Opened += OnPhotoModeOpened;
 	}
 
 	/// <summary>
@@ -38,7 +38,8 @@ public class PhotoModeRotateArea : MonoBehaviour, IPointerDownHandler, IEventSys
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x81BCBC", Offset = "0x81BCBC", VA = "0x81BCBC", Slot = "6")]
 	public virtual void OnDisable()
 	{
-
+		PhotoModeCamLogic.Opened -= OnPhotoModeOpened;
+		isDraging = false;
 	}
 
 	/// <summary>
@@ -48,7 +49,7 @@ public class PhotoModeRotateArea : MonoBehaviour, IPointerDownHandler, IEventSys
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x81BDCC", Offset = "0x81BDCC", VA = "0x81BDCC")]
 	private void OnPhotoModeOpened(PhotoModeCamLogic logic)
 	{
-
+		camLogic = logic;
 	}
 
 	/// <summary>
@@ -58,7 +59,10 @@ public class PhotoModeRotateArea : MonoBehaviour, IPointerDownHandler, IEventSys
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x81BDD4", Offset = "0x81BDD4", VA = "0x81BDD4")]
 	public void OnSliderValueChanged(float value)
 	{
-
+		if (camLogic != null)
+		{
+			camLogic.RollCam(value);
+		}
 	}
 
 	/// <summary>
@@ -68,20 +72,41 @@ public class PhotoModeRotateArea : MonoBehaviour, IPointerDownHandler, IEventSys
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x81BE80", Offset = "0x81BE80", VA = "0x81BE80", Slot = "4")]
 	public void OnPointerDown(PointerEventData pointerEventData)
 	{
-
+		isDraging = true;
+		currentPos = lastPos = pointerEventData.position;
+		lastDistanceBetweenFingers = 0f;
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x600072F")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x81BFB4", Offset = "0x81BFB4", VA = "0x81BFB4", Slot = "5")]
 	public void OnPointerUp(PointerEventData eventData)
 	{
-
+		isDraging = false;
 	}
 
 	[Il2CppDummyDll.TokenAttribute(Token = "0x6000730")]
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x81C030", Offset = "0x81C030", VA = "0x81C030")]
 	private void Update()
 	{
-
+		if (!isDraging || camLogic == null)
+		{
+			return;
+		}
+		if (Input.touchCount > 1)
+		{
+			// Two fingers zoom by how much they spread or pinch; the first drag stays put meanwhile.
+			float distance = (Input.GetTouch(0).position - Input.GetTouch(1).position).magnitude;
+			if (lastDistanceBetweenFingers > 0f)
+			{
+				camLogic.ZoomCam(distance - lastDistanceBetweenFingers);
+			}
+			lastDistanceBetweenFingers = distance;
+			lastPos = Input.GetTouch(0).position;
+			return;
+		}
+		lastDistanceBetweenFingers = 0f;
+		currentPos = Input.mousePosition;
+		camLogic.RotateCam(currentPos - lastPos);
+		lastPos = currentPos;
 	}
 }

@@ -45,6 +45,16 @@ public class ShareScreenshot : MonoBehaviour
 
 	protected virtual bool IsFileUnavailable(string path)
 	{
-		return false;
+		try
+		{
+			using (File.Open(path, FileMode.Open, FileAccess.Read, FileShare.None))
+			{
+			}
+			return false;
+		}
+		catch (IOException)
+		{
+			return true;
+		}
 	}
 }

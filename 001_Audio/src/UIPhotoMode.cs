@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using Stores;
 using UnityEngine;
@@ -49,11 +50,11 @@ public class UIPhotoMode : Panel
 		this.photoModePreview.SetActive(value: false);
 		this.photoModeSending.SetActive(value: false);
 		// Init runs on every show, including when the rig already exists.
-		this.photoModeGameObjectInstance.GetComponent<PhotoMode>().Init();
-		MonoBehaviour.print("PHOTO ponemos que conexion tenemos  al cargar photo Mode" + Debug.GetConnectionState());
+		this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().Init();
+		MonoBehaviour.print("PHOTO ponemos que conexion tenemos  al cargar photo Mode" + Application.internetReachability);
 		// On Android with no connection reported, sharing controls are disabled; the panel must be
 		// reopened to check again.
-		if (Application.platform == RuntimePlatform.Android && Debug.GetConnectionState() == 0)
+		if (Application.platform == RuntimePlatform.Android && Application.internetReachability == NetworkReachability.NotReachable)
 		{
 			shareText.gameObject.SetActive(true);
 			shareText.text = "Network connection not detected!\nYou cannot send photos via social network not provided to the developers of the game. If a connection \nis re-established, please restart this panel";
@@ -86,16 +87,15 @@ public class UIPhotoMode : Panel
 
 	public void RpeairClick()
 	{
-		// The rig's parent must carry PersistentProceduralPlayerCar and the rig itself PhotoMode,
-		// or these lookups throw.
-		Debug.LogEvent("PHOTO_REPEAT", new EventParam[]
+		// The rig must frame a car, or these lookups throw.
+		ManagerAnalytics.Instance.LogEvent("PHOTO_REPEAT", new Dictionary<string, object>
 		{
-			new EventParam("BIKE_NAME", DataBase.GetVehicle(this.photoModeGameObjectInstance.GetComponentInParent<PersistentProceduralPlayerCar>().CarID).name),
-			new EventParam("BIKE_ID", this.photoModeGameObjectInstance.GetComponentInParent<PersistentProceduralPlayerCar>().CarID),
-			new EventParam("CHALLENGE_NAME", DataBase.GetChallenge(this.photoModeGameObjectInstance.GetComponent<PhotoMode>().challengeID).name),
-			new EventParam("CHALLENGE_ID", this.photoModeGameObjectInstance.GetComponent<PhotoMode>().challengeID)
+			{ "BIKE_NAME", this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().FramedCar.carID.ToString() },
+			{ "BIKE_ID", this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().FramedCar.carID },
+			{ "CHALLENGE_NAME", ManagerChallengeData.Instance.GetChallengeByID(this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().challengeID)?.challengeNameKey },
+			{ "CHALLENGE_ID", this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().challengeID }
 		});
-		this.photoModeGameObjectInstance.GetComponent<PhotoMode>().ResetCar();
+		this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().ResetCar();
 	}
 
 	public void ShareClick()
@@ -119,12 +119,12 @@ public class UIPhotoMode : Panel
 
 	public void BackFromModePreviewClick()
 	{
-		Debug.LogEvent("PHOTO_REPEAT", new EventParam[]
+		ManagerAnalytics.Instance.LogEvent("PHOTO_REPEAT", new Dictionary<string, object>
 		{
-			new EventParam("BIKE_NAME", DataBase.GetVehicle(this.photoModeGameObjectInstance.GetComponentInParent<PersistentProceduralPlayerCar>().CarID).name),
-			new EventParam("BIKE_ID", this.photoModeGameObjectInstance.GetComponentInParent<PersistentProceduralPlayerCar>().CarID),
-			new EventParam("CHALLENGE_NAME", DataBase.GetChallenge(this.photoModeGameObjectInstance.GetComponent<PhotoMode>().challengeID).name),
-			new EventParam("CHALLENGE_ID", this.photoModeGameObjectInstance.GetComponent<PhotoMode>().challengeID)
+			{ "BIKE_NAME", this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().FramedCar.carID.ToString() },
+			{ "BIKE_ID", this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().FramedCar.carID },
+			{ "CHALLENGE_NAME", ManagerChallengeData.Instance.GetChallengeByID(this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().challengeID)?.challengeNameKey },
+			{ "CHALLENGE_ID", this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().challengeID }
 		});
 		this.BackFromModePreview();
 	}
@@ -181,35 +181,19 @@ public class UIPhotoMode : Panel
 			string arg = "Katana";
 			try
 			{
-				Vehicle vehicle = DataBase.GetVehicle(this.photoModeGameObjectInstance.GetComponentInParent<PersistentProceduralPlayerCar>().CarID);
-				arg = vehicle.name;
+				CarID vehicle = this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().FramedCar.carID;
+				arg = vehicle.ToString();
 			}
 			catch (Exception)
 			{
 				arg = "Katana";
 			}
-			try
-			{
-				cameraMode = this.photoModeGameObjectInstance.GetComponentInParent<PersistentPhotoModeCarController>().cameraController.cameraMode.ToString();
-			}
-			catch (Exception)
-			{
-				cameraMode = "happy";
-			}
-			try
-			{
-				lightMode = this.photoModeGameObjectInstance.GetComponentInParent<PersistentPhotoModeCarController>().cameraController.lightMode.ToString();
-			}
-			catch (Exception)
-			{
-				lightMode = "dawn";
-			}
-			string text = "I made this photo using the 3DX game...\n🏆 Challenge: " + DataBase.GetChallenge(this.photoModeGameObjectInstance.GetComponent<PhotoMode>().challengeID).name + "\n📷" + cameraMode + "-" + lightMode + "-" + arg;
+			string text = "I made this photo using the 3DX game...\n🏆 Challenge: " + ManagerChallengeData.Instance.GetChallengeByID(this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().challengeID)?.challengeNameKey + "\n📷" + cameraMode + "-" + lightMode + "-" + arg;
 			try
 			{
 				// A result of 0 from OpenShare, or an exception, recaptures and then closes the
 				// panel.
-				if (Device.OpenShare(text, new string[]
+				if (OpenShare(text, new string[]
 				{
 					filePath
 				}) == 0)
@@ -231,14 +215,33 @@ public class UIPhotoMode : Panel
 		}
 		// The analytics event runs even when sharing failed, and its lookups sit outside any try,
 		// so they can throw here.
-		Debug.LogEvent("PHOTO_SHARED", new EventParam[]
+		ManagerAnalytics.Instance.LogEvent("PHOTO_SHARED", new Dictionary<string, object>
 		{
-			new EventParam("BIKE_NAME", DataBase.GetVehicle(this.photoModeGameObjectInstance.GetComponentInParent<PersistentProceduralPlayerCar>().CarID).name),
-			new EventParam("BIKE_ID", this.photoModeGameObjectInstance.GetComponentInParent<PersistentProceduralPlayerCar>().CarID),
-			new EventParam("CHALLENGE_NAME", DataBase.GetChallenge(this.photoModeGameObjectInstance.GetComponent<PhotoMode>().challengeID).name),
-			new EventParam("CHALLENGE_ID", this.photoModeGameObjectInstance.GetComponent<PhotoMode>().challengeID),
-			new EventParam("CAMERA", cameraMode),
-			new EventParam("LIGHT", lightMode)
+			{ "BIKE_NAME", this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().FramedCar.carID.ToString() },
+			{ "BIKE_ID", this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().FramedCar.carID },
+			{ "CHALLENGE_NAME", ManagerChallengeData.Instance.GetChallengeByID(this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().challengeID)?.challengeNameKey },
+			{ "CHALLENGE_ID", this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().challengeID },
+			{ "CAMERA", cameraMode },
+			{ "LIGHT", lightMode }
 		});
+	}
+
+	/// <summary>
+	/// Hands the caption and the files to the share sheet; 0 when a file is missing, so nothing
+	/// could be shared.
+	/// </summary>
+	private static int OpenShare(string text, string[] files)
+	{
+		NativeShare share = new NativeShare().SetText(text);
+		foreach (string file in files)
+		{
+			if (!File.Exists(file))
+			{
+				return 0;
+			}
+			share.AddFile(file);
+		}
+		share.Share();
+		return 1;
 	}
 }

@@ -20,6 +20,8 @@ namespace UnityEngine
         private static readonly Dictionary<KeyCode, int> keyUpFrames = new Dictionary<KeyCode, int>();
 
         public static Touch[] touches { get; set; } = new Touch[0];
+        public static int touchCount => touches.Length;
+        public static Touch GetTouch(int index) => touches[index];
         public static Vector3 mousePosition { get; set; }
         public static Vector3 acceleration { get; set; }
 
