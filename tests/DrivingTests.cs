@@ -316,8 +316,63 @@ public class DrivingTests : World
         Assert.False(find.GetCamera().enabled);
     }
 
+    [Fact]
+    public void DashboardShowsSpeedInTheChosenUnits()
+    {
+        Managers();
+        AIM_CarInput_Edys car = Car();
+        AIM_CarDashboard dash = Place<AIM_CarDashboard>("Dashboard", d =>
+        {
+            Text T() => Child<Text>(d.gameObject, "Label");
+            (d.speedLabel, d.speedUnitLabel, d.gearLabel, d.odometerLabel, d.odometerUnitLabel) = (T(), T(), T(), T(), T());
+            d.rpmSlider = Child<Slider>(d.gameObject, "Rpm");
+        });
+        dash.CarInputChange(car);
+        Body(car).velocity = new Vector3(0, 0, 10);
+        profile.totalMetersDriven = 2500f;
+        Host.Frames(2);
+        Assert.Equal("36", dash.speedLabel.text);
+        Assert.Equal("KM/H", dash.speedUnitLabel.text);
+        Assert.Equal("2", dash.gearLabel.text);
+        Assert.Equal(2.5f.ToString("F1"), dash.odometerLabel.text);
+        Assert.InRange(dash.rpmSlider.value, 0.1f, 1f);
+
+        profile.units = BrireVio.Utils.UnitSystem.Imperial;
+        UIUnitSystemHut.UnitsChanged();
+        Host.Frame();
+        Assert.Equal("22", dash.speedLabel.text);
+        Assert.Equal("mph", dash.speedUnitLabel.text);
+        Assert.Equal("miles", dash.odometerUnitLabel.text);
+    }
+
+    [Fact]
+    public void FollowCameraTakesTheCarsValuesAndWidensWithSpeed()
+    {
+        Managers();
+        AIM_CarInput_Edys car = Car();
+        Camera cam = null;
+        VehicleCamera rig = Place<VehicleCamera>("Rig", r =>
+        {
+            cam = Child<Camera>(r.gameObject, "Camera");
+            r.TargetCamera = cam; r.smooth = 0.2f; r.xSmooth = 0.2f;
+            SpeedFeedback f = r.gameObject.AddComponent<SpeedFeedback>();
+            f.minFOV = 60f; f.maxFOV = 80f; f.baseSpeed = 30f; f.smoothness = 0.5f; f.speedInterpolation = 0.5f; f.fovShakingUmbral = 4f; f.maxDollyDistance = 0.2f;
+        });
+        Host.Frame();
+        rig.ChangeTarget(car.transform);
+        Assert.Same(car.transform, rig.GetTarget());
+        Host.Frames(10);
+        Assert.Equal(60f, cam.fieldOfView);
+        Assert.Equal(8f, rig.distance);
+
+        Body(car).velocity = new Vector3(0, 0, 20);
+        Host.Frames(30);
+        Assert.InRange(cam.fieldOfView, 60.01f, 80f);
+        Assert.True(rig.distance > 8f);
+        Assert.True(Vector3.Distance(cam.transform.position, car.transform.position) > 8f);
+    }
 #if DRIVING_HUD
-    // These need UIHUD.cs (pedals, steering) and ActionPhaseLogic.cs (dashboard, follow camera) in the build.
+    // These need UIHUD.cs (pedals, steering) in the build.
     [Fact]
     public void PedalsRiseToOneAndFallToZeroThroughTheHud()
     {
@@ -391,60 +446,5 @@ public class DrivingTests : World
         Input.acceleration = Vector3.zero;
     }
 
-    [Fact]
-    public void DashboardShowsSpeedInTheChosenUnits()
-    {
-        Managers();
-        AIM_CarInput_Edys car = Car();
-        AIM_CarDashboard dash = Place<AIM_CarDashboard>("Dashboard", d =>
-        {
-            Text T() => Child<Text>(d.gameObject, "Label");
-            (d.speedLabel, d.speedUnitLabel, d.gearLabel, d.odometerLabel, d.odometerUnitLabel) = (T(), T(), T(), T(), T());
-            d.rpmSlider = Child<Slider>(d.gameObject, "Rpm");
-        });
-        dash.CarInputChange(car);
-        Body(car).velocity = new Vector3(0, 0, 10);
-        profile.totalMetersDriven = 2500f;
-        Host.Frames(2);
-        Assert.Equal("36", dash.speedLabel.text);
-        Assert.Equal("KM/H", dash.speedUnitLabel.text);
-        Assert.Equal("2", dash.gearLabel.text);
-        Assert.Equal(2.5f.ToString("F1"), dash.odometerLabel.text);
-        Assert.InRange(dash.rpmSlider.value, 0.1f, 1f);
-
-        profile.units = BrireVio.Utils.UnitSystem.Imperial;
-        UIUnitSystemHut.UnitsChanged();
-        Host.Frame();
-        Assert.Equal("22", dash.speedLabel.text);
-        Assert.Equal("mph", dash.speedUnitLabel.text);
-        Assert.Equal("miles", dash.odometerUnitLabel.text);
-    }
-
-    [Fact]
-    public void FollowCameraTakesTheCarsValuesAndWidensWithSpeed()
-    {
-        Managers();
-        AIM_CarInput_Edys car = Car();
-        Camera cam = null;
-        VehicleCamera rig = Place<VehicleCamera>("Rig", r =>
-        {
-            cam = Child<Camera>(r.gameObject, "Camera");
-            r.TargetCamera = cam; r.smooth = 0.2f; r.xSmooth = 0.2f;
-            SpeedFeedback f = r.gameObject.AddComponent<SpeedFeedback>();
-            f.minFOV = 60f; f.maxFOV = 80f; f.baseSpeed = 30f; f.smoothness = 0.5f; f.speedInterpolation = 0.5f; f.fovShakingUmbral = 4f; f.maxDollyDistance = 0.2f;
-        });
-        Host.Frame();
-        rig.ChangeTarget(car.transform);
-        Assert.Same(car.transform, rig.GetTarget());
-        Host.Frames(10);
-        Assert.Equal(60f, cam.fieldOfView);
-        Assert.Equal(8f, rig.distance);
-
-        Body(car).velocity = new Vector3(0, 0, 20);
-        Host.Frames(30);
-        Assert.InRange(cam.fieldOfView, 60.01f, 80f);
-        Assert.True(rig.distance > 8f);
-        Assert.True(Vector3.Distance(cam.transform.position, car.transform.position) > 8f);
-    }
 #endif
 }
