@@ -59,6 +59,11 @@ public static class StartScene
         managers.AddComponent<GarazePopups>();
         managers.AddComponent<DifficultyPopup>();
         managers.AddComponent<ManagerTargetRatio>();
+        // Cloud save on Google Play Games, signed in through its platform; the leaderboards on the same service.
+        managers.AddComponent<GPCloudController>().savedFileName = "SaveGame";
+        managers.AddComponent<GooglePlayController>();
+        managers.AddComponent<CloudManager>();
+        managers.AddComponent<ManagerLeaderboard>().leaderboardController = new GPLeaderboardController();
         managers.SetActive(true);
 
         GameObject loader = new GameObject("SceneLoader");

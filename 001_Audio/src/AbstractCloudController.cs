@@ -14,10 +14,27 @@ public abstract class AbstractCloudController : UnityEngine.MonoBehaviour
 	protected System.Action actionAfterSave; // 0x28
 
 	// RVA: 0x7E9F7C Offset: 0x7E9F7C VA: 0x7E9F7C Slot: 4
-	public virtual void Init(CloudManager cloudManager) { }
+	public virtual void Init(CloudManager cloudManager)
+	{
+		this.cloudManager = cloudManager;
+	}
 
 	// RVA: 0x7E9FEC Offset: 0x7E9FEC VA: 0x7E9FEC
-	public void SetActionAfterSave(System.Action actionAfterSave) { }
+	public void SetActionAfterSave(System.Action actionAfterSave)
+	{
+		this.actionAfterSave = actionAfterSave;
+	}
+
+	/// <summary>
+	/// The end of a save: its callback runs once, then CloudManager may start the next save.
+	/// </summary>
+	protected void FinishSave()
+	{
+		System.Action action = actionAfterSave;
+		actionAfterSave = null;
+		action?.Invoke();
+		cloudManager.LaunchOnFinishSave();
+	}
 
 	// RVA: -1 Offset: -1
 	public abstract void SaveGame(byte[] strCloudData, System.TimeSpan playedTime);

@@ -181,6 +181,11 @@ public abstract class TimeManager : Singleton<TimeManager>
 
 	public InternetTimeUtility internetTimeUtiliy;
 
+	/// <summary>
+	/// Asks the player to confirm when the cloud cannot be reached; its parent is what is shown.
+	/// </summary>
+	public GameObject confirmationPanel;
+
 	private double elapsedTime;
 
 	private const float UPDATE_TIME_FREQ = 1f;
@@ -199,6 +204,14 @@ public abstract class TimeManager : Singleton<TimeManager>
 		{
 			return internetTimeUtiliy != null && internetTimeUtiliy.currentInternetState;
 		}
+	}
+
+	/// <summary>
+	/// The elapsed time starts again from nothing, as for a new game.
+	/// </summary>
+	public void RestartTime()
+	{
+		elapsedTime = 0;
 	}
 
 	/// <summary>

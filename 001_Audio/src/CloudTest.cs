@@ -8,7 +8,7 @@ public class CloudTest:MonoBehaviour
 {
     public void SaveButton()
     {
-        Core.Instance.SaveGame();
+        ManagerSaveGame.instance.SaveGame();
     }
     public void LoadButton()
     {
@@ -54,12 +54,12 @@ public class CloudTest:MonoBehaviour
     }
     public void ResolveConflictWithCloudButton()
     {
-        Core.Instance.GetCloudManager().ResolveConflictWithCloud(true);
+        CloudManager.instance.ApplyCloudDataButton();
     }
     public void DeleteCloud()
     {
         // Deleting only works on the Game Center backend; on any other backend this does nothing.
-        if(Core.Instance.GetCloudManager() is GCCloudController CloudController)
+        if(CloudManager.instance.GetCloudController() is GCCloudController CloudController)
         {
             ISN_GKSavedGame.fetchSavedGames(res =>
             {

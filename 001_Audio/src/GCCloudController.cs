@@ -39,7 +39,7 @@ public class GCCloudController : AbstractCloudController
 	}
 
     override public string GetUserID()
-	{        return null;
+	{        return Social.localUser.id;
 	}
 
     override public void ReadData()
@@ -112,7 +112,7 @@ public class GCCloudController : AbstractCloudController
 
                 // The confirmation panel is shown only on a failure while FirstTry is still set.
                 if(FirstTry)
-                Core.Instance.timeManager.confirmationPanel.transform.parent.gameObject.SetActive(true);
+                TimeManager.instance.confirmationPanel.transform.parent.gameObject.SetActive(true);
                 return;
 			}
 
@@ -126,7 +126,7 @@ public class GCCloudController : AbstractCloudController
 			if (games_list == null || games_list.Length == 0) {
 				Debug.Log("Saved Games not found");
                 playedTime = new TimeSpan(1, 0, 0);
-                Core.Instance.timeManager.RestartTime();
+                TimeManager.instance.RestartTime();
                 // The initial state is written only when SaveGame supplied data; a plain ReadData
                 // never writes.
                 if(dataToSave != null)
@@ -141,7 +141,7 @@ public class GCCloudController : AbstractCloudController
 
 					// Only the presence of "HOTWSaveGame" is checked; the loop does not pick which
 					// entry to load.
-					if (game.Name == "HOTWSaveGame")
+					if (game.Name == savedFileName)
 						exist = true;
 				pos++;
 			}
@@ -151,15 +151,15 @@ public class GCCloudController : AbstractCloudController
             {
                 Debug.Log("Save from initialState");
                 playedTime = new TimeSpan(1, 0, 0);
-                Core.Instance.timeManager.RestartTime();
+                TimeManager.instance.RestartTime();
                 if (dataToSave != null)
                     this.SaveGame("1|0|0", playedTime, FirstTry, true);
                 StartTime = Time.time + 5;
                 return;
             }
 
-            // The first entry is loaded, whichever name it has.
-            savedGame = games_list[0];
+            // The entry with the save's name is loaded.
+            savedGame = Array.Find(games_list, g => g.Name == savedFileName);
 
 			savedGame.loadSavedGameData(res2 => {
 
@@ -176,7 +176,7 @@ public class GCCloudController : AbstractCloudController
                 if (res2.SavedData == null)
                 {
                     playedTime = new TimeSpan(1, 0, 0);
-                    Core.Instance.timeManager.RestartTime();
+                    TimeManager.instance.RestartTime();
                     if (dataToSave != null)
                         this.SaveGame("1|0|0", playedTime, FirstTry, true);
                     return;
@@ -189,6 +189,46 @@ public class GCCloudController : AbstractCloudController
 		});
 	}
 
+    /// <summary>
+    /// The only write: the text goes under the save's name as UTF-8 bytes. The initial state is
+    /// not the save asked for, so only the write of the save's own data ends the save.
+    /// </summary>
+    private void SaveGame(string data, TimeSpan playedTime, bool firstTry, bool initialState)
+    {
+        Debug.Log("GC SaveGame" + (initialState ? " initial state" : "") + (firstTry ? "" : " (retry)") + ", played time: " + playedTime);
+        ISN_GKSavedGame.saveGameData(savedFileName, Encoding.UTF8.GetBytes(data), res =>
+        {
+            if (!res.IsSucceeded)
+            {
+                this.OnSaveError(res.Error);
+                return;
+            }
+            if (!initialState)
+                FinishSave();
+        });
+    }
+
+    private void OnSaveError(ISN_Error error)
+    {
+        Debug.Log("GC SavedGame Error: " + error.Code + " " + error.FullMessage);
+    }
+
+    /// <summary>
+    /// A save waiting for the load writes its data now; a plain read hands the bytes on.
+    /// </summary>
+    private void OnSaveComplete(string tag, byte[] data)
+    {
+        Debug.Log(tag + " complete");
+        if (dataToSave == null)
+        {
+            cloudManager.CheckCloudData(data, cloudManager.userConflict);
+            return;
+        }
+        string pending = Encoding.UTF8.GetString(dataToSave);
+        dataToSave = null;
+        this.SaveGame(pending, playedTime, FirstTry, false);
+    }
+
     public void DeleteSavedGame(ISN_GKSavedGame game)
     {
         // The game goes in the conflicting list and nothing is kept, so resolving removes it.
@@ -196,13 +236,13 @@ public class GCCloudController : AbstractCloudController
         {
             if (!ress.IsSucceeded)
             {
-                new EMD("Resolve Conflicting Failed", "Resolved: " + ress.Game.Name + ", Error:" + ress.Error.FullMessage).Show();
+                Debug.Log("Resolve Conflicting Failed: " + "Resolved: " + ress.Game.Name + ", Error:" + ress.Error.FullMessage);
                 return;
             }
 
-            new EMD("Resolve Conflicting", "Resolved: " + ress.Game.Name + ", Deleted: " + ress.DeletedCount).Show();
+            Debug.Log("Resolve Conflicting: " + "Resolved: " + ress.Game.Name + ", Deleted: " + ress.DeletedCount);
 
-            PriletiaText.SayOn("GC Delete SavedGame");
+            AIM_IngameLog.NewLog?.Invoke("GC Delete SavedGame", LogType.Log);
         });
     }
 }

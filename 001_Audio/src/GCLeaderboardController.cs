@@ -5,6 +5,7 @@ public class GCLeaderboardController : AbstractLeaderboardController {
 
     public override void ShowLeaderboad(string key)
     {
+        Social.ShowLeaderboardUI();
     }
 
     public override void ShowLeaderboards()

@@ -22,6 +22,15 @@ public class GPCloudController : AbstractCloudController
     /// gameReaded is invoked only when it has listeners, so it may have none.
     /// </summary>
     private Action gameReaded;
+    private const string SAVE_PREF = "CloudSave_";
+    private const float RETRY_DELAY = 10f;
+    private int cloudIndex;
+    private int currentIndex;
+    private bool _accountHasData;
+    /// <summary>
+    /// Set by a failed open until an open succeeds, so an offline device retries once and stops.
+    /// </summary>
+    private bool retried;
 
     override public void ReadData()
     {
@@ -36,13 +45,13 @@ public class GPCloudController : AbstractCloudController
     }
 
     override public string GetUserID()
-    {        return null;
+    {        return Social.localUser.id;
     }
 
     private void OpenSavedGame()
     {
         ((PlayGamesPlatform)Social.Active).SavedGame.OpenWithAutomaticConflictResolution(
-            EncryptionMethodHandler.CloudSaveFileName,
+            savedFileName,
             DataSource.ReadCacheOrNetwork,
             ConflictResolutionStrategy.UseLongestPlaytime,
             OnSavedGameOpened);
@@ -50,10 +59,11 @@ public class GPCloudController : AbstractCloudController
 
     public void OnSavedGameOpened(SavedGameRequestStatus status, ISavedGameMetadata game)
     {
-        Main.Log("SaveGame OpenSavedGame Status: "+status);
+        Debug.Log("SaveGame OpenSavedGame Status: "+status);
 
         if (status == SavedGameRequestStatus.Success)
         {
+            retried = false;
             savedGameMetadata = game;
             LoadGameData();
         }
@@ -70,7 +80,7 @@ public class GPCloudController : AbstractCloudController
     private void _SaveGame()
     {
         ((PlayGamesPlatform)Social.Active).SavedGame.OpenWithAutomaticConflictResolution(
-            EncryptionMethodHandler.CloudSaveFileName,
+            savedFileName,
             DataSource.ReadCacheOrNetwork,
             ConflictResolutionStrategy.UseLongestPlaytime,
             OnSavedGameOpenedHandleSave);
@@ -79,6 +89,32 @@ public class GPCloudController : AbstractCloudController
     private void SaveGameAfterOpen()
     {
         _SaveGame();
+    }
+
+    private void ForceRetryOpenGame()
+    {
+        if (retried)
+        {
+            return;
+        }
+        retried = true;
+        Invoke(nameof(OpenSavedGame), RETRY_DELAY);
+    }
+
+    public void OnSavedGameOpenedHandleSave(SavedGameRequestStatus status, ISavedGameMetadata game)
+    {
+        Debug.Log("SaveGame OpenSavedGame to save Status: " + status);
+        if (status == SavedGameRequestStatus.Success)
+        {
+            retried = false;
+            savedGameMetadata = game;
+            SaveGame(game, dataToSave, playedTime);
+        }
+        else if (!retried)
+        {
+            retried = true;
+            Invoke(nameof(SaveGameAfterOpen), RETRY_DELAY);
+        }
     }
 
     /// <summary>
@@ -102,14 +138,14 @@ public class GPCloudController : AbstractCloudController
     /// </summary>
     public void OnSavedGameWritten(SavedGameRequestStatus status, ISavedGameMetadata game)
     {
-        Main.Log("SaveGameWritten:"+status);
+        Debug.Log("SaveGameWritten:"+status);
         if (status == SavedGameRequestStatus.Success)
         {
             string data = Encoding.UTF8.GetString(dataToSave);
-            PlayerPrefs.SetString(GameData.SAVE_PREF + GetUserID(), data);
-            Current.index = cloudIndex;
-            EventProvider.SaveProgress(false);
-            Main.Log("SaveGameWritten: Saving to CloudIndex: "+cloudIndex);
+            PlayerPrefs.SetString(SAVE_PREF + GetUserID(), data);
+            currentIndex = cloudIndex;
+            FinishSave();
+            Debug.Log("SaveGameWritten: Saving to CloudIndex: "+cloudIndex);
         }
         else
         {
@@ -128,10 +164,10 @@ public class GPCloudController : AbstractCloudController
         // Empty data is only logged here; a success status still goes on to decode it.
         if (data == null || data.Length == 0)
         {
-            Main.Log("OnSavedGameDataRead: No encrypted data found!");
+            Debug.Log("OnSavedGameDataRead: No encrypted data found!");
         }
 
-        Main.Log("OnSavedGameDataRead: Status"+status);
+        Debug.Log("OnSavedGameDataRead: Status"+status);
         if (status == SavedGameRequestStatus.Success)
         {
             gameReaded?.Invoke();
@@ -140,12 +176,12 @@ public class GPCloudController : AbstractCloudController
             // decides before the cloud bytes do.
             if (!_accountHasData)
             {
-                if (!PlayerPrefs.HasKey(GameData.SAVE_PREF + GetUserID()))
+                if (!PlayerPrefs.HasKey(SAVE_PREF + GetUserID()))
                     _accountHasData = clouData.Contains('|');
                 else
-                    _accountHasData = PlayerPrefs.GetString(GameData.SAVE_PREF + GetUserID()).Contains('|');
+                    _accountHasData = PlayerPrefs.GetString(SAVE_PREF + GetUserID()).Contains('|');
             }
-            PlayerPrefs.SetString(GameData.SAVE_PREF + GetUserID(), clouData);
+            PlayerPrefs.SetString(SAVE_PREF + GetUserID(), clouData);
         }
         else
         {
@@ -153,7 +189,7 @@ public class GPCloudController : AbstractCloudController
         }
         // This runs on both success and failure, so the device copy is reloaded even after a
         // failed read.
-        GameData.ReadFromSavedDataDevice();
+        cloudManager.CheckCloudData(Encoding.UTF8.GetBytes(PlayerPrefs.GetString(SAVE_PREF + GetUserID())), cloudManager.userConflict);
     }
 
     /// <summary>
@@ -163,7 +199,7 @@ public class GPCloudController : AbstractCloudController
     public void DeleteGameData()
     {
         Debug.Log("kill me in fricking codinmg");
-        EventProvider.DeleteLocalSave();
+        PlayerPrefs.DeleteKey(SAVE_PREF + GetUserID());
         ((PlayGamesPlatform)Social.Active).SavedGame.ReadBinaryData(savedGameMetadata, (a, b) =>
         {
             if (a == SavedGameRequestStatus.Success)
@@ -188,7 +224,9 @@ public class GPCloudController : AbstractCloudController
             .WithUpdatedPlayedTime(new TimeSpan(1, 0, 0));
 
         SavedGameMetadataUpdate updatedMetadata = builder.Build();
-        ((PlayGamesPlatform)Social.Active).SavedGame.CommitUpdate(game, updatedMetadata, System.Text.UTF8Encoding.Default.GetBytes("1|0|0"), OnSavedGameWritten);
+        // OnSavedGameWritten mirrors dataToSave, so it holds what is written.
+        dataToSave = System.Text.UTF8Encoding.Default.GetBytes("1|0|0");
+        ((PlayGamesPlatform)Social.Active).SavedGame.CommitUpdate(game, updatedMetadata, dataToSave, OnSavedGameWritten);
         Debug.Log("GameDeleted");
     }
 

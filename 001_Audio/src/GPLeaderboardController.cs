@@ -66,10 +66,11 @@ public class GPLeaderboardController : AbstractLeaderboardController {
     #region SAVE GAME 
 
     /// <summary>
-    /// Scores are not reported from this controller.
+    /// Reported as the Game Center controller does; the fraction is dropped.
     /// </summary>
     public override void UploadScore(float score, string key)
     {
+        Social.ReportScore((long)score, key, UploadScoreSuccessfully);
     }
 
     public void UploadScoreSuccessfully(bool success)

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GooglePlayGames;
 
 [System.Serializable]
 public class GooglePlayController : AbstractSocialController
@@ -6,10 +7,11 @@ public class GooglePlayController : AbstractSocialController
    
 
         /// <summary>
-        /// Nothing to set up beyond the base class.
+        /// Makes Google Play Games the platform behind Social, which the cloud backend relies on.
         /// </summary>
         public override void Init()
         {
+            PlayGamesPlatform.Activate();
         }
 
 }

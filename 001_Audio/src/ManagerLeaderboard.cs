@@ -73,27 +73,27 @@ public class ManagerLeaderboard : Singleton<ManagerLeaderboard>
 
 	private bool firstLogin;
 
-	public static string LEADERBOARDID_TRIAL_1;
+	public static string LEADERBOARDID_TRIAL_1 = GPGSIds.leaderboard_trial_1;
 
-	public static string LEADERBOARDID_TRIAL_2;
+	public static string LEADERBOARDID_TRIAL_2 = GPGSIds.leaderboard_trial_2;
 
-	public static string LEADERBOARDID_TRIAL_3;
+	public static string LEADERBOARDID_TRIAL_3 = GPGSIds.leaderboard_trial_3;
 
-	public static string LEADERBOARDID_TRIAL_4;
+	public static string LEADERBOARDID_TRIAL_4 = GPGSIds.leaderboard_trial_4;
 
-	public static string LEADERBOARDID_RADAR_1;
+	public static string LEADERBOARDID_RADAR_1 = GPGSIds.leaderboard_radar_1;
 
-	public static string LEADERBOARDID_RADAR_2;
+	public static string LEADERBOARDID_RADAR_2 = GPGSIds.leaderboard_radar_2;
 
-	public static string LEADERBOARDID_RADAR_3;
+	public static string LEADERBOARDID_RADAR_3 = GPGSIds.leaderboard_radar_3;
 
-	public static string LEADERBOARDID_RADAR_4;
+	public static string LEADERBOARDID_RADAR_4 = GPGSIds.leaderboard_radar_4;
 
-	public static string LEADERBOARDID_CRASHABLE_1;
+	public static string LEADERBOARDID_CRASHABLE_1 = GPGSIds.leaderboard_destruction_1;
 
-	public static string LEADERBOARDID_CRASHABLE_2;
+	public static string LEADERBOARDID_CRASHABLE_2 = GPGSIds.leaderboard_destruction_2;
 
-	public static string LEADERBOARDID_CRASHABLE_3;
+	public static string LEADERBOARDID_CRASHABLE_3 = GPGSIds.leaderboard_destruction_3;
 
-	public static string LEADERBOARDID_CRASHABLE_4;
+	public static string LEADERBOARDID_CRASHABLE_4 = GPGSIds.leaderboard_destruction_4;
 }

@@ -15,6 +15,7 @@ public class UILeaderBoardButton : MonoBehaviour
     private void Start()
     {
         this.SetUpIcon();
+        this.GetComponent<Button>().onClick.AddListener(this.LeaderBoardClick);
     }
 
     private void OnEnable()
@@ -40,16 +41,21 @@ public class UILeaderBoardButton : MonoBehaviour
         if (state == ChallengeState.challengeCompleted || state == ChallengeState.challengeLost)
         {
             // Clears the challenge once it ends so a later click does not open a stale board.
-            this.currentChallengeID = ChallengeID.Undefined;
+            this.currentChallengeID = ChallengeID.none;
         }
     }
 
     /// <summary>
-    /// Always hides the button, including in Reset, Start and OnEnable.
+    /// Shows the button with the sprite of the platform's service.
     /// </summary>
     private void SetUpIcon()
     {
-        base.gameObject.SetActive(false);
+#if UNITY_IOS
+        this.imageSprite.sprite = this.iOS_sprite;
+#else
+        this.imageSprite.sprite = this.android_sprite;
+#endif
+        base.gameObject.SetActive(true);
     }
 
     private void LeaderBoardClick()
@@ -73,8 +79,7 @@ public class UILeaderBoardButton : MonoBehaviour
         {
             idLeaderBoard = TrackManager.Instance.selectedTrack.gameSceneName.ToString();
         }
-        PostRequest postRequest = new PostRequest(Callback.OPEN_LEADERBOARD, idLeaderBoard);
-        CoreUnityBridge.Call(postRequest);
+        ManagerLeaderboard.instance.leaderboardController.ShowLeaderboad(idLeaderBoard);
     }
 
     public bool genericLeaderBoards;

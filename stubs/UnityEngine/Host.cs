@@ -22,6 +22,8 @@ namespace UnityEngine
             Directory.CreateDirectory(Application.persistentDataPath);
             PlayerPrefs.Forget();
             AndroidJavaObject.statics.Clear();
+            Application.internetReachability = NetworkReachability.NotReachable;
+            Social.Reset();
             SceneManager.Reset(buildScenes);
         }
 
