@@ -20,6 +20,7 @@ public static class StartScene
         managers.AddComponent<ManagerSaveGame>();
         managers.AddComponent<StateAppManager>();
         managers.AddComponent<ManagerChallengeData>();
+        managers.AddComponent<ManagerSocial>().socialController = managers.AddComponent<GooglePlayController>();
         // The inspector holds one entry per car of the economy, with its price row.
         managers.AddComponent<ManagerCarInfo>().carInfoList = new CarsQuery(JsonUtility.FromJson<EconomyData>(economy.text).car_prices).carPrices
             .Select(carPrice => new CarInfo { carID = carPrice.car_id, carPrice = carPrice }).ToList();
@@ -61,7 +62,6 @@ public static class StartScene
         managers.AddComponent<ManagerTargetRatio>();
         // Cloud save on Google Play Games, signed in through its platform; the leaderboards on the same service.
         managers.AddComponent<GPCloudController>().savedFileName = "SaveGame";
-        managers.AddComponent<GooglePlayController>();
         managers.AddComponent<CloudManager>();
         managers.AddComponent<ManagerLeaderboard>().leaderboardController = new GPLeaderboardController();
         managers.SetActive(true);

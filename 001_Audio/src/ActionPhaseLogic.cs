@@ -38,6 +38,8 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 
 	private bool lastToggleBlueprints;
 
+	private ChallengeType challengeType;
+
 	private ManagerScenes managerScenes;
 
 	public AIM_TireSmoke aim_TireSmoke;
@@ -61,7 +63,7 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 
 	public Action GaragePaintTriggered;
 
-	public Action GaragePaintExit;
+	public Action<CheckpointTemp> GaragePaintExit;
 
 	/// <summary>
 	/// Static layer index shared by every component that checks for the player.
@@ -70,7 +72,9 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 
 	protected override void Awake()
 	{
-		
+		base.Awake();
+		blueprintsGroup = new List<GameObject>();
+		lastToggleBlueprints = true;
 	}
 
 	/// <summary>
@@ -80,7 +84,7 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 
 	private void OnEnable()
 	{
-		
+		ManagerScenes.ZoneLoaded += NewZoneLoaded;
 	}
 
 	/// <summary>
@@ -90,26 +94,31 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 
 	private void OnDisable()
 	{
-		
+		ManagerScenes.ZoneLoaded -= NewZoneLoaded;
 	}
 
 	private void Start()
 	{
+		if (SpawnSelectedCarAtStart)
+		{
+			SpawnPlayerSecureSelectedCar();
+		}
 	}
 
 	private void NewZoneLoaded(Zone zone)
 	{
-		
+		currentZone = zone;
 	}
 
 	public void DisableTrafficMode()
 	{
-		
+		trafficSpawner.SetActive(false);
+		trafficMain.SetActive(false);
 	}
 
 	public void SpawnPlayerSecureSelectedCar()
 	{
-		
+		StartCoroutine(SecureSpawnCar(ManagerPlayerData.Instance.GetDefaultPlayerInfo().GetPlayerSelectedCar()));
 	}
 
 	/// <summary>
@@ -118,11 +127,12 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 	private IEnumerator SecureSpawnCar(CarID _carID)
 	{
 		yield return null;
+		SpawnCar(_carID);
 	}
 
 	public void SpawnSecureCar(CarID carID, Vector3 pos, Quaternion rot)
 	{
-		
+		StartCoroutine(SecureSpawnCar(carID, pos, rot));
 	}
 
 	/// <summary>
@@ -131,76 +141,127 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 	private IEnumerator SecureSpawnCar(CarID carID, Vector3 pos, Quaternion rot)
 	{
 		yield return null;
+		SpawnCar(carID, pos, rot);
 	}
 
 	private void SpawnCar(CarID carID)
 	{
-		
+		SpawnCar(carID, CityPositionSpawnPoint.position, CityPositionSpawnPoint.rotation);
 	}
 
+	/// <summary>
+	/// Replaces the player car with the car's drivable prefab and hands its input to the listeners.
+	/// </summary>
 	private void SpawnCar(CarID carID, Vector3 pos, Quaternion rot)
 	{
-		
+		DeleteLastCar();
+		PlayerCar = Instantiate(ManagerCarInfo.Instance.GetCarInfoByCarID(carID).carPrefab_Drivable, pos, rot);
+		currentCarInput = PlayerCar.GetComponent<AIM_CarInput>();
+		currentActionPhaseCarStatus = PlayerCar.GetComponent<CarStatus_ActionPhase>();
+		if (NewCarInput != null)
+		{
+			NewCarInput(currentCarInput);
+		}
 	}
 
 	public void LaunchGaragePaintTrigger()
 	{
-		
+		if (GaragePaintTriggered != null)
+		{
+			GaragePaintTriggered();
+		}
 	}
 
+	/// <summary>
+	/// Hands on the checkpoint index kept while the paint garage ran, if one was kept.
+	/// </summary>
 	public void LaunchGaragePaintExit()
 	{
-		
+		if (GaragePaintExit != null)
+		{
+			GaragePaintExit(FindObjectOfType<CheckpointTemp>());
+		}
 	}
 
 	private void DeleteLastCar()
 	{
-		
+		if (PlayerCar != null)
+		{
+			Destroy(PlayerCar);
+		}
 	}
 
 	public void CanNotPaintThisCar()
 	{
-		
+		if (PaintCarNotAllowed != null)
+		{
+			PaintCarNotAllowed();
+		}
 	}
 
+	/// <summary>
+	/// A group added later takes the state of the last toggle.
+	/// </summary>
 	public void AddBluePrintGroup(GameObject blueprints)
 	{
-		
+		blueprintsGroup.Add(blueprints);
+		blueprints.SetActive(lastToggleBlueprints);
 	}
 
 	public void RemoveBluePrintGroup(GameObject blueprints)
 	{
-		
+		blueprintsGroup.Remove(blueprints);
 	}
 
 	public void ToggleBlueprints(bool state)
 	{
-		
+		lastToggleBlueprints = state;
+		for (int i = 0; i < blueprintsGroup.Count; i++)
+		{
+			blueprintsGroup[i].SetActive(state);
+		}
 	}
 
 	public void ToggleChallengeEntryPoints(bool state)
 	{
-		
+		challengeEntryPointGroup.SetActive(state);
 	}
 
+	/// <summary>
+	/// A challenge type puts the game in ChallengeMode; none takes it back to PlayMode.
+	/// </summary>
 	public void SetChallengeMode(ChallengeType challengeType)
 	{
-		
+		this.challengeType = challengeType;
+		SetGameState(challengeType == ChallengeType.none ? GameState.PlayMode : GameState.ChallengeMode);
 	}
 
 	public ChallengeType GetChallengeType()
 	{
-		return default(ChallengeType);
+		return challengeType;
 	}
 
+	/// <summary>
+	/// The state before the pause is kept for ResumePause.
+	/// </summary>
 	public void PauseGame()
 	{
-		
+		lastGameState = gameState;
+		SetGameState(GameState.Paused);
 	}
 
 	public void ResumePause()
 	{
-		
+		SetGameState(lastGameState);
+	}
+
+	private void SetGameState(GameState state)
+	{
+		gameState = state;
+		if (NewGameState != null)
+		{
+			NewGameState(state);
+		}
 	}
 
 	/// <summary>

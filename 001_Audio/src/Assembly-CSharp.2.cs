@@ -111,6 +111,15 @@ public enum ChallengeID : int
 	Drift_Oasis_Polygon1_Points_10000pts_Licence = 23,
 	Race_OasisSandstone_Polygon1_Time_60s_Licence = 24,
 	BrandNew = 25,
+	TrialChallenge = 26,
+	TryDucati = 27,
+	GetCash = 28,
+	Move10 = 29,
+	Watch3Vids = 30,
+	Levelx3 = 31,
+	Earn300k = 32,
+	Earn400kWithin2HoursAfterFinish = 33,
+	WatchVideoWithin30m = 34,
 }
 
 public enum ChallengeState : int
@@ -121,6 +130,9 @@ public enum ChallengeState : int
 	Playing = 3,
 	PostChallenge = 4,
 	CarStationary = 5,
+	challengeStart = 6,
+	challengeCompleted = 7,
+	challengeLost = 8,
 }
 
 /// <summary>

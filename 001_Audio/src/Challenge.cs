@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 [Serializable]
@@ -30,4 +31,27 @@ public class Challenge
 	/// none by default means the challenge grants no car.
 	/// </summary>
 	public CarID car_reward = CarID.none;
+
+	/// <summary>
+	/// The car the challenge's economy row grants; none for a challenge not in the data.
+	/// </summary>
+	public static CarID GetChallengeCarID(ChallengeID challengeID)
+	{
+		Challenge challenge = ManagerData.Instance.challengeQuery.GetChallenge(challengeID);
+		return challenge != null ? challenge.car_reward : CarID.none;
+	}
+
+	public static Color GetColorupByID(CarID carID)
+	{
+		return ManagerCarInfo.Instance.GetCarInfoByCarID(carID).defaultCarPaintColor;
+	}
+
+	/// <summary>
+	/// Whether every challenge of the car's price row is completed; a challenge with no record
+	/// counts as not completed.
+	/// </summary>
+	public static bool AllCarChallengeCompleted(CarID carID)
+	{
+		return ManagerCarInfo.Instance.GetCarInfoByCarID(carID).carPrice.challenge_list.All((ChallengeID challengeID) => ManagerChallengeData.Instance.GetChallengeByID(challengeID) != null && ManagerChallengeData.Instance.GetChallengeByID(challengeID).challengePersistentData.completed);
+	}
 }

@@ -10,11 +10,21 @@ public class Checkpoint : UnityEngine.MonoBehaviour
 	public int order; // 0x20
 
 	// RVA: 0x8A3370 Offset: 0x8A3370 VA: 0x8A3370
-	private void Reset() { }
+	private void Reset()
+	{
+		controller = GetComponentInParent<CheckpointController>();
+		order = transform.GetSiblingIndex();
+	}
 
 	// RVA: 0x8A3420 Offset: 0x8A3420 VA: 0x8A3420
 	private void Start() { }
 
 	// RVA: 0x8A34B8 Offset: 0x8A34B8 VA: 0x8A34B8
-	private void OnTriggerEnter(UnityEngine.Collider other) { }
+	private void OnTriggerEnter(UnityEngine.Collider other)
+	{
+		if (other.CompareTag("Player"))
+		{
+			controller.PassCheckpoint(order);
+		}
+	}
 }

@@ -14,26 +14,70 @@ public class CheckpointController : UnityEngine.MonoBehaviour
 	private int currentIndex; // 0x20
 
 	// RVA: 0x8A361C Offset: 0x8A361C VA: 0x8A361C
-	private void Reset() { }
+	private void Reset()
+	{
+		checkpoints = GetComponentsInChildren<Checkpoint>(true);
+		for (int i = 0; i < checkpoints.Length; i++)
+		{
+			checkpoints[i].controller = this;
+			checkpoints[i].order = i;
+		}
+	}
 
 	// RVA: 0x8A3674 Offset: 0x8A3674 VA: 0x8A3674
-	private void Awake() { }
+	private void Awake()
+	{
+		Init(0);
+	}
 
 	// RVA: 0x8A3714 Offset: 0x8A3714 VA: 0x8A3714
-	private void Init(int index) { }
+	private void Init(int index)
+	{
+		currentIndex = index;
+	}
 
 	// RVA: 0x8A38A0 Offset: 0x8A38A0 VA: 0x8A38A0
-	private void OnEnable() { }
+	private void OnEnable()
+	{
+		ActionPhaseLogic.instance.GaragePaintTriggered += OnGaragePaintTriggered;
+		ActionPhaseLogic.instance.GaragePaintExit += OnGaragePaintExit;
+	}
 
 	// RVA: 0x8A39C4 Offset: 0x8A39C4 VA: 0x8A39C4
-	private void OnDisable() { }
+	private void OnDisable()
+	{
+		ActionPhaseLogic.instance.GaragePaintTriggered -= OnGaragePaintTriggered;
+		ActionPhaseLogic.instance.GaragePaintExit -= OnGaragePaintExit;
+	}
 
 	// RVA: 0x8A3B2C Offset: 0x8A3B2C VA: 0x8A3B2C
-	private void OnGaragePaintTriggered() { }
+	/// <summary>
+	/// The index is kept on its own object while the paint garage runs.
+	/// </summary>
+	private void OnGaragePaintTriggered()
+	{
+		new UnityEngine.GameObject("CheckpointTemp").AddComponent<CheckpointTemp>().Init(currentIndex);
+	}
 
 	// RVA: 0x8A37DC Offset: 0x8A37DC VA: 0x8A37DC
-	private void OnGaragePaintExit(CheckpointTemp dataTemp) { }
+	private void OnGaragePaintExit(CheckpointTemp dataTemp)
+	{
+		if (dataTemp != null)
+		{
+			Init(dataTemp.checkpointIndex);
+			Destroy(dataTemp.gameObject);
+		}
+	}
 
 	// RVA: 0x8A34EC Offset: 0x8A34EC VA: 0x8A34EC
-	public void PassCheckpoint(int index) { }
+	/// <summary>
+	/// Only the checkpoint expected next advances the course; any other is ignored.
+	/// </summary>
+	public void PassCheckpoint(int index)
+	{
+		if (index == currentIndex)
+		{
+			currentIndex++;
+		}
+	}
 }

@@ -7,5 +7,8 @@ public class CheckpointTemp : UnityEngine.MonoBehaviour
 	public int checkpointIndex; // 0x18
 
 	// RVA: 0x8A3BF4 Offset: 0x8A3BF4 VA: 0x8A3BF4
-	public void Init(int checkpointIndex) { }
+	public void Init(int checkpointIndex)
+	{
+		this.checkpointIndex = checkpointIndex;
+	}
 }

@@ -1,4 +1,5 @@
 using System;
+using BrireVio.Utils;
 using FW_Tools;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -13,7 +14,7 @@ public class UIActionPhaseChallenge : Panel
     protected void OnEnable()
     {
         this.trialInGameManager = UnityEngine.Object.FindObjectOfType<TrialInGameManager>();
-        if (this.trialInGameManager != null && ChallengeDataManager.Instance.uiToVisualize == ChallengeDataManager.UiType.Trial)
+        if (this.trialInGameManager != null && ActionPhaseLogic.instance.GetChallengeType() == ChallengeType.trial)
         {
             this.trialGroupState = true;
         }
@@ -21,7 +22,7 @@ public class UIActionPhaseChallenge : Panel
         if (this.crashableInGameManager != null)
         {
             this.crashableInGameManager.StartMonitorCrashInChallenge();
-            if (ChallengeDataManager.Instance.uiToVisualize == ChallengeDataManager.UiType.Destruction)
+            if (ActionPhaseLogic.instance.GetChallengeType() == ChallengeType.destruction)
             {
                 this.destructionGroupState = true;
             }
@@ -89,12 +90,12 @@ public class UIActionPhaseChallenge : Panel
     {
         // The managers may spawn after the overlay is enabled, so they are looked up again lazily
         // on each state change.
-        if (trialInGameManager == null && ChallengeDataManager.Instance.uiToVisualize == ChallengeDataManager.UiType.Trial)
+        if (trialInGameManager == null && ActionPhaseLogic.instance.GetChallengeType() == ChallengeType.trial)
         {
             trialInGameManager = FindObjectOfType<TrialInGameManager>();
         }
         OnChallangeStateChanged_Trial(challengeID, challengeState);
-        if (crashableInGameManager == null && ChallengeDataManager.Instance.uiToVisualize == ChallengeDataManager.UiType.Destruction)
+        if (crashableInGameManager == null && ActionPhaseLogic.instance.GetChallengeType() == ChallengeType.destruction)
         {
             crashableInGameManager = FindObjectOfType<CrashableInGameManager>();
         }
@@ -218,7 +219,7 @@ public class UIActionPhaseChallenge : Panel
         {
             var _trialInGameManager = trialInGameManager;
             // Shows the default timer text until a trial manager is found.
-            lbCrono.text = trialInGameManager == null ? PlayerPool.DefaultCrono.GetStringTime() : _trialInGameManager.GetChronoString();
+            lbCrono.text = trialInGameManager == null ? Conversor.GetTimerMinutesSecondsMilisecondsFormat(0f) : _trialInGameManager.GetChronoString();
         }
         if (lbTotal_radar != null)
         {
@@ -310,11 +311,21 @@ public class UIActionPhaseChallenge : Panel
         base.Hide();
     }
 
+    /// <summary>
+    /// Red once the trial time reaches the challenge's time limit, which no longer completes it.
+    /// </summary>
+    private Color GetChronoColor()
+    {
+        return trialInGameManager.chronometer.GetElapsedTime() >= ChallengeManager.Instance.CurrentChallenge.challenge.timer ? Color.red : Color.white;
+    }
+
     public GameObject trialGroup;
 
     public GameObject radarGroup;
 
     public GameObject destructionGroup;
+
+    public Panel parentPanel;
 
     private bool prePauseSate;
 

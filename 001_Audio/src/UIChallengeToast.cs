@@ -1,5 +1,4 @@
 using System.Collections;
-using Stores;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
@@ -57,14 +56,14 @@ public class UIChallengeToast: SceneSingleton<UIChallengeToast>
 	}
 
 	/// <summary>
-	/// ChallengeID.None never overwrites the stored challenge, so a Show with None reopens the
+	/// ChallengeID.none never overwrites the stored challenge, so a Show with None reopens the
 	/// previous one.
 	/// </summary>
 	private void FilInfo(ChallengeID challengeID)
 	{
 		// The stored challenge is cleared after every entry click, so a second click does nothing
 		// until Show is called again.
-		if (!(challengeID == ChallengeID.None))
+		if (!(challengeID == ChallengeID.none))
 		{
 			_currentChallengeID = challengeID;
 		}
@@ -85,7 +84,7 @@ public class UIChallengeToast: SceneSingleton<UIChallengeToast>
 
 	public void ClickEntryButton()
 	{
-		if (canvasGroup.blocksRaycasts && _currentChallengeID != ChallengeID.None)
+		if (canvasGroup.blocksRaycasts && _currentChallengeID != ChallengeID.none)
 		{
 			switch (_currentChallengeID)
 			{
@@ -116,7 +115,7 @@ public class UIChallengeToast: SceneSingleton<UIChallengeToast>
 			}
 			// Runs after the synchronous callback cases; for the Login cases the callback may run
 			// later, and it then sees None and does nothing.
-			_currentChallengeID = ChallengeID.None;
+			_currentChallengeID = ChallengeID.none;
 		}
 	}
 
@@ -125,17 +124,19 @@ public class UIChallengeToast: SceneSingleton<UIChallengeToast>
 	/// </summary>
 	private void ClickEntryCallback()
 	{
-		switch (_currentChallengeID)
+		ChallengeID challengeID = _currentChallengeID;
+		_currentChallengeID = ChallengeID.none;
+		switch (challengeID)
 		{
 		case ChallengeID.TryDucati:
 		{
-			if (SaveManager.Instance.managersSocial.isLogin)
+			if (ManagerSocial.Instance.isLogin)
 			{
 				ManagerSocial.Instance.UnlockTrophy(2010);
-				if (UnlockCar.BuyP82 && (Ad.GetTimeRemainingBonusLap() > 0 || SaveManager.Instance.UnlockRewardLapDuration > 0))
+				if (UnlockCar.BuyP82 && (Ad.GetTimeRemainingBonusLap() > 0 || Ad.UnlockRewardLapDuration > 0))
 				{
-					// Re-entering ClickEntryButton here also clears the challenge to None before
-					// the outer call does.
+					// The challenge was cleared above, so re-entering ClickEntryButton here
+					// returns at once.
 					ClickEntryButton();
 				}
 			}
@@ -146,10 +147,10 @@ public class UIChallengeToast: SceneSingleton<UIChallengeToast>
 			break;
 		}
 		case ChallengeID.GetCash:
-			if (SaveManager.Instance.managersSocial.isLogin)
+			if (ManagerSocial.Instance.isLogin)
 			{
 				ManagerSocial.Instance.UnlockTrophy(2006);
-				if (UnlockCar.BuyP82 && (Ad.GetTimeRemainingBonusLap() > 0 || SaveManager.Instance.UnlockRewardLapDuration > 0))
+				if (UnlockCar.BuyP82 && (Ad.GetTimeRemainingBonusLap() > 0 || Ad.UnlockRewardLapDuration > 0))
 				{
 					ClickEntryButton();
 				}
@@ -161,42 +162,42 @@ public class UIChallengeToast: SceneSingleton<UIChallengeToast>
 			break;
 		case ChallengeID.Move10:
 			ManagerSocial.Instance.UnlockTrophy(2004);
-			if (UnlockCar.BuyP82 && UnityEngine.Object.FindObjectOfType<GameController>() != null && UnityEngine.Object.FindObjectOfType<GameController>().currentRunning == ModeRunning.Playing)
+			if (UnlockCar.BuyP82 && UnityEngine.Object.FindObjectOfType<ActionPhaseLogic>() != null && UnityEngine.Object.FindObjectOfType<ActionPhaseLogic>().gameState == ActionPhaseLogic.GameState.PlayMode)
 			{
 				ClickEntryButton();
 			}
 			break;
 		case ChallengeID.Watch3Vids:
 			ManagerSocial.Instance.UnlockTrophy(2005);
-			if (UnlockCar.BuyP82 && (Ad.GetTimeRemainingBonusLap() > 0 || SaveManager.Instance.UnlockRewardLapDuration > 0))
+			if (UnlockCar.BuyP82 && (Ad.GetTimeRemainingBonusLap() > 0 || Ad.UnlockRewardLapDuration > 0))
 			{
 				ClickEntryButton();
 			}
 			break;
 		case ChallengeID.Levelx3:
 			ManagerSocial.Instance.UnlockTrophy(2007);
-			if (UnlockCar.BuyP82 && UnityEngine.Object.FindObjectOfType<GameController>() != null && UnityEngine.Object.FindObjectOfType<GameController>().currentRunning == ModeRunning.Playing)
+			if (UnlockCar.BuyP82 && UnityEngine.Object.FindObjectOfType<ActionPhaseLogic>() != null && UnityEngine.Object.FindObjectOfType<ActionPhaseLogic>().gameState == ActionPhaseLogic.GameState.PlayMode)
 			{
 				ClickEntryButton();
 			}
 			break;
 		case ChallengeID.Earn300k:
 			ManagerSocial.Instance.UnlockTrophy(3008);
-			if (UnlockCar.BuyP82 && (Ad.GetTimeRemainingBonusLap() > 0 || SaveManager.Instance.UnlockRewardLapDuration > 0))
+			if (UnlockCar.BuyP82 && (Ad.GetTimeRemainingBonusLap() > 0 || Ad.UnlockRewardLapDuration > 0))
 			{
 				ClickEntryButton();
 			}
 			break;
 		case ChallengeID.Earn400kWithin2HoursAfterFinish:
 			ManagerSocial.Instance.UnlockTrophy(2008);
-			if (UnlockCar.BuyP82 && (Ad.GetTimeRemainingBonusLap() > 0 || SaveManager.Instance.UnlockRewardLapDuration > 0))
+			if (UnlockCar.BuyP82 && (Ad.GetTimeRemainingBonusLap() > 0 || Ad.UnlockRewardLapDuration > 0))
 			{
 				ClickEntryButton();
 			}
 			break;
 		case ChallengeID.WatchVideoWithin30m:
 			ManagerSocial.Instance.UnlockTrophy(2009);
-			if (UnlockCar.BuyP82 && (Ad.GetTimeRemainingBonusLap() > 0 || SaveManager.Instance.UnlockRewardLapDuration > 0))
+			if (UnlockCar.BuyP82 && (Ad.GetTimeRemainingBonusLap() > 0 || Ad.UnlockRewardLapDuration > 0))
 			{
 				ClickEntryButton();
 			}
@@ -211,7 +212,7 @@ public class UIChallengeToast: SceneSingleton<UIChallengeToast>
 
 	public void LeaderBoardsClick()
 	{
-		UIChallengePanel.Instance.LeaderBoardsClick();
+		ManagerLeaderboard.instance.leaderboardController.ShowLeaderboards();
 	}
 
 	/// <summary>

@@ -1,3 +1,4 @@
+using BrireVio.Utils;
 using UnityEngine;
 using UnityEngine.UI;
  
@@ -34,7 +35,7 @@ public class UIPostChallenge : Panel
     public Text lbTotalValue;
 	public UIRadarResult radarResultPrefab;
 
-	CarID _unlockedCarID = CarID.NONE;
+	CarID _unlockedCarID = CarID.none;
 
 	const int _currency = 150;
 
@@ -69,17 +70,17 @@ public class UIPostChallenge : Panel
     {
         PreShowResults();
 
-        _unlockedCarID = Challenge.GetChallengeCarID(Challenge_BH.CurrentChallenge.id);
+        _unlockedCarID = Challenge.GetChallengeCarID(ChallengeManager.Instance.CurrentChallenge.challengeID);
 
         // Strictly less than the limit counts as completed; equal time fails.
-        bool completed = totalTime < Challenge_BH.CurrentChallenge.totalTime;
+        bool completed = totalTime < ChallengeManager.Instance.CurrentChallenge.challenge.timer;
 
         completedGroup.SetActive(completed);
         uncmopletedGroup.SetActive(!completed);
 
         destructResults.SetActive(true);
 
-        lbCrono_trial.text = Utils.GetFormattedTime(totalTime, 1, true);
+        lbCrono_trial.text = Conversor.GetTimerMinutesSecondsMilisecondsFormat(totalTime);
 
         // Credits and the unlock card are granted only on the first completion, so replays give
         // nothing extra.
@@ -96,7 +97,7 @@ public class UIPostChallenge : Panel
     {
         PreShowResults();
 
-        _unlockedCarID = Challenge.GetChallengeCarID(Challenge_BH.CurrentChallenge.id);    
+        _unlockedCarID = Challenge.GetChallengeCarID(ChallengeManager.Instance.CurrentChallenge.challengeID);    
 
         // Only one group is switched on here; the other stays off because Show resets both.
         if (completed)
@@ -120,18 +121,18 @@ public class UIPostChallenge : Panel
 	/// </summary>
 	public void ShowRadarResult(float totalVelocity, float[] velocities)
     {
-        _unlockedCarID = Challenge.GetChallengeCarID(Challenge_BH.CurrentChallenge.id);
+        _unlockedCarID = Challenge.GetChallengeCarID(ChallengeManager.Instance.CurrentChallenge.challengeID);
 
-        bool completed = totalVelocity >= Challenge_BH.CurrentChallenge.minTotalRadarSpeed;
+        bool completed = totalVelocity >= ChallengeManager.Instance.CurrentChallenge.challenge.target;
 		   
 		if(completed)
         {
-			lbResult.text = Localization.instance.GetText("CHALLENGE_SM_COMPLETED");
+			lbResult.text = LocalizationManager.instance.GetLocalizedText("CHALLENGE_SM_COMPLETED");
 			spBox.sprite = completed_sprite;
 		}
 		else
         {
-			lbResult.text = Localization.instance.GetText("CHALLENGE_RADAR_FAILED");
+			lbResult.text = LocalizationManager.instance.GetLocalizedText("CHALLENGE_RADAR_FAILED");
 			spBox.sprite = unCompleted_sprite;
         }
 	
@@ -160,18 +161,17 @@ public class UIPostChallenge : Panel
     }
 
     /// <summary>
-    /// Assumes _unlockedCarID was set by a Show* call; with CarID.NONE the lookup has no car to
+    /// Assumes _unlockedCarID was set by a Show* call; with CarID.none the lookup has no car to
     /// show.
     /// </summary>
     void ShowUnlockCar()
     {
-		CarInfo _carInfo = BlueprintsManager.GetCarInfoByID(_unlockedCarID);
+		CarInfo _carInfo = ManagerCarInfo.Instance.GetCarInfoByCarID(_unlockedCarID);
 
-		var spCars = _carInfo.GetCarSprites();
-		spCar.sprite = spCars.default_sprite;
+		spCar.sprite = _carInfo.sprite;
 		spCar.SetNativeSize();
 
-		spCar_background.color = Challenge.GetColorupByID(_carInfo.data.id);
+		spCar_background.color = Challenge.GetColorupByID(_carInfo.carID);
 
 		spCarUnlocked.SetActive(true);
     }
@@ -186,13 +186,18 @@ public class UIPostChallenge : Panel
         // done.
         if (Challenge.AllCarChallengeCompleted(_unlockedCarID))
         {
-            BlueprintsManager.UnlockCarInfo(_unlockedCarID);
-            Game.instance.gameMenuManager.uiCarSelector.SelectCarWithID(_unlockedCarID);
-            AchievementManager.Currency += _currency;
+            ManagerSaveGame.Instance.UnlockCar(_unlockedCarID);
+            ManagerPlayerData.Instance.GetDefaultPlayerInfo().playerPersistentData.selectedCar = _unlockedCarID;
+            ManagerPlayerData.Instance.GetDefaultPlayerInfo().AddCurrency(_currency);
 
             //activar la camiseta del coche desbloqueado
             AchievementManager.UnlockQuestsTShirt((int)_unlockedCarID);
         }
+    }
+
+    void OpenCarHUD(bool doInputTransition = false)
+    {
+        (ScreenHandler.instance as GameScreenHandler).hud.Show(doInputTransition);
     }
 
     public void StartClick()

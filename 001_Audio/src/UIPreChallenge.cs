@@ -13,6 +13,23 @@ public class UIPreChallenge : Panel
 		StartChallenge();
 	}
 
+	/// <summary>
+	/// The game enters the challenge's mode and the challenge overlay is set up before the start,
+	/// so the overlay shows the challenge's kind and sees it begin.
+	/// </summary>
+	void StartChallenge()
+	{
+		ActionPhaseLogic.instance.SetChallengeMode(ChallengeManager.Instance.CurrentChallenge.challengeType);
+		ShowHUD();
+		ChallengeManager.Instance.StartChallenge();
+		Hide();
+	}
+
+	void CloseCarHUD()
+	{
+		(ScreenHandler.instance as GameScreenHandler).hud.Hide();
+	}
+
     public override void Show(bool doInputTransition = true)
     {
         base.Show(doInputTransition);
@@ -32,15 +49,15 @@ public class UIPreChallenge : Panel
 		if (lbInfo == null)
             return;
 
-        var currentChallenge = Challenge_BH.CurrentChallenge;
+        var currentChallenge = ChallengeManager.Instance.CurrentChallenge;
         string infoText;
 
-        switch (currentChallenge.type)
+        switch (currentChallenge.challengeType)
         {
-            case Challenge.ChallengeType.DESTRUCT:
-                infoText = Localization.instance.GetText("CHALLENGE_PRE_INFO_DESTRUCTION");
+            case ChallengeType.destruction:
+                infoText = LocalizationManager.instance.GetLocalizedText("CHALLENGE_PRE_INFO_DESTRUCTION");
                 // Destruct challenges use the first destructibles parent as the target root.
-                Destructible.DestructibleParent = Challenge_BH.DestructiblesParent[0];
+                Destructible.DestructibleParent = ChallengeManager.Instance.DestructiblesParent[0];
                 break;
 
             default:
@@ -53,19 +70,16 @@ public class UIPreChallenge : Panel
 
 	public void ExitChallenge()
 	{
-        if(AnalyticsManager.instance != null && Challenge_BH.CurrentChallenge != null)
+        if(ManagerAnalytics.instance != null && ChallengeManager.Instance.CurrentChallenge != null)
         {
-            // The id packs type, difficulty and challenge number as decimal digits; 312 gives type
-            // 3, difficulty 1, challenge 2.
-            int cID = Challenge_BH.CurrentChallenge.id;
-            AnalyticsManager.instance.LogEventChallengeStarted(cID, ((Challenge.ChallengeType)(cID / 100)).ToString(),
-            ((Challenge._Difficulty)((cID % 100) / 10)).ToString(),
-            (ChallengeID)((cID % 100) % 10), Challenge_BH.CurrentChallenge.type.ToString(), false);
+            // The challenge start event, with the zone the player is in.
+            ChallengeInfo current = ChallengeManager.Instance.CurrentChallenge;
+            ManagerAnalytics.instance.FireStartChallenge(current.challengeID, current.challengeType, ActionPhaseLogic.instance.currentZone.ToString());
         }
 
-        TreeController treeController = Object.FindObjectOfType<TreeController>(true);
-        if(treeController != null)
-            treeController.ExitChallengeClick();
+        ActionPhaseLogic actionPhaseLogic = Object.FindObjectOfType<ActionPhaseLogic>(true);
+        if(actionPhaseLogic != null)
+            actionPhaseLogic.SetChallengeMode(ChallengeType.none);
 		
 		Hide();
 	}
@@ -81,11 +95,11 @@ public class UIPreChallenge : Panel
 
     public void ShowHUD()
     {
-        var hud = Object.FindObjectOfType<UIHUDChallenge_BH>(true);
+        var hud = Object.FindObjectOfType<UIActionPhaseChallenge>(true);
         if (hud != null)
         {
             hud.gameObject.SetActive(true);
-            hud.Setup();
+            hud.Show();
         }
     }
 }

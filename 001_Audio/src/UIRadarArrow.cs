@@ -10,6 +10,15 @@ public class UIRadarArrow : MonoBehaviour
     private Transform aimCam;
     private Transform currentRadar;
 
+    void OnEnable()
+    {
+        radarIngameManager = FindObjectOfType<RadarInGameManager>();
+        if(radarIngameManager != null)
+        radarIngameManager.OnCurrentRadarChanged += OnCurrentRadarChanged;
+        Camera camera = AIM_FindCamera.instance != null ? AIM_FindCamera.instance.GetCamera() : null;
+        aimCam = camera != null ? camera.transform : null;
+    }
+
     void OnDisable()
     {
         if(radarIngameManager != null)

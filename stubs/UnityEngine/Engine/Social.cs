@@ -16,6 +16,7 @@ namespace UnityEngine
 
         // A fresh world starts on the default platform, signed out.
         internal static void Reset() => Active = new Local();
+        public static void ReportProgress(string achievementID, double progress, Action<bool> callback) => Active.ReportProgress(achievementID, progress, callback);
     }
 }
 
@@ -40,6 +41,8 @@ namespace UnityEngine.SocialPlatforms
         void ReportScore(long score, string board, Action<bool> callback);
         void ShowLeaderboardUI();
         void LoadScores(string leaderboardID, Action<IScore[]> callback);
+        // A platform that keeps no achievements reports nothing.
+        void ReportProgress(string achievementID, double progress, Action<bool> callback) => callback?.Invoke(false);
     }
 
     public class Local : ISocialPlatform, ILocalUser

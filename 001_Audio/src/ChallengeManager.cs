@@ -1,0 +1,32 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Scene runner of the challenge being played: holds it and tells listeners when its state
+/// changes.
+/// </summary>
+public class ChallengeManager : SceneSingleton<ChallengeManager>
+{
+	/// <summary>
+	/// Static, so listeners can subscribe before the scene's runner exists.
+	/// </summary>
+	public static Action<ChallengeID, ChallengeState> challengeStateChanged;
+
+	public ChallengeInfo CurrentChallenge;
+
+	/// <summary>
+	/// Roots of the scene's destructibles, one for each destruction challenge.
+	/// </summary>
+	public Transform[] DestructiblesParent;
+
+	/// <summary>
+	/// Raises challengeStart for the current challenge.
+	/// </summary>
+	public void StartChallenge()
+	{
+		if (challengeStateChanged != null)
+		{
+			challengeStateChanged(CurrentChallenge.challengeID, ChallengeState.challengeStart);
+		}
+	}
+}
