@@ -16,6 +16,8 @@ public static class StartScene
         managers.SetActive(false);
         managers.AddComponent<Persistent>();
         managers.AddComponent<ManagerData>().jsonEconomy = economy;
+        // The store's items registered with the billing service, from the catalogue just loaded.
+        managers.AddComponent<PurchaseManager>();
         managers.AddComponent<ManagerPlayerData>();
         managers.AddComponent<ManagerSaveGame>();
         managers.AddComponent<StateAppManager>();
@@ -50,7 +52,10 @@ public static class StartScene
         // This build's debug features: none on.
         managers.AddComponent<ManagerDebug>().so = ScriptableObject.CreateInstance<BuildCreatorProperties>();
         managers.AddComponent<AIM_IngameLog>();
-        managers.AddComponent<ConfigurationManager>().configurationData.EnableChallengeSystem = true;
+        ConfigurationData configuration = managers.AddComponent<ConfigurationManager>().configurationData;
+        configuration.EnableChallengeSystem = true;
+        // This build sells credits in the store and shows ads.
+        configuration.EnableIAP = configuration.EnableSellCurrency = configuration.EnableAds = true;
         Rewards(managers.AddComponent<ManagerRewards>(), JsonUtility.FromJson<EconomyData>(economy.text));
         managers.AddComponent<ManagerBlueprint>();
         // The back key and the popups it asks before running an action (idle: none is showing).

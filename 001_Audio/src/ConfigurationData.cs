@@ -7,4 +7,7 @@ using System;
 public class ConfigurationData
 {
 	public bool EnableChallengeSystem;
+	public bool EnableIAP;
+	public bool EnableSellCurrency;
+	public bool EnableAds;
 }

@@ -6,4 +6,6 @@ using System;
 [Serializable]
 public class IAPRecommendation
 {
+	public int currencyNeeded;
+	public IAPStoreItem pack;
 }

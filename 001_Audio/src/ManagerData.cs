@@ -47,8 +47,8 @@ public class ManagerData : Singleton<ManagerData>
 		carsQuery = new CarsQuery(economyData.car_prices);
 		challengeQuery = new ChallengeQuery(economyData.challenges);
 		bundleQuery = new BundleQuery(economyData.car_bundles);
-		storeQuery = new StoreQuery();
 		rewardsQuery = new RewardsQuery(economyData.retention_reward, economyData.daily_reward);
+		storeQuery = new StoreQuery(economyData.iap, economyData.shop_order, economyData.vanity, economyData.iap_recommendation, economyData.starter_pack, rewardsQuery.GetRewardInfo());
 		blueprintQuery = new BlueprintQuery();
 	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.UI;
 
 /// <summary>
@@ -24,8 +25,8 @@ public class NeedMoreCredits : Popup
 		gameObject.SetActive(true);
 
 		// Panel and top bar are captured before hiding the bar so Hide can bring both back.
-		lastOpenedPanel = Game.instance.gameMenuManager.uiPanelController.LastOpenedPanel;
-		lastTopBar = Game.instance.gameMenuManager.currentTopBar;
+		lastOpenedPanel = ScreenHandler.instance.currentActivePanel;
+		lastTopBar = ScreenHandler.instance.currentTopbarPanel;
 
 		if(lastTopBar != null)
 		{
@@ -46,7 +47,7 @@ public class NeedMoreCredits : Popup
 
 		// Unsubscribed here and in OnDisable so a later purchase cannot close a popup that is
 		// already gone.
-		IAPController.StoreItemPurchaseComplete -= OnPurchaseDone;
+		PurchaseManager.Instance.PurchaseSuccessfull -= OnPurchaseDone;
 
 		if (lastOpenedPanel != null)
 			lastOpenedPanel.Show();
@@ -56,17 +57,18 @@ public class NeedMoreCredits : Popup
 
 	void OnDisable()
 	{
-		IAPController.StoreItemPurchaseComplete -= OnPurchaseDone;
+		PurchaseManager.Instance.PurchaseSuccessfull -= OnPurchaseDone;
 	}
 
 	public void GetCreditsButton()
 	{
-		storeItem = Catalogs.CurrencyCatalog.credit_Pack_500;
-		IAPItemData storeProductItemData = IAPCatalog.productItemsList.Find(x => x.relatedStoreItem == storeItem.product.StoreItemToUse);
+		storeItem = ManagerData.Instance.storeQuery.GetIAPStoreItem(StoreItems.lmt_Pack_500);
+		// The store's price in its own currency; none is known while the store gives no data.
+		ProductMetadata storeProductItemData = storeItem.internetData;
 
 		// When in-app purchase is enabled, packs priced above 99.99 send the player to the store
 		// offer instead of buying directly.
-		if (BackOfficeManager.EnableInAppPurchase && storeProductItemData.Price > 99.99f)
+		if (BackOfficeManager.EnableInAppPurchase && storeProductItemData != null && storeProductItemData.localizedPrice > 99.99m)
         {
             _GoToStore();
             return;
@@ -78,14 +80,14 @@ public class NeedMoreCredits : Popup
 		if(enableButtons)
 		{
 			// Removing first keeps at most one subscription when the button is pressed repeatedly.
-			IAPController.StoreItemPurchaseComplete -= OnPurchaseDone;
-			IAPController.StoreItemPurchaseComplete += OnPurchaseDone;
-            IAPController.Instance.BuyProduct(storeItem.product);           
+			PurchaseManager.Instance.PurchaseSuccessfull -= OnPurchaseDone;
+			PurchaseManager.Instance.PurchaseSuccessfull += OnPurchaseDone;
+            storeItem.DoPurchase(Placements_Purchase.recomended_purchase);
         }
         else if(cData.EnableAds && !Game.IsPromotionalRelease)
         {
-            UIPanelController.Instance.GoDirectlyToPanel<UIStoreQuametor>();
-            ((UIStoreQuametor)UIPanelController.Instance.CurrentPanel).ShowBeQuickPanel();
+            ScreenHandler.instance.store.Show();
+            ScreenHandler.instance.store.ShowBeQuickPanel();
         }
 	}
 
@@ -100,10 +102,13 @@ public class NeedMoreCredits : Popup
 		Hide();
 	}
 
+	/// <summary>
+	/// Goes to the store and closes this popup.
+	/// </summary>
 	public void StoreButton()
 	{
-		UIPanelController.Instance.GoDirectlyToPanel<UIStorePanel>();
-        UIPanelController.Instance.CurrentPanel.Hide();
+		ScreenHandler.instance.store.Show();
+        Hide();
 	}
 
     private void _GoToStore()
@@ -115,25 +120,25 @@ public class NeedMoreCredits : Popup
 			//Activar el botón Back from Starter Pack
 			BackOfficeManager.EnableInAppPurchase = true;
 		}
-		UIPanelController.Instance.GoDirectlyToPanel<UIStoreQuametor>();
+		ScreenHandler.instance.store.Show();
 
 		if(cConfig.EnableAds && !Game.IsPromotionalRelease)
 		{
-			((UIStoreQuametor)UIPanelController.Instance.CurrentPanel).ShowStarterOffer();
+			ScreenHandler.instance.store.ShowStarterOffer();
 		}
 		else
 		{
-			UIPanelController.Instance.CurrentPanel.Hide();
+			Hide();
             // The second assignment overwrites the first, so lastOpenedPanel ends as the saved
             // panel.
-            UIPanelController.Instance.CurrentPanel.lastOpenedPanel = lastTopBar;
-            UIPanelController.Instance.CurrentPanel.lastOpenedPanel = lastOpenedPanel;
+            ScreenHandler.instance.store.lastOpenedPanel = lastTopBar;
+            ScreenHandler.instance.store.lastOpenedPanel = lastOpenedPanel;
 		}
 	}
 
 	public void BackFromStore()
 	{
-		UIPanelController.Instance.GoDirectlyToPanel<UIStoreQuametor>();
+		ScreenHandler.instance.store.Show();
 	}
 
 	void BackFromStarterPack()

@@ -5,8 +5,9 @@ using UnityEngine;
 /// </summary>
 public class PurchasesRestoredPopup : Popup 
 {
-	void Start()
+	protected override void Start()
 	{
+		base.Start();
     }
 
 	void Update()

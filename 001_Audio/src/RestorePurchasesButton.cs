@@ -3,11 +3,12 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
-/// Click handler with an empty body, so clicking does nothing.
+/// Asks the store to restore the purchases.
 /// </summary>
 public class RestorePurchasesButton : MonoBehaviour, IPointerClickHandler
 {
     public void OnPointerClick(PointerEventData eventData)
     {
+        PurchaseManager.Instance.RestorePurchases();
     }
 }

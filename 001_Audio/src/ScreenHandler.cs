@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using DG.Tweening;
-using ECDS;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Purchasing;
@@ -78,6 +77,9 @@ public abstract partial class ScreenHandler : SceneSingleton<ScreenHandler>
 
     protected override void Awake()
     {
+        base.Awake();
+        canvas = GetComponent<Canvas>();
+        canvasGroup = GetComponent<CanvasGroup>();
         // Init panels reference
         _needMoreCredits = transform.GetComponentInChildren<NeedMoreCredits>(true);
         _cloudConflictPanel = transform.GetComponentInChildren<CloudConflictPanel>(true);
@@ -115,9 +117,6 @@ public abstract partial class ScreenHandler : SceneSingleton<ScreenHandler>
         PurchaseManager.Instance.PurchaseSuccessfull += OnShowPopupSuccessfull;
         PurchaseManager.Instance.PurchaseFailed += OnShowPopupFailedPurchase;
         PurchaseManager.Instance.RestorePurchaseFailed += OnShowPopupRestoreSuccessfull;
-        // PurchaseProcessor.PurchaseFailed is removed in OnDisable but never added here, so only
-        // PurchaseManager failures show the failed popup.
-        ECDS.PurchaseProcessor.PurchaseSuccessfull += OnShowPopupSuccessfull;
     }
 
 
@@ -128,8 +127,15 @@ public abstract partial class ScreenHandler : SceneSingleton<ScreenHandler>
         PurchaseManager.Instance.PurchaseSuccessfull -= OnShowPopupSuccessfull;
         PurchaseManager.Instance.PurchaseFailed -= OnShowPopupFailedPurchase;
         PurchaseManager.Instance.RestorePurchaseFailed -= OnShowPopupRestoreSuccessfull;
-        ECDS.PurchaseProcessor.PurchaseFailed -= OnShowPopupFailedPurchase;
-        ECDS.PurchaseProcessor.PurchaseSuccessfull -= OnShowPopupSuccessfull;
+    }
+
+    /// <summary>
+    /// A top bar shown becomes the current one.
+    /// </summary>
+    private void OnPanelShowed(Panel panel, bool showed)
+    {
+        if (showed && panel is Topbar)
+            currentTopbarPanel = panel;
     }
 
     public void EnableInput()
@@ -219,19 +225,20 @@ public abstract partial class ScreenHandler : SceneSingleton<ScreenHandler>
         // Despite the handler name, the restored popup shows only when success is false.
         if (!success) { restoredPurchases.Show(); }
 
-        FBManager.Instance.LogEvent("PurchaseContinue", $"IAP_PopupWarning_Continue", null, false, null, isFromFail);
+        ManagerAnalytics.Instance.LogEvent("PurchaseContinue", new System.Collections.Generic.Dictionary<string, object> { { "IAP_PopupWarning_Continue", isFromFail } });
     }
 
     private void OnShowPopupSuccessfull(StoreItems storeItem, bool currentPurchase)
     {
-        // StarterPackItem is checked first so it gets its own popup even if it also matches a
+        IAPStoreItem item = ManagerData.Instance.storeQuery.GetIAPStoreItem(storeItem);
+        // The starter pack is checked first so it gets its own popup even if it also matches a
         // later type.
-        if (storeItem is StarterPackItem)
-            successfullPurchaseStarterPack.Show();
-        else if (storeItem is PurchaseCurrencyScriptableObject)
+        if (item is IAPStarterPackStoreItem)
+            successfullPurchaseStarterPack.Show(storeItem);
+        else if (item.typeOfElement == StoreElementType.iap)
             successfullPurchaseText.Show(storeItem);
         else
-            successfullPurchase.Show();
+            successfullPurchase.Show(storeItem);
     }
 
     private void OnShowPopupFailedPurchase(PurchaseFailureReason failureReason)

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Store button for the starter pack; both overrides only forward to the base class, so behaviour
-/// matches any other store button.
+/// Store button for the starter pack; the pack keeps the place it was bought from.
 /// </summary>
 public class StarterPackButton : StoreItemButton
 {
@@ -14,6 +13,7 @@ public class StarterPackButton : StoreItemButton
 
     public override void ClickAction()
     {
+        ManagerData.Instance.storeQuery.GetStarterPack().placement = placement;
         base.ClickAction();
     }
 }

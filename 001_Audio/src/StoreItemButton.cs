@@ -23,9 +23,15 @@ public class StoreItemButton : MonoBehaviour
     }
     protected virtual void OnDisable()
     {
+        PurchaseManager.Instance.PurchaseSuccessfull -= OnPurchaseDone;
     }
+    /// <summary>
+    /// A purchase of this button's item refreshes it.
+    /// </summary>
     public virtual void OnPurchaseDone(StoreItems item, bool currentPurchase)
     {
+        if (item == kindItem)
+            UpdateElement();
     }
     /// <summary>
     /// Setup goes straight to the in-app-ready step; subclasses that override OnInappReady get it
@@ -38,14 +44,22 @@ public class StoreItemButton : MonoBehaviour
 
     protected virtual void UpdateIAPPrice()
     {
+        lbPrice.text = ((IAPStoreItem)storeItem).GetPrice();
     }
 
+    /// <summary>
+    /// Takes the catalogue's item of this kind, shows its price and follows its purchases.
+    /// </summary>
     protected virtual void OnInappReady()
     {
+        storeItem = ManagerData.Instance.storeQuery.GetIAPStoreItem(kindItem);
+        PurchaseManager.Instance.PurchaseSuccessfull += OnPurchaseDone;
+        UpdateIAPPrice();
     }
 
     protected virtual void UpdateElement()
     {
+        UpdateIAPPrice();
     }
 
     /// <summary>
@@ -54,5 +68,6 @@ public class StoreItemButton : MonoBehaviour
     /// </summary>
     public virtual void ClickAction()
     {
+        ((IAPStoreItem)storeItem).DoPurchase(purchasePlacement);
     }
 }

@@ -54,5 +54,10 @@ public enum StoreItems
 
 	// Token: 0x0400082C RID: 2092
 	[Token(Token = "0x400082C")]
-	starter_pack
+	starter_pack,
+
+	/// <summary>
+	/// The 500-credit pack the need-more-credits popup sells.
+	/// </summary>
+	lmt_Pack_500
 }

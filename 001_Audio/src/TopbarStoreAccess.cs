@@ -14,13 +14,13 @@ public class TopbarStoreAccess : MonoBehaviour, IPointerClickHandler
 	{
 		// Re-checked on every panel open so the button follows the current microtransaction
 		// setting.
-		UIPanelController.Opened += OnPanelShowed;
+		Panel.PanelShowed += OnPanelShowed;
 		CheckButtonBehavior();
 	}
 
 	private void OnDisable()
 	{
-		UIPanelController.Opened -= OnPanelShowed;
+		Panel.PanelShowed -= OnPanelShowed;
 	}
 
 	private void OnPanelShowed(Panel panel, bool showed)
@@ -44,7 +44,7 @@ public class TopbarStoreAccess : MonoBehaviour, IPointerClickHandler
             {
                 Button button = GetComponent<Button>();
                 button.interactable = true;
-                onClick = ()=> { UIPanelController.Instance.GoDirectlyToPanel<UIStorePanel>(); };
+                onClick = ()=> { ScreenHandler.instance.store.Show(); };
             }
         }      
 	}

@@ -1,4 +1,5 @@
 using System.Linq;
+using BrireVio.Menu.UI;
 using BrireVio.Utils;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -1,5 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using BrireVio.Utils;
+using Galdara.Ads;
 using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
@@ -31,7 +34,7 @@ public class UIStoreElement : MonoBehaviour
     private delegate void OnClickAction();
     private OnClickAction onClickAction;
     private WaitForSecondsRealtime updateCountersWait;
-    private ManagerAds managerAds;
+    private AdsServiceAbstract managerAds;
 
     /// <summary>
     /// Caches a single one-second realtime wait so the counter coroutine does not allocate a new
@@ -61,6 +64,10 @@ public class UIStoreElement : MonoBehaviour
     private void OnDisable()
     {
         CancelInvoke(nameof(UpdateVideoRewardState));
+        if (managerAds != null)
+            managerAds.OnIncentivizedChangedState -= OnIncentivizedChangedState;
+        if (storeItem is RewardStoreItem)
+            ManagerRewards.Instance.OnRewardChangedState -= OnRewardReadyToClaim;
     }
 
     /// <summary>
@@ -68,18 +75,82 @@ public class UIStoreElement : MonoBehaviour
     /// </summary>
     private void OnStoreShowed(Panel panel, bool showed) => isPanelOpen = showed;
 
+    /// <summary>
+    /// Takes the store's entry at this element's place in the list (an element past the list is
+    /// switched off) and shows the button of its kind.
+    /// </summary>
     private void SetupElement()
     {
+        storeItem = ManagerData.Instance.storeQuery.GetStoreItemByOrder(transform.GetSiblingIndex());
+        if (storeItem == null)
+        {
+            gameObject.SetActive(false);
+            return;
+        }
+        lbTitle.text = storeItem.GetStoreName().ToUI(true, 0);
+        btBuy.gameObject.SetActive(storeItem is IAPStoreItem);
+        btClaim.gameObject.SetActive(storeItem is RewardStoreItem);
+        btView.gameObject.SetActive(storeItem is VideorewardStoreItem);
+        sliderParent.SetActive(storeItem.typeOfElement == StoreElementType.mission);
+        if (storeItem is IAPStoreItem)
+        {
+            onClickAction = PurchaseINAPP;
+            UpdateIAPPrice();
+        }
+        else if (storeItem is RewardStoreItem)
+        {
+            onClickAction = ClaimReward;
+            ManagerRewards.Instance.OnRewardChangedState += OnRewardReadyToClaim;
+            StartCoroutine(UpdateTimeCounterCoroutine());
+        }
+        else
+        {
+            onClickAction = ConsumeIncentivized;
+            managerAds = ManagerAds.Instance.adsService;
+            managerAds.OnIncentivizedChangedState += OnIncentivizedChangedState;
+        }
+        UpdateElement();
     }
 
-    private void UpdateElement() { }
+    private void UpdateElement()
+    {
+        int reward = storeItem.GetRewardAmount();
+        rewardParent.SetActive(reward > 0);
+        lbReward.text = reward.ToString();
+        if (storeItem.typeOfElement == StoreElementType.daily)
+            UpdateDailyRewards();
+        else if (storeItem is RewardStoreItem)
+            UpdateReward();
+        else if (storeItem is VideorewardStoreItem)
+            lbVideoNot.gameObject.SetActive(!managerAds.IsVideoRewardAvailable(Network_Placement.internal_r_store));
+    }
 
     private void UpdateDailyRewards()
     {
+        btClaim.interactable = ManagerRewards.Instance.IsDailyRewardReadyToBeClaimed();
     }
 
+    /// <summary>
+    /// A distance or time reward: claimable once ready, its progress on the slider.
+    /// </summary>
     private void UpdateReward()
     {
+        RewardsInfo reward = ManagerReward();
+        btClaim.interactable = reward.persistentData.readyToClaim;
+        float progress = reward is DistanceRewardInfo distance
+            ? 1f - ((DistanceRewardInfo_DAO)reward.persistentData).distanceLeft / distance.totalDistance
+            : 1f - ((TimeReward_DAO)reward.persistentData).timeLeft / ((TimeRewardInfo)reward).time;
+        slider.value = progress;
+        lbProgress.text = Mathf.RoundToInt(progress * 100f) + "%";
+    }
+
+    /// <summary>
+    /// The rewards manager's reward of this entry's kind.
+    /// </summary>
+    private RewardsInfo ManagerReward()
+    {
+        RewardType rewardType = ((RewardStoreItem)storeItem).rewardInfo.rewardType;
+        return ManagerRewards.Instance.rewards.First((RewardsInfo x) => x.rewardType == rewardType);
     }
 
     /// <summary>
@@ -87,33 +158,62 @@ public class UIStoreElement : MonoBehaviour
     /// </summary>
     IEnumerator UpdateTimeCounterCoroutine()
     {
-        yield return updateCountersWait;
+        while (true)
+        {
+            yield return updateCountersWait;
+            if (isPanelOpen)
+                UpdateElement();
+        }
     }
     private void UpdateIAPPrice()
     {
+        lbPrice.text = ((IAPStoreItem)storeItem).GetPrice();
     }
 
     //BUTTON FUNCTIONS    
     private void PurchaseINAPP()
     {
+        ((IAPStoreItem)storeItem).DoPurchase(Placements_Purchase.IAP_shop);
     }
 
+    /// <summary>
+    /// A ready reward is claimed through the rewards manager and its amount shown.
+    /// </summary>
     private void ClaimReward()
     {
+        bool daily = storeItem.typeOfElement == StoreElementType.daily;
+        if (daily ? !ManagerRewards.Instance.IsDailyRewardReadyToBeClaimed() : !ManagerReward().persistentData.readyToClaim)
+            return;
+        int amount = storeItem.GetRewardAmount();
+        if (daily)
+            ManagerRewards.Instance.ClaimNextDailyReward();
+        else
+            ManagerReward().Claim();
+        store.ShowPopupRewardClaimed(amount);
+        UpdateElement();
     }
 
 
     private void OnRewardReadyToClaim(RewardType rewardType)
     {
+        UpdateElement();
     }
 
     #region Incentivized
     private void ConsumeIncentivized()
     {
+        managerAds.ShowVideoReward(Network_Placement.internal_r_store, IncentivizedCompleted, null);
     }
 
+    /// <summary>
+    /// A watched video gives its credits.
+    /// </summary>
     private void IncentivizedCompleted()
     {
+        int amount = storeItem.GetRewardAmount();
+        ManagerPlayerData.Instance.GetDefaultPlayerInfo().AddCurrency(amount);
+        ManagerAnalytics.Instance.FireRewardedVideo(Network_Placement.internal_r_store.ToString());
+        store.ShowPopupRewardClaimed(amount);
     }
 
     /// <summary>
@@ -133,11 +233,13 @@ public class UIStoreElement : MonoBehaviour
     void OnIncentivizedChangedState(Network_Placement placement, bool available)
     {
         UpdateVideoRewardState();
+        UpdateElement();
     }
 
     #endregion
 
     public void ClickAction()
     {
+        onClickAction?.Invoke();
     }
 }

@@ -10,9 +10,17 @@ public class UIStoreSuccess : Popup
 
     public void Show(StoreItems item)
     {
+        Show(ManagerData.Instance.storeQuery.GetIAPStoreItem(item).GetRewardAmount());
     }
 
+    /// <summary>
+    /// The amount won, with the money sign when it is credits.
+    /// </summary>
     public void Show(int amount)
     {
+        lbAmount.text = amount.ToString();
+        moneySprite.SetActive(amount > 0);
+        audioFX.ReproduceUISoundEffect();
+        base.Show();
     }
 }

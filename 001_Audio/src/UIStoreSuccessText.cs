@@ -7,9 +7,12 @@ public class UIStoreSuccessText : Popup
 
     public void Show(StoreItems item)
     {
+        Show(ManagerData.Instance.storeQuery.GetIAPStoreItem(item).GetRewardAmount());
     }
 
     public void Show(int amount)
     {
+        lbAmount.text = amount.ToString();
+        base.Show();
     }
 }

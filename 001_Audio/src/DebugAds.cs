@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The ads debug view.
+/// </summary>
+public class DebugAds : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The cheats screen.
+/// </summary>
+public class UICheats : Panel
+{
+}

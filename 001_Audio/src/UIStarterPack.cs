@@ -1,0 +1,6 @@
+/// <summary>
+/// The starter pack offer popup.
+/// </summary>
+public class UIStarterPack : Popup
+{
+}
