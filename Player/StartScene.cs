@@ -19,6 +19,9 @@ public static class StartScene
         // The store's items registered with the billing service, from the catalogue just loaded.
         managers.AddComponent<PurchaseManager>();
         managers.AddComponent<ManagerPlayerData>();
+        // One entry per bundle of the economy; each takes its bundle's cars and price at Awake.
+        managers.AddComponent<ManagerBundlesData>().bunldesInfoList = JsonUtility.FromJson<EconomyData>(economy.text).car_bundles
+            .Select(row => new BundlesInfo { bundleID = (BundleID)System.Enum.Parse(typeof(BundleID), row.bundle_id) }).ToList();
         managers.AddComponent<ManagerSaveGame>();
         managers.AddComponent<StateAppManager>();
         managers.AddComponent<ManagerChallengeData>();

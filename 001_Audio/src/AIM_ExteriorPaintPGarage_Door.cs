@@ -32,6 +32,7 @@ public class AIM_ExteriorPaintPGarage_Door : MonoBehaviour
 					{
 						this.OpenDoor();
 					}
+					return;
 				}
 				else if (this._carStatusObject.MapSceneTag != "offroad")
 				{
@@ -77,7 +78,7 @@ public class AIM_ExteriorPaintPGarage_Door : MonoBehaviour
 
 	public void OpenDoor()
 	{
-		AudioManagerBase.Instance.PlayOneShotGameplayFX_Selector(this.doorAudioFX);
+		this.doorAudioFX.ReproduceGameplayFXSoundEffect();
 		this.ShowGarageInterior(true);
 		if (this.garageDoorAnimation != null)
 		{
@@ -102,7 +103,7 @@ public class AIM_ExteriorPaintPGarage_Door : MonoBehaviour
 
 	public void CloseDoor()
 	{
-		AudioManagerBase.Instance.PlayOneShotGameplayFX_Selector(this.doorAudioFX);
+		this.doorAudioFX.ReproduceGameplayFXSoundEffect();
 		this.ShowGarageInterior(false);
 		if (this.garageDoorAnimation != null)
 		{

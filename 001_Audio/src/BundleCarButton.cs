@@ -1,6 +1,4 @@
 using DG.Tweening;
-using ECDS.Bundle.Prize;
-using ECDS.Bundle.UI;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -17,5 +17,6 @@ public enum BundleID
 	// Token: 0x040004E4 RID: 1252
 	bundle_none = -1,
 	// Token: 0x040004E5 RID: 1253
-	bundle_extra = 999
+	bundle_extra = 999,
+	Italy
 }

@@ -1,4 +1,3 @@
-using ECDS.Bundle.Prize;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -8,6 +7,14 @@ public class BundleScrollItem : MonoBehaviour
     public Text carIDText;
     public Image sprite;
 
+    /// <summary>
+    /// Set by the bundle screen's list: the car's name, the car, and the lock and button images.
+    /// </summary>
+    public Text textMesh;
+    public CarInfo carInfo;
+    public Image lockedImg;
+    public Image buttonImg;
+
     public void Init(BundlesInfo bundleInfo)
     {
         _bundleInfo = bundleInfo;
@@ -16,10 +23,9 @@ public class BundleScrollItem : MonoBehaviour
         // unset.
         if (bundleInfo.carID != (CarID.Truck2 + 1))
         {
-            // The prefab path is the numeric car ID, and the prefab must carry a Damageable with
-            // its icon.
-            sprite.sprite = Resources.Load<GameObject>($"Pefabs/Cars/{(int)bundleInfo.carID}").GetComponent<Damageable>().carIcon;
-            carIDText.text = new UIBundleScreen().carName.GetPlayerCarNameByCarID(bundleInfo.carID);
+            // The icon is the car's sprite in the car catalogue.
+            sprite.sprite = ManagerCarInfo.Instance.GetCarInfoByCarID(bundleInfo.carID).sprite;
+            carIDText.text = UIBundleScreen.instance.carName.GetPlayerCarNameByCarID(bundleInfo.carID);
         }
     }
 

@@ -9,16 +9,22 @@ public class BundlesInfo
 {
 	public BundleID bundleID;
 
+	/// <summary>
+	/// The car a list item of the bundle screen shows.
+	/// </summary>
+	public CarID carID;
+
 	public CarBundle carBundle;
 
 	public Sprite sprite;
 
 	public void GetCarBundle()
 	{
+		this.carBundle = ManagerData.Instance.bundleQuery.GetCarBundle(this.bundleID);
 	}
 
 	public bool GetCarBundleOwned()
 	{
-		return false;
+		return this.carBundle != null && this.carBundle.GetCarBundleOwned();
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 /// <summary>
 /// Serializable so Unity can edit bundles in the inspector.
@@ -15,8 +16,11 @@ public class CarBundle
 	/// </summary>
 	public int unlockPrice;
 
+	/// <summary>
+	/// Owned when every car of the bundle is unlocked.
+	/// </summary>
 	public bool GetCarBundleOwned()
 	{
-		return false;
+		return this.cars.All((CarID car) => ManagerSaveGame.Instance.IsCarUnlocked(car));
 	}
 }

@@ -76,5 +76,11 @@ public enum CarID
 	car_046 = 46,
 	car_047 = 47,
 	car_048 = 48,
-	car_111 = 111
+	car_111 = 111,
+	OremA_500,
+	OremP_82p,
+	Whelen_Engineering_AV2,
+	Katana,
+	Lambo104,
+	Truck2
 }

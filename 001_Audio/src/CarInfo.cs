@@ -31,6 +31,25 @@ public class CarInfo
 	public bool carAlertEnabled;
 
 	/// <summary>
+	/// What the distance driven with this car counts for on its unlock card.
+	/// </summary>
+	public float gymMultiplier = 1f;
+
+	public Rarity rarity;
+
+	/// <summary>
+	/// Unlock-card layout: the width of the car icon beside the video badge, the material of a
+	/// locked car, the rows shown beside the distance one and the distance of the altitude form.
+	/// </summary>
+	public int iconVideoOffset;
+
+	public Material locked;
+
+	public RequirementType[] additionalReqs = new RequirementType[0];
+
+	public int distanceAlt;
+
+	/// <summary>
 	/// The row's distance to unlock, in miles; set by ManagerCarInfo.
 	/// </summary>
 	[NonSerialized]

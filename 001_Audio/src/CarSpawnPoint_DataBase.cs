@@ -1,14 +1,19 @@
-using UnityEngine;
-
 /// <summary>
-/// Holds where the car reappears when it comes back from the paint garage.
+/// Holds where the car reappears when it comes back from the paint garage: ManagerScenes' spawn
+/// point, which then overrides the default one.
 /// </summary>
-public class CarSpawnPoint_DataBase : MonoBehaviour
+public class CarSpawnPoint_DataBase
 {
-	public void ChangeCarSpawnPoint(CarSpawnPoint spawnPoint)
+	private readonly ManagerScenes managerScenes;
+
+	public CarSpawnPoint_DataBase(ManagerScenes managerScenes)
 	{
-		this.carSpawnPoint = spawnPoint;
+		this.managerScenes = managerScenes;
 	}
 
-	public CarSpawnPoint carSpawnPoint;
+	public void ChangeCarSpawnPoint(CarSpawnPoint spawnPoint)
+	{
+		this.managerScenes.spawnPoint = spawnPoint;
+		this.managerScenes.overrideSpawnPoint = true;
+	}
 }

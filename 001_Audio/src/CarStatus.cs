@@ -88,6 +88,28 @@ public class CarStatus : MonoBehaviour
 	/// </summary>
 	public CarLocation LastLocation { get; private set; }
 
+	/// <summary>
+	/// The map the car drives on, as the paint-garage doors name it: "offroad", "city" or "airport"
+	/// for the zone of the sector the player is in; empty off the maps.
+	/// </summary>
+	public string MapSceneTag
+	{
+		get
+		{
+			switch (GameplayData_SO.zone)
+			{
+			case Zone.Forest:
+				return "offroad";
+			case Zone.City:
+				return "city";
+			case Zone.Airport:
+				return "airport";
+			default:
+				return string.Empty;
+			}
+		}
+	}
+
 	public void ChangeIDPaintGarageGatred(int id)
 	{
 		this.IDPaintGarageGatred = id;

@@ -25,6 +25,8 @@ public class ChangeCarButton : MonoBehaviour
 	[Il2CppDummyDll.AddressAttribute(RVA = "0x8A2B28", Offset = "0x8A2B28", VA = "0x8A2B28")]
 	public void ChangeCarClick()
 	{
-
+		// The car comes back as a change of car: the selected car is spawned again in its place.
+		ManagerScenes.Instance.spawnPoint.cameFrom = CarSpawnPointType.ChangeCar;
+		ActionPhaseLogic.Instance.SpawnPlayerSecureSelectedCar();
 	}
 }

@@ -1,20 +1,21 @@
-using UnityEngine;
-using UnityEngine.SceneManagement;
-
 /// <summary>
-/// Scene loader of the garage triggers: loads a map sector next to the scenes already loaded.
+/// Scene loader of the garage triggers: loads a map sector through ManagerScenes, next to the scenes
+/// already loaded.
 /// </summary>
-public class DynamicMapReferenceHolder : MonoBehaviour
+public class DynamicMapReferenceHolder
 {
+	private readonly ManagerScenes managerScenes;
+
+	public DynamicMapReferenceHolder(ManagerScenes managerScenes)
+	{
+		this.managerScenes = managerScenes;
+	}
+
 	/// <summary>
 	/// sceneIndex is a Scenes value; a scene already loaded is not loaded again.
 	/// </summary>
 	public void StaticLoadScene(int sceneIndex)
 	{
-		string sceneName = ((Scenes)sceneIndex).ToString();
-		if (!SceneManager.GetSceneByName(sceneName).isLoaded)
-		{
-			SceneManager.LoadScene(sceneName, LoadSceneMode.Additive);
-		}
+		this.managerScenes.LoadAdditiveScene((Scenes)sceneIndex);
 	}
 }

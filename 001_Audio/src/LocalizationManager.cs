@@ -44,6 +44,7 @@ public abstract class LocalizationManager : Singleton<LocalizationManager>
         // Listeners run only after the dictionary is swapped, so any text they request comes from
         // the new language.
         OnLocalized?.Invoke();
+        BrireVio.Events.Subscriptions.LanguageChanged.Raise();
     }
 
     public string GetLocalizedText(string localizationKey)

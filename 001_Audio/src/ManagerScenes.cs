@@ -13,6 +13,7 @@ public partial class ManagerScenes : Singleton<ManagerScenes>
 	public override void Awake()
 	{
 		this.spawnPoint = new CarSpawnPoint();
+		SceneManager.sceneLoaded += this.OnMenuSceneLoaded;
 		ManagerScenes.AdditiveSyncSceneLoaded = (Action<Scenes>)Delegate.Combine(ManagerScenes.AdditiveSyncSceneLoaded, new Action<Scenes>(delegate(Scenes m)
 		{
 			AMSyncScene amsyncScene = UnityEngine.Object.FindObjectOfType<AMSyncScene>();
@@ -21,6 +22,26 @@ public partial class ManagerScenes : Singleton<ManagerScenes>
 				amsyncScene.Init();
 			}
 		}));
+	}
+
+	private void OnDestroy()
+	{
+		SceneManager.sceneLoaded -= this.OnMenuSceneLoaded;
+	}
+
+	/// <summary>
+	/// The menu scenes' loads are raised on their channels.
+	/// </summary>
+	private void OnMenuSceneLoaded(Scene scene, LoadSceneMode mode)
+	{
+		if (scene.name == Scenes.LV_01Main.ToString())
+		{
+			BrireVio.Events.Subscriptions.MainMenusSceneLoadFinished.Raise(Scenes.LV_01Main);
+		}
+		else if (scene.name == Scenes.LA_01_GarageMenu_01.ToString())
+		{
+			BrireVio.Events.Subscriptions.GarageSceneLoadFinished.Raise(Scenes.LA_01_GarageMenu_01);
+		}
 	}
 
 	public void LoadActionPhase()

@@ -132,6 +132,7 @@ public class PlayerInfo_DAO : DAO
 				_previousTotalDistance = PlayerInfo_Persistent._totalMetersDriven;
 				PlayerInfo_Persistent._totalMetersDriven = value;
 				this.TotalDistanceChanged?.Invoke(value);
+				BrireVio.Events.Subscriptions.GarageUpdated.Raise();
 				this.DistanceChanged?.Invoke(value - _previousTotalDistance);
 			}
 		}

@@ -26,5 +26,9 @@ public enum RequirementType
 
 	// Token: 0x0400084D RID: 2125
 	[Token(Token = "0x400084D")]
-	bundle
+	bundle,
+
+	DistanceToAlt,
+
+	BlueprintsTournament
 }

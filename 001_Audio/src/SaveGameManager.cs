@@ -206,6 +206,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         }
         car.carUnlockedFlag = true;
         if (CarInfo_DAO.CarUnlocked != null) CarInfo_DAO.CarUnlocked(carID);
+        BrireVio.Events.Subscriptions.CarUnlocked.Raise();
     }
 
     public int GetNumberCarsUnlocked()

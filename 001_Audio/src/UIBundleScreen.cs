@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.Purchasing;
 using UnityEngine.UI;
 
 /// <summary>
@@ -21,10 +22,10 @@ public class UIBundleBuyButton : MonoBehaviour
         this.carInfo = _carInfo;
         if (this.type == UIBundleBuyButton.BundleBuyButtonType.buyBundle)
         {
-            this.priceLabel.text = this.bundlesInfo.priceText;
+            this.priceLabel.text = this.bundlesInfo.unlockPrice.ToString();
             return;
         }
-        this.priceLabel.text = this.carInfo.priceText;
+        this.priceLabel.text = ManagerCarInfo.Instance.GetCarCurrencyPrice(this.carInfo.carPrice).ToString();
     }
 
     public void Click()
@@ -39,42 +40,40 @@ public class UIBundleBuyButton : MonoBehaviour
 
     public void ClickBuyBundle()
     {
-        // Walks every PlayerCurrency value by index, so unlockCosts must have at least one entry
-        // per currency, in enum order, or the indexing throws.
-        int enumCountPlayerCurrency = Enum.GetNames(typeof(PlayerCurrency)).Length;
-        for (int i = 0; i < enumCountPlayerCurrency; i++)
+        // The pack is bought with the player's credits; short of them, or owned, nothing happens.
+        if (!ManagerBundlesData.Instance.PurchaseBundle(this.bundlesInfo.bundleID))
         {
-            // Any single currency falling short aborts the whole purchase silently; nothing is
-            // spent from any currency on this path.
-            if ((float)this.carInfo.unlockCosts[i] > UserProfile.Instance.GetCurrencyCount((PlayerCurrency)i))
-            {
-                return;
-            }
+            return;
         }
-        // The pack is granted through the entitlement flag rather than by spending the checked
-        // amounts.
-        UserProfile.Instance.SaveRemoveIAPBool(EntitlementID.CarBundle.ToString());
         this.BuySuccessfullCallback();
     }
 
     public void ClickBuyCar()
     {
-        // Only the first cost entry is used for a single car and compared against Money; an equal
-        // balance is enough to buy.
-        if (UserProfile.Instance.Money < (float)this.carInfo.unlockCosts[0])
+        // The car's price is compared against the player's credits; an equal balance is enough
+        // to buy.
+        PlayerInfo playerInfo = ManagerPlayerData.Instance.GetDefaultPlayerInfo();
+        int price = ManagerCarInfo.Instance.GetCarCurrencyPrice(this.carInfo.carPrice);
+        if (playerInfo.playerPersistentData.data.currencyQuantity < price)
         {
             return;
         }
-        UserProfile.Instance.SpendMoney((float)this.carInfo.unlockCosts[0]);
+        playerInfo.RemoveCurrency(price);
         this.BuySuccessfullCallback();
     }
 
     private void BuySuccessfullCallback()
     {
-        FBAnalyticsManager.LogCreditCostsSpent();
-        // Requires bundlesInfo to be non-null, so UpdateInfo must have been given a bundle even
-        // for the buyCar button.
-        AppEventsManager.Instance.NotifyEvent(AppEventID.ev_bundle_buy, this.bundlesInfo.bundleID.ToString());
+        // A pack logs each of its cars, a single car that car.
+        if (this.type == UIBundleBuyButton.BundleBuyButtonType.buyBundle)
+        {
+            for (int i = 0; i < this.bundlesInfo.cars.Length; i++)
+            {
+                ManagerAnalytics.Instance.FireCarUnlocked(this.bundlesInfo.cars[i], CarUnlockedBy_Original.currency_pack);
+            }
+            return;
+        }
+        ManagerAnalytics.Instance.FireCarUnlocked(this.carInfo.carID, CarUnlockedBy_Original.currency_car_from_pack);
     }
 
     private void BuyCancelledCallback(int amount)
@@ -104,14 +103,13 @@ public class UIBundleScreen : Panel
     public void SetCurrentBundle(BundleID _bundleID)
     {
         this.currentBundleID = _bundleID;
-        // The passed bundle ID is stored, but the info is always loaded for the Italy bundle.
-        this.currentCarBundle = CarBundlesManager.bundles[BundleID.Italy];
+        this.currentCarBundle = ManagerBundlesData.Instance.GetBundleInfo(_bundleID).carBundle;
         // Uses currentCarID, so SetCurrentCar must assign it before calling this method.
         this.btnPackOnly.UpdateInfo(this.currentCarBundle, ManagerCarInfo.Instance.GetCarInfoByCarID(this.currentCarID));
         this.btnUnlockPack.UpdateInfo(this.currentCarBundle, ManagerCarInfo.Instance.GetCarInfoByCarID(this.currentCarID));
-        // Owning the pack entitlement, the general pack offer or a premium subscription all count
-        // as owning the pack; the selected button index then differs (0 when owned, 1 otherwise).
-        if (UserProfile.Instance.IsIapBought(EntitlementID.CarBundle) || UserProfile.Instance.careerState.generalCarBundleOffer || SubscriptionManager.IsPremium(false))
+        // Owning every car of the pack or a premium subscription counts as owning the pack; the
+        // selected button index then differs (0 when owned, 1 otherwise).
+        if (this.currentCarBundle.GetCarBundleOwned() || SubscriptionManager.IsPremium(false))
         {
             this.packUnlocked.SetActive(true);
             this.ClickSelectCar(0);
@@ -127,7 +125,9 @@ public class UIBundleScreen : Panel
         // The scroll list is rebuilt first so currentSelectedCar can match the new car before the
         // bundle and buttons are set.
         this.InitLogic();
-        this.SetCurrentBundle(BundleID.Italy);
+        // The car's bundle is the first one holding it; a car in none keeps the current bundle.
+        BundlesInfo carBundleInfo = ManagerBundlesData.Instance.bunldesInfoList.Find((BundlesInfo x) => Array.IndexOf(x.carBundle.cars, _carID) >= 0);
+        this.SetCurrentBundle((carBundleInfo != null) ? carBundleInfo.bundleID : this.currentBundleID);
         this.ClickSelectBundle(0);
     }
 
@@ -136,16 +136,15 @@ public class UIBundleScreen : Panel
         CarInfo _tmpCarInfo = null;
         if (SubscriptionManager.IsPremium(false))
         {
-            // Premium players get the pack entitlement written here, so the ownership check below
-            // sees it as bought.
-            UserProfile.Instance.SaveRemoveIAPBool(EntitlementID.CarBundle.ToString());
+            // Premium players get the pack here, so the ownership check below sees it as bought.
+            ManagerBundlesData.Instance.PurchaseBundle(this.currentBundleID);
         }
-        bool _tmpCommonCarBought = UserProfile.Instance.IsIapBought(EntitlementID.CarBundle) || UserProfile.Instance.careerState.generalCarBundleOffer || SubscriptionManager.IsPremium(false);
-        // A car in the Italy pack is accepted only when the pack is owned; blocked cars, an empty
-        // selection or missing info fall back to the default car below.
-        if (this.currentSelectedCar!=null &&  (this.currentSelectedCar.info!=null && (!this.currentSelectedCar.info.blocked && (this.currentSelectedCar.info.bundleId != BundleID.Italy || this.currentSelectedCar.info.bundleId == BundleID.Italy && _tmpCommonCarBought))))
+        bool _tmpCommonCarBought = this.currentCarBundle.GetCarBundleOwned() || SubscriptionManager.IsPremium(false);
+        // A car of the current pack is accepted only when the pack is owned; inactive cars or an
+        // empty selection fall back to the default car below.
+        if (this.currentSelectedCar!=null && (this.currentSelectedCar.carPrice.isActive && (Array.IndexOf(this.currentCarBundle.cars, this.currentSelectedCar.carID) < 0 || _tmpCommonCarBought)))
         {
-            this.currentCarID = this.currentSelectedCar.info.carID;
+            this.currentCarID = this.currentSelectedCar.carID;
         }
         else
         {
@@ -153,15 +152,16 @@ public class UIBundleScreen : Panel
         }
         _tmpCarInfo = ManagerCarInfo.Instance.GetCarInfoByCarID(this.currentCarID);
         // Both branches select the same car; the unlock state does not change what is selected.
-        if (_tmpCarInfo != null && !UserProfile.Instance.IsCarUnlocked(_tmpCarInfo.modelCategory))
+        PlayerInfo_DAO player = ManagerPlayerData.Instance.GetDefaultPlayerInfo().playerPersistentData;
+        if (_tmpCarInfo != null && !ManagerSaveGame.Instance.IsCarUnlocked(_tmpCarInfo.carID))
         {
             CarID currentCar;
             currentCar = this.currentCarID;
-            UserProfile.Instance.SelectCar(currentCar);
+            player.selectedCar = currentCar;
         }
         else
         {
-            UserProfile.Instance.SelectCar(this.currentCarID);
+            player.selectedCar = this.currentCarID;
         }
         UIManager.Instance.PushPanel(UIManager.Instance.uiGarageSelectionPanel);
     }
@@ -185,9 +185,9 @@ public class UIBundleScreen : Panel
         this.scrollItemPrefab.gameObject.SetActive(true);
         if (this.carsPool == null)
         {
-            this.carsPool = new CarStatus[6];
+            this.carsPool = new BundleScrollItem[6];
         }
-        List<CarStatus> carsStatus = MarketManager.Instance.unlockableCars;
+        List<CarInfo> carsStatus = ManagerCarInfo.Instance.carInfoList;
         for (int i = 0; i < this.carsPool.Length; i++)
         {
             // Stops at the first empty slot; the list must still hold at least 6 entries or the
@@ -204,9 +204,9 @@ public class UIBundleScreen : Panel
                 this.carsPool[i] = Instantiate<GameObject>(this.scrollItemPrefab.gameObject, this.scrollItemPrefab.transform.parent).GetComponent<BundleScrollItem>();
             }
             BundleScrollItem scrollItem = this.carsPool[i].gameObject.GetComponent<BundleScrollItem>();
-            scrollItem.textMesh.text = carsStatus[i].info.friendlyName;
-            scrollItem.carInfo = carsStatus[i].info;
-            if (carsStatus[i].stateCar == CarState.comingSoon)
+            scrollItem.textMesh.text = carsStatus[i].carID.ToString();
+            scrollItem.carInfo = carsStatus[i];
+            if (!carsStatus[i].carPrice.isActive)
             {
                 // Coming-soon cars hide their name behind the locked label.
                 scrollItem.textMesh.text = "LOCKED";
@@ -219,7 +219,7 @@ public class UIBundleScreen : Panel
             }
             scrollItem.gameObject.SetActive(true);
             // Remembers the list entry of the current car so SelectBundleAndCar can validate it.
-            if (carsStatus[i].info.carID == this.currentCarID)
+            if (carsStatus[i].carID == this.currentCarID)
             {
                 this.currentSelectedCar = carsStatus[i];
             }
@@ -250,11 +250,7 @@ public class UIBundleScreen : Panel
             TextMeshProEventsDispatcher.VisibilityOnClick(true);
             TrackManager.OnTrackSelectedForUnlock -= TextMeshProEventsDispatcher.VisibilityOnClick;
         }
-        SceneContainer onStartupsceneContainer = GameObject.FindObjectOfType<SceneContainer>();
-        if (onStartupsceneContainer != null)
-        {
-            onStartupsceneContainer.Generate3DScene(this._3DSceneName, false);
-        }
+        ManagerScenes.Instance.LoadAdditiveScene(this._3DSceneName);
         base.Show(doInputTransition);
         // Runs after base.Show so the screen is visible while the 3D scene finishes loading.
         base.StartCoroutine(this.ShowRoutine());
@@ -262,7 +258,7 @@ public class UIBundleScreen : Panel
 
     private IEnumerator ShowRoutine()
     {
-        SceneContainer container = GameObject.FindObjectOfType<SceneContainer>();
+        ManagerScenes container = ManagerScenes.Instance;
         if (container != null)
         {
             this.currentActiveCams.Clear();
@@ -276,11 +272,11 @@ public class UIBundleScreen : Panel
                     cams.Add(cam);
                 }
             }
-            bool allSceneIsLoaded = container.IsSceneGenerated(true);
-            // Polls once per frame until the scene reports fully generated.
+            bool allSceneIsLoaded = container.SceneIsLoaded(this._3DSceneName);
+            // Polls once per frame until the scene is loaded.
             while (!allSceneIsLoaded)
             {
-                allSceneIsLoaded = container.IsSceneGenerated(true);
+                allSceneIsLoaded = container.SceneIsLoaded(this._3DSceneName);
                 yield return null;
             }
             if (this.dimmerMenu != null)
@@ -317,7 +313,7 @@ public class UIBundleScreen : Panel
         // Progress is saved on hide unless the screen is still initializing.
         if (!this.initializing)
         {
-            UserProfile.Instance.SaveDB();
+            ManagerSaveGame.Instance.SaveGame();
         }
         ScreenManager.RegisterDimmerMenuCallbackEvent(null);
         if (this.bundleCamera!=null)
@@ -353,9 +349,9 @@ public class UIBundleScreen : Panel
 
     private int currentButtonSelected;
 
-    private CarStatus[] carsPool;
+    private BundleScrollItem[] carsPool;
 
-    private CarStatus currentSelectedCar;
+    private CarInfo currentSelectedCar;
 
     private Vector3 carPoolPosition;
 

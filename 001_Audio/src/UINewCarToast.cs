@@ -1,31 +1,37 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
+using Audio.ManagerAudio;
 
 public class UINewCarToast: Toast, IPointerClickHandler, IEventSystemHandler
 {
 	public Image spCar;
 
-	private CarID carID;
+	private CarID carID = CarID.none;
+
+	/// <summary>
+	/// The car of the last unlock heard, on the HUD or off it.
+	/// </summary>
+	private CarID lastCarUnlocked = CarID.none;
 
 	protected override void OnHUDShow()
 	{
-		Show();
 		// Subscribes while the HUD is shown; OnEnable subscribes too when the HUD is current, so
 		// both paths run their own subscription.
-		NewCarNotify.NewCarUnlocked += OnNewCarUnlocked;
+		CarInfo_DAO.CarUnlocked += OnNewCarUnlocked;
 		// An unlock that happened away from the HUD is replayed once here, then forgotten.
-		if (carID != CarID.None)
+		if (carID != CarID.none)
 		{
-			OnNewCarUnlocked(carID);
-			carID = CarID.None;
+			// Forgotten before the replay, whose Show comes back here.
+			CarID kept = carID;
+			carID = CarID.none;
+			OnNewCarUnlocked(kept);
 		}
 	}
 
 	protected override void OnHUDHide()
 	{
-		Hide();
-		NewCarNotify.NewCarUnlocked -= OnNewCarUnlocked;
+		CarInfo_DAO.CarUnlocked -= OnNewCarUnlocked;
 	}
 
 	protected override void OnEnable()
@@ -33,21 +39,22 @@ public class UINewCarToast: Toast, IPointerClickHandler, IEventSystemHandler
 		base.OnEnable();
 		if (UIManager.Instance.IsCurrentPanel(UIManager.Instance.panelHud))
 		{
-			NewCarNotify.NewCarUnlocked += OnNewCarUnlocked;
+			CarInfo_DAO.CarUnlocked += OnNewCarUnlocked;
 		}
 	}
 
 	public override void OnDisable()
 	{
 		base.OnDisable();
-		NewCarNotify.NewCarUnlocked -= OnNewCarUnlocked;
+		CarInfo_DAO.CarUnlocked -= OnNewCarUnlocked;
 	}
 
 	private void OnNewCarUnlocked(CarID carID)
 	{
+		this.lastCarUnlocked = carID;
 		if (UIManager.Instance.IsCurrentPanel(UIManager.Instance.panelHud))
 		{
-			AudioController.RequestAudio("NewCarUnlocked");
+			BriteTiaProxy.Instance.managerAudioInstance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.NewCarUnlocked);
 			Show();
 		}
 		else
@@ -65,9 +72,8 @@ public class UINewCarToast: Toast, IPointerClickHandler, IEventSystemHandler
 			{
 				if (UIGaraze.Instance != null)
 				{
-					// Uses the last unlocked car from NewCarNotify, not the car this toast
-					// received.
-					CarID carID = CarStats.jsonPathByBuilID[NewCarNotify.IdLastCarUnlocked];
+					// Uses the last unlocked car, not the car kept while off the HUD.
+					CarID carID = this.lastCarUnlocked;
 					switch (carID)
 					{
 					case CarID.OremA_500:

@@ -1,4 +1,3 @@
-using BrireVio.Settings;
 using BrireVio.Utils;
 using GoogleMobileAds.Common;
 using UnityEngine;

@@ -32,7 +32,8 @@ public class UIShowVehicleToUnlock : MonoBehaviour
 
 	public void Init(CarID carID)
 	{
-		SwitchScenes.Instance.GoTo(Scenes.GarageMenus);
+		// The garage menus: the main menu scene with the garage menu over it.
+		ManagerScenes.Instance.LoadMultipleScenes(Scenes.LV_01Main, Scenes.LA_01_GarageMenu_01);
 		// carID is set after GoTo; this holds only if the load events arrive after this call
 		// returns.
 		this.carID = carID;
@@ -70,7 +71,7 @@ public class UIShowVehicleToUnlock : MonoBehaviour
 		{
 			// The handler removes itself so that later panel transitions do not reselect the car.
 			this.garage.OnPanelTransitionFinished = (Action<Panel, bool>)Delegate.Remove(this.garage.OnPanelTransitionFinished, new Action<Panel, bool>(this.GarageReady));
-			int carTableIndex = DataBase.GetCarTableIndex(this.carID);
+			int carTableIndex = ManagerCarInfo.Instance.carInfoList.FindIndex((CarInfo x) => x.carID == this.carID);
 			this.garage.panelCars.SelectIndex(carTableIndex);
 			this.garage.panelCars.SetFocusOnElement();
             if (this.ShowVhehicleFinished != null)

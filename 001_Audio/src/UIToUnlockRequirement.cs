@@ -1,6 +1,5 @@
 using System;
 using BrireVio.Events;
-using BrireVio.UI;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -32,7 +31,7 @@ public class UIToUnlockRequirement : MonoBehaviour
 		// type.
 		Subscriptions.GarageUpdated.Subscribe(new Action(this.UpdateUIByDistance));
 		Subscriptions.CarUnlocked.Subscribe(new Action(this.UpdateUIByBlueprints));
-		BlueprintsScreen.CarMapUpdated += this.UpdateUIByBlueprints;
+		ManagerBlueprint.Instance.OnNewBlueprint += this.OnNewBlueprint;
 		Subscriptions.LanguageChanged.Subscribe(new Action(this.OnLocalized));
 	}
 
@@ -40,7 +39,7 @@ public class UIToUnlockRequirement : MonoBehaviour
 	{
 		Subscriptions.GarageUpdated.Unsubscribe(new Action(this.UpdateUIByDistance));
 		Subscriptions.CarUnlocked.Unsubscribe(new Action(this.UpdateUIByBlueprints));
-		BlueprintsScreen.CarMapUpdated -= this.UpdateUIByBlueprints;
+		ManagerBlueprint.Instance.OnNewBlueprint -= this.OnNewBlueprint;
 		Subscriptions.LanguageChanged.Unsubscribe(new Action(this.OnLocalized));
 	}
 
@@ -51,7 +50,7 @@ public class UIToUnlockRequirement : MonoBehaviour
 		this.lbRequirement.text = this.requirement.ToLocalizedString3(carInfo);
 		if (this.spBlueprint != null)
 		{
-			this.spBlueprint.enabled = (this.requirement == RequirementType.BlueprintsGarage);
+			this.spBlueprint.enabled = (this.requirement == RequirementType.blueprints);
 		}
 		// Both refreshes run, but only the one matching the requirement type changes anything.
 		this.UpdateUIByDistance();
@@ -62,9 +61,9 @@ public class UIToUnlockRequirement : MonoBehaviour
 	{
 		if (this.carInfo != null && this.spCheckbox != null && this.fbParent != null && this.requirement.IsDistanceBased())
 		{
-			bool active = !PlayerPersistentData.IsCarUnlocked(this.carInfo.id);
+			bool active = !ManagerSaveGame.Instance.IsCarUnlocked(this.carInfo.carID);
 			this.fbParent.SetActive(active);
-			if (PlayerPersistentData.IsCarUnlocked(this.carInfo.id))
+			if (ManagerSaveGame.Instance.IsCarUnlocked(this.carInfo.carID))
 			{
 				this.spCheckbox.sprite = this.spCheckboxPass;
 			}
@@ -72,7 +71,7 @@ public class UIToUnlockRequirement : MonoBehaviour
 			{
 				// Passes when max distance times gymMultiplier reaches distanceUnlock; for example
 				// 400 x 2.5 = 1000 meets a requirement of 1000.
-				this.spCheckbox.sprite = (PlayerPersistentData.GetCarMaxDistance(this.carInfo.id, 1) * this.carInfo.gymMultiplier >= this.carInfo.distanceUnlock) ? this.spCheckboxPass : this.spCheckboxUnpass;
+				this.spCheckbox.sprite = (this.carInfo.carPersistentData.metersDrivenWithThisCar * this.carInfo.gymMultiplier >= this.carInfo.carPrice.GetDistanceToUnlock()) ? this.spCheckboxPass : this.spCheckboxUnpass;
 			}
 		}
 	}
@@ -81,19 +80,19 @@ public class UIToUnlockRequirement : MonoBehaviour
 	{
 		if (this.carInfo != null && this.spCheckbox != null && this.fbParent != null && this.requirement.IsBlueprintsBased())
 		{
-			bool flag = !PlayerPersistentData.IsCarUnlocked(this.carInfo.id);
+			bool flag = !ManagerSaveGame.Instance.IsCarUnlocked(this.carInfo.carID);
 			this.fbParent.SetActive(flag);
-			if (PlayerPersistentData.IsCarUnlocked(this.carInfo.id))
+			if (ManagerSaveGame.Instance.IsCarUnlocked(this.carInfo.carID))
 			{
 				this.spCheckbox.sprite = this.spCheckboxPass;
 			}
 			else if (flag)
 			{
-				// Blueprint count is read from PlayerPrefs keyed by car name, with 0 when absent.
-				int @int = PlayerPrefs.GetInt("Blueprints_" + this.carInfo.name, 0);
-				int blueprintsToUnlock = this.carInfo.blueprintsToUnlock;
+				// The blueprints of this car the player owns.
+				int @int = ManagerBlueprint.Instance.GetBlueprintsAmountOwnedByCarID(this.carInfo.carID);
+				int blueprintsToUnlock = this.carInfo.carPrice.GetBluePrintsToUnlock();
 				RequirementType requirementType = this.requirement;
-				if (requirementType != RequirementType.BlueprintsGarage)
+				if (requirementType != RequirementType.blueprints)
 				{
 					if (requirementType == RequirementType.BlueprintsTournament)
 					{
@@ -102,9 +101,7 @@ public class UIToUnlockRequirement : MonoBehaviour
 				}
 				else
 				{
-					// Garage blueprints are compared against BlueprintsCollected rather than
-					// blueprintsToUnlock.
-					this.spCheckbox.sprite = ((@int >= BlueprintsScreen.BlueprintsCollected(this.carInfo.car)) ? this.spCheckboxPass : this.spCheckboxUnpass);
+					this.spCheckbox.sprite = ((@int >= blueprintsToUnlock) ? this.spCheckboxPass : this.spCheckboxUnpass);
 				}
 			}
 			// Secret cars always hide the row, after the visibility set above.
@@ -113,6 +110,11 @@ public class UIToUnlockRequirement : MonoBehaviour
 				this.fbParent.SetActive(false);
 			}
 		}
+	}
+
+	private void OnNewBlueprint(BlueprintID blueprintID)
+	{
+		this.UpdateUIByBlueprints();
 	}
 
 	private void OnLocalized()

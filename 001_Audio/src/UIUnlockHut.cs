@@ -11,7 +11,7 @@ public class UIUnlockHut : MonoBehaviour
 
     public Image spPromo;
 
-    private CarID carID;
+    public CarID carID;
 
     /// <summary>
     /// Refreshes the unlock card: requirement rows when no video promo is available, or the promo
@@ -19,15 +19,15 @@ public class UIUnlockHut : MonoBehaviour
     /// </summary>
     public void UpdateUI()
     {
-        CarInfo carInfo = DataBase.GetInfo(this.carID);
-        bool active = !DataBase.IsCarVideoPromoAvailable(this.carID) && !PlayerPersistentData.IsCarUnlocked(this.carID);
+        CarInfo carInfo = ManagerCarInfo.Instance.GetCarInfoByCarID(this.carID);
+        bool active = !this.IsCarVideoPromoAvailable() && !ManagerSaveGame.Instance.IsCarUnlocked(this.carID);
         UIToUnlockRequirement[] array = this.requirements;
         for (int i = 0; i < array.Length; i++)
         {
             UIToUnlockRequirement uIToUnlockRequirement = array[i];
             uIToUnlockRequirement.gameObject.SetActive(active);
         }
-        bool active2 = DataBase.IsCarVideoPromoAvailable(this.carID) && !PlayerPersistentData.IsCarUnlocked(this.carID);
+        bool active2 = this.IsCarVideoPromoAvailable() && !ManagerSaveGame.Instance.IsCarUnlocked(this.carID);
         Image component = this.spCar.GetComponent<Image>();
         RectTransform rectTransform = component.rectTransform;
         rectTransform.sizeDelta = new Vector2((float)carInfo.iconVideoOffset, 0f);
@@ -39,19 +39,19 @@ public class UIUnlockHut : MonoBehaviour
         int num = Mathf.Min(3, carInfo.additionalReqs.Length);
         // The altitude form applies only when distanceAlt is positive and distanceUnlock does not
         // exceed skyHeight.
-        if (carInfo.distanceAlt > 0 && carInfo.distanceUnlock <= commons.skyHeight)
+        if (carInfo.distanceAlt > 0 && carInfo.carPrice.GetDistanceToUnlock() <= commons.skyHeight)
         {
             this.requirements[num].Init(carInfo, RequirementType.DistanceToAlt);
         }
         else
         {
-            this.requirements[num].Init(carInfo, RequirementType.Distance);
+            this.requirements[num].Init(carInfo, RequirementType.distance);
         }
         // Indexes requirements by j without the cap, so more than three additional requirements
         // would overlap the main row or run past the array.
         for (int j = 0; j < carInfo.additionalReqs.Length; j++)
         {
-            if (carInfo.additionalReqs[j] == RequirementType.Distance && carInfo.distanceAlt > 0 && carInfo.distanceUnlock <= commons.skyHeight)
+            if (carInfo.additionalReqs[j] == RequirementType.distance && carInfo.distanceAlt > 0 && carInfo.carPrice.GetDistanceToUnlock() <= commons.skyHeight)
             {
                 this.requirements[j].Init(carInfo, RequirementType.DistanceToAlt);
             }
@@ -60,6 +60,14 @@ public class UIUnlockHut : MonoBehaviour
                 this.requirements[j].Init(carInfo, carInfo.additionalReqs[j]);
             }
         }
+    }
+
+    /// <summary>
+    /// A car's video promo shows while a rewarded video is ready.
+    /// </summary>
+    private bool IsCarVideoPromoAvailable()
+    {
+        return ManagerAds.Instance.adsService.IsVideoRewardAvailable(Network_Placement.internal_r_common);
     }
 
     public void ViewCarInGarage()

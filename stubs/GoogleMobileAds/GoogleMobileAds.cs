@@ -96,3 +96,10 @@ namespace GoogleMobileAds.Api
         public void Destroy() { }
     }
 }
+
+// Imported by the garage's no-video popup, which uses none of its types; a namespace of a referenced
+// library exists only with a type in it.
+namespace GoogleMobileAds.Common
+{
+    internal static class Namespace { }
+}
