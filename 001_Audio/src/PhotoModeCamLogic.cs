@@ -95,7 +95,7 @@ public class PhotoModeCamLogic : SceneSingleton<PhotoModeCamLogic>
 	private void OnEnable()
 	{
 		lastTimeScale = Time.timeScale;
-		carStatus = ReferencesGatherer.GetInstance().carController;
+		carStatus = ReferencesGatherer.GetInstance().carController?.carControllerCarStatus.CarStatus;
 		if (carStatus != null)
 		{
 			transform.position = carStatus.transform.position;

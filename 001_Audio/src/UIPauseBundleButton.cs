@@ -2,9 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-using BrireVio.Procedural;
 using BrireVio.Utils;
-using BrireVio.Settings;
 
 
 /// <summary>
