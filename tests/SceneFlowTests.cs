@@ -317,4 +317,19 @@ public class SceneFlowTests : World
         Assert.NotEqual(before, Get(Scenes.LV_000PreStart));
         Assert.Equal(2, SceneManager.sceneCount);
     }
+
+    [Fact]
+    public void LoadingPanelShowsAndHides()
+    {
+        GameObject go = new GameObject("loading panel");
+        go.AddComponent<Canvas>();
+        go.AddComponent<GraphicRaycaster>().enabled = false;
+        UILoadingProcess panel = go.AddComponent<UILoadingProcess>();
+        Host.Frame();
+
+        panel.Show(false);
+        Assert.True(panel.IsShowed());
+        panel.Hide();
+        Assert.False(panel.IsShowed());
+    }
 }
