@@ -1,3 +1,5 @@
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -283,5 +285,26 @@ public class CloudTests : World
         Assert.Equal(new byte[] { 3 }, data.GetValueFromKey("player"));
         Assert.Equal(2, data.cloudCustomDictionary.Count);
         Assert.Null(data.GetValueFromKey("garage"));
+    }
+
+    [Fact]
+    public void TheLeaderboardButtonOpensTheBoardsForTheEntryPointEntered()
+    {
+        Application.internetReachability = Online;
+        Place<CareerManager>("Career");
+        Place<ManagerLeaderboard>("Leaderboards", m => m.leaderboardController = new GPLeaderboardController());
+        UILeaderBoardButton button = Place<UILeaderBoardButton>("LeaderboardButton", b =>
+        {
+            b.gameObject.AddComponent<Button>();
+            b.imageSprite = b.gameObject.AddComponent<Image>();
+        });
+        ChallengeEntryPointTrigger entry = Place<ChallengeEntryPointTrigger>("Entry", e => e.forchallengeID = ChallengeID.radar_1);
+        GameObject car = new GameObject("Car") { tag = "Player" };
+        entry.SendMessage("OnTriggerEnter", car.AddComponent<CapsuleCollider>());
+        Host.Frame();
+
+        ExecuteEvents.Execute(button.gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
+
+        Assert.Equal(1, ((Local)Social.Active).leaderboardUIShown);
     }
 }

@@ -16,4 +16,14 @@ public class ChallengeEntryPointTrigger : MonoBehaviour
 	/// Radar name shown by the overlay; empty shows the default radar text.
 	/// </summary>
 	public string uiFixedRadarLabel;
+
+	public ChallengeID forchallengeID;
+
+	private void OnTriggerEnter(Collider other)
+	{
+		if (other.CompareTag("Player"))
+		{
+			ChallengeManager.tryShowOnInsideChallengeEntryPoint?.Invoke(this);
+		}
+	}
 }

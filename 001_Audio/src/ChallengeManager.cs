@@ -12,6 +12,11 @@ public class ChallengeManager : SceneSingleton<ChallengeManager>
 	/// </summary>
 	public static Action<ChallengeID, ChallengeState> challengeStateChanged;
 
+	/// <summary>
+	/// Raised with the entry point the player has driven into.
+	/// </summary>
+	public static Action<ChallengeEntryPointTrigger> tryShowOnInsideChallengeEntryPoint;
+
 	public ChallengeInfo CurrentChallenge;
 
 	/// <summary>
