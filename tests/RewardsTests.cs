@@ -238,4 +238,35 @@ public class RewardsTests : World
         Assert.Equal((int)CarID.car_025, data.blueprintQuery.GetIDs_Int()[0]);
         Assert.Equal(BlueprintID.car_005_05, data.blueprintQuery.GetBlueprintInfo().Last().blueprint);
     }
+
+    [Fact]
+    public void APlayerPicksABlueprintOnceAndGroupsFollowTheToggle()
+    {
+        StartGame();
+        var announced = new List<BlueprintID>();
+        ManagerBlueprint.Instance.OnNewBlueprint += announced.Add;
+        Blueprint blueprint = Place<Blueprint>("Blueprint", b =>
+        {
+            b.blueprint = BlueprintID.car_025_01;
+            b.gameObject.AddComponent<Audio.ManagerAudio.GameplayFX_AudioEvent>();
+        });
+        Host.Frame();
+
+        blueprint.SendMessage("OnTriggerEnter", new GameObject("Traffic").AddComponent<CapsuleCollider>());
+        Assert.True(blueprint.gameObject.activeSelf);
+        GameObject car = new GameObject("Car") { tag = "Player" };
+        blueprint.SendMessage("OnTriggerEnter", car.AddComponent<CapsuleCollider>());
+        Assert.False(blueprint.gameObject.activeSelf);
+        Assert.Equal(new[] { BlueprintID.car_025_01 }, announced);
+        Assert.True(ManagerBlueprint.Instance.GetBlueprintInfoByID(BlueprintID.car_025_01).persistentData.owned);
+
+        ActionPhaseLogic actionPhase = Place<ActionPhaseLogic>("ActionPhase");
+        GameObject group = Place<BluePrintGroup>("Group").gameObject;
+        Host.Frame();
+        actionPhase.ToggleBlueprints(false);
+        Assert.False(group.activeSelf);
+        GameObject later = Place<BluePrintGroup>("Later").gameObject;
+        Host.Frame();
+        Assert.False(later.activeSelf);
+    }
 }

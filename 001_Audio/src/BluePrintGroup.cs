@@ -7,9 +7,11 @@ public class BluePrintGroup : MonoBehaviour
 {
 	private void Start()
 	{
+		ActionPhaseLogic.Instance.AddBluePrintGroup(gameObject);
 	}
 
 	private void OnDestroy()
 	{
+		ActionPhaseLogic.Instance.RemoveBluePrintGroup(gameObject);
 	}
 }
