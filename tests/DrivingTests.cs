@@ -371,15 +371,16 @@ public class DrivingTests : World
         Assert.True(rig.distance > 8f);
         Assert.True(Vector3.Distance(cam.transform.position, car.transform.position) > 8f);
     }
-#if DRIVING_HUD
     // These need UIHUD.cs (pedals, steering) in the build.
     [Fact]
     public void PedalsRiseToOneAndFallToZeroThroughTheHud()
     {
         Managers();
         AIM_CarInput_Edys car = Car();
-        Place<AIM_SteerControl_Accelerometer>("Tilt");
-        UIHUD hud = Place<UIHUD>("HUD");
+        AIM_SteerControl_Accelerometer tilt = Place<AIM_SteerControl_Accelerometer>("Tilt", s => s.visualElements = new GameObject[0]);
+        AIM_SteerControl_Arrows arrows = Place<AIM_SteerControl_Arrows>("Arrows", s => s.visualElements = new GameObject[0]);
+        AIM_SteerControl_SteeringWheel wheel = Place<AIM_SteerControl_SteeringWheel>("Wheel", s => s.visualElements = new GameObject[0]);
+        UIHUD hud = Place<UIHUD>("HUD", h => { h.steerControlAccelerometer = tilt; h.steerControlArrows = arrows; h.steerControlSteeringWheel = wheel; });
         hud.CarInputChange(car);
         AIM_PedalsControl pedals = Place<AIM_PedalsControl>("Pedals", p => { p.uihud = hud; p.pedalSensibility = 4f; p.pedalGravity = 2f; });
         pedals.ThrotlePressed();
@@ -446,5 +447,4 @@ public class DrivingTests : World
         Input.acceleration = Vector3.zero;
     }
 
-#endif
 }

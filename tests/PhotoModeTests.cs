@@ -8,18 +8,14 @@ using Xunit;
 
 public class PhotoModeTests : World
 {
-#if PHOTO_PANEL_FRAMEWORK
     private readonly List<PhotoModeCamLogic> opened = new List<PhotoModeCamLogic>();
     private readonly List<PhotoModeCamLogic> closed = new List<PhotoModeCamLogic>();
-#endif
 
     public PhotoModeTests()
     {
-#if PHOTO_PANEL_FRAMEWORK
         PhotoModeCamLogic.Opened = l => opened.Add(l);
         PhotoModeCamLogic.Closed = l => closed.Add(l);
         ScreenHandler.PanelShowed = null;
-#endif
         NativeShare.Shared.Clear();
         Amplitude.Instance.loggedEvents.Clear();
         Input.ResetInputAxes();
@@ -61,7 +57,6 @@ public class PhotoModeTests : World
 
     // The photo camera and panel stand on Panel, ScreenHandler.PanelShowed and UIPause (the screen
     // framework, issue 5): these tests join once those are in the build.
-#if PHOTO_PANEL_FRAMEWORK
     private static Transform Child(string name, Transform parent, Vector3 localPosition = default)
     {
         Transform t = new GameObject(name).transform;
@@ -85,14 +80,17 @@ public class PhotoModeTests : World
         return rig;
     }
 
+    // The action phase's player car, reached through its gatherer.
     private static CarStatus Car()
     {
+        new GameObject("ActionPhase").AddComponent<ActionPhaseLogic>();
         GameObject car = new GameObject("PlayerCar");
         car.tag = "Player";
         car.transform.position = new Vector3(10f, 0f, 5f);
         car.AddComponent<AIM_CarInput>();
         CarStatus status = car.AddComponent<CarStatus>();
         status.carID = CarID.car_001;
+        car.AddComponent<ReferencesGatherer>();
         return status;
     }
 
@@ -277,5 +275,4 @@ public class PhotoModeTests : World
         Assert.Equal("car_001", ev["BIKE_NAME"]);
         Assert.Equal(ChallengeID.none, ev["CHALLENGE_ID"]);
     }
-#endif
 }

@@ -96,7 +96,6 @@ public class StoreTests : World
         Assert.Equal((false, true), (hut.starterpackParent.activeSelf, hut.lbGetCredits.activeSelf));
     }
 
-#if STORE_SCREENS
     // The screens' tests: ScreenHandler.cs and GameScreenHandler.cs enter the build once the other
     // areas' screens they hold compile (see the store issue's report).
     // A screen under parent as the scene holds it: panels with Canvas and a disabled raycaster.
@@ -406,5 +405,4 @@ public class StoreTests : World
         Host.Frame();
         Assert.True(screens.eventSystem.enabled && screens.GetComponent<Canvas>().enabled);
     }
-#endif
 }

@@ -38,6 +38,42 @@ public abstract class AimUIFX_Tween : MonoBehaviour
 
 	protected bool distorsion = true;
 
+	public delegate void OnAnimationDone();
+
+	/// <summary>
+	/// Raised when a tween that does not loop reaches its end.
+	/// </summary>
+	public OnAnimationDone onAnimationDone;
+
+	public enum AnimMode
+	{
+		Vector3
+	}
+
+	/// <summary>
+	/// The kind of value the tween moves, the object it acts on and the one that started it.
+	/// </summary>
+	public AnimMode AnimationMode;
+
+	public GameObject AffectedObject;
+
+	public Object CallingObject;
+
+	public void Play()
+	{
+		PlayAnimation();
+	}
+
+	/// <summary>
+	/// Stops the run; the next one goes the other way from its start.
+	/// </summary>
+	public void StopAndReverse()
+	{
+		canAnimate = false;
+		currentTime = 0f;
+		backward = !backward;
+	}
+
 	public void PlayForward(bool distorsionWhenAppearing)
 	{
 		backward = false;
@@ -69,6 +105,10 @@ public abstract class AimUIFX_Tween : MonoBehaviour
 			else
 			{
 				canAnimate = false;
+				if (onAnimationDone != null)
+				{
+					onAnimationDone();
+				}
 			}
 		}
 		if (backward)

@@ -23,9 +23,9 @@ public class BundleScrollItem : MonoBehaviour
         // unset.
         if (bundleInfo.carID != (CarID.Truck2 + 1))
         {
-            // The icon is the car's sprite in the car catalogue.
+            // The icon is the car's sprite in the car catalogue; the name is shown as the screen's list shows it.
             sprite.sprite = ManagerCarInfo.Instance.GetCarInfoByCarID(bundleInfo.carID).sprite;
-            carIDText.text = UIBundleScreen.instance.carName.GetPlayerCarNameByCarID(bundleInfo.carID);
+            carIDText.text = bundleInfo.carID.ToString();
         }
     }
 

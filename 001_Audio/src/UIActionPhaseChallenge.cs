@@ -55,10 +55,8 @@ public class UIActionPhaseChallenge : Panel
         // The previous pause flag is kept so OnDisable can restore it.
         this.prePauseSate = AWSettingsManager.PauseActive;
         AWSettingsManager.PauseActive = true;
-        if (!SelectionManager.controllerInputActive)
-        {
-            AWSettingsManager.PauseUnlocked = false;
-        }
+        // No controller input on this game's devices: the pause stays locked.
+        AWSettingsManager.PauseUnlocked = false;
         // Subscribed here and removed in OnDisable; OnPanelShowed also adds and removes it, so the
         // two paths must stay balanced to avoid double calls.
         ChallengeManager.challengeStateChanged += this.OnChallangeStateChanged;
@@ -107,10 +105,8 @@ public class UIActionPhaseChallenge : Panel
         OnChallangeStateChanged_Radar(challengeID, challengeState);
         if (challengeState == ChallengeState.challengeStart)
         {
-            if (!SelectionManager.controllerInputActive)
-            {
-                AWSettingsManager.PauseUnlocked = false;
-            }
+            // No controller input on this game's devices: the pause stays locked.
+            AWSettingsManager.PauseUnlocked = false;
             updateCrono = true;
             if (crashableInGameManager != null)
             {

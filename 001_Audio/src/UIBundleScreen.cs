@@ -163,7 +163,10 @@ public class UIBundleScreen : Panel
         {
             player.selectedCar = this.currentCarID;
         }
-        UIManager.Instance.PushPanel(UIManager.Instance.uiGarageSelectionPanel);
+        // Opens the garage's car selection.
+        Panel garageSelection = UnityEngine.Object.FindObjectOfType<UIGarage>().panelCars;
+        ScreenHandler.Instance.currentActivePanel = garageSelection;
+        garageSelection.Show();
     }
 
     public void InitLogic()
@@ -174,6 +177,41 @@ public class UIBundleScreen : Panel
     protected override void Awake()
     {
         base.Awake();
+        UIBundleScreen.instance = this;
+    }
+
+    /// <summary>
+    /// A car clicked in the list or on a car button becomes the screen's car.
+    /// </summary>
+    public void ClickItem(CarID _carID)
+    {
+        this.SetCurrentCar(_carID);
+    }
+
+    /// <summary>
+    /// 0: the pack is owned, no buy buttons; 1: the pack's buy buttons are shown.
+    /// </summary>
+    public void ClickSelectCar(int index)
+    {
+        this.currentButtonSelected = index;
+        this.btnUnlockPack.gameObject.SetActive(index == 1);
+        this.btnPackOnly.gameObject.SetActive(index == 1);
+    }
+
+    /// <summary>
+    /// The car buttons show the current pack's cars; the one at index pops.
+    /// </summary>
+    public void ClickSelectBundle(int index)
+    {
+        for (int i = 0; i < this.bundleButtons.Length && i < this.currentCarBundle.cars.Length; i++)
+        {
+            this.bundleButtons[i].UpdateInfo(this.currentCarBundle.cars[i]);
+            this.bundleButtons[i].sprite.sprite = ManagerCarInfo.Instance.GetCarInfoByCarID(this.currentCarBundle.cars[i]).sprite;
+        }
+        if (index < this.bundleButtons.Length)
+        {
+            this.bundleButtons[index].Selected();
+        }
     }
 
     /// <summary>
@@ -237,19 +275,6 @@ public class UIBundleScreen : Panel
         {
             this.InstantiateScrollElements();
         }
-        // Listeners are muted only around the fade so it raises no UI callbacks.
-        UIManager.Instance.muteAllListeners = true;
-        UIManager.Instance.uiMainMenu.FadeTransition();
-        UIManager.Instance.muteAllListeners = false;
-        UIManager.Instance.inHangar = true;
-        GameManager.firstLoad = true;
-        // With no unlocks left, the click-visibility handler is turned on and unsubscribed from
-        // track unlock selection.
-        if (UserProfile.Instance.userZooms.availableUnlocks < 1)
-        {
-            TextMeshProEventsDispatcher.VisibilityOnClick(true);
-            TrackManager.OnTrackSelectedForUnlock -= TextMeshProEventsDispatcher.VisibilityOnClick;
-        }
         ManagerScenes.Instance.LoadAdditiveScene(this._3DSceneName);
         base.Show(doInputTransition);
         // Runs after base.Show so the screen is visible while the 3D scene finishes loading.
@@ -267,7 +292,7 @@ public class UIBundleScreen : Panel
             // the scene has loaded.
             foreach (Camera cam in UnityEngine.Object.FindObjectsOfType(typeof(Camera)) as Camera[])
             {
-                if (!(cam == Camera.main) && this.IsInLayerMask(cam.gameObject.layer, this.screenManager.ScreensLayer))
+                if (!(cam == Camera.main) && this.IsInLayerMask(cam.gameObject.layer, this.screensLayer))
                 {
                     cams.Add(cam);
                 }
@@ -279,22 +304,7 @@ public class UIBundleScreen : Panel
                 allSceneIsLoaded = container.SceneIsLoaded(this._3DSceneName);
                 yield return null;
             }
-            if (this.dimmerMenu != null)
-            {
-                if (!SelectionManager.controllerInputActive)
-                {
-                    this.dimmerMenu.AddListener(null, true, -87, false);
-                }
-                else if (this.isFadingOutByClick == null)
-                {
-                    this.isFadingOutByClick = this.dimmerMenu.AddListener(null, true, -87, false);
-                }
-                this.ClickSelectCar(this.currentButtonSelected);
-            }
-            // dimmerMenu is used here without the null check done just above, so it must be
-            // assigned.
-            this.dimmerMenu.IsCameraNeeded = true;
-            this.dimmerMenu.NeedCamera(false);
+            this.ClickSelectCar(this.currentButtonSelected);
             foreach (Camera camera in cams)
             {
                 if (camera.gameObject != null)
@@ -310,17 +320,11 @@ public class UIBundleScreen : Panel
 
     public override void Hide()
     {
-        // Progress is saved on hide unless the screen is still initializing.
-        if (!this.initializing)
-        {
-            ManagerSaveGame.Instance.SaveGame();
-        }
-        ScreenManager.RegisterDimmerMenuCallbackEvent(null);
+        // Progress is saved on hide.
+        ManagerSaveGame.Instance.SaveGame();
         if (this.bundleCamera!=null)
         this.bundleCamera.gameObject.SetActive(false);
-        UIManager.Instance.muteAllListeners = false;
         base.Hide();
-        SelectionManager.Instance.MuteLayerForControllerInputs(SelectionManager.Instance.panelLayerMask);
     }
 
     protected override void Start()
@@ -335,7 +339,14 @@ public class UIBundleScreen : Panel
         return layermask == (layermask | 1 << layer);
     }
 
+    public static UIBundleScreen instance;
+
     public Scenes _3DSceneName;
+
+    /// <summary>
+    /// Layers of the screen cameras switched off while the 3D scene shows.
+    /// </summary>
+    public LayerMask screensLayer;
 
     private List<Camera> currentActiveCams = new List<Camera>();
 

@@ -72,7 +72,6 @@ public class UIUnlockHut : MonoBehaviour
 
     public void ViewCarInGarage()
     {
-        Actions.UnlockableCarHudClick();
         Dialog fromPool = Dialog.GetFromPool("To_view_this_bike_you_must_go_to_the_garage", new Action[]
         {
             delegate
@@ -85,6 +84,6 @@ public class UIUnlockHut : MonoBehaviour
                 Actions.BackFromDialog();
             }
         });
-        UIManager.Instance.OpenDialog(fromPool);
+        fromPool.Show();
     }
 }
