@@ -106,6 +106,23 @@ public class CloudTests : World
 
         Assert.Equal(1, checks);
         Assert.True(cloud.userConflict);
+        // The conflict panel comes with the game's screens; the manager asks again until they are in.
+        GameObject screens = new GameObject("Screens");
+        screens.SetActive(false);
+        screens.AddComponent<Canvas>();
+        screens.AddComponent<CanvasGroup>();
+        screens.AddComponent<GameScreenHandler>().eventSystem = Place<EventSystem>("EventSystem");
+        GameObject panelObject = new GameObject("CloudConflict");
+        panelObject.AddComponent<Canvas>();
+        panelObject.AddComponent<GraphicRaycaster>().enabled = false;
+        CloudConflictPanel panel = panelObject.AddComponent<CloudConflictPanel>();
+        panel.lbContent = panelObject.AddComponent<Text>();
+        panelObject.transform.SetParent(screens.transform);
+        screens.SetActive(true);
+        Host.Frames(45);
+        Assert.True(panel.IsShowed());
+        Assert.Equal(LocalizationManager.instance.GetLocalizedText("str_cloud_new_user"), panel.lbContent.text);
+        Assert.NotEqual("str_cloud_new_user", panel.lbContent.text);
         Assert.False(cloud.canSave);
         Assert.Null(cloud.currentData.GetValueFromKey("player"));
         cloud.ApplyCloudDataButton();

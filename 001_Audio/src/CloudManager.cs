@@ -115,11 +115,23 @@ public class CloudManager : Singleton<CloudManager>
 	}
 
 	// RVA: 0x8A4960 Offset: 0x8A4960 VA: 0x8A4960
-	private System.Collections.IEnumerator TryAgainShowPopup(bool userconflict) { return null; }
+	private System.Collections.IEnumerator TryAgainShowPopup(bool userconflict)
+	{
+		yield return new WaitForSecondsRealtime(1f);
+		ShowConflictPanel(userconflict);
+	}
 
 	// RVA: 0x8A4868 Offset: 0x8A4868 VA: 0x8A4868
 	private void ShowConflictPanel(bool userConflict)
 	{
+		// The panel lives in the game's screens: until they are loaded, ask again a second later.
+		CloudConflictPanel panel = (ScreenHandler.instance != null) ? ScreenHandler.instance.cloudConflictpanel : null;
+		if (panel == null)
+		{
+			StartCoroutine(TryAgainShowPopup(userConflict));
+			return;
+		}
+		panel.Show(userConflict);
 		if (ManagerAnalytics.instance != null)
 		{
 			ManagerAnalytics.instance.FireCloudConflict((userConflict ? CloudConflictType.user_changed : CloudConflictType.old_savegame).ToString());
