@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class ChallengeTests : World
@@ -192,5 +193,196 @@ public class ChallengeTests : World
 
         Assert.Equal("RADAR", row.radarName.text);
         Assert.Equal("87.46 km/h", row.radarSpeed.text);
+    }
+
+    // The action-phase scene with its challenge runner and the screens' challenge panels.
+    private static GameScreenHandler ChallengeScene(ChallengeID challengeID, Transform destructibles = null)
+    {
+        StartScene.Create();
+        Host.Frames(2);
+        ChallengeManager.challengeStateChanged = null;
+        Place<ActionPhaseLogic>("ActionPhase");
+        Place<ChallengeManager>("Challenges", c => { c.CurrentChallenge = ManagerChallengeData.instance.GetChallengeByID(challengeID); c.DestructiblesParent = new[] { destructibles }; });
+        GameScreenHandler screens = Place<GameScreenHandler>("Screens", h =>
+        {
+            h.hud = Screen<UIHUD>("HUD", u => { u.ABS_Button = Aid(); u.TC_Button = Aid(); u.ESP_Button = Aid(); });
+            h.preChallenge = Screen<UIPreChallenge>("PreChallenge", p => p.lbInfo = Label("Info"));
+            h.actionPhaseChallenge = Screen<UIActionPhaseChallenge>("Overlay", o =>
+            {
+                o.trialGroup = Hidden("Trial");
+                o.radarGroup = Hidden("Radar");
+                o.destructionGroup = Hidden("Destruction");
+                o.lbCrono = Label("Crono");
+                o.lbTotalCrashables = Label("Crashables");
+            });
+            h.postChallenge = Screen<UIPostChallenge>("PostChallenge", p =>
+            {
+                foreach (string group in new[] { "completedGroup", "uncmopletedGroup", "destructResults", "trialResults", "radarResults", "spCarUnlocked" })
+                    typeof(UIPostChallenge).GetField(group).SetValue(p, new GameObject(group));
+                p.spCar = new GameObject("Car").AddComponent<Image>();
+                p.spCar_background = new GameObject("CarBackground").AddComponent<Image>();
+                p.spBox = new GameObject("Box").AddComponent<Image>();
+                p.lbCurrency = Label("Currency");
+                p.lbCrono_trial = Label("Time");
+                p.lbResult = Label("Result");
+                p.lbTotalValue = Label("Crashed");
+                p.completed_sprite = new Sprite { name = "completed" };
+                p.unCompleted_sprite = new Sprite { name = "uncompleted" };
+            });
+        });
+        Host.Frame();
+        return screens;
+    }
+
+    private static T Screen<T>(string name, Action<T> fields = null) where T : Panel => Place<T>(name, p =>
+    {
+        p.gameObject.AddComponent<Canvas>();
+        p.gameObject.AddComponent<GraphicRaycaster>();
+        fields?.Invoke(p);
+    });
+
+    private static CustomToggle Aid() => Place<CustomToggle>("Aid", t => { t.image_On = Place<Image>("On"); t.image_Off = Place<Image>("Off"); });
+
+    private static GameObject Hidden(string name)
+    {
+        GameObject group = new GameObject(name);
+        group.SetActive(false);
+        return group;
+    }
+
+    private static Text Label(string name) => new GameObject(name).AddComponent<Text>();
+
+    [Fact]
+    public void TheBriefingExplainsTheDestructionAndStartClickStartsTheTrial()
+    {
+        Transform destructibles = new GameObject("Destructibles").transform;
+        GameScreenHandler screens = ChallengeScene(ChallengeID.destruction_1, destructibles);
+        screens.preChallenge.Show();
+        Assert.Equal("Destroy as many objects as you can before time runs out.", screens.preChallenge.lbInfo.text);
+        Assert.Same(destructibles, Destructible.DestructibleParent);
+        Assert.Equal(CursorLockMode.Confined, Cursor.lockState);
+        screens.preChallenge.ExitChallenge();
+        Assert.Equal(ActionPhaseLogic.GameState.PlayMode, ActionPhaseLogic.instance.gameState);
+        Assert.False(screens.hud.IsShowed());
+
+        // The trial: its manager in the scene, the overlay hidden until the start.
+        TrialInGameManager trial = Place<TrialInGameManager>("Trial");
+        UIActionPhaseChallenge overlay = screens.actionPhaseChallenge;
+        overlay.gameObject.SetActive(false);
+        ChallengeManager.instance.CurrentChallenge = ManagerChallengeData.instance.GetChallengeByID(ChallengeID.trial_1);
+        var started = new List<ChallengeID>();
+        ChallengeManager.challengeStateChanged += (id, state) => { if (state == ChallengeState.challengeStart) started.Add(id); };
+        screens.preChallenge.Show();
+        Assert.Equal("", screens.preChallenge.lbInfo.text);
+
+        screens.preChallenge.StartClick();
+        Host.Frames(15);
+
+        Assert.Equal(new[] { ChallengeID.trial_1 }, started);
+        Assert.Equal(ChallengeType.trial, ActionPhaseLogic.instance.GetChallengeType());
+        Assert.True(overlay.trialGroup.activeSelf);
+        Assert.False(overlay.destructionGroup.activeSelf);
+        Assert.NotEqual("00.00.000", overlay.lbCrono.text);
+        Assert.Equal(trial.GetChronoString(), overlay.lbCrono.text);
+        Assert.Equal(Color.white, overlay.lbCrono.color);
+        Assert.True(AWSettingsManager.PauseActive);
+    }
+
+    [Fact]
+    public void TrialResultsCompleteOnlyUnderTheLimitAndPayTheFirstTime()
+    {
+        GameScreenHandler screens = ChallengeScene(ChallengeID.trial_1);
+        // The shipped trial grants no car; this one does.
+        ManagerData.instance.challengeQuery.GetChallenge(ChallengeID.trial_1).car_reward = CarID.car_004;
+        ManagerCarInfo.instance.GetCarInfoByCarID(CarID.car_004).sprite = new Sprite { name = "car_004" };
+        UIPostChallenge results = screens.postChallenge;
+        int earned = AchievementManager.TotalCredits_Earn;
+
+        results.Show();
+        results.ShowTrialResult(100.5f, false);
+        Assert.True(results.completedGroup.activeSelf);
+        Assert.False(results.uncmopletedGroup.activeSelf);
+        Assert.Equal("01.40.500", results.lbCrono_trial.text);
+        Assert.Equal("+150", results.lbCurrency.text);
+        Assert.Equal(earned + 150, AchievementManager.TotalCredits_Earn);
+        Assert.True(results.spCarUnlocked.activeSelf);
+        Assert.Equal("car_004", results.spCar.sprite.name);
+
+        results.Show();
+        results.ShowTrialResult(120f, false);
+        Assert.False(results.completedGroup.activeSelf);
+        Assert.True(results.uncmopletedGroup.activeSelf);
+        Assert.False(results.spCarUnlocked.activeSelf);
+        results.ShowTrialResult(90f, true);
+        Assert.Equal(earned + 150, AchievementManager.TotalCredits_Earn);
+    }
+
+    [Fact]
+    public void RadarResultsAndTheCarClaimFollowTheChallengesDone()
+    {
+        GameScreenHandler screens = ChallengeScene(ChallengeID.radar_1);
+        UIPostChallenge results = screens.postChallenge;
+        PlayerInfo player = ManagerPlayerData.instance.GetDefaultPlayerInfo();
+        int credits = player.playerPersistentData.data.currencyQuantity;
+
+        results.Show();
+        results.ShowRadarResult(119.9f, new[] { 60f, 59.9f });
+        Assert.Equal("Challenge failed", results.lbResult.text);
+        Assert.Same(results.unCompleted_sprite, results.spBox.sprite);
+        results.ShowRadarResult(120f, new[] { 60f, 60f });
+        Assert.Equal("Challenge completed", results.lbResult.text);
+        Assert.True(results.radarResults.activeSelf);
+
+        // The car's challenge is not done yet: the claim only shows the HUD.
+        results.CarUnlockedClicked();
+        Assert.False(ManagerSaveGame.instance.IsCarUnlocked(CarID.car_003));
+        Assert.True(PlayerPrefsManager.NewCarUnlocked);
+        ManagerChallengeData.instance.GetChallengeByID(ChallengeID.radar_1).challengePersistentData.completed = true;
+        results.CarUnlockedClicked();
+        Assert.True(ManagerSaveGame.instance.IsCarUnlocked(CarID.car_003));
+        Assert.Equal(CarID.car_003, player.playerPersistentData.selectedCar);
+        Assert.Equal(credits + 150, player.playerPersistentData.data.currencyQuantity);
+
+        results.StartClick();
+        Assert.False(PlayerPrefsManager.NewCarUnlocked);
+    }
+
+    [Fact]
+    public void TheEntryToastFadesInTakesTheClickAndFadesOut()
+    {
+        Place<ActionPhaseLogic>("ActionPhase");
+        Place<ManagerSocial>("Social", m => m.socialController = m.gameObject.AddComponent<GooglePlayController>());
+        UIChallengeToast toast = Place<UIChallengeToast>("Toast", t =>
+        {
+            t.gameObject.AddComponent<Canvas>();
+            t.gameObject.AddComponent<CanvasGroup>();
+            t.gameObject.AddComponent<GraphicRaycaster>();
+        });
+        CanvasGroup group = toast.GetComponent<CanvasGroup>();
+        Assert.False(toast.GetComponent<Canvas>().enabled);
+
+        toast.Show(ChallengeID.Move10);
+        Host.Frame();
+        Assert.True(toast.GetComponent<Canvas>().enabled);
+        Assert.False(group.blocksRaycasts);
+        Host.Frames(20);
+        Assert.Equal(1f, group.alpha);
+        Assert.True(group.blocksRaycasts);
+
+        // Its re-entry condition holds: the click runs once and returns.
+        UnlockCar.BuyP82 = true;
+        try
+        {
+            toast.ClickEntryButton();
+        }
+        finally
+        {
+            UnlockCar.BuyP82 = false;
+        }
+
+        toast.Hide();
+        Host.Frames(20);
+        Assert.Equal(0f, group.alpha);
+        Assert.False(toast.GetComponent<Canvas>().enabled || toast.GetComponent<GraphicRaycaster>().enabled);
     }
 }
