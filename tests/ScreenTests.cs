@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using Audio.ManagerAudio;
+using BrireVio.Utils;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.UI.Extensions;
 using Xunit;
@@ -9,15 +12,54 @@ using Xunit;
 public class ScreenTests : World
 {
     // A hidden screen as the scene holds it: Canvas and a disabled GraphicRaycaster beside the panel.
-    private static T NewPanel<T>(string name) where T : Panel
+    private static T NewPanel<T>(string name, Transform parent = null, Action<T> fields = null) where T : Panel
     {
         GameObject go = new GameObject(name);
+        go.transform.SetParent(parent);
         go.SetActive(false);
         go.AddComponent<Canvas>();
         go.AddComponent<GraphicRaycaster>().enabled = false;
         T panel = go.AddComponent<T>();
+        fields?.Invoke(panel);
         go.SetActive(true);
         return panel;
+    }
+
+    private static CustomToggle Toggle() =>
+        Place<CustomToggle>("Toggle", t => { t.image_On = Place<Image>("On"); t.image_Off = Place<Image>("Off"); });
+
+    private static PlayerInfo_DAO Profile => ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData;
+
+    // The driving scene's screens after the game starts: the handler with the HUD (steering, aid
+    // toggles), the pause, the store and the daily panel, and the pause extras the HUD reads.
+    private static GameScreenHandler DrivingScreens(bool inGameScene = false)
+    {
+        ControlsManager.ControlsChangedEvent = null;
+        StartScene.Create();
+        Host.Frames(2);
+        if (inGameScene) ManagerScenes.Instance.LoadSingleScene(Scenes.LV_02Game);
+        Host.Frames(2);
+        Panel.PanelShowed = null;
+        GameObject root = new GameObject("GameScreens");
+        root.SetActive(false);
+        GameScreenHandler screens = root.AddComponent<GameScreenHandler>();
+        UIHUD hud = screens.hud = NewPanel<UIHUD>("HUD", root.transform);
+        hud.steerControlArrows = Place<AIM_SteerControl_Arrows>("Arrows");
+        hud.steerControlSteeringWheel = Place<AIM_SteerControl_SteeringWheel>("Wheel");
+        hud.steerControlAccelerometer = Place<AIM_SteerControl_Accelerometer>("Tilt");
+        (hud.ABS_Button, hud.TC_Button, hud.ESP_Button) = (Toggle(), Toggle(), Toggle());
+        screens.pause = NewPanel<UIPause>("Pause", root.transform);
+        screens.pause.gameObject.AddComponent<AudioSource>();
+        screens.pause.roamMode = new GameObject("Roam");
+        NewPanel<UIStore>("Store", root.transform, s => { s.starterPackCanvas = Place<Canvas>("StarterPack"); s.scroll = Place<ScrollRect>("Scroll"); s.scroll.content = Place<RectTransform>("Content"); });
+        NewPanel<UIDailyReward>("Daily", root.transform, d => { d.lbBody = Place<Text>("Body"); d.dailyRewardItems = new UIDailyRewardElement[0]; });
+        (screens.playerCashPause, screens.gems_pause, screens.xp_pause) = (Place<Text>("Cash"), Place<Text>("Gems"), Place<Text>("XP"));
+        root.SetActive(true);
+        Place<FireGiftSpawn>("FireGift", f => { f.FireBlue = new GameObject("Blue"); f.showButtonFireGift = new GameObject("Gift"); });
+        Place<UISelectCar>("SelectCar", s => s.carSelectInGaraze.buttonFireGift = new GameObject("Gift"));
+        Place<UIChallengeManager>("Challenges", c => c.buttonChallenge = new GameObject("Challenge"));
+        Place<CarBackgrounds>("Backgrounds", b => { b.dummyController.dummy = new GameObject("Dummy"); b.outlineCar = new GameObject("Outline"); });
+        return screens;
     }
 
     private static AimUIFX_TweenPosition_Simple Mover(Transform parent, float x, float time)
@@ -288,5 +330,125 @@ public class ScreenTests : World
         ExecuteEvents.Execute(go, new PointerEventData(null), ExecuteEvents.endDragHandler);
         Host.Frames(9, 0.25f);
         Assert.Equal(1, Page());
+    }
+
+    [Fact]
+    public void TheBackKeyOnTheHUDSavesAndOpensThePauseAndTheDailyRewardGoesByItsState()
+    {
+        GameScreenHandler screens = DrivingScreens();
+        int saves = 0;
+        ManagerSaveGame.Instance.PreSaveStage += () => saves++;
+        Host.Frame();
+        screens.hud.Show(false);
+
+        Input.PressKey(KeyCode.Escape);
+        Host.Frames(15);
+        Assert.Equal((true, false), (screens.pause.IsShowed(), screens.hud.IsShowed()));
+        Assert.Equal(Profile.totalCurrency.ToString(), screens.playerCashPause.text);
+        Assert.NotEqual(0, saves);
+
+        screens.hud.GoToDailyRewards();
+        Host.Frames(15);
+        Assert.Equal((true, false), (screens.dailyReward.IsShowed(), screens.store.IsShowed()));
+        Input.PressKey(KeyCode.Escape);
+        Host.Frames(15);
+        Assert.Equal((false, true), (screens.dailyReward.IsShowed(), screens.pause.IsShowed()));
+
+        ManagerRewards.instance.ClaimNextDailyReward();
+        screens.hud.GoToDailyRewards();
+        Host.Frames(5);
+        Assert.Equal((true, false), (screens.store.enabled, screens.dailyReward.IsShowed()));
+        Host.Frames(15);
+        Assert.Equal((false, true), (screens.store.enabled, screens.dailyReward.IsShowed()));
+        Input.PressKey(KeyCode.Escape);
+        Host.Frames(15);
+        Assert.Equal((false, true), (screens.store.IsShowed(), screens.pause.IsShowed()));
+    }
+
+    [Fact]
+    public void TheHUDShowsTheChosenSteeringAndSavesTheAids()
+    {
+        GameScreenHandler screens = DrivingScreens();
+        Host.Frame();
+        UIHUD hud = screens.hud;
+        hud.CarInputChange(Place<AIM_CarInput>("Car"));
+
+        UIControlsHut controls = Place<UIControlsHut>("Controls");
+        controls.SelectControl(ControlType.Wheel);
+        Assert.Equal((hud, null), (hud.steerControlSteeringWheel.uihud, hud.steerControlArrows.uihud));
+        controls.SelectControl(ControlType.Arrows);
+        Assert.Equal((hud, null), (hud.steerControlArrows.uihud, hud.steerControlSteeringWheel.uihud));
+
+        Profile.absMode = AIM_CarInput.DrivingAssistsMode.default_on;
+        hud.ToggleABS();
+        Assert.Equal((AIM_CarInput.DrivingAssistsMode.off, false), (Profile.absMode, hud.ABS_Button.isActive));
+        hud.ResetAssistControls();
+        Assert.Equal((AIM_CarInput.DrivingAssistsMode.on, true), (Profile.absMode, hud.ABS_Button.image_On.enabled));
+    }
+
+    [Fact]
+    public void ToastsHideAfterTwoSecondsWithTheHUDOrOnATouch()
+    {
+        GameScreenHandler screens = DrivingScreens();
+        UIJoystick joystick = Place<UIJoystick>("Joystick");
+        UIInvisibleToast toast = Place<UIInvisibleToast>("Toast", t => { t.gameObject.AddComponent<Canvas>(); t.gameObject.AddComponent<GraphicRaycaster>(); t.gameObject.AddComponent<CanvasGroup>(); });
+
+        toast.Show();
+        Host.Frames(50);
+        Assert.True(toast.HUDIsShowed());
+        Host.Frames(15);
+        Assert.False(toast.HUDIsShowed());
+        toast.Show();
+        screens.hud.Hide();
+        Assert.False(toast.HUDIsShowed());
+        toast.Show();
+        ExecuteEvents.Execute(joystick.gameObject, new PointerEventData(null), ExecuteEvents.pointerDownHandler);
+        Assert.False(toast.HUDIsShowed());
+    }
+
+    [Fact]
+    public void APopupSavesAndSoundsAndThePauseGoesToTheMenu()
+    {
+        GameScreenHandler screens = DrivingScreens(true);
+        UINoInternet popup = NewPanel<UINoInternet>("NoInternet", screens.transform);
+        int saves = 0;
+        ManagerSaveGame.Instance.PreSaveStage += () => saves++;
+        Host.Frame();
+
+        popup.Show();
+        Host.Frames(15);
+        AudioSource ui = BriteTiaProxy.Instance.managerAudioInstance.ui_AudioControllerManager.SourceFX;
+        Assert.Equal((true, "Audio/UI/Popup"), (saves > 0, ui.clip.name));
+        popup.CloseButton();
+        Assert.Equal(("Audio/UI/ButtonClick", false), (ui.clip.name, popup.IsShowed()));
+
+        screens.pause.GoToMainmenu();
+        Host.Frames(2);
+        Assert.Equal("LV_01Main", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void TheTopBarShowsDistanceInThePlayersUnits()
+    {
+        GameScreenHandler screens = DrivingScreens();
+        RectTransform Rect(Transform parent) { RectTransform r = new GameObject("Rect").AddComponent<RectTransform>(); r.SetParent(parent); return r; }
+        Profile.units = UnitSystem.Metric;
+        Profile.totalMetersDriven = 1005f;
+        UITopbar bar = NewPanel<UITopbar>("Topbar", screens.transform, b =>
+        {
+            RectTransform layout = Rect(Rect(b.transform));
+            Rect(layout);
+            Rect(b.transform);
+            b.aspectRatioFitter = b.gameObject.AddComponent<AspectRatioFitter>();
+            b.distanceLabel = Rect(layout).gameObject.AddComponent<Text>();
+            b.currencyLabel = Place<Text>("Credits");
+        });
+        Host.Frame();
+
+        Assert.Same(bar, screens.currentTopbarPanel);
+        Assert.Equal(("1.005 Km", Profile.totalCurrency + " Credits"), (bar.distanceLabel.text, bar.currencyLabel.text));
+        bar.Show(false);
+        Profile.units = UnitSystem.Imperial;
+        Assert.Equal("0.624 miles", bar.distanceLabel.text);
     }
 }
