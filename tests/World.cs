@@ -26,8 +26,11 @@ public abstract class World : IDisposable
         return component;
     }
 
+    // The world ends as the player quits, so no object of it stays subscribed to the next test's
+    // events; then its save folder goes.
     public void Dispose()
     {
+        Host.Quit();
         if (Directory.Exists(saveDir)) Directory.Delete(saveDir, true);
     }
 }
