@@ -3,6 +3,7 @@ using System.Linq;
 using Audio.ManagerAudio;
 using UnityEngine.SceneManagement;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class GarageTests : World
@@ -245,5 +246,147 @@ public class GarageTests : World
         ManagerSaveGame.Instance.UnlockCar(CarID.car_004);
         Assert.False(blueprints.fbParent.activeSelf);
         Assert.Same(pass, blueprints.spCheckbox.sprite);
+    }
+
+    private static T Under<T>(Transform parent, System.Action<T> fields = null) where T : Component
+    {
+        var go = new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        go.transform.SetParent(parent);
+        if (typeof(Panel).IsAssignableFrom(typeof(T)) || typeof(Toast).IsAssignableFrom(typeof(T))) { go.AddComponent<Canvas>(); go.AddComponent<GraphicRaycaster>(); go.AddComponent<CanvasGroup>(); }
+        T c = go.AddComponent<T>();
+        fields?.Invoke(c);
+        go.SetActive(true);
+        return c;
+    }
+
+    private static Text Label() => new GameObject("label").AddComponent<Text>();
+
+    private static CustomToggle Assist() => Under<CustomToggle>(null, t => { t.image_On = new GameObject("on").AddComponent<Image>(); t.image_Off = new GameObject("off").AddComponent<Image>(); });
+
+    private static UIBundleBuyButton Buy(UIBundleBuyButton.BundleBuyButtonType type) => Under<UIBundleBuyButton>(null, b => { b.type = type; b.priceLabel = Label(); });
+
+    // The game scene's screens: HUD, pause, bundle screen (list item under a parent). Tests switch them off after.
+    private static GameScreenHandler Screens()
+    {
+        Panel.actualPanel = null;
+        var root = new GameObject("Screens");
+        root.SetActive(false);
+        root.AddComponent<Canvas>();
+        root.AddComponent<CanvasGroup>();
+        GameScreenHandler screens = root.AddComponent<GameScreenHandler>();
+        screens.hud = Under<UIHUD>(root.transform, h => (h.ABS_Button, h.TC_Button, h.ESP_Button) = (Assist(), Assist(), Assist()));
+        screens.pause = Under<UIPause>(root.transform, p => p.gameObject.AddComponent<AudioSource>());
+        Under<UIBundleScreen>(root.transform, b =>
+        {
+            b._3DSceneName = Scenes.LA_03_GaragePaint;
+            b.scrollItemPrefab = Under<BundleScrollItem>(new GameObject("list").transform, i => (i.textMesh, i.lockedImg, i.buttonImg) = (Label(), Label().gameObject.AddComponent<Image>(), new GameObject("b").AddComponent<Image>()));
+            b.bundleButtons = new[] { Under<BundleCarButton>(null, c => c.sprite = new GameObject("s").AddComponent<Image>()) };
+            (b.btnUnlockPack, b.btnPackOnly) = (Buy(UIBundleBuyButton.BundleBuyButtonType.buyBundle), Buy(UIBundleBuyButton.BundleBuyButtonType.buyCar));
+            b.packUnlocked = new GameObject("owned");
+        });
+        root.SetActive(true);
+        Host.Frame();
+        return screens;
+    }
+
+    [Fact]
+    public void TheBundleScreenListsCarsSellsACarOrItsPackAndSelectsIt()
+    {
+        PlayerInfo player = StartGame();
+        UIBundleScreen screen = Screens().bundleScreen;
+        UIGarage garage = Under<UIGarage>(null, g => g.panelCars = Under<UIGarageCarsPanel>(null));
+        Host.Frame();
+        screen.SetCurrentCar(CarID.car_004);
+        Assert.Equal(6, screen.scrollItemPrefab.transform.parent.GetComponentsInChildren<BundleScrollItem>().Length);
+        int price = ManagerCarInfo.Instance.GetCarCurrencyPrice(ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_004).carPrice);
+        Assert.Equal((price.ToString(), "12000"), (screen.btnPackOnly.priceLabel.text, screen.btnUnlockPack.priceLabel.text));
+        Assert.True(screen.btnUnlockPack.gameObject.activeSelf);
+
+        player.AddCurrency(price - 2501);
+        screen.btnPackOnly.Click();
+        Assert.Equal(price - 1, player.playerPersistentData.data.currencyQuantity);
+        player.AddCurrency(1);
+        screen.btnPackOnly.Click();
+        Assert.Equal(0, player.playerPersistentData.data.currencyQuantity);
+
+        player.AddCurrency(12000);
+        screen.btnUnlockPack.Click();
+        Assert.True(ManagerBundlesData.Instance.GetBundleInfo(BundleID.bundle_000).GetCarBundleOwned());
+        screen.SetCurrentCar(CarID.car_004);
+        Assert.True(screen.packUnlocked.activeSelf && !screen.btnUnlockPack.gameObject.activeSelf);
+        screen.SelectBundleAndCar();
+        Assert.Equal(CarID.car_004, player.playerPersistentData.selectedCar);
+        Assert.Same(garage.panelCars, Panel.actualPanel);
+        screen.transform.parent.gameObject.SetActive(false);
+    }
+
+    [Fact]
+    public void ThePauseBundleButtonShowsItsBundleAndOpensTheScreenOnIt()
+    {
+        StartGame();
+        GameScreenHandler screens = Screens();
+        BundlesInfo info = ManagerBundlesData.Instance.GetBundleInfo(BundleID.bundle_001);
+        info.sprite = new Sprite { name = "pack" };
+        UIPauseBundleButton button = Under<UIPauseBundleButton>(null, b => (b.bundleID, b.titleLabel, b.sprite) = (BundleID.bundle_001, Label(), new GameObject("i").AddComponent<Image>()));
+        Host.Frame();
+        Assert.Equal("bundle_001", button.titleLabel.text);
+        Assert.Same(info.sprite, button.sprite.sprite);
+
+        button.Click();
+        Host.Frames(15);
+        Assert.True(screens.bundleScreen.IsShowed());
+        Assert.Equal(info.carBundle.unlockPrice.ToString(), screens.bundleScreen.btnUnlockPack.priceLabel.text);
+        screens.gameObject.SetActive(false);
+    }
+
+    [Fact]
+    public void AnUnlockOnTheHudShowsTheNewCarToastAndOneOffTheHudWaitsForTheHud()
+    {
+        StartGame();
+        GameScreenHandler screens = Screens();
+        screens.hud.Show();
+        UINewCarToast toast = Under<UINewCarToast>(null);
+        Canvas shown = toast.GetComponent<Canvas>();
+        ManagerSaveGame.Instance.UnlockCar(CarID.car_004);
+        Assert.True(shown.enabled);
+        Host.Frames(70);
+        Assert.False(shown.enabled);
+
+        toast.gameObject.SetActive(true);
+        screens.pause.Show();
+        ManagerSaveGame.Instance.UnlockCar(CarID.car_005);
+        Assert.False(shown.enabled);
+        screens.hud.Show();
+        Assert.True(shown.enabled);
+
+        // A click opens that car in the garage (by the back key) and hides the toast and the HUD.
+        UIShowVehicleToUnlock garage = Under<UIShowVehicleToUnlock>(null);
+        toast.OnPointerClick(null);
+        BackButton.Instance.ExecuteBackButtonAction();
+        Assert.False(shown.enabled || screens.hud.IsShowed());
+        garage.gameObject.SetActive(false);
+        screens.gameObject.SetActive(false);
+    }
+
+    [Fact]
+    public void TheCannotPaintSignShowsAfterTheDelayUnlessTheToastIsDisabledFirst()
+    {
+        StartGame();
+        GameScreenHandler screens = Screens();
+        UICannotPaintToast toast = Under<UICannotPaintToast>(null);
+        toast.Show();
+        Host.Frames(20);
+        Assert.Null(Panel.actualPanel);
+        Host.Frames(5);
+        Assert.Same(screens.hud, Panel.actualPanel);
+
+        Panel.actualPanel = null;
+        toast.gameObject.SetActive(true);
+        toast.Show();
+        toast.gameObject.SetActive(false);
+        Host.Frames(40);
+        Assert.Null(Panel.actualPanel);
+        screens.gameObject.SetActive(false);
     }
 }

@@ -21,6 +21,6 @@ public class UICannotPaintToast : Toast
 
     private void ShowToast()
     {
-        this.HUD.Show(0f, null, null);
+        ((GameScreenHandler)ScreenHandler.instance).hud.Show();
     }
 }

@@ -14,6 +14,8 @@ public class UINewCarToast: Toast, IPointerClickHandler, IEventSystemHandler
 	/// </summary>
 	private CarID lastCarUnlocked = CarID.none;
 
+	private UIHUD Hud => ((GameScreenHandler)ScreenHandler.instance).hud;
+
 	protected override void OnHUDShow()
 	{
 		// Subscribes while the HUD is shown; OnEnable subscribes too when the HUD is current, so
@@ -37,7 +39,8 @@ public class UINewCarToast: Toast, IPointerClickHandler, IEventSystemHandler
 	protected override void OnEnable()
 	{
 		base.OnEnable();
-		if (UIManager.Instance.IsCurrentPanel(UIManager.Instance.panelHud))
+		Panel.PanelShowed += OnHUDShowed;
+		if (Panel.actualPanel == Hud)
 		{
 			CarInfo_DAO.CarUnlocked += OnNewCarUnlocked;
 		}
@@ -46,13 +49,27 @@ public class UINewCarToast: Toast, IPointerClickHandler, IEventSystemHandler
 	public override void OnDisable()
 	{
 		base.OnDisable();
+		Panel.PanelShowed -= OnHUDShowed;
 		CarInfo_DAO.CarUnlocked -= OnNewCarUnlocked;
+	}
+
+	/// <summary>
+	/// The HUD shown again replays the car kept while off it.
+	/// </summary>
+	private void OnHUDShowed(Panel panel, bool show)
+	{
+		if (show && panel == Hud && carID != CarID.none)
+		{
+			CarID kept = carID;
+			carID = CarID.none;
+			OnNewCarUnlocked(kept);
+		}
 	}
 
 	private void OnNewCarUnlocked(CarID carID)
 	{
 		this.lastCarUnlocked = carID;
-		if (UIManager.Instance.IsCurrentPanel(UIManager.Instance.panelHud))
+		if (Panel.actualPanel == Hud)
 		{
 			BriteTiaProxy.Instance.managerAudioInstance.ui_AudioControllerManager.PlayUISoundEffect(UI_SOUND_TYPE.NewCarUnlocked);
 			Show();
@@ -66,31 +83,18 @@ public class UINewCarToast: Toast, IPointerClickHandler, IEventSystemHandler
 
 	public void OnPointerClick(PointerEventData eventData)
 	{
-		if (UIManager.Instance.IsCurrentPanel(UIManager.Instance.panelHud))
+		if (Panel.actualPanel == Hud)
 		{
 			BackButton.Instance.AddActionAndCheck(delegate
 			{
-				if (UIGaraze.Instance != null)
+				UIShowVehicleToUnlock showVehicle = FindObjectOfType<UIShowVehicleToUnlock>();
+				if (showVehicle != null)
 				{
 					// Uses the last unlocked car, not the car kept while off the HUD.
 					CarID carID = this.lastCarUnlocked;
-					switch (carID)
-					{
-					case CarID.OremA_500:
-						UIOremA500Intro.Instance.Show();
-						break;
-					case CarID.OremP_82p:
-						UIOremP82PIntro.Instance.Show();
-						break;
-					case CarID.Whelen_Engineering_AV2:
-						UIWhelenEngineeringAVIntro.Instance.Show();
-						break;
-					default:
-						UIGaraze.Instance.ChoiceCar(carID);
-						break;
-					}
+					showVehicle.Init(carID);
 					Hide();
-					UIManager.Instance.HidePanel(1f, UIManager.Instance.panelHud);
+					Hud.Hide();
 				}
 			});
 		}

@@ -88,6 +88,14 @@ public class UIPause : Panel
 
 	public void GoToBundle(BundleID bundleID)
 	{
+		#if ELRALIO
+		#elif UNITY_ANDROID
+			//Go to bundle screen, on the bundle's first car
+			GetComponent<AudioSource>().Play();
+			Hide();
+			Screens.bundleScreen.Show();
+			Screens.bundleScreen.SetCurrentCar(ManagerBundlesData.Instance.GetBundleInfo(bundleID).carBundle.cars[0]);
+		#endif
 	}
 
 	void BackFromBundle()

@@ -14,19 +14,21 @@ public class UIPauseBundleButton : MonoBehaviour {
     public Text titleLabel;
     public Image sprite;
     public void Start() {
-        
+        Init();
     }
 
     void Init()
     {
-        
+        BundlesInfo bundle = ManagerBundlesData.Instance.GetBundleInfo(bundleID);
+        titleLabel.text = bundleID.ToString();
+        sprite.sprite = bundle.sprite;
     }
 
     /// <summary>
-    /// Click handler; its body is empty, so pressing does nothing.
+    /// Click handler: the pause opens the bundle screen on this button's bundle.
     /// </summary>
     public void Click()
     {
-        
+        ((GameScreenHandler)ScreenHandler.instance).pause.GoToBundle(bundleID);
     }
 }
