@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Audio.ManagerAudio;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -28,19 +29,26 @@ public class RewardsTests : World
     // The time manager re-checks the daily reward each second.
     private static void OneSecond() => Host.Frames(31);
 
-    private static UIDailyRewardElement Element(DailyRewardInfo day)
+    private static UIDailyRewardElement Element(DailyRewardInfo day = null)
     {
-        RectTransform View(string name) => new GameObject(name).AddComponent<RectTransform>();
         UIDailyRewardElement element = new GameObject("Day").AddComponent<UIDailyRewardElement>();
-        element.Today_View = View("Today");
-        element.Tomorrow_View = View("Tomorrow");
-        element.Claimed_View = View("Claimed");
-        element.lbReward = new GameObject("Amount").AddComponent<Text>();
-        element.rewardImage_money = new GameObject("Money").AddComponent<Image>();
-        element.rewardImage_car = new GameObject("Car").AddComponent<Image>();
-        element.InitializeDailyRewardItem(day);
+        (element.Today_View, element.Tomorrow_View, element.Claimed_View) = (Place<RectTransform>("Today"), Place<RectTransform>("Tomorrow"), Place<RectTransform>("Claimed"));
+        (element.lbReward, element.rewardImage_money, element.rewardImage_car) = (Label(), Place<Image>("Money"), Place<Image>("Car"));
+        if (day != null) element.InitializeDailyRewardItem(day);
         return element;
     }
+
+    private static Text Label() => Place<Text>("Label");
+
+    // A UI object as the scene holds it: Canvas, GraphicRaycaster (a toast's CanvasGroup too).
+    private static T UI<T>(string name, Action<T> fields = null, Transform parent = null) where T : Component => Place<T>(name, c =>
+    {
+        c.transform.SetParent(parent);
+        c.gameObject.AddComponent<Canvas>();
+        c.gameObject.AddComponent<GraphicRaycaster>().enabled = false;
+        if (typeof(Toast).IsAssignableFrom(typeof(T))) c.gameObject.AddComponent<CanvasGroup>();
+        fields?.Invoke(c);
+    });
 
     private static void Click(Button button) => ExecuteEvents.Execute(button.gameObject, new PointerEventData(null), ExecuteEvents.pointerClickHandler);
 
@@ -248,7 +256,7 @@ public class RewardsTests : World
         Blueprint blueprint = Place<Blueprint>("Blueprint", b =>
         {
             b.blueprint = BlueprintID.car_025_01;
-            b.gameObject.AddComponent<Audio.ManagerAudio.GameplayFX_AudioEvent>();
+            b.gameObject.AddComponent<GameplayFX_AudioEvent>();
         });
         Host.Frame();
 
@@ -268,5 +276,104 @@ public class RewardsTests : World
         GameObject later = Place<BluePrintGroup>("Later").gameObject;
         Host.Frame();
         Assert.False(later.activeSelf);
+    }
+
+    [Fact]
+    public void TheDailyPanelSetsUpItsDaysAndALostConnectionShowsTheNoInternetPopup()
+    {
+        StartGame();
+        InternetTimeUtility.InternetAvailable = null;
+        Application.internetReachability = NetworkReachability.NotReachable;
+        GameObject root = new GameObject("Screens");
+        root.SetActive(false);
+        root.AddComponent<GameScreenHandler>();
+        UINoInternet noInternet = UI<UINoInternet>("NoInternet", null, root.transform);
+        UIDailyReward panel = UI<UIDailyReward>("Daily", p => { p.lbBody = Label(); p.dailyRewardItems = new[] { Element(), Element(), Element() }; }, root.transform);
+        root.SetActive(true);
+        Host.Frame();
+
+        panel.Show();
+        Assert.Equal("This content requires an internet connection", panel.lbBody.text);
+        UIDailyRewardElement[] days = panel.dailyRewardItems;
+        Assert.True(days[0].Today_View.gameObject.activeSelf && days[1].Tomorrow_View.gameObject.activeSelf && days[2].rewardImage_car.gameObject.activeSelf);
+        Assert.Equal(("250", "500"), (days[0].lbReward.text, days[1].lbReward.text));
+        InternetTimeUtility.InternetAvailable(false);
+        Host.Frame();
+        Assert.Same(noInternet, Panel.actualPanel);
+    }
+
+    [Fact]
+    public void TheClaimPopupShowsMoneyOrCarAndOkHidesIt()
+    {
+        StartGame();
+        var popup = UI<UIDailyRewardComplete_PopUp>("Claimed", p =>
+        {
+            (p.sp_car, p.sp_currency, p.lb_currency) = (Place<Image>("Car"), Place<Image>("Money"), Label());
+            p.ui_sound = Place<UI_AudioEvent>("Sound", e => e.uiSoundType = UI_SOUND_TYPE.ButtonClick);
+        });
+        Button ok = popup.gameObject.AddComponent<Button>();
+        ok.onClick.AddListener(popup.RewardsSuccessPopUP_OkButton);
+
+        popup.InitPopUP(250, CarID.none);
+        Assert.Equal("250", popup.lb_currency.text);
+        Assert.True(popup.sp_currency.gameObject.activeSelf && !popup.sp_car.gameObject.activeSelf);
+        popup.InitPopUP(0, CarID.car_001);
+        Assert.True(popup.sp_car.gameObject.activeSelf && !popup.sp_currency.gameObject.activeSelf);
+        Click(ok);
+        Assert.False(popup.gameObject.activeSelf);
+        Assert.Equal("Audio/UI/ButtonClick", BriteTiaProxy.Instance.managerAudioInstance.ui_AudioControllerManager.SourceFX.clip.name);
+    }
+
+    [Fact]
+    public void TheRewardButtonShowsUnlessChallengesAreOffOrItIsNotInteractable()
+    {
+        ManagerRewards rewards = StartGame();
+        Panel.PanelShowed = null;
+        GameObject go = new GameObject("RewardButton");
+        go.SetActive(false);
+        AimUIFX_Tween Tween(string name)
+        {
+            var tween = Place<AimUIFX_TweenPosition_Simple>(name, t => { t.transform.SetParent(go.transform); t.animationTime = 0.5f; });
+            tween.animationTarget = tween.gameObject.AddComponent<RectTransform>();
+            return tween;
+        }
+        AimUIFX_Tween tweenIn = Tween("Reward_in"), tweenOut = Tween("Reward_out");
+        CanvasGroup group = go.AddComponent<CanvasGroup>();
+        go.AddComponent<RewardNotification>().canvasGroup = group;
+        go.SetActive(true);
+        Assert.True(tweenIn.gameObject.activeSelf && !tweenOut.gameObject.activeSelf);
+
+        group.interactable = false;
+        ScreenHandler.PanelShowed(null, true);
+        Assert.False(tweenIn.gameObject.activeSelf || tweenOut.gameObject.activeSelf);
+        group.interactable = true;
+        rewards.ClaimNextDailyReward();
+        Assert.True(tweenIn.gameObject.activeSelf);
+        group.interactable = false;
+        Host.Frames(11, 0.05f);
+        Assert.False(tweenIn.gameObject.activeSelf);
+        group.interactable = true;
+        ConfigurationManager.instance.configurationData.EnableChallengeSystem = false;
+        ManagerPlayerData.Instance.GetDefaultPlayerInfo().playerPersistentData.totalMetersDriven += 10000f;
+        Assert.False(tweenIn.gameObject.activeSelf);
+        ConfigurationManager.instance.configurationData.EnableChallengeSystem = true;
+    }
+
+    [Fact]
+    public void TheBlueprintToastShowsTheOwnedCountAndHidesAfterTwoSecondsOrWhenTheLogoLands()
+    {
+        StartGame();
+        ManagerBlueprint.Instance.GetBlueprintInfoByID(BlueprintID.car_013_02).persistentData.owned = true;
+        var toast = UI<UIBlueprintToast>("BlueprintToast", t => { t.spCar = Place<Image>("Car"); t.lbValue = Label(); });
+
+        toast.Show(BlueprintID.car_013_05);
+        Assert.Equal(("car_013_05", "1"), (toast.spCar.sprite.name, toast.lbValue.text));
+        Host.Frames(19, 0.1f);
+        Assert.True(toast.HUDIsShowed());
+        Host.Frames(2, 0.1f);
+        Assert.False(toast.HUDIsShowed());
+        toast.Show(BlueprintID.car_013_05);
+        BrireVio.Events.Subscriptions.BlueprintLogoFinishedFlyingToClipboard.Raise();
+        Assert.False(toast.HUDIsShowed());
     }
 }

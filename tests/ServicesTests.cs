@@ -12,6 +12,7 @@ using Galdara.Ads;
 using GameAnalyticsSDK;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 public class ServicesTests : World
@@ -305,5 +306,37 @@ public class ServicesTests : World
             Host.Frame();
             Thread.Sleep(5);
         }
+    }
+
+    [Fact]
+    public void TheAdToastCountsDownAroundTheInterstitialAndRaisesPreAndPost()
+    {
+        StartScene.Create();
+        Host.Frame();
+        UIAdToast.PreInterstitialState = UIAdToast.PostInterstitialState = null;
+        UIAdToast toast = Place<UIAdToast>("AdToast", t =>
+        {
+            t.gameObject.AddComponent<Canvas>();
+            t.gameObject.AddComponent<GraphicRaycaster>();
+            t.gameObject.AddComponent<CanvasGroup>();
+            t.lbCountdown = new GameObject("Countdown").AddComponent<Text>();
+        });
+        Host.Frame();
+        int pre = 0, post = 0;
+        UIAdToast.PreInterstitialState += () => pre++;
+        UIAdToast.PostInterstitialState += () => post++;
+
+        toast.Show();
+        Assert.Equal("Ad in 3", toast.lbCountdown.text);
+        Assert.Equal((1, 0), (pre, post));
+        Assert.True(ManagerAds.instance.newFixToggle.Value);
+        Assert.False(toast.lbCountdown.enabled);
+        Host.Frames(11, 0.1f);
+        Assert.Equal("Ad in 2", toast.lbCountdown.text);
+        BrireVio.Events.Subscriptions.NotCancellableAd.Raise();
+        Assert.True(toast.lbCountdown.enabled);
+        Host.Frames(10, 0.1f);
+        Assert.False(toast.gameObject.activeSelf);
+        Assert.Equal((1, 1), (pre, post));
     }
 }

@@ -49,9 +49,9 @@ public abstract class Toast : MonoBehaviour
         this.gameObject.SetActive(true);
         canvas.enabled = true;
         raycaster.enabled = true;
-        OnHUDShow();
         // Hide Toast after timeToHide seconds
         StopAllCoroutines();
+        OnHUDShow();
         StartCoroutine(AutoHideCoroutine());
     }
 
