@@ -1,5 +1,6 @@
 // The start: does the engine's part of booting the game and no more. It sets the save folder,
-// gives the scene manager the build list (the Scenes names, each value its build index), creates
+// gives the scene manager the build list (the Scenes names, each value its build index) and the
+// project's layer names, creates
 // the start scene, runs the frames, sends the application messages at the end and prints the log.
 // Usage: Player [frames] [saveDir]
 using System;
@@ -19,6 +20,9 @@ public static class Program
         };
 
         Host.Reset(saveDir, Enum.GetNames(typeof(Scenes)));
+        // The project's user layers that the game's code asks for by name.
+        Host.SetLayerName(8, "Player");
+        Host.SetLayerName(9, "CAR_LAYER");
         StartScene.Create();
         Host.Frames(frames);
         Host.SendApplicationFocus(false);
