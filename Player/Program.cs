@@ -1,7 +1,7 @@
 // The start: does the engine's part of booting the game and no more. It sets the save folder,
 // gives the scene manager the build list (the Scenes names, each value its build index) and the
-// project's layer names, creates
-// the start scene, runs the frames, sends the application messages at the end and prints the log.
+// project's layer names, creates the start scene, runs the frames, sends the application messages
+// at the end and prints the log.
 // Usage: Player [frames] [saveDir]
 using System;
 using UnityEngine;
