@@ -8,7 +8,7 @@ using Xunit;
 
 public class GarageTests : World
 {
-    private static PlayerInfo StartGame()
+    internal static PlayerInfo StartGame()
     {
         PlayerInfo_Persistent._totalCurrency = 0;
         PlayerInfo_Persistent._totalMetersDriven = 0f;
@@ -46,7 +46,7 @@ public class GarageTests : World
     private static Scene Get(Scenes scene) => SceneManager.GetSceneByName(scene.ToString());
 
     // The action phase with the player's car: tagged "Player", its state, gatherer and autopilot (off).
-    private static CarStatus PlayerCar()
+    internal static CarStatus PlayerCar()
     {
         new GameObject("ActionPhase").AddComponent<ActionPhaseLogic>();
         var car = new GameObject("car") { tag = "Player" };
@@ -207,7 +207,7 @@ public class GarageTests : World
         Assert.True(Get(Scenes.LA_05_Challenge_TRIAL_01).isLoaded);
     }
 
-    private static UIToUnlockRequirement Row(Sprite pass, Sprite unpass)
+    internal static UIToUnlockRequirement Row(Sprite pass, Sprite unpass)
     {
         return Place<UIToUnlockRequirement>("row", r =>
         {
@@ -248,7 +248,7 @@ public class GarageTests : World
         Assert.Same(pass, blueprints.spCheckbox.sprite);
     }
 
-    private static T Under<T>(Transform parent, System.Action<T> fields = null) where T : Component
+    internal static T Under<T>(Transform parent, System.Action<T> fields = null) where T : Component
     {
         var go = new GameObject(typeof(T).Name);
         go.SetActive(false);
@@ -260,14 +260,14 @@ public class GarageTests : World
         return c;
     }
 
-    private static Text Label() => new GameObject("label").AddComponent<Text>();
+    internal static Text Label() => new GameObject("label").AddComponent<Text>();
 
     private static CustomToggle Assist() => Under<CustomToggle>(null, t => { t.image_On = new GameObject("on").AddComponent<Image>(); t.image_Off = new GameObject("off").AddComponent<Image>(); });
 
     private static UIBundleBuyButton Buy(UIBundleBuyButton.BundleBuyButtonType type) => Under<UIBundleBuyButton>(null, b => { b.type = type; b.priceLabel = Label(); });
 
     // The game scene's screens: HUD, pause, bundle screen (list item under a parent). Tests switch them off after.
-    private static GameScreenHandler Screens()
+    internal static GameScreenHandler Screens()
     {
         Panel.actualPanel = null;
         var root = new GameObject("Screens");
