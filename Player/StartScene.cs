@@ -18,11 +18,12 @@ public static class StartScene
         managers.AddComponent<ManagerData>().jsonEconomy = economy;
         // The store's items registered with the billing service, from the catalogue just loaded.
         managers.AddComponent<PurchaseManager>();
+        // The save game loads first, so the player's data knows a first session.
+        managers.AddComponent<ManagerSaveGame>();
         managers.AddComponent<ManagerPlayerData>();
         // One entry per bundle of the economy; each takes its bundle's cars and price at Awake.
         managers.AddComponent<ManagerBundlesData>().bunldesInfoList = JsonUtility.FromJson<EconomyData>(economy.text).car_bundles
             .Select(row => new BundlesInfo { bundleID = (BundleID)System.Enum.Parse(typeof(BundleID), row.bundle_id) }).ToList();
-        managers.AddComponent<ManagerSaveGame>();
         managers.AddComponent<StateAppManager>();
         managers.AddComponent<ManagerChallengeData>();
         managers.AddComponent<ManagerSocial>().socialController = managers.AddComponent<GooglePlayController>();

@@ -8,7 +8,6 @@ public class CarCatalogueTests : World
         PlayerInfo_Persistent._totalCurrency = 0;
         PlayerInfo_Persistent._totalMetersDriven = 0f;
         StartScene.Create();
-        ManagerPlayerData.Instance.profilePlayerInfo.InitializePlayerData();
         UnityEngine.Host.Frame();
         return ManagerCarInfo.Instance;
     }

@@ -39,7 +39,6 @@ public class DebugToolsTests : World
         PlayerInfo_Persistent._totalCurrency = 0;
         PlayerInfo_Persistent._totalMetersDriven = 0f;
         StartScene.Create();
-        ManagerPlayerData.instance.profilePlayerInfo.InitializePlayerData();
         Host.Frames(2);
     }
 

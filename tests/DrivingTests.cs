@@ -23,7 +23,7 @@ public class DrivingTests : World
         Place<ManagerSaveGame>("SaveGame");
         Place<ManagerCarInfo>("CarInfo");
         Place<ManagerAnalytics>("Analytics");
-        Place<ManagerPlayerData>("PlayerData").profilePlayerInfo.InitializePlayerData();
+        Place<ManagerPlayerData>("PlayerData");
         profile = ManagerPlayerData.Instance.GetDefaultPlayerInfo().playerPersistentData;
     }
 

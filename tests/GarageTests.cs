@@ -14,10 +14,8 @@ public class GarageTests : World
         PlayerInfo_Persistent._totalMetersDriven = 0f;
         CarInfo_DAO.CarUnlocked = null;
         StartScene.Create();
-        PlayerInfo player = ManagerPlayerData.Instance.profilePlayerInfo;
-        player.InitializePlayerData();
         Host.Frame();
-        return player;
+        return ManagerPlayerData.Instance.profilePlayerInfo;
     }
 
     [Fact]

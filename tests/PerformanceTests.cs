@@ -274,7 +274,6 @@ public class PerformanceTests : World
         PlayerInfo_Persistent._units = UnitSystem.Metric;
         PlayerInfo_Persistent._controlType = ControlType.Wheel;
         StartScene.Create();
-        ManagerPlayerData.instance.profilePlayerInfo.InitializePlayerData();
         Host.Frames(2);
         return ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData;
     }

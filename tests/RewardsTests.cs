@@ -9,7 +9,7 @@ using Xunit;
 
 public class RewardsTests : World
 {
-    // The game as it starts, with no save: credits and distance at zero and no listeners left.
+    // The game as it starts, with no save: a new player's 2500 credits, no distance, no listeners.
     private static ManagerRewards StartGame()
     {
         PlayerInfo_Persistent._totalCurrency = 0;
@@ -103,7 +103,7 @@ public class RewardsTests : World
 
         Click(button);
         Click(button);
-        Assert.Equal(250, Credits);
+        Assert.Equal(2750, Credits);
         Assert.Equal(DailyRewardStatus.AlreadyClaimed, Day(rewards, 0).dailyRewardStatus);
         Assert.Equal(DateTime.Now.Date, Day(rewards, 0).claimedDate.Date);
         Assert.True(element.Claimed_View.gameObject.activeSelf && !element.Today_View.gameObject.activeSelf);
@@ -120,7 +120,7 @@ public class RewardsTests : World
         Day(rewards, 2).lastClaimed = DateTime.Now.AddDays(-1);
         OneSecond();
         rewards.ClaimNextDailyReward();
-        Assert.Equal(750, Credits);
+        Assert.Equal(3250, Credits);
         Assert.True(ManagerSaveGame.Instance.IsCarUnlocked(CarID.car_001));
         Assert.Equal((3, CarID.car_001), claims.Last());
         Assert.True(rewards.dailyRewardCompleted);
@@ -138,7 +138,7 @@ public class RewardsTests : World
         carDay.SetAsUnlockable(true);
 
         carDay.Claim();
-        Assert.Equal(1000, Credits);
+        Assert.Equal(3500, Credits);
         Assert.Equal(DailyRewardStatus.AlreadyClaimed, carDay.CheckDailyReward());
     }
 
@@ -155,23 +155,23 @@ public class RewardsTests : World
 
         player.totalMetersDriven += 4000f;
         distance.Claim();
-        Assert.Equal(0, Credits);
+        Assert.Equal(2500, Credits);
         Assert.Equal(6000f, ((DistanceRewardInfo_DAO)distance.persistentData).distanceLeft);
         player.totalMetersDriven += 6000f;
         Assert.True(distance.persistentData.readyToClaim);
         distance.Claim();
-        Assert.Equal(500, Credits);
+        Assert.Equal(3000, Credits);
         Assert.False(distance.persistentData.readyToClaim);
         Assert.Equal(10000f, ((DistanceRewardInfo_DAO)distance.persistentData).distanceLeft);
 
         TimeRewardInfo time = rewards.timeRewardInfo;
         Host.Frames(2, 1000f);
         time.Claim();
-        Assert.Equal(500, Credits);
+        Assert.Equal(3000, Credits);
         Host.Frames(2, 1000f);
         Assert.True(time.persistentData.readyToClaim);
         time.Claim();
-        Assert.Equal(750, Credits);
+        Assert.Equal(3250, Credits);
         Assert.Equal(3600f, ((TimeReward_DAO)time.persistentData).timeLeft);
         Assert.Equal(new[] { RewardType.distance, RewardType.time }, ready);
         Assert.Equal(new[] { RewardType.distance, RewardType.time }, states);

@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class WalletTests : World
@@ -8,17 +9,26 @@ public class WalletTests : World
         PlayerInfo_Persistent._totalCurrency = 0;
         PlayerInfo_Persistent._totalMetersDriven = 0f;
         StartScene.Create();
-        ManagerPlayerData.instance.profilePlayerInfo.InitializePlayerData();
+        Host.Frame();
         return ManagerPlayerData.instance.GetDefaultPlayerInfo();
     }
 
     [Fact]
-    public void ANewProfileStartsWith2500Credits()
+    public void ANewProfileStartsOnceWith2500CreditsAndTheOwnedCars()
     {
         PlayerInfo profile = NewProfile();
 
         Assert.Equal(2500, profile.playerPersistentData.data.currencyQuantity);
         Assert.Equal(2500, new PlayerInfo_DAO().totalCurrency);
+        Assert.True(ManagerSaveGame.Instance.IsCarUnlocked(CarID.car_000));
+        Assert.Equal(1, ManagerCarInfo.Instance.GetNumOfCarsUnlockeds());
+
+        // A later start on the same save adds nothing.
+        Host.Quit();
+        Host.Reset(saveDir, System.Enum.GetNames(typeof(Scenes)));
+        profile = NewProfile();
+        Assert.Equal(2500, profile.playerPersistentData.data.currencyQuantity);
+        Assert.Equal(1, ManagerCarInfo.Instance.GetNumOfCarsUnlockeds());
     }
 
     [Fact]

@@ -30,6 +30,11 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>
 		{
 			this.carInfoList[i].GetSavedGame();
 			this.carInfoList[i].GetCarPrice();
+			// A first session owns the cars the economy marks owned.
+			if (PlayerInfo_Persistent.firstSession && this.carInfoList[i].carPrice.setToOwned)
+			{
+				ManagerSaveGame.Instance.UnlockCar(this.carInfoList[i].carID);
+			}
 			this.carInfoList[i].InitializeEvents();
 		}
 	}

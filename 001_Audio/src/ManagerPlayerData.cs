@@ -7,6 +7,11 @@ public class ManagerPlayerData : Singleton<ManagerPlayerData>
 	public override void Awake()
 	{
 		base.Awake();
+		// A first session starts the new player's profile.
+		if (PlayerInfo_Persistent.firstSession)
+		{
+			profilePlayerInfo.InitializePlayerData();
+		}
 	}
 
 	public PlayerInfo GetDefaultPlayerInfo()

@@ -368,6 +368,8 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         if(typeof(T_Data) == typeof(PlayerInfo_DAO))
         {
             persistent_PlayerInfo = newData;
+            // No player record to load: this is the player's first session.
+            PlayerInfo_Persistent.firstSession = !File.Exists(path);
         }
         if (typeof (T_Data) == typeof (DAO_ApplicationData))
         {
