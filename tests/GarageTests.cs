@@ -307,6 +307,11 @@ public class GarageTests : World
         player.AddCurrency(1);
         screen.btnPackOnly.Click();
         Assert.Equal(0, player.playerPersistentData.data.currencyQuantity);
+        Assert.True(ManagerSaveGame.Instance.IsCarUnlocked(CarID.car_004));
+        // An owned car costs nothing more.
+        player.AddCurrency(price);
+        screen.btnPackOnly.Click();
+        Assert.Equal(price, player.playerPersistentData.data.currencyQuantity);
 
         player.AddCurrency(12000);
         screen.btnUnlockPack.Click();

@@ -50,15 +50,11 @@ public class UIBundleBuyButton : MonoBehaviour
 
     public void ClickBuyCar()
     {
-        // The car's price is compared against the player's credits; an equal balance is enough
-        // to buy.
-        PlayerInfo playerInfo = ManagerPlayerData.Instance.GetDefaultPlayerInfo();
-        int price = ManagerCarInfo.Instance.GetCarCurrencyPrice(this.carInfo.carPrice);
-        if (playerInfo.playerPersistentData.data.currencyQuantity < price)
+        // The car is bought with the player's credits; short of them, or owned, nothing happens.
+        if (!ManagerCarInfo.Instance.PurchaseCar(this.carInfo.carID))
         {
             return;
         }
-        playerInfo.RemoveCurrency(price);
         this.BuySuccessfullCallback();
     }
 
