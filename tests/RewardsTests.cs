@@ -253,20 +253,30 @@ public class RewardsTests : World
         StartGame();
         var announced = new List<BlueprintID>();
         ManagerBlueprint.Instance.OnNewBlueprint += announced.Add;
-        Blueprint blueprint = Place<Blueprint>("Blueprint", b =>
-        {
-            b.blueprint = BlueprintID.car_025_01;
-            b.gameObject.AddComponent<GameplayFX_AudioEvent>();
-        });
+        Blueprint Pickup(BlueprintID id) => Place<Blueprint>(id.ToString(), b => { b.blueprint = id; b.gameObject.AddComponent<GameplayFX_AudioEvent>(); });
+        Blueprint blueprint = Pickup(BlueprintID.car_025_01);
         Host.Frame();
 
         blueprint.SendMessage("OnTriggerEnter", new GameObject("Traffic").AddComponent<CapsuleCollider>());
         Assert.True(blueprint.gameObject.activeSelf);
-        GameObject car = new GameObject("Car") { tag = "Player" };
-        blueprint.SendMessage("OnTriggerEnter", car.AddComponent<CapsuleCollider>());
+        CapsuleCollider car = new GameObject("Car") { tag = "Player" }.AddComponent<CapsuleCollider>();
+        blueprint.SendMessage("OnTriggerEnter", car);
         Assert.False(blueprint.gameObject.activeSelf);
         Assert.Equal(new[] { BlueprintID.car_025_01 }, announced);
         Assert.True(ManagerBlueprint.Instance.GetBlueprintInfoByID(BlueprintID.car_025_01).persistentData.owned);
+
+        // All of a car's blueprints picked unlock it by its blueprint way (car_005's row takes one here).
+        CarInfo car5 = ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_005);
+        car5.carPrice.requirements.Add(new[] { new Requirement { requirementType = RequirementType.blueprints, valueToFinish = 5 } });
+        Blueprint[] pickups = ManagerBlueprint.Instance.GetBlueprintsInfoByCarID(CarID.car_005).Select(b => Pickup(b.blueprint)).ToArray();
+        Host.Frame();
+        foreach (Blueprint pickup in pickups)
+        {
+            Assert.False(ManagerSaveGame.Instance.IsCarUnlocked(CarID.car_005));
+            pickup.SendMessage("OnTriggerEnter", car);
+        }
+        Assert.Equal(5, car5.blueprintCounter);
+        Assert.True(ManagerSaveGame.Instance.IsCarUnlocked(CarID.car_005));
 
         ActionPhaseLogic actionPhase = Place<ActionPhaseLogic>("ActionPhase");
         GameObject group = Place<BluePrintGroup>("Group").gameObject;

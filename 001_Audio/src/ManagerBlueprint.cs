@@ -49,6 +49,10 @@ public class ManagerBlueprint : Singleton<ManagerBlueprint>
 
 	public void LaunchNewBlueprintEvent(BlueprintID blueprintID)
 	{
+		// The car's record carries its new count to the car's blueprint unlock; a car outside the
+		// catalogue has no record.
+		CarID carID = GetBlueprintInfoByID(blueprintID).carID;
+		ManagerSaveGame.Instance.GetPersistentByID<CarInfo_DAO>((int)carID)?.BlueprintCounterChanged?.Invoke(GetBlueprintsAmountOwnedByCarID(carID));
 		OnNewBlueprint?.Invoke(blueprintID);
 	}
 
