@@ -246,6 +246,24 @@ public class GarageTests : World
         Assert.Same(pass, blueprints.spCheckbox.sprite);
     }
 
+    [Fact]
+    public void TheUnlockCardsGarageDialogOpensTheGarageAtItsCar()
+    {
+        StartGame();
+        ManagerScenes.Instance.LoadSingleScene(Scenes.LV_02Game);
+        Host.Frames(2);
+        UIGarage garage = Under<UIGarage>(null, g => g.panelCars = Under<UIGarageCarsPanel>(null));
+        Dialog dialog = Under<Dialog>(null, d => d.message = Label());
+        foreach (Component kept in new Component[] { garage, garage.panelCars, dialog, Under<UIShowVehicleToUnlock>(null) }) Object.DontDestroyOnLoad(kept.gameObject);
+        Host.Frame();
+
+        Place<UIUnlockHut>("card", h => h.carID = CarID.car_004).ViewCarInGarage();
+        Assert.Same(dialog, Panel.actualPanel);
+        dialog.ConfirmButton();
+        Host.Frames(10);
+        Assert.Equal(CarID.car_004, UIGarage.sortCarID);
+    }
+
     internal static T Under<T>(Transform parent, System.Action<T> fields = null) where T : Component
     {
         var go = new GameObject(typeof(T).Name);

@@ -76,8 +76,7 @@ public class UIUnlockHut : MonoBehaviour
         {
             delegate
             {
-                // The confirm action always opens Katana, whatever carID this card holds.
-                Actions.ChangeAndShowBike(CarID.Katana);
+                Actions.ChangeAndShowBike(this.carID);
             },
             delegate
 			{
