@@ -315,6 +315,12 @@ public class ChallengeTests : World
         Assert.False(results.spCarUnlocked.activeSelf);
         results.ShowTrialResult(90f, true);
         Assert.Equal(earned + 150, AchievementManager.TotalCredits_Earn);
+
+        // The shipped trial grants no car: its results show without the car card.
+        ManagerData.instance.challengeQuery.GetChallenge(ChallengeID.trial_1).car_reward = CarID.none;
+        results.Show();
+        results.ShowTrialResult(90f, false);
+        Assert.True(results.completedGroup.activeSelf && !results.spCarUnlocked.activeSelf);
     }
 
     [Fact]

@@ -161,12 +161,14 @@ public class UIPostChallenge : Panel
     }
 
     /// <summary>
-    /// Assumes _unlockedCarID was set by a Show* call; with CarID.none the lookup has no car to
-    /// show.
+    /// Assumes _unlockedCarID was set by a Show* call; a challenge without a car (CarID.none)
+    /// shows no car card.
     /// </summary>
     void ShowUnlockCar()
     {
 		CarInfo _carInfo = ManagerCarInfo.Instance.GetCarInfoByCarID(_unlockedCarID);
+		if (_carInfo == null)
+			return;
 
 		spCar.sprite = _carInfo.sprite;
 		spCar.SetNativeSize();
