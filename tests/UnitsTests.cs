@@ -25,6 +25,7 @@ public class UnitsTests : World
         Assert.Equal("€", Conversor.GetCurrencyCodeFormat("EUR"));
         Assert.Equal("GBP", Conversor.GetCurrencyCodeFormat("GBP"));
         Assert.Equal("ab", Utils.ConcatenateStrings("a", null, "b"));
+        Assert.Equal(5f, Conversor.SmoothStep(0f, 10f, 0.5f));
 
         Assert.Equal(0, Utils.GetSDKInt());
         new AndroidJavaClass("android.os.Build$VERSION").SetStatic("SDK_INT", 28);

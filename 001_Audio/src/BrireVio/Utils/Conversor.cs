@@ -275,7 +275,7 @@ namespace BrireVio.Utils
 
         //--------------------------------------------------------------
         public static float SmoothStep(float start, float end, float t) {
-            return start + t * t * t * (10f * t * t - 15f * t + 6f) * (end - start);
+            return start + t * t * t * (6f * t * t - 15f * t + 10f) * (end - start);
         }
     }
 }
