@@ -69,30 +69,6 @@ public class GarageScreensTests : World
     }
 
     [Fact]
-    public void GoingToTheGarageAtACarSelectsItOnceTheCarPanelShows()
-    {
-        StartGame();
-        ManagerScenes.Instance.LoadSingleScene(Scenes.LV_02Game);
-        Host.Frames(2);
-        UIGarage garage = Under<UIGarage>(null, g => g.panelCars = Under<UIGarageCarsPanel>(null));
-        Object.DontDestroyOnLoad(garage.gameObject);
-        Object.DontDestroyOnLoad(garage.panelCars.gameObject);
-        UIShowVehicleToUnlock show = Under<UIShowVehicleToUnlock>(null);
-        Object.DontDestroyOnLoad(show.gameObject);
-        int finished = 0;
-        show.ShowVhehicleFinished += () => finished++;
-
-        show.Init(CarID.car_004);
-        Host.Frames(10);
-        Assert.Equal((1, CarID.car_004), (UIGarage.sortMode, UIGarage.sortCarID));
-        garage.panelCars.Show();
-        Host.Frames(15);
-        int index = ManagerCarInfo.Instance.carInfoList.FindIndex(c => c.carID == CarID.car_004);
-        Assert.Equal((index, index, 1), (garage.panelCars.selectedIndex, garage.panelCars.focusedIndex, finished));
-        Assert.Equal(CarID.car_004, ManagerPlayerData.Instance.GetDefaultPlayerInfo().playerPersistentData.selectedCar);
-    }
-
-    [Fact]
     public void ChangeCarRespawnsTheSelectedCarAndTheNoVideoPopupSavesAndCloses()
     {
         StartGame();

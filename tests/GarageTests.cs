@@ -247,21 +247,29 @@ public class GarageTests : World
     }
 
     [Fact]
-    public void TheUnlockCardsGarageDialogOpensTheGarageAtItsCar()
+    public void TheUnlockCardsGarageDialogOpensTheGarageAndSelectsItsCarOnceTheCarPanelShows()
     {
         StartGame();
         ManagerScenes.Instance.LoadSingleScene(Scenes.LV_02Game);
         Host.Frames(2);
         UIGarage garage = Under<UIGarage>(null, g => g.panelCars = Under<UIGarageCarsPanel>(null));
         Dialog dialog = Under<Dialog>(null, d => d.message = Label());
-        foreach (Component kept in new Component[] { garage, garage.panelCars, dialog, Under<UIShowVehicleToUnlock>(null) }) Object.DontDestroyOnLoad(kept.gameObject);
+        UIShowVehicleToUnlock show = Under<UIShowVehicleToUnlock>(null);
+        foreach (Component kept in new Component[] { garage, garage.panelCars, dialog, show }) Object.DontDestroyOnLoad(kept.gameObject);
+        int finished = 0;
+        show.ShowVhehicleFinished += () => finished++;
         Host.Frame();
 
         Place<UIUnlockHut>("card", h => h.carID = CarID.car_004).ViewCarInGarage();
         Assert.Same(dialog, Panel.actualPanel);
         dialog.ConfirmButton();
         Host.Frames(10);
-        Assert.Equal(CarID.car_004, UIGarage.sortCarID);
+        Assert.Equal((1, CarID.car_004), (UIGarage.sortMode, UIGarage.sortCarID));
+        garage.panelCars.Show();
+        Host.Frames(15);
+        int index = ManagerCarInfo.Instance.carInfoList.FindIndex(c => c.carID == CarID.car_004);
+        Assert.Equal((index, index, 1), (garage.panelCars.selectedIndex, garage.panelCars.focusedIndex, finished));
+        Assert.Equal(CarID.car_004, ManagerPlayerData.Instance.GetDefaultPlayerInfo().playerPersistentData.selectedCar);
     }
 
     internal static T Under<T>(Transform parent, System.Action<T> fields = null) where T : Component
