@@ -8,10 +8,10 @@ using Xunit;
 
 public class DrivingTests : World
 {
-    private PlayerInfo_DAO profile;
+    private static PlayerInfo_DAO profile => ManagerPlayerData.Instance.GetDefaultPlayerInfo().playerPersistentData;
 
     // The managers the driving scene reads, with a fresh profile.
-    private void Managers()
+    internal static void Managers()
     {
         PlayerInfo_Persistent._absMode = PlayerInfo_Persistent._tcMode = PlayerInfo_Persistent._espMode = AIM_CarInput.DrivingAssistsMode.default_on;
         PlayerInfo_Persistent._cameraUse = default;
@@ -24,7 +24,6 @@ public class DrivingTests : World
         Place<ManagerCarInfo>("CarInfo");
         Place<ManagerAnalytics>("Analytics");
         Place<ManagerPlayerData>("PlayerData").profilePlayerInfo.InitializePlayerData();
-        profile = ManagerPlayerData.Instance.GetDefaultPlayerInfo().playerPersistentData;
     }
 
     private static T Child<T>(GameObject parent, string name, Vector3 localPosition = default) where T : Component
@@ -35,8 +34,8 @@ public class DrivingTests : World
         return go.AddComponent<T>();
     }
 
-    // The car as its prefab holds it.
-    private static AIM_CarInput_Edys Car()
+    // The car as its prefab holds it, painted red.
+    internal static AIM_CarInput_Edys Car()
     {
         GameObject car = new GameObject("AIM_Car");
         car.SetActive(false);
@@ -64,9 +63,38 @@ public class DrivingTests : World
         input.vehicleController = vc;
         input.vehicleDamage = damage;
         status.carInput = input;
+        (status.colorMesh = Child<MeshRenderer>(car, "Paint")).material = new Material((Shader)null) { color = Color.red };
         car.AddComponent<VehicleCameraValues>().distance = 8f;
         car.SetActive(true);
         return input;
+    }
+
+    // The action phase as its scene holds it: the follow camera (widening with speed), the tire
+    // smoke (a state for each of four wheels) and the collision effects.
+    internal static ActionPhaseLogic ActionPhase() => Place<ActionPhaseLogic>("ActionPhase", a =>
+    {
+        a.vehicleCamera = Place<VehicleCamera>("Rig", r =>
+        {
+            r.TargetCamera = Child<Camera>(r.gameObject, "Camera");
+            r.smooth = 0.2f; r.xSmooth = 0.2f;
+            SpeedFeedback f = r.gameObject.AddComponent<SpeedFeedback>();
+            f.minFOV = 60f; f.maxFOV = 80f; f.baseSpeed = 30f; f.smoothness = 0.5f; f.speedInterpolation = 0.5f; f.fovShakingUmbral = 4f; f.maxDollyDistance = 0.2f;
+        });
+        a.aim_TireSmoke = Place<AIM_TireSmoke>("Smoke", t => t.particleState = System.Array.ConvertAll(new int[4], i => new WheelSmokeParticleState()));
+        a.car_Particles = Place<CarParticles>("Effects", p => Child<ParticleSystem>((p.bodyworkParticles = Child<BodyworkParticles>(p.gameObject, "Bodywork")).gameObject, "Chips"));
+    });
+
+    // The car the action phase spawns a frame after the call, from a drivable prefab that the car
+    // list holds only for the spawn, once the managers have started.
+    internal static AIM_CarInput_Edys Spawned(ActionPhaseLogic actionPhase)
+    {
+        var listed = new CarInfo { carPrefab_Drivable = Car().gameObject };
+        Host.Frame();
+        ManagerCarInfo.Instance.carInfoList.Add(listed);
+        actionPhase.SpawnSecureCar(CarID.car_000, Vector3.zero, Quaternion.identity);
+        Host.Frame();
+        ManagerCarInfo.Instance.carInfoList.Remove(listed);
+        return (AIM_CarInput_Edys)actionPhase.currentCarInput;
     }
 
     private static AIM_VehicleControllerCustom Vc(AIM_CarInput_Edys car) => car.vehicleController;
@@ -402,45 +430,41 @@ public class DrivingTests : World
     }
 
     [Fact]
-    public void SteeringControlsHandOnAValueWithinOne()
+    public void TheChosenHUDSteeringTurnsTheSpawnedCarWithinOne()
     {
         Managers();
-        AIM_CarInput_Edys car = Car();
-        AIM_SteerControl_Arrows.SteerArrowsEvent = null;
-        AIM_SteerControl_SteeringWheel.SteeringWheelEvent = null;
-        float sent = 0f;
-        AIM_SteerControl_Arrows.SteerArrowsEvent += v => sent = v;
+        ActionPhaseLogic actionPhase = ActionPhase();
+        var tilt = Place<AIM_SteerControl_Accelerometer>("Tilt", t => t.accelerometerFactor = 2f);
         var arrows = Place<AIM_SteerControl_Arrows>("Arrows", a => { a.directionSensibility = 3f; a.directionGravity = 3f; a.visualElements = new[] { new GameObject("Buttons") }; });
-        arrows.SetCarInput(car);
+        var wheel = Place<AIM_SteerControl_SteeringWheel>("Wheel", w => { w.gameObject.AddComponent<RectTransform>(); w.wheelAngleMax = 90f; w.speedRotateBack = 180f; w.transform.position = new Vector3(100, 100, 0); });
+        Place<UIHUD>("HUD", h => { h.steerControlAccelerometer = tilt; h.steerControlArrows = arrows; h.steerControlSteeringWheel = wheel; });
+        UIControlsHut controls = Place<UIControlsHut>("Controls");
+        AIM_CarInput_Edys car = Spawned(actionPhase);
+
+        controls.SelectControl(ControlType.Arrows);
         arrows.Steer_RightPressed();
         Host.Frames(2, 0.1f);
         Assert.InRange(car.Get_SteerInput(), 0.01f, 1f);
         Host.Frames(10, 0.1f);
         Assert.Equal(1f, car.Get_SteerInput());
         arrows.Steer_RightReleased();
-        arrows.Hide();
-        Assert.False(arrows.visualElements[0].activeSelf);
-        Host.Frames(10, 0.1f);
-        Assert.Equal(1f, sent);
 
-        var wheel = Place<AIM_SteerControl_SteeringWheel>("Wheel", w => { w.gameObject.AddComponent<RectTransform>(); w.wheelAngleMax = 90f; w.speedRotateBack = 180f; w.transform.position = new Vector3(100, 100, 0); });
-        float wheelSent = 0f;
-        AIM_SteerControl_SteeringWheel.SteeringWheelEvent += v => wheelSent = v;
-        wheel.SetCarInput(car);
+        controls.SelectControl(ControlType.Wheel);
+        Assert.False(arrows.visualElements[0].activeSelf);
         Host.Frame();
         ExecuteEvents.Execute(wheel.gameObject, new PointerEventData(null) { position = new Vector2(100, 200) }, ExecuteEvents.pointerDownHandler);
         ExecuteEvents.Execute(wheel.gameObject, new PointerEventData(null) { position = new Vector2(200, 100) }, ExecuteEvents.dragHandler);
         ExecuteEvents.Execute(wheel.gameObject, new PointerEventData(null) { position = new Vector2(100, 0) }, ExecuteEvents.dragHandler);
         Host.Frame();
-        Assert.Equal(1f, wheelSent, 4);
+        Assert.Equal(1f, car.Get_SteerInput(), 4);
         ExecuteEvents.Execute(wheel.gameObject, new PointerEventData(null) { position = new Vector2(100, 0) }, ExecuteEvents.pointerUpHandler);
         Host.Frame(0.25f);
         Assert.Equal(0.5f, car.Get_SteerInput(), 4);
         Host.Frames(3, 0.25f);
         Assert.Equal(0f, car.Get_SteerInput());
 
-        var tilt = Place<AIM_SteerControl_Accelerometer>("Tilt", t => t.accelerometerFactor = 2f);
-        tilt.SetCarInput(car);
+        // Tilt steering comes through its event alone.
+        controls.SelectControl(ControlType.Accelerometer);
         Input.acceleration = new Vector3(-0.2f, 0, 0);
         Host.Frame();
         Assert.Equal(-0.4f, car.Get_SteerInput(), 4);

@@ -375,9 +375,9 @@ public class ScreenTests : World
 
         UIControlsHut controls = Place<UIControlsHut>("Controls");
         controls.SelectControl(ControlType.Wheel);
-        Assert.Equal((hud, null), (hud.steerControlSteeringWheel.uihud, hud.steerControlArrows.uihud));
+        Assert.Equal((true, false), (hud.steerControlSteeringWheel.enabled, hud.steerControlArrows.enabled));
         controls.SelectControl(ControlType.Arrows);
-        Assert.Equal((hud, null), (hud.steerControlArrows.uihud, hud.steerControlSteeringWheel.uihud));
+        Assert.Equal((true, false), (hud.steerControlArrows.enabled, hud.steerControlSteeringWheel.enabled));
 
         Profile.absMode = AIM_CarInput.DrivingAssistsMode.default_on;
         hud.ToggleABS();

@@ -6,8 +6,6 @@ using UnityEngine;
 /// </summary>
 public class AIM_SteerControl_Accelerometer : AIM_SteerControl
 {
-	public UIHUD uihud;
-
 	public float accelerometerFactor;
 
 	/// <summary>

@@ -8,9 +8,6 @@ using EVP;
 [Il2CppDummyDll.TokenAttribute(Token = "0x2000119")]
 public class AIM_SteerControl_Arrows : AIM_SteerControl
 {
-	[Il2CppDummyDll.TokenAttribute(Token = "0x4000761")]
-	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x20")]
-	public UIHUD uihud;
 	[Il2CppDummyDll.TokenAttribute(Token = "0x4000762")]
 	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x28")]
 	public float directionSensibility;

@@ -9,9 +9,6 @@ using UnityEngine.EventSystems;
 [Il2CppDummyDll.TokenAttribute(Token = "0x200011A")]
 public class AIM_SteerControl_SteeringWheel : AIM_SteerControl, IDragHandler, IEventSystemHandler, IPointerDownHandler, IPointerUpHandler
 {
-	[Il2CppDummyDll.TokenAttribute(Token = "0x4000767")]
-	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x20")]
-	public UIHUD uihud;
 	[Il2CppDummyDll.TokenAttribute(Token = "0x4000768")]
 	[Il2CppDummyDll.FieldOffsetAttribute(Offset = "0x28")]
 	public Canvas canvasParent;

@@ -133,12 +133,15 @@ public class UIHUD: Panel
 	}
 
 	/// <summary>
-	/// The steering controls reach the car through their uihud; the action phase hands over each
-	/// new car input.
+	/// The steering controls reach the car through their steer events and the car input that
+	/// CheckControlType gives them; the action phase hands over each new car input.
 	/// </summary>
 	public void OnEnable()
 	{
 		ControlsManager.ControlsChangedEvent += CheckControlType;
+		AIM_SteerControl_SteeringWheel.SteeringWheelEvent += Steer_Update;
+		AIM_SteerControl_Arrows.SteerArrowsEvent += Steer_Update;
+		AIM_SteerControl_Accelerometer.Instance.AccelerometerChanged += Steer_Update;
 		_carLoader = ActionPhaseLogic.Instance;
 		if (_carLoader != null)
 		{
@@ -150,6 +153,9 @@ public class UIHUD: Panel
 	public void OnDisable()
 	{
 		ControlsManager.ControlsChangedEvent -= CheckControlType;
+		AIM_SteerControl_SteeringWheel.SteeringWheelEvent -= Steer_Update;
+		AIM_SteerControl_Arrows.SteerArrowsEvent -= Steer_Update;
+		AIM_SteerControl_Accelerometer.Instance.AccelerometerChanged -= Steer_Update;
 		if (_carLoader != null)
 		{
 			_carLoader.NewCarInput -= CarInputChange;
@@ -171,8 +177,8 @@ public class UIHUD: Panel
 				steerControlAccelerometer.EnableSteerControl(false);
 				if (_carInput != null)
 				{
-					steerControlSteeringWheel.uihud = this;
-					steerControlArrows.uihud = null;
+					steerControlSteeringWheel.SetCarInput(_carInput);
+					steerControlArrows.SetCarInput(null);
 				}
 			}
 			else if (controlType == ControlType.Arrows)
@@ -182,8 +188,8 @@ public class UIHUD: Panel
 				steerControlAccelerometer.EnableSteerControl(false);
 				if (_carInput != null)
 				{
-					steerControlArrows.uihud = this;
-					steerControlSteeringWheel.uihud = null;
+					steerControlArrows.SetCarInput(_carInput);
+					steerControlSteeringWheel.SetCarInput(null);
 				}
 			}
 			else if (controlType == ControlType.Accelerometer)
@@ -195,8 +201,8 @@ public class UIHUD: Panel
 				{
 					// In accelerometer mode neither on-screen control drives the car; steering
 					// comes through the AccelerometerChanged event.
-					steerControlSteeringWheel.uihud = null;
-					steerControlArrows.uihud = null;
+					steerControlSteeringWheel.SetCarInput(null);
+					steerControlArrows.SetCarInput(null);
 				}
 			}
 			return;
@@ -206,8 +212,8 @@ public class UIHUD: Panel
 		steerControlAccelerometer.EnableSteerControl(false);
 		if (_carInput != null)
 		{
-			steerControlArrows.uihud = this;
-			steerControlSteeringWheel.uihud = null;
+			steerControlArrows.SetCarInput(_carInput);
+			steerControlSteeringWheel.SetCarInput(null);
 		}
 	}
 
