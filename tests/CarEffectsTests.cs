@@ -29,34 +29,34 @@ public class CarEffectsTests : World
     }
 
     [Fact]
-    public void ASkiddingWheelEmitsSmokeAndARollingOnePreloadsItsTimer()
+    public void EachSpawnedCarSmokesFromASkiddingWheelAndTintsTheBodyworkWithItsPaint()
     {
-        WheelCollider front = null, rear = null;
-        VehicleController vehicle = Place<VehicleController>("car", v =>
-        {
-            v.gameObject.AddComponent<Rigidbody>().mass = 1200f;
-            front = Child<WheelCollider>(v, "front", new Vector3(0f, 0f, 1f));
-            rear = Child<WheelCollider>(v, "rear", new Vector3(0f, 0f, -1f));
-            v.w_Wheel.wheelColliders = new[] { front, rear };
-        });
-        var smoke = vehicle.gameObject.AddComponent<AIM_TireSmoke>();
+        DrivingTests.Managers();
+        ActionPhaseLogic actionPhase = DrivingTests.ActionPhase();
+        AIM_TireSmoke smoke = actionPhase.aim_TireSmoke;
         smoke.timeBetweenParticles = 0.01f;
         smoke.maxLifetime = 2f;
         smoke.maxParticleSize = 1f;
         smoke.maxSlipForSmoke = 1f;
         smoke.maxTimeSkidingForSmoke = 1f;
-        smoke.particleState = new[] { new WheelSmokeParticleState(), new WheelSmokeParticleState() };
-        smoke.Initialize_TireSmoke(vehicle);
-        ParticleSystem particles = vehicle.GetComponent<ParticleSystem>();
+        // Nothing throws before the first car comes, nor as it comes.
+        var thrown = new List<string>();
+        Application.LogCallback collect = (text, stack, type) => { if (type == LogType.Exception) thrown.Add(text); };
+        Application.logMessageReceived += collect;
+        VehicleController vehicle = DrivingTests.Spawned(actionPhase).vehicleController;
+        Application.logMessageReceived -= collect;
+        Assert.Empty(thrown);
+        ParticleSystem particles = smoke.GetComponent<ParticleSystem>();
         Assert.Equal(30, particles.main.maxParticles);
         Host.Frame();
         Assert.Equal(0, particles.particleCount);
+        Assert.Equal(Color.red, actionPhase.car_Particles.bodyworkParticles.particles.main.startColor.color);
 
-        // The physics asset reports the front wheel sliding sideways on the ground, the rear one rolling.
+        // The physics asset reports one wheel sliding sideways on the ground, another rolling.
         vehicle.enabled = false;
         var ground = new GameObject("ground").AddComponent<Collider>();
-        vehicle.wheelStates[0] = new WheelState { Hit = new WheelHit { collider = ground, point = new Vector3(0f, -0.5f, 1f), force = 3000f }, skidmarkDensity = 1f };
-        vehicle.wheelStates[1] = new WheelState { Hit = new WheelHit { collider = ground, point = new Vector3(0f, -0.5f, -1f), force = 3000f } };
+        vehicle.wheelStates[0] = new WheelState { Hit = new WheelHit { collider = ground, point = new Vector3(-1f, -0.5f, 1.5f), force = 3000f }, skidmarkDensity = 1f };
+        vehicle.wheelStates[1] = new WheelState { Hit = new WheelHit { collider = ground, point = new Vector3(1f, -0.5f, 1.5f), force = 3000f } };
         Host.Frame();
         Assert.Equal(10, particles.particleCount);
         Assert.Equal(0f, smoke.particleState[0].timeSinceLastParticle);
@@ -67,6 +67,13 @@ public class CarEffectsTests : World
         main.maxParticles = 10;
         Host.Frame();
         Assert.Equal(Time.deltaTime, smoke.particleState[0].timeSinceLastParticle, 5);
+
+        // The next car takes the smoke; the old car's particles go.
+        actionPhase.car_Particles.bodyworkParticles.Init(Color.white);
+        vehicle = DrivingTests.Spawned(actionPhase).vehicleController;
+        Assert.Same(vehicle, smoke._vehicleController);
+        Assert.Single(smoke.GetComponents<ParticleSystem>());
+        Assert.Equal(Color.red, actionPhase.car_Particles.bodyworkParticles.particles.main.startColor.color);
     }
 
     [Fact]
@@ -359,32 +366,6 @@ public class CarEffectsTests : World
         Assert.Equal(new[] { "No input recived in this script" }, errors);
         spawn.enabled = false;
         Assert.Equal(Vector3.zero, body.velocity);
-    }
-
-    [Fact]
-    public void ANewCarInputTintsTheBodyworkWithTheCarsPaint()
-    {
-        ActionPhaseLogic actionPhase = Place<ActionPhaseLogic>("actionPhase");
-        BodyworkParticles bodywork = null;
-        CarParticles particles = Place<CarParticles>("effects", p =>
-        {
-            bodywork = p.bodyworkParticles = Child<BodyworkParticles>(p, "bodywork");
-            bodywork.particles = Child<ParticleSystem>(bodywork, "chips");
-        });
-        CarStatus car = Place<CarStatus>("car", c =>
-        {
-            c.colorMesh = Child<MeshRenderer>(c, "body");
-            c.colorMesh.material = new Material((Shader)null) { color = Color.red };
-        });
-        var input = car.gameObject.AddComponent<AIM_CarInput>();
-        particles.Init();
-        actionPhase.NewCarInput(input);
-        Assert.Equal(Color.red, bodywork.particles.main.startColor.color);
-
-        particles.Deinitialize();
-        car.colorMesh.material.color = Color.blue;
-        actionPhase.NewCarInput?.Invoke(input);
-        Assert.Equal(Color.red, bodywork.particles.main.startColor.color);
     }
 
     [Fact]

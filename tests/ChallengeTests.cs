@@ -89,12 +89,10 @@ public class ChallengeTests : World
     {
         StartScene.Create();
         Host.Frames(2);
-        GameObject prefab = new GameObject("car_002");
-        prefab.AddComponent<AIM_CarInput>();
-        prefab.AddComponent<CarStatus_ActionPhase>();
+        GameObject prefab = DrivingTests.Car().gameObject;
         Host.RegisterPrefab("Cars/car_002", prefab);
         ManagerCarInfo.instance.GetCarInfoByCarID(CarID.car_002).carPrefab_Drivable = prefab;
-        ActionPhaseLogic logic = Place<ActionPhaseLogic>("ActionPhase");
+        ActionPhaseLogic logic = DrivingTests.ActionPhase();
         var inputs = new List<AIM_CarInput>();
         logic.NewCarInput += inputs.Add;
 

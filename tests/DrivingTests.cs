@@ -374,20 +374,13 @@ public class DrivingTests : World
     }
 
     [Fact]
-    public void FollowCameraTakesTheCarsValuesAndWidensWithSpeed()
+    public void FollowCameraTakesTheSpawnedCarsValuesAndWidensWithSpeed()
     {
         Managers();
-        AIM_CarInput_Edys car = Car();
-        Camera cam = null;
-        VehicleCamera rig = Place<VehicleCamera>("Rig", r =>
-        {
-            cam = Child<Camera>(r.gameObject, "Camera");
-            r.TargetCamera = cam; r.smooth = 0.2f; r.xSmooth = 0.2f;
-            SpeedFeedback f = r.gameObject.AddComponent<SpeedFeedback>();
-            f.minFOV = 60f; f.maxFOV = 80f; f.baseSpeed = 30f; f.smoothness = 0.5f; f.speedInterpolation = 0.5f; f.fovShakingUmbral = 4f; f.maxDollyDistance = 0.2f;
-        });
-        Host.Frame();
-        rig.ChangeTarget(car.transform);
+        ActionPhaseLogic actionPhase = ActionPhase();
+        VehicleCamera rig = actionPhase.vehicleCamera;
+        Camera cam = rig.TargetCamera;
+        AIM_CarInput_Edys car = Spawned(actionPhase);
         Assert.Same(car.transform, rig.GetTarget());
         Host.Frames(10);
         Assert.Equal(60f, cam.fieldOfView);

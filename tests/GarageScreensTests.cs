@@ -97,16 +97,17 @@ public class GarageScreensTests : World
     {
         StartGame();
         Host.Frames(2);
-        ActionPhaseLogic logic = Place<ActionPhaseLogic>("ActionPhase", l => l.CityPositionSpawnPoint = new GameObject("spawn").transform);
+        ActionPhaseLogic logic = DrivingTests.ActionPhase();
+        logic.CityPositionSpawnPoint = new GameObject("spawn").transform;
         CarID selected = ManagerPlayerData.Instance.GetDefaultPlayerInfo().GetPlayerSelectedCar();
-        ManagerCarInfo.Instance.GetCarInfoByCarID(selected).carPrefab_Drivable = new GameObject("drivable");
+        ManagerCarInfo.Instance.GetCarInfoByCarID(selected).carPrefab_Drivable = DrivingTests.Car().gameObject;
         GameObject old = new GameObject("old car");
         logic.PlayerCar = old;
         Place<ChangeCarButton>("change").ChangeCarClick();
         Host.Frames(2);
         Assert.Equal(CarSpawnPointType.ChangeCar, ManagerScenes.Instance.spawnPoint.cameFrom);
         Assert.True(old == null);
-        Assert.Equal("drivable(Clone)", logic.PlayerCar.name);
+        Assert.Equal("AIM_Car(Clone)", logic.PlayerCar.name);
 
         UINoVideoGaragePaintPopup popup = Under<UINoVideoGaragePaintPopup>(null);
         Host.Frame();

@@ -40,8 +40,7 @@ public class AIM_TireSmoke : MonoBehaviour
     public void Initialize_TireSmoke(VehicleController vehicleController)
     {
         _vehicleController = vehicleController;
-        // Update reads m_particles every frame, so this must be called before the component first
-        // updates.
+        // Until this has added the particle system, Update leaves the wheels alone.
         m_particles = gameObject.AddComponent<ParticleSystem>();
         var main = m_particles.main;
         main.startColor = Color.white;
@@ -59,7 +58,10 @@ public class AIM_TireSmoke : MonoBehaviour
 
     private void Update()
     {
-        CheckWheels_V2();
+        if (m_particles != null)
+        {
+            CheckWheels_V2();
+        }
     }
 
     private void CheckWheels_V2()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using EVP;
 using ManagerAudio = Audio.ManagerAudio;
 using UnityEngine;
 
@@ -150,7 +151,9 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 	}
 
 	/// <summary>
-	/// Replaces the player car with the car's drivable prefab and hands its input to the listeners.
+	/// Replaces the player car with the car's drivable prefab and hands it to the follow camera,
+	/// the tire smoke (released from the old car first), the collision effects and the listeners
+	/// of its input.
 	/// </summary>
 	private void SpawnCar(CarID carID, Vector3 pos, Quaternion rot)
 	{
@@ -158,6 +161,11 @@ public class ActionPhaseLogic : SceneSingleton<ActionPhaseLogic>
 		PlayerCar = Instantiate(ManagerCarInfo.Instance.GetCarInfoByCarID(carID).carPrefab_Drivable, pos, rot);
 		currentCarInput = PlayerCar.GetComponent<AIM_CarInput>();
 		currentActionPhaseCarStatus = PlayerCar.GetComponent<CarStatus_ActionPhase>();
+		vehicleCamera.ChangeTarget(PlayerCar.transform);
+		aim_TireSmoke.Deinitialize_TireSmoke();
+		aim_TireSmoke.Initialize_TireSmoke(PlayerCar.GetComponent<VehicleController>());
+		car_Particles.Deinitialize();
+		car_Particles.Init();
 		if (NewCarInput != null)
 		{
 			NewCarInput(currentCarInput);

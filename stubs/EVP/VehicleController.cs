@@ -68,8 +68,9 @@ namespace EVP
         public bool isGrounded { get; private set; }
         public bool brakesApplied { get; private set; }
 
-        public WheelData[] wheelData = new WheelData[0];
-        public WheelState[] wheelStates = new WheelState[0];
+        // Kept each physics step, not set in the Inspector.
+        [NonSerialized] public WheelData[] wheelData = new WheelData[0];
+        [NonSerialized] public WheelState[] wheelStates = new WheelState[0];
 
         protected Rigidbody rigid;
         protected Quaternion prevRotation = Quaternion.identity;

@@ -208,7 +208,9 @@ namespace UnityEngine
             if (from is Behaviour fb) ((Behaviour)to).enabled = fb.enabled;
             for (Type t = from.GetType(); t != typeof(Component) && t != typeof(Transform) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
             {
-                bool engineType = t.Assembly == typeof(Engine).Assembly;
+                // The engine's own types copy their plain state; the other vendors' stand-ins are
+                // scripts, copied by their serialized fields as the game's are.
+                bool engineType = t.Assembly == typeof(Engine).Assembly && t.Namespace != null && t.Namespace.StartsWith("UnityEngine");
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (engineType ? !IsPlain(f.FieldType) : !IsSerialized(f)) continue;
