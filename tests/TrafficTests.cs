@@ -147,13 +147,12 @@ public class TrafficTests : World
             p.banCarMaterials = new Material[0];
             p.truckCarMaterials = new[] { truck };
         });
-        // The prefab lists its renderers (a serialized array is never null, so Start keeps the list).
-        PaintTrafficCar painter = Place<PaintTrafficCar>("Car", p => p.carRenderer = new Renderer[]
+        // The prefab lists no renderers, so Start takes the car's own.
+        PaintTrafficCar painter = Place<PaintTrafficCar>("Car", p =>
         {
-            Child(p.gameObject, "Body").AddComponent<MeshRenderer>(), Child(p.gameObject, "Glass").AddComponent<MeshRenderer>()
+            Child(p.gameObject, "Body").AddComponent<MeshRenderer>().material = Paint("traffic_paint");
+            Child(p.gameObject, "Glass").AddComponent<MeshRenderer>().material = Paint("glass");
         });
-        painter.carRenderer[0].material = Paint("traffic_paint");
-        painter.carRenderer[1].material = Paint("glass");
         Host.Frame();
 
         painter.ApplyPaintToTrafficCar();

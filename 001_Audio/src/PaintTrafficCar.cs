@@ -10,9 +10,7 @@ public class PaintTrafficCar : MonoBehaviour
 
 	void Start()
 	{
-		// Only a null array triggers the child search; an assigned empty array stays empty and
-		// nothing is painted.
-		if (carRenderer == null)
+		if (carRenderer == null || carRenderer.Length == 0)
 		{
 			carRenderer = this.GetComponentsInChildren<Renderer>();
 		}
