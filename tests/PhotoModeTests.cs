@@ -264,15 +264,24 @@ public class PhotoModeTests : World
     }
 
     [Fact]
-    public void RepairLogsTheFramedCar()
+    public void ThePausesPhotoButtonOpensPhotoModeOnTheRunningChallengeAndTheBackKeyReturns()
     {
+        GameScreenHandler screens = ScreenTests.DrivingScreens();
         Car();
-        UIPhotoMode panel = PhotoPanel(Rig());
-        panel.Show();
+        screens.photoMode = PhotoPanel(Rig());
+        Place<ChallengeManager>("Challenges", c => c.CurrentChallenge = ManagerChallengeData.instance.GetChallengeByID(ChallengeID.trial_1));
+        screens.pause.Show(false);
 
-        panel.RpeairClick();
+        screens.pause.GoToPhotoMode();
+        Host.Frames(15);
+        Assert.Equal((false, true), (screens.pause.IsShowed(), screens.photoMode.IsShowed()));
+        screens.photoMode.RpeairClick();
         Dictionary<string, object> ev = Logged("PHOTO_REPEAT");
-        Assert.Equal("car_001", ev["BIKE_NAME"]);
-        Assert.Equal(ChallengeID.none, ev["CHALLENGE_ID"]);
+        Assert.Equal(("car_001", ChallengeID.trial_1), (ev["BIKE_NAME"], ev["CHALLENGE_ID"]));
+
+        Input.PressKey(KeyCode.Escape);
+        Host.Frames(15);
+        Assert.Equal((true, false), (screens.pause.IsShowed(), screens.photoMode.IsShowed()));
+        Assert.Same(opened[0], Assert.Single(closed));
     }
 }

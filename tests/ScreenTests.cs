@@ -32,7 +32,7 @@ public class ScreenTests : World
 
     // The driving scene's screens after the game starts: the handler with the HUD (steering, aid
     // toggles), the pause, the store and the daily panel, and the pause extras the HUD reads.
-    private static GameScreenHandler DrivingScreens(bool inGameScene = false)
+    internal static GameScreenHandler DrivingScreens(bool inGameScene = false)
     {
         ControlsManager.ControlsChangedEvent = null;
         StartScene.Create();

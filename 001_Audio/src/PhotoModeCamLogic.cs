@@ -96,6 +96,7 @@ public class PhotoModeCamLogic : SceneSingleton<PhotoModeCamLogic>
 	{
 		lastTimeScale = Time.timeScale;
 		carStatus = ReferencesGatherer.GetInstance().carController?.carControllerCarStatus.CarStatus;
+		challengeID = ChallengeManager.Instance?.CurrentChallenge?.challengeID ?? ChallengeID.none;
 		if (carStatus != null)
 		{
 			transform.position = carStatus.transform.position;

@@ -76,6 +76,11 @@ public class UIPause : Panel
 
 	public void GoToPhotoMode()
 	{
+		//Go to photo mode screen, back to pause on the back key
+		GetComponent<AudioSource>().Play();
+		Hide();
+		Screens.photoMode.Show();
+		BackButton.Instance.AddActionAndCheck(BackFromPhotoMode);
 	}
 
 
@@ -111,6 +116,10 @@ public class UIPause : Panel
 
 	void BackFromPhotoMode()
 	{
+		//Go back to pause screen
+		GetComponent<AudioSource>().Play();
+		Screens.photoMode.Hide();
+		Show();
 	}
 
 	void BackFromStore()
