@@ -350,7 +350,7 @@ public class ScreenTests : World
         screens.hud.GoToDailyRewards();
         Host.Frames(15);
         Assert.Equal((true, false), (screens.dailyReward.IsShowed(), screens.store.IsShowed()));
-        Input.PressKey(KeyCode.Escape);
+        BackButton.Instance.ExecuteBackButtonAction();
         Host.Frames(15);
         Assert.Equal((false, true), (screens.dailyReward.IsShowed(), screens.pause.IsShowed()));
 
@@ -360,7 +360,7 @@ public class ScreenTests : World
         Assert.Equal((true, false), (screens.store.enabled, screens.dailyReward.IsShowed()));
         Host.Frames(15);
         Assert.Equal((false, true), (screens.store.enabled, screens.dailyReward.IsShowed()));
-        Input.PressKey(KeyCode.Escape);
+        BackButton.Instance.ExecuteBackButtonAction();
         Host.Frames(15);
         Assert.Equal((false, true), (screens.store.IsShowed(), screens.pause.IsShowed()));
     }

@@ -120,16 +120,16 @@ public class UIHUD: Panel
 	{
 		screenHandler.store.Hide();
 		screenHandler.pause.Show();
-		// The back key already popped this action, so this pops the next one, the pause action
-		// pushed on HUD show.
-		BackButton.Instance.actionsStack.Pop();
+		// The back key already popped this action; this pops the next one, the pause action pushed
+		// on HUD show, when it is still there.
+		BackButton.Instance.RemoveTopAction();
 	}
 
 	private void BackFromPause()
 	{
 		screenHandler.dailyReward.Hide();
 		screenHandler.pause.Show();
-		BackButton.Instance.actionsStack.Pop();
+		BackButton.Instance.RemoveTopAction();
 	}
 
 	/// <summary>
