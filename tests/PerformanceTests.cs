@@ -224,9 +224,11 @@ public class PerformanceTests : World
         LocalizationManager.OnLocalized = () => localized++;
         TextAsset table = Resources.Load<TextAsset>("Localization");
         Application.systemLanguage = SystemLanguage.French;
+        Place<ManagerPlayerData>("Profile");
         try
         {
             LocalizationManager french = Place<ManagerLocalization>("French", m => m.localizationTxt = table);
+            Host.Frame();
             Assert.Equal("Obtenir des crédits", french.GetLocalizedText("str_home_get_credits"));
             Assert.Equal(1, localized);
             Assert.Equal("no_such_key", french.GetLocalizedText("no_such_key"));
@@ -314,6 +316,14 @@ public class PerformanceTests : World
         slider.value = 0.7f;
         Assert.Equal(0.7f, record.musicVolume);
         Assert.Equal(new[] { 0.7f }, volumes);
+
+        // A new start shows the language saved in the settings.
+        Host.Quit();
+        PlayerInfo_Persistent._currentLanguage = LocalizationManager.Language.NONE;
+        Host.Reset(saveDir, Enum.GetNames(typeof(Scenes)));
+        StartScene.Create();
+        Host.Frame();
+        Assert.Equal("Conseguir créditos", LocalizationManager.Instance.GetLocalizedText("str_home_get_credits"));
     }
 
     [Fact]

@@ -13,6 +13,8 @@ public abstract class World : IDisposable
     protected World()
     {
         Host.Reset(saveDir, Enum.GetNames(typeof(Scenes)));
+        // The player's values are the process's statics; a fresh run's profile has no language.
+        PlayerInfo_Persistent._currentLanguage = LocalizationManager.Language.NONE;
     }
 
     // A scene object whose serialized fields are set before its Awake runs.

@@ -36,6 +36,19 @@ public abstract class LocalizationManager : Singleton<LocalizationManager>
         SetLanguage(GetSystemLanguage());
     }
 
+    /// <summary>
+    /// By Start the save is loaded: the language saved in the settings replaces the device's; a
+    /// profile with none keeps it.
+    /// </summary>
+    private void Start()
+    {
+        Language saved = ManagerPlayerData.instance.GetDefaultPlayerInfo().playerPersistentData.currentLanguage;
+        if (saved != Language.NONE)
+        {
+            SetLanguage(saved);
+        }
+    }
+
     public void SetLanguage(Language language)
     {
         lastLanguage = language;

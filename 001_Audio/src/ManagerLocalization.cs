@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The game's localization manager: the table comes from localizationTxt, the language from the
-/// device (English for a language the table lacks).
+/// save or else the device (English for a language the table lacks).
 /// </summary>
 public class ManagerLocalization : LocalizationManager
 {

@@ -12,7 +12,7 @@ public class PlayerInfo_Persistent : Data_Persistent
 	public static float _totalMetersDriven;
 	public static int _totalCurrency;
 	public static CarID _selectedCar;
-	public static LocalizationManager.Language _currentLanguage;
+	public static LocalizationManager.Language _currentLanguage = LocalizationManager.Language.NONE;
 	public static float _musicVolume = 1f;
 	public static BrireVio.Utils.UnitSystem _units;
 	public static ControlType _controlType;
