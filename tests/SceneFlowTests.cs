@@ -115,7 +115,7 @@ public class SceneFlowTests : World
     }
 
     [Fact]
-    public void ActionPhaseSkipsLoadedScenesAndScenesAtOrBelowTheLoadedLevel()
+    public void ActionPhaseSkipsLoadedScenesAndScenesBelowTheLoadedLevel()
     {
         ManagerScenes ms = Managers(attractScreen: true);
         Clock clock = ms.gameObject.AddComponent<Clock>();
@@ -159,14 +159,14 @@ public class SceneFlowTests : World
     [Fact]
     public void SectorSwitchUnloadsTheSectorInOneBatchAndReloadsOverTheStaticScene()
     {
-        var sector = new SectorZone { map = Scenes.MAP1_MODBLOCKSCOLORS_UTRACK, sceneToLoad = Scenes.MAP2_PASTORAL_ECLIPSE, mapScenes = { Scenes.LA_02_SceneCITY, Scenes.LA_03_GaragePaint } };
+        var sector = new SectorZone { map = Scenes.MAP1_MODBLOCKSCOLORS_UTRACK, sceneToLoad = Scenes.MAP2_PASTORAL_ECLIPSE, mapScenes = { Scenes.LA_02_SceneAIRPORT, Scenes.LA_02_SceneOFFROAD } };
         ManagerScenes ms = Managers(new GameMode { map = Scenes.MAP1_MODBLOCKSCOLORS_UTRACK, sectorZones = { sector } });
         int flows = 0, unloaded = 0;
         MainTitleFlow.Instance.FlowStarted += () => flows++;
         ManagerScenes.AdditiveSyncScenesUnloaded += () => unloaded++;
         var unloadedOne = new List<Scenes>();
         ManagerScenes.AdditiveSyncSceneUnloaded += unloadedOne.Add;
-        ms.LoadActionPhase(Scenes.LA_02_SceneCITY, Scenes.LA_03_GaragePaint);
+        ms.LoadActionPhase(Scenes.LA_02_SceneAIRPORT, Scenes.LA_02_SceneOFFROAD);
         Host.Frames(2);
         Assert.Equal(4, MapScenesManager.Instance.mapScenes.Count);
 
@@ -174,12 +174,12 @@ public class SceneFlowTests : World
         ms.UnloadSectorScenes();
         Host.Frame();
         Assert.Equal(new[] { Scenes.ARROW_POINT, Scenes.MEASUREMENT_FIRST_PERSON }, MapScenesManager.Instance.mapScenes);
-        Assert.False(Get(Scenes.LA_02_SceneCITY).isLoaded);
+        Assert.False(Get(Scenes.LA_02_SceneAIRPORT).isLoaded);
         Assert.Equal(1, unloaded);
 
         Host.Frame();
         Assert.Equal("MATH_STATIC", SceneManager.GetActiveScene().name);
-        foreach (Scenes s in new[] { Scenes.MAP2_PASTORAL_ECLIPSE, Scenes.LA_02_SceneCITY, Scenes.LA_03_GaragePaint })
+        foreach (Scenes s in new[] { Scenes.MAP2_PASTORAL_ECLIPSE, Scenes.LA_02_SceneAIRPORT, Scenes.LA_02_SceneOFFROAD })
             Assert.True(Get(s).isLoaded, s.ToString());
         Assert.False(Get(Scenes.MAP1_MODBLOCKSCOLORS_UTRACK).isLoaded);
         Assert.Equal(2, flows);
@@ -188,7 +188,7 @@ public class SceneFlowTests : World
         // The static scene has no sector: the current additive scenes go one by one.
         ms.UnloadAdditiveScenes();
         Host.Frame();
-        Assert.Equal(new[] { Scenes.MAP2_PASTORAL_ECLIPSE, Scenes.LA_02_SceneCITY, Scenes.LA_03_GaragePaint }, unloadedOne);
+        Assert.Equal(new[] { Scenes.MAP2_PASTORAL_ECLIPSE, Scenes.LA_02_SceneAIRPORT, Scenes.LA_02_SceneOFFROAD }, unloadedOne);
         Assert.Equal(1, SceneManager.sceneCount);
         Assert.Equal(1, unloaded);
     }

@@ -367,7 +367,7 @@ public partial class ManagerScenes : Singleton<ManagerScenes>
 		for (k = 0; k < array2.Length; k++)
 		{
 			Scenes scenes = array2[k];
-			if (scenes.IsFirstScene() || this.currentLoadedScenes < scenes.GetBaseScene())
+			if (scenes.IsFirstScene() || this.currentLoadedScenes <= scenes.GetBaseScene())
 			{
 				Debug.Log("Requirements found! Baseline -> (" + scenes.ToString() + ") <- LoadedScenes(" + this.currentLoadedScenes.ToString() + ")");
 				ManagerScenes.AsyncSceneOperation item;
@@ -376,8 +376,8 @@ public partial class ManagerScenes : Singleton<ManagerScenes>
 				// Each load removes its own entry when it completes, as in unloading.
 				item.asyncOperation.completed += this.OnLoadingProcessSceneCompleted;
 				this.loadingScenes.Add(item);
-				// The level is moved up as each scene is queued, so a later scene with the same or
-				// lower base is skipped.
+				// The level is moved up as each scene is queued, so a later scene with a lower base
+				// is skipped, while the scenes of one level (a sector's) all load.
 				this.currentLoadedScenes = scenes.GetBaseScene();
 			}
 			else
