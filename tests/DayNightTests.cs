@@ -48,7 +48,7 @@ public class DayNightTests : World
         return settings;
     }
 
-    // The lightmap switcher with its two settings and two child meshes.
+    // The lightmap switcher with its two settings and four child meshes.
     private static LightMapGlobalSwitcher Switcher(bool realTime, params Texture2D[] nightMaps) =>
         Place<LightMapGlobalSwitcher>("Lightmaps", s =>
         {
@@ -56,7 +56,7 @@ public class DayNightTests : World
             s.carRealTimeSettings = Settings("Car");
             s._updateRealTime = realTime;
             s.nightLightmapColor = nightMaps;
-            for (int i = 0; i < 2; i++) new GameObject("Mesh" + i).AddComponent<MeshRenderer>().transform.SetParent(s.transform);
+            for (int i = 0; i < 4; i++) new GameObject("Mesh" + i).AddComponent<MeshRenderer>().transform.SetParent(s.transform);
         });
 
     private static Texture NightMap(Component switcher, int renderer)

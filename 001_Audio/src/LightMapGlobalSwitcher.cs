@@ -259,7 +259,7 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
 
     /// <summary>
     /// Each child renderer gets its own property block carrying the night lightmap at the same
-    /// position; renderers beyond the lightmap cap are left unchanged.
+    /// position; renderers beyond the lightmap cap or the last map are left unchanged.
     /// </summary>
     private void SetUpRenderers()
     {
@@ -284,7 +284,7 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
             return;
         }
         int num2 = 0;
-        while (num2 < componentsInChildren.Length && num2 + this.lightMapStartIndex < ((int)ShaderValues.MAX_LIGHT_MAPS) - 1)
+        while (num2 < componentsInChildren.Length && num2 + this.lightMapStartIndex < ((int)ShaderValues.MAX_LIGHT_MAPS) - 1 && num2 + this.lightMapStartIndex < this.nightLightmapColor.Length)
         {
             if (this.propertyBlocks[num2 + this.lightMapStartIndex] == null)
             {
