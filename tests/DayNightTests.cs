@@ -204,13 +204,13 @@ public class DayNightTests : World
         Assert.False(switcher.realTimeEnvironmetLight.enabled);
         Assert.Equal(0.2f, Shader.GetGlobalFloat("_SkyboxLightenTW1"));
 
-        // A sunrise phase starts partway, as far in as the clock is from 25.
-        GameTimer.TimerHh = 20f;
+        // A sunrise phase starts as far in as the game clock is from 25; the clock ends the night
+        // at 25, so the phase lasts a whole phase.
         Host.Frames(40, 0.25f);
-        Assert.True(DayNightManagerHD.IsSunrise());
-        Assert.Equal(2f, switcher.stateDuration);
-        Assert.Equal(5f, DayNightManagerHD.GetDayNightTime());
-        Host.Frames(32, 0.25f);
+        Assert.Equal((25f, 0f), (GameTimer.TimerHh, switcher.stateDuration));
+        Host.Frames(39, 0.25f);
+        Assert.Equal(DayNightManagerHD.DayNightState.NightToSunrise, DayNightManagerHD.GetState());
+        Host.Frame(0.25f);
         Assert.Equal(DayNightManagerHD.DayNightState.Sunrise, DayNightManagerHD.GetState());
 
         // In the main menu the switcher keeps the phase it shows.

@@ -47,6 +47,7 @@ public class DayNightManagerHD
 		// Clamping pins currentTime at exactly satatesDuration once a phase runs out, so the
 		// equality test below can fire; an overshooting delta would otherwise skip it.
 		currentTime = Mathf.Clamp(currentTime + deltaTime, 0f, satatesDuration);
+		GameTimer.TimerHh = GetDayNightTime();
 		if (currentTime == satatesDuration)
 		{
 			NextState();
