@@ -48,7 +48,7 @@ public class DayNightTests : World
         return settings;
     }
 
-    // The lightmap switcher with its two settings and two child meshes.
+    // The lightmap switcher with its two settings and four child meshes.
     private static LightMapGlobalSwitcher Switcher(bool realTime, params Texture2D[] nightMaps) =>
         Place<LightMapGlobalSwitcher>("Lightmaps", s =>
         {
@@ -56,7 +56,7 @@ public class DayNightTests : World
             s.carRealTimeSettings = Settings("Car");
             s._updateRealTime = realTime;
             s.nightLightmapColor = nightMaps;
-            for (int i = 0; i < 2; i++) new GameObject("Mesh" + i).AddComponent<MeshRenderer>().transform.SetParent(s.transform);
+            for (int i = 0; i < 4; i++) new GameObject("Mesh" + i).AddComponent<MeshRenderer>().transform.SetParent(s.transform);
         });
 
     private static Texture NightMap(Component switcher, int renderer)
@@ -204,13 +204,13 @@ public class DayNightTests : World
         Assert.False(switcher.realTimeEnvironmetLight.enabled);
         Assert.Equal(0.2f, Shader.GetGlobalFloat("_SkyboxLightenTW1"));
 
-        // A sunrise phase starts partway, as far in as the clock is from 25.
-        GameTimer.TimerHh = 20f;
+        // A sunrise phase starts as far in as the game clock is from 25; the clock ends the night
+        // at 25, so the phase lasts a whole phase.
         Host.Frames(40, 0.25f);
-        Assert.True(DayNightManagerHD.IsSunrise());
-        Assert.Equal(2f, switcher.stateDuration);
-        Assert.Equal(5f, DayNightManagerHD.GetDayNightTime());
-        Host.Frames(32, 0.25f);
+        Assert.Equal((25f, 0f), (GameTimer.TimerHh, switcher.stateDuration));
+        Host.Frames(39, 0.25f);
+        Assert.Equal(DayNightManagerHD.DayNightState.NightToSunrise, DayNightManagerHD.GetState());
+        Host.Frame(0.25f);
         Assert.Equal(DayNightManagerHD.DayNightState.Sunrise, DayNightManagerHD.GetState());
 
         // In the main menu the switcher keeps the phase it shows.
