@@ -183,11 +183,15 @@ public class AudioTests : World
         Assert.Equal(new Vector3(1f, 2f, 3f), played.transform.position);
         Assert.Equal(0.5f, played.volume);
 
-        // Four pooled sources: a fifth sound while all play is skipped.
+        // Four pooled sources: a fifth sound while all play is skipped; once their clips have run they play again.
         for (int i = 0; i < 4; i++) fxEvent.ReproduceGameplayFXSoundEffect();
         Assert.Equal(4, Playing(gameplayFX).Count);
+        Host.Frames(31);
+        Assert.Empty(Playing(gameplayFX));
+        fxEvent.ReproduceGameplayFXSoundEffect();
+        Assert.Single(Playing(gameplayFX));
 
-        foreach (AudioSource source in Playing(gameplayFX)) source.Stop();
+        Host.Frames(31);
         gameplayFX.soundsArray = new GameplayFX_SOUND[0];
         fxEvent.ReproduceGameplayFXSoundEffect();
         Assert.Empty(Playing(gameplayFX));
@@ -212,6 +216,12 @@ public class AudioTests : World
         Assert.Equal("Audio/UI/ButtonClick", sourceFX.clip.name);
         click.StopAllUISoundEffects();
         Assert.False(sourceFX.isPlaying);
+
+        // A click that has run its second is not turned down by the next volume change.
+        click.ReproduceUISoundEffect();
+        Host.Frames(31);
+        BriteTiaProxy.Instance.MuteAllAudio();
+        Assert.Equal(1f, sourceFX.volume);
     }
 
     [Fact]
@@ -237,6 +247,9 @@ public class AudioTests : World
         sources[1].clip = null;
         controller.PlayAudioClip_Exclusive(clip, Vector3.zero);
         Assert.Null(sources[1].clip);
+        Host.Frames(31);
+        controller.PlayAudioClip_Exclusive(clip, Vector3.zero);
+        Assert.Same(clip, sources[0].clip);
 
         controller.PlayAudioClip(clip);
         Assert.All(sources, s => Assert.Same(clip, s.clip));

@@ -16,6 +16,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         private bool playing, paused;
+        private float playStart, pausedAt;
 
         public AudioClip clip { get; set; }
         public AudioMixerGroup outputAudioMixerGroup { get; set; }
@@ -29,8 +30,9 @@ namespace UnityEngine
         public bool bypassListenerEffects { get; set; }
         public bool bypassReverbZones { get; set; }
 
-        // Nothing ends a clip here: a source plays from Play until Stop or Pause.
-        public bool isPlaying => playing && !paused && isActiveAndEnabled;
+        // A source plays from Play until Stop or Pause, or until its clip has run (its length over
+        // its pitch, on the unscaled clock, as audio ignores the time scale) unless it loops.
+        public bool isPlaying => playing && !paused && isActiveAndEnabled && (loop || Time.unscaledTime - playStart <= (clip == null ? 0f : clip.length / pitch));
 
         public void Play()
         {
@@ -42,6 +44,7 @@ namespace UnityEngine
             playing = true;
             paused = false;
             time = 0f;
+            playStart = Time.unscaledTime;
         }
 
         public void Stop()
@@ -50,9 +53,18 @@ namespace UnityEngine
             time = 0f;
         }
 
-        public void Pause() => paused = playing;
+        public void Pause()
+        {
+            if (!paused) pausedAt = Time.unscaledTime;
+            paused = playing;
+        }
 
-        public void UnPause() => paused = false;
+        // The paused time does not count towards the clip's end.
+        public void UnPause()
+        {
+            if (paused) playStart += Time.unscaledTime - pausedAt;
+            paused = false;
+        }
 
         public void PlayOneShot(AudioClip clip) { }
     }

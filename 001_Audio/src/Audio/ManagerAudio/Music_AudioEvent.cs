@@ -21,7 +21,6 @@ namespace Audio.ManagerAudio
 		[Address(RVA = "0x921FF0", Offset = "0x921FF0", VA = "0x921FF0")]
 		public void PauseUnpauseMusic(bool pause)
 		{
-			// A pause sent while no music is playing does nothing except clear the paused flag.
 			BriteTiaProxy.Instance.managerAudioInstance.music_AudioControllerManager.PauseMusic(pause);
 		}
 
