@@ -45,7 +45,7 @@ public static class StartScene
         managers.AddComponent<MapScenesManager>();
         managers.AddComponent<SyncSceneController>();
         managers.AddComponent<MainTitleFlow>();
-        managers.AddComponent<ManagerAnalytics>();
+        managers.AddComponent<ManagerAnalytics>().graphicsDetector = managers.GetComponent<PerformanceManager>();
         managers.AddComponent<RemoteConfigInstanceInitializer>();
         managers.AddComponent<RemoteConfig>();
         managers.AddComponent<ManagerAds>().adsService = managers.AddComponent<Galdara.Ads.AdMobAdsService>();

@@ -159,6 +159,7 @@ public class DayNightTests : World
     private static LightMapGlobalSwitcherHD SwitcherHD()
     {
         Place<ManagerScenes>("Scenes");
+        GetInstallerPlugin.installerPackageName = "com.android.vending";
         Place<ManagerAnalytics>("Analytics");
         Place<GraphphicsManager>("Graphics", g => g.graphicsData = new GraphicsData { skyboxLighten = 1f, skyboxLightenNoon = 0.7f, skyboxLightenNight = 0.2f });
         return Place<LightMapGlobalSwitcherHD>("LightmapsHD", s =>

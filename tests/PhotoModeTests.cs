@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using GameAnalyticsSDK;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -17,7 +18,7 @@ public class PhotoModeTests : World
         PhotoModeCamLogic.Closed = l => closed.Add(l);
         ScreenHandler.PanelShowed = null;
         NativeShare.Shared.Clear();
-        Amplitude.Instance.loggedEvents.Clear();
+        GameAnalytics.DesignEvents.Clear();
         Input.ResetInputAxes();
         Input.mousePosition = Vector3.zero;
         Application.platform = RuntimePlatform.Android;
@@ -112,6 +113,7 @@ public class PhotoModeTests : World
         Host.RegisterPrefab("PhotoModeRig", prefab.gameObject);
         panel.photoModePrefab = prefab.gameObject;
         go.SetActive(true);
+        GetInstallerPlugin.installerPackageName = "com.android.vending";
         Place<ManagerAnalytics>("ManagerAnalytics");
         Place<ManagerChallengeData>("ManagerChallengeData");
         Host.Frame();
@@ -125,7 +127,7 @@ public class PhotoModeTests : World
         else ExecuteEvents.Execute(target, data, ExecuteEvents.pointerUpHandler);
     }
 
-    private Dictionary<string, object> Logged(string name) => Amplitude.Instance.loggedEvents.Last(e => e.Key == name).Value;
+    private Dictionary<string, object> Logged(string name) => GameAnalytics.DesignEvents.Last(e => e.Key == name).Value;
 
     [Fact]
     public void PhotoCameraTurnsRollsZoomsAndCloses()
@@ -258,7 +260,7 @@ public class PhotoModeTests : World
         panel.SendShareClick();
         Assert.Single(NativeShare.Shared);
         Assert.True(File.Exists(photo));
-        Assert.Equal(2, Amplitude.Instance.loggedEvents.Count(e => e.Key == "PHOTO_SHARED"));
+        Assert.Equal(2, GameAnalytics.DesignEvents.Count(e => e.Key == "PHOTO_SHARED"));
         Host.Frame();
         Assert.True(rig == null);
     }

@@ -44,6 +44,7 @@ public class ServicesTests : World
         analytics.FireStartApp(false);
         analytics.FireStartGame(CarID.car_001, "free_ride");
         analytics.FireStartChallenge(ChallengeID.radar_2, ChallengeType.radar, "city");
+        analytics.LogEvent("Day_started");
 
         // Not installed by a store, so only start_app (which ignores the rule) is sent; the
         // geo-IP look-up failed offline, so Amplitude gets nothing.
@@ -56,6 +57,30 @@ public class ServicesTests : World
         GameAnalytics.BusinessEvent revenue = Assert.Single(GameAnalytics.BusinessEvents);
         Assert.Equal(1999, revenue.amount);
         Assert.Equal("bigpack", revenue.itemType);
+    }
+
+    [Fact]
+    public void AStoreInstallSendsNamedEventsToAmplitudeOnlyInItsCountriesWithTheGraphicsProfile()
+    {
+        void Start(string country)
+        {
+            Host.Quit();
+            Host.Reset(saveDir, Enum.GetNames(typeof(Scenes)));
+            GetInstallerPlugin.installerPackageName = "com.android.vending";
+            IPLocationUtil.country = country;
+            StartScene.Create();
+            RemoteConfigInstanceInitializer.instance.remoteConfigData.remote_ads_android = new[] { new AdsData { amplitude_countries = new[] { "ES" } } };
+            Host.Frames(6);
+            ManagerAnalytics.instance.LogEvent("Night_started");
+        }
+
+        Start("FR");
+        Assert.Contains(GameAnalytics.DesignEvents, e => e.Key == "Night_started");
+        Assert.Empty(Amplitude.Instance.loggedEvents);
+
+        Start("ES");
+        Assert.Contains(Amplitude.Instance.loggedEvents, e => e.Key == "Night_started");
+        Assert.Equal(PerformanceManager.instance.GetActualProfileIndex(), Amplitude.Instance.userProperties["graphic_settings"]);
     }
 
     [Fact]

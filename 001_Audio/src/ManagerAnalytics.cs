@@ -109,11 +109,13 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>
     }
 
     /// <summary>
-    /// A named event without an EventType, handed to both services as it is.
+    /// A named event without an EventType, handed to both services as it is, under the legit and
+    /// country rules of FireEvent.
     /// </summary>
     public void LogEvent(string eventId, Dictionary<string, object> paramsEvents = null)
     {
-        amplitudeController.LogEvent(eventId, paramsEvents);
+        if (!isLegit) return;
+        if (user == TypeOfUser.valid_country) amplitudeController.LogEvent(eventId, paramsEvents);
         gameAnalyticsController.LogEvent(eventId, paramsEvents);
     }
 

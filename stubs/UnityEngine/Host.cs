@@ -23,6 +23,7 @@ namespace UnityEngine
             PlayerPrefs.Forget();
             AndroidJavaObject.statics.Clear();
             Application.internetReachability = NetworkReachability.NotReachable;
+            GetInstallerPlugin.installerPackageName = IPLocationUtil.country = null;
             Social.Reset();
             SceneManager.Reset(buildScenes);
         }
