@@ -295,10 +295,18 @@ public class DebugToolsTests : World
         int before = ManagerPlayerData.instance.profilePlayerInfo.playerPersistentData.totalCurrency;
         Assert.True(ManagerRewards.instance.IsDailyRewardReadyToBeClaimed());
 
-        Place<DailyRewards_Debug>("DailyDebug").ClaimNext();
+        DailyRewards_Debug debug = Place<DailyRewards_Debug>("DailyDebug");
+        debug.ClaimNext();
 
         Assert.False(ManagerRewards.instance.IsDailyRewardReadyToBeClaimed());
         Assert.True(ManagerPlayerData.instance.profilePlayerInfo.playerPersistentData.totalCurrency > before);
+
+        // The panel's time buttons pass their time: a skipped day, or a day's worth of hours, readies the next day.
+        debug.SkipDay();
+        Assert.True(ManagerRewards.instance.IsDailyRewardReadyToBeClaimed());
+        debug.ClaimNext();
+        for (int i = 0; i < 4; i++) debug.Add_6_Hours();
+        Assert.True(ManagerRewards.instance.IsDailyRewardReadyToBeClaimed());
     }
 
     [Fact]

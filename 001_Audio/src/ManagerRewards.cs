@@ -27,13 +27,21 @@ public class ManagerRewards : Singleton<ManagerRewards>
 	private void InitializeEvents()
 	{
 		managerPlayerData.GetDefaultPlayerInfo().playerPersistentData.DistanceChanged += SumDistanceDriven;
-		TimeManager.OnElapsedTime += CheckDailyRewardStatus;
+		TimeManager.OnElapsedTime += OnElapsedTime;
 	}
 
 	private void OnDisable()
 	{
 		managerPlayerData.GetDefaultPlayerInfo().playerPersistentData.DistanceChanged -= SumDistanceDriven;
-		TimeManager.OnElapsedTime -= CheckDailyRewardStatus;
+		TimeManager.OnElapsedTime -= OnElapsedTime;
+	}
+
+	/// <summary>
+	/// The clock has moved on by itself, so the re-check passes no extra time.
+	/// </summary>
+	private void OnElapsedTime(float elapsedTime)
+	{
+		CheckDailyRewardStatus(0f);
 	}
 
 	/// <summary>
@@ -119,7 +127,8 @@ public class ManagerRewards : Singleton<ManagerRewards>
 	}
 
 	/// <summary>
-	/// TimePassed is a float amount of elapsed time that the caller supplies.
+	/// TimePassed is extra time, in seconds, taken as passed since the current day began (the debug
+	/// panel's skips); the day's start moves back by as much.
 	/// </summary>
 	public void CheckDailyRewardStatus(float TimePassed)
 	{
@@ -129,6 +138,7 @@ public class ManagerRewards : Singleton<ManagerRewards>
 		}
 		DailyRewardInfo current = dailyRewardInfos[nextDailyRewardIndex];
 		DailyRewardInfo_DAO data = (DailyRewardInfo_DAO)current.persistentData;
+		data.lastClaimed = data.lastClaimed.AddSeconds(-TimePassed);
 		DailyRewardStatus status = current.CheckDailyReward();
 		if (status == DailyRewardStatus.MustReset)
 		{
