@@ -158,6 +158,57 @@ public class CloudTests : World
     }
 
     [Fact]
+    public void AFailedSaveEndsSoTheNextGoesThroughAndAnEarlierFailedReadLeavesItsRetry()
+    {
+        CloudManager cloud = StartOnline();
+        AbstractCloudController google = cloud.GetCloudController();
+        google.savedFileName = "";
+        cloud.LoadData();
+        Host.Frames(2);
+        cloud.currentData.AddValue("player", Encoding.UTF8.GetBytes("level 1"));
+        cloud.LaunchOnSave();
+        Host.Frames(2);
+        google.savedFileName = "SaveGame";
+        Host.Frames(305);
+        Assert.Equal(Json("player", "level 1"), DeviceCopy);
+
+        // Opened in vain twice, the save ends, and the next one is saved.
+        google.savedFileName = "";
+        cloud.LaunchOnSave();
+        Host.Frames(305);
+        Assert.False(cloud.saving);
+        google.savedFileName = "SaveGame";
+        cloud.currentData.AddValue("player", Encoding.UTF8.GetBytes("level 2"));
+        cloud.LaunchOnSave();
+        Host.Frames(4);
+        Assert.Equal(Json("player", "level 2"), DeviceCopy);
+    }
+
+    [Fact]
+    public void ANewDeviceThatTakesTheCloudGameReadsTheCreditsSavedWithTheCloudOn()
+    {
+        CloudManager cloud = StartOnline();
+        ManagerSaveGame.instance.GetPersistent<PlayerInfo_DAO>().totalCurrency = 7777;
+        ManagerSaveGame.instance.useCloud = true;
+        ManagerSaveGame.instance.SaveGame();
+        Host.Frames(4);
+        Assert.False(cloud.saving);
+        Host.Quit();
+
+        // Another device: its own save folder, the same cloud.
+        string device = Path.Combine(saveDir, "device2");
+        Directory.CreateDirectory(Path.Combine(device, "GooglePlayGames"));
+        File.Copy(Path.Combine(saveDir, "GooglePlayGames", "SaveGame"), Path.Combine(device, "GooglePlayGames", "SaveGame"));
+        Host.Reset(device, Enum.GetNames(typeof(Scenes)));
+        PlayerInfo_Persistent._totalCurrency = 0;
+        StartOnline();
+        new GameObject("CloudTest").AddComponent<CloudTest>().ResolveConflictWithCloudButton();
+        Host.Frames(3);
+
+        Assert.Equal(7777, ManagerSaveGame.instance.GetPersistent<PlayerInfo_DAO>().totalCurrency);
+    }
+
+    [Fact]
     public void ADeleteAskedForBeforeTheReadLeavesTheInitialStateOnceRead()
     {
         Application.internetReachability = Online;

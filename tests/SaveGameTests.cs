@@ -57,20 +57,6 @@ public class SaveGameTests : World
     }
 
     [Fact]
-    public void ASaveFromTheCloudIsPlainAndThenRunsItsAction()
-    {
-        ManagerSaveGame save = Place<ManagerSaveGame>("SaveGame");
-        bool after = false;
-
-        save.SaveGameToFileFromCloud(() => after = true);
-
-        Assert.True(after);
-        string stored = File.ReadAllText(SaveFile("PlayerInfo_DAO"));
-        Assert.DoesNotContain(":", stored);
-        Assert.NotEmpty(Convert.FromBase64String(stored));
-    }
-
-    [Fact]
     public void TheEditorByteTestReadsTheCarThenThePlayerFromTheGivenBytes()
     {
         ManagerSaveGame save = Place<ManagerSaveGame>("SaveGame");

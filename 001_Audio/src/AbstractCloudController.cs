@@ -26,13 +26,14 @@ public abstract class AbstractCloudController : UnityEngine.MonoBehaviour
 	}
 
 	/// <summary>
-	/// The end of a save: its callback runs once, then CloudManager may start the next save.
+	/// The end of a save: its callback runs once if it saved, then CloudManager may start the next
+	/// save.
 	/// </summary>
-	protected void FinishSave()
+	protected void FinishSave(bool saved = true)
 	{
 		System.Action action = actionAfterSave;
 		actionAfterSave = null;
-		action?.Invoke();
+		if (saved) action?.Invoke();
 		cloudManager.LaunchOnFinishSave();
 	}
 

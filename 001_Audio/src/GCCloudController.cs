@@ -139,8 +139,6 @@ public class GCCloudController : AbstractCloudController
 			{
 				Debug.Log("["+pos+"]"+" SavedGame:" + game.Name + " - Modification time: " + games_list[pos].ModificationDate);
 
-					// Only the presence of "HOTWSaveGame" is checked; the loop does not pick which
-					// entry to load.
 					if (game.Name == savedFileName)
 						exist = true;
 				pos++;

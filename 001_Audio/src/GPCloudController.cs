@@ -28,7 +28,8 @@ public class GPCloudController : AbstractCloudController
     private int currentIndex;
     private bool _accountHasData;
     /// <summary>
-    /// Set by a failed open until an open succeeds, so an offline device retries once and stops.
+    /// Set by a failed open until an open succeeds, so an offline device retries once and stops;
+    /// each save starts with its own retry.
     /// </summary>
     private bool retried;
 
@@ -41,6 +42,7 @@ public class GPCloudController : AbstractCloudController
     {
         this.dataToSave = strCloudData;
         this.playedTime = playedTime;
+        retried = false;
         _SaveGame();
     }
 
@@ -69,7 +71,7 @@ public class GPCloudController : AbstractCloudController
         }
         else
         {
-            // Any open failure retries straight away through ForceRetryOpenGame, without a delay.
+            // An open failure retries once, RETRY_DELAY seconds later.
             ForceRetryOpenGame();
         }
     }
@@ -115,6 +117,10 @@ public class GPCloudController : AbstractCloudController
             retried = true;
             Invoke(nameof(SaveGameAfterOpen), RETRY_DELAY);
         }
+        else
+        {
+            FinishSave(false);
+        }
     }
 
     /// <summary>
@@ -134,7 +140,7 @@ public class GPCloudController : AbstractCloudController
 
     /// <summary>
     /// A successful commit mirrors the written bytes into PlayerPrefs under SAVE_PREF plus the user
-    /// ID. A failed commit falls back to reading the cloud copy again.
+    /// ID. A failed commit ends the save as failed and falls back to reading the cloud copy again.
     /// </summary>
     public void OnSavedGameWritten(SavedGameRequestStatus status, ISavedGameMetadata game)
     {
@@ -149,6 +155,7 @@ public class GPCloudController : AbstractCloudController
         }
         else
         {
+            FinishSave(false);
             ReadData();
         }
     }

@@ -135,9 +135,17 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
     }
     
 
+    /// <summary>
+    /// The cloud game's records go to their save files and the game is read from them again.
+    /// </summary>
     public void SaveGameToFileFromCloud([Optional]Action actionAfterSave)
     {
-        SaveGame(true);
+        foreach (CloudCustomData.CustomPair pair in CloudManager.instance.currentData.cloudCustomDictionary)
+        {
+            File.WriteAllBytes(Application.persistentDataPath + "/" + pair.key, pair.data);
+        }
+        Initialize();
+        LoadGame();
         actionAfterSave?.Invoke();
     }
     
@@ -160,6 +168,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         SaveGame_PersistentInfo(Instance.GetPersistentByID<DataStoreInfo_DAO>(6), fromCloud);
 
         SaveGame_PersistentInfo(Instance.GetPersistent<TutorialInfo_DAO>(), fromCloud);
+        if (useCloud && CloudManager.instance != null) CloudManager.instance.LaunchOnSave();
 
 
         #if UNITY_2018_3_OR_NEWER
@@ -401,6 +410,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
 
         byte[] persi
             = persistent_Info.GetRawDataByteArray();
+        AddToCloudData(persistent_Info.SavefileName, Convert.ToBase64String(persi));
 
         StreamWriter _streawriterCloudInfo = null;
         if (fromCloud)
@@ -491,6 +501,19 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         else
         {
             _stream.Close();            
+        }
+        AddToCloudData(persistent_Infos[0].SavefileName, File.ReadAllText(Application.persistentDataPath + "/" + persistent_Infos[0].SavefileName));
+    }
+
+    /// <summary>
+    /// With the cloud on, the cloud data keeps a save file's records, plain as a file from the
+    /// cloud holds them, under the file's name.
+    /// </summary>
+    private void AddToCloudData(string savefileName, string records)
+    {
+        if (useCloud && CloudManager.instance != null)
+        {
+            CloudManager.instance.currentData.AddValue(savefileName, System.Text.Encoding.UTF8.GetBytes(records));
         }
     }
     #endregion

@@ -63,8 +63,8 @@ public class StoreItemButton : MonoBehaviour
     }
 
     /// <summary>
-    /// Empty here; subclasses that override it should still call the base version, as the starter
-    /// pack button does.
+    /// Starts the item's purchase; subclasses that override it should still call the base version,
+    /// as the starter pack button does.
     /// </summary>
     public virtual void ClickAction()
     {
