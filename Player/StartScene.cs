@@ -72,6 +72,8 @@ public static class StartScene
         managers.AddComponent<GPCloudController>().savedFileName = "SaveGame";
         managers.AddComponent<CloudManager>();
         managers.AddComponent<ManagerLeaderboard>().leaderboardController = new GPLeaderboardController();
+        // No career is running; the leaderboard button asks.
+        managers.AddComponent<CareerManager>();
         managers.SetActive(true);
 
         GameObject loader = new GameObject("SceneLoader");

@@ -330,8 +330,8 @@ public class CloudTests : World
         Assert.Empty(offline.leaderboardController.topScores);
         UnityEngine.Object.DestroyImmediate(offline.gameObject);
 
-        Application.internetReachability = Online;
-        ManagerLeaderboard manager = Place<ManagerLeaderboard>("Leaderboards", m => m.leaderboardController = new GPLeaderboardController());
+        StartOnline();
+        ManagerLeaderboard manager = ManagerLeaderboard.instance;
 
         string[] boards =
         {
@@ -340,6 +340,7 @@ public class CloudTests : World
             GPGSIds.leaderboard_destruction_1, GPGSIds.leaderboard_destruction_2, GPGSIds.leaderboard_destruction_3, GPGSIds.leaderboard_destruction_4,
         };
         Assert.Equal(boards, manager.leaderboardController.topScores.Keys);
+        Assert.Equal(boards, ((PlayGamesPlatform)Social.Active).loadedBoards);
     }
 
     [Fact]
@@ -358,9 +359,7 @@ public class CloudTests : World
     [Fact]
     public void TheLeaderboardButtonOpensTheBoardsForTheEntryPointEntered()
     {
-        Application.internetReachability = Online;
-        Place<CareerManager>("Career");
-        Place<ManagerLeaderboard>("Leaderboards", m => m.leaderboardController = new GPLeaderboardController());
+        StartOnline();
         UILeaderBoardButton button = Place<UILeaderBoardButton>("LeaderboardButton", b =>
         {
             b.gameObject.AddComponent<Button>();

@@ -14,4 +14,13 @@ public class GooglePlayController : AbstractSocialController
             PlayGamesPlatform.Activate();
         }
 
+        /// <summary>
+        /// Active from the start, so what signs in before the cloud does (the leaderboards) signs
+        /// in to Google Play Games too.
+        /// </summary>
+        private void Awake()
+        {
+            Init();
+        }
+
 }
