@@ -46,7 +46,7 @@ public static class StartScene
         managers.AddComponent<MapScenesManager>();
         managers.AddComponent<SyncSceneController>();
         managers.AddComponent<MainTitleFlow>();
-        managers.AddComponent<ManagerAnalytics>();
+        managers.AddComponent<ManagerAnalytics>().graphicsDetector = managers.GetComponent<PerformanceManager>();
         managers.AddComponent<RemoteConfigInstanceInitializer>();
         managers.AddComponent<RemoteConfig>();
         managers.AddComponent<ManagerAds>().adsService = managers.AddComponent<Galdara.Ads.AdMobAdsService>();
@@ -73,6 +73,8 @@ public static class StartScene
         managers.AddComponent<GPCloudController>().savedFileName = "SaveGame";
         managers.AddComponent<CloudManager>();
         managers.AddComponent<ManagerLeaderboard>().leaderboardController = new GPLeaderboardController();
+        // No career is running; the leaderboard button asks.
+        managers.AddComponent<CareerManager>();
         managers.SetActive(true);
 
         GameObject loader = new GameObject("SceneLoader");

@@ -158,6 +158,57 @@ public class CloudTests : World
     }
 
     [Fact]
+    public void AFailedSaveEndsSoTheNextGoesThroughAndAnEarlierFailedReadLeavesItsRetry()
+    {
+        CloudManager cloud = StartOnline();
+        AbstractCloudController google = cloud.GetCloudController();
+        google.savedFileName = "";
+        cloud.LoadData();
+        Host.Frames(2);
+        cloud.currentData.AddValue("player", Encoding.UTF8.GetBytes("level 1"));
+        cloud.LaunchOnSave();
+        Host.Frames(2);
+        google.savedFileName = "SaveGame";
+        Host.Frames(305);
+        Assert.Equal(Json("player", "level 1"), DeviceCopy);
+
+        // Opened in vain twice, the save ends, and the next one is saved.
+        google.savedFileName = "";
+        cloud.LaunchOnSave();
+        Host.Frames(305);
+        Assert.False(cloud.saving);
+        google.savedFileName = "SaveGame";
+        cloud.currentData.AddValue("player", Encoding.UTF8.GetBytes("level 2"));
+        cloud.LaunchOnSave();
+        Host.Frames(4);
+        Assert.Equal(Json("player", "level 2"), DeviceCopy);
+    }
+
+    [Fact]
+    public void ANewDeviceThatTakesTheCloudGameReadsTheCreditsSavedWithTheCloudOn()
+    {
+        CloudManager cloud = StartOnline();
+        ManagerSaveGame.instance.GetPersistent<PlayerInfo_DAO>().totalCurrency = 7777;
+        ManagerSaveGame.instance.useCloud = true;
+        ManagerSaveGame.instance.SaveGame();
+        Host.Frames(4);
+        Assert.False(cloud.saving);
+        Host.Quit();
+
+        // Another device: its own save folder, the same cloud.
+        string device = Path.Combine(saveDir, "device2");
+        Directory.CreateDirectory(Path.Combine(device, "GooglePlayGames"));
+        File.Copy(Path.Combine(saveDir, "GooglePlayGames", "SaveGame"), Path.Combine(device, "GooglePlayGames", "SaveGame"));
+        Host.Reset(device, Enum.GetNames(typeof(Scenes)));
+        PlayerInfo_Persistent._totalCurrency = 0;
+        StartOnline();
+        new GameObject("CloudTest").AddComponent<CloudTest>().ResolveConflictWithCloudButton();
+        Host.Frames(3);
+
+        Assert.Equal(7777, ManagerSaveGame.instance.GetPersistent<PlayerInfo_DAO>().totalCurrency);
+    }
+
+    [Fact]
     public void ADeleteAskedForBeforeTheReadLeavesTheInitialStateOnceRead()
     {
         Application.internetReachability = Online;
@@ -279,8 +330,8 @@ public class CloudTests : World
         Assert.Empty(offline.leaderboardController.topScores);
         UnityEngine.Object.DestroyImmediate(offline.gameObject);
 
-        Application.internetReachability = Online;
-        ManagerLeaderboard manager = Place<ManagerLeaderboard>("Leaderboards", m => m.leaderboardController = new GPLeaderboardController());
+        StartOnline();
+        ManagerLeaderboard manager = ManagerLeaderboard.instance;
 
         string[] boards =
         {
@@ -289,6 +340,7 @@ public class CloudTests : World
             GPGSIds.leaderboard_destruction_1, GPGSIds.leaderboard_destruction_2, GPGSIds.leaderboard_destruction_3, GPGSIds.leaderboard_destruction_4,
         };
         Assert.Equal(boards, manager.leaderboardController.topScores.Keys);
+        Assert.Equal(boards, ((PlayGamesPlatform)Social.Active).loadedBoards);
     }
 
     [Fact]
@@ -307,9 +359,7 @@ public class CloudTests : World
     [Fact]
     public void TheLeaderboardButtonOpensTheBoardsForTheEntryPointEntered()
     {
-        Application.internetReachability = Online;
-        Place<CareerManager>("Career");
-        Place<ManagerLeaderboard>("Leaderboards", m => m.leaderboardController = new GPLeaderboardController());
+        StartOnline();
         UILeaderBoardButton button = Place<UILeaderBoardButton>("LeaderboardButton", b =>
         {
             b.gameObject.AddComponent<Button>();
