@@ -19,6 +19,7 @@ public class PhotoModeTests : World
         ScreenHandler.PanelShowed = null;
         NativeShare.Shared.Clear();
         GameAnalytics.DesignEvents.Clear();
+        GetInstallerPlugin.installerPackageName = "com.android.vending";
         Input.ResetInputAxes();
         Input.mousePosition = Vector3.zero;
         Application.platform = RuntimePlatform.Android;
@@ -113,7 +114,6 @@ public class PhotoModeTests : World
         Host.RegisterPrefab("PhotoModeRig", prefab.gameObject);
         panel.photoModePrefab = prefab.gameObject;
         go.SetActive(true);
-        GetInstallerPlugin.installerPackageName = "com.android.vending";
         Place<ManagerAnalytics>("ManagerAnalytics");
         Place<ManagerChallengeData>("ManagerChallengeData");
         Host.Frame();
