@@ -24,6 +24,25 @@ public class ChallengeManager : SceneSingleton<ChallengeManager>
 	/// </summary>
 	public Transform[] DestructiblesParent;
 
+	private void OnEnable()
+	{
+		tryShowOnInsideChallengeEntryPoint += OnInsideChallengeEntryPoint;
+	}
+
+	private void OnDisable()
+	{
+		tryShowOnInsideChallengeEntryPoint -= OnInsideChallengeEntryPoint;
+	}
+
+	/// <summary>
+	/// The entry point's challenge becomes the current one and its briefing is shown.
+	/// </summary>
+	private void OnInsideChallengeEntryPoint(ChallengeEntryPointTrigger entryPoint)
+	{
+		CurrentChallenge = ManagerChallengeData.Instance.GetChallengeByID(entryPoint.forchallengeID);
+		(ScreenHandler.instance as GameScreenHandler).preChallenge.Show();
+	}
+
 	/// <summary>
 	/// Raises challengeStart for the current challenge.
 	/// </summary>
