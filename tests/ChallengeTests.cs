@@ -146,18 +146,8 @@ public class ChallengeTests : World
     public void CheckpointsAdvanceInOrderAndThePaintGarageKeepsTheIndex()
     {
         ActionPhaseLogic logic = Place<ActionPhaseLogic>("ActionPhase");
-        GameObject course = new GameObject("Course");
-        course.SetActive(false);
-        CheckpointController controller = course.AddComponent<CheckpointController>();
-        Checkpoint[] points = Enumerable.Range(0, 4).Select(i =>
-        {
-            GameObject point = new GameObject("Checkpoint" + i);
-            point.AddComponent<Collider>();
-            point.transform.SetParent(course.transform);
-            return point.AddComponent<Checkpoint>();
-        }).ToArray();
-        controller.SendMessage("Reset");
-        course.SetActive(true);
+        CheckpointController controller = Course(4);
+        Checkpoint[] points = controller.checkpoints;
         Assert.Equal(new[] { 0, 1, 2, 3 }, points.Select(p => p.order));
         Assert.All(points, p => Assert.Same(controller, p.controller));
         Collider car = new GameObject("Car") { tag = "Player" }.AddComponent<Collider>();
@@ -180,29 +170,16 @@ public class ChallengeTests : World
         Assert.Equal(2, UnityEngine.Object.FindObjectOfType<CheckpointTemp>().checkpointIndex);
     }
 
-    [Fact]
-    public void RadarRowShowsTheSpeedRoundedToTwoDecimals()
-    {
-        UIRadarResult row = Place<UIRadarResult>("Row", r =>
-        {
-            r.radarName = r.gameObject.AddComponent<UnityEngine.UI.Text>();
-            r.radarSpeed = new GameObject("Speed").AddComponent<UnityEngine.UI.Text>();
-        });
-
-        row.Init("RADAR", 87.456f);
-
-        Assert.Equal("RADAR", row.radarName.text);
-        Assert.Equal("87.46 km/h", row.radarSpeed.text);
-    }
-
-    // The action-phase scene with its challenge runner and the screens' challenge panels.
-    private static GameScreenHandler ChallengeScene(ChallengeID challengeID, Transform destructibles = null)
+    // The action-phase scene with its challenge runner, the screens' challenge panels and the
+    // player's car as the action phase spawns it.
+    private static GameScreenHandler ChallengeScene()
     {
         StartScene.Create();
         Host.Frames(2);
         ChallengeManager.challengeStateChanged = null;
+        Host.SetLayerName(8, "Player");
         Place<ActionPhaseLogic>("ActionPhase");
-        Place<ChallengeManager>("Challenges", c => { c.CurrentChallenge = ManagerChallengeData.instance.GetChallengeByID(challengeID); c.DestructiblesParent = new[] { destructibles }; });
+        Place<ChallengeManager>("Challenges", c => c.DestructiblesParent = new[] { new GameObject("Destructibles").transform });
         GameScreenHandler screens = Place<GameScreenHandler>("Screens", h =>
         {
             h.hud = Screen<UIHUD>("HUD", u => { u.ABS_Button = Aid(); u.TC_Button = Aid(); u.ESP_Button = Aid(); });
@@ -228,9 +205,23 @@ public class ChallengeTests : World
                 p.lbTotalValue = Label("Crashed");
                 p.completed_sprite = new Sprite { name = "completed" };
                 p.unCompleted_sprite = new Sprite { name = "uncompleted" };
+                p.radarResultPrefab = new GameObject("Row").AddComponent<UIRadarResult>();
+                p.radarResultPrefab.radarName = p.radarResultPrefab.gameObject.AddComponent<Text>();
+                p.radarResultPrefab.radarSpeed = Label("Speed");
+                p.radarResultPrefab.radarSpeed.transform.SetParent(p.radarResultPrefab.transform);
             });
         });
-        Host.Frame();
+        GameObject car = new GameObject("car_002") { tag = "Player", layer = 8 };
+        car.AddComponent<Rigidbody>();
+        car.AddComponent<CarStatus_ActionPhase>();
+        car.AddComponent<AIM_CarInput>();
+        car.AddComponent<Collider>();
+        Host.RegisterPrefab("Cars/car_002", car);
+        ManagerCarInfo.instance.GetCarInfoByCarID(CarID.car_002).carPrefab_Drivable = car;
+        ActionPhaseLogic.instance.SpawnSecureCar(CarID.car_002, Vector3.zero, Quaternion.identity);
+        Host.Frames(2);
+        // The overlay waits inactive for a challenge to start.
+        screens.actionPhaseChallenge.gameObject.SetActive(false);
         return screens;
     }
 
@@ -252,99 +243,202 @@ public class ChallengeTests : World
 
     private static Text Label(string name) => new GameObject(name).AddComponent<Text>();
 
-    [Fact]
-    public void TheBriefingExplainsTheDestructionAndStartClickStartsTheTrial()
+    // A course of checkpoints, ordered as the editor's Reset orders them.
+    private static CheckpointController Course(int count)
     {
-        Transform destructibles = new GameObject("Destructibles").transform;
-        GameScreenHandler screens = ChallengeScene(ChallengeID.destruction_1, destructibles);
-        screens.preChallenge.Show();
-        Assert.Equal("Destroy as many objects as you can before time runs out.", screens.preChallenge.lbInfo.text);
-        Assert.Same(destructibles, Destructible.DestructibleParent);
-        Assert.Equal(CursorLockMode.Confined, Cursor.lockState);
-        screens.preChallenge.ExitChallenge();
-        Assert.Equal(ActionPhaseLogic.GameState.PlayMode, ActionPhaseLogic.instance.gameState);
-        Assert.False(screens.hud.IsShowed());
-
-        // The trial: its manager in the scene, the overlay hidden until the start.
-        TrialInGameManager trial = Place<TrialInGameManager>("Trial");
-        UIActionPhaseChallenge overlay = screens.actionPhaseChallenge;
-        overlay.gameObject.SetActive(false);
-        ChallengeManager.instance.CurrentChallenge = ManagerChallengeData.instance.GetChallengeByID(ChallengeID.trial_1);
-        var started = new List<ChallengeID>();
-        ChallengeManager.challengeStateChanged += (id, state) => { if (state == ChallengeState.challengeStart) started.Add(id); };
-        screens.preChallenge.Show();
-        Assert.Equal("", screens.preChallenge.lbInfo.text);
-
-        screens.preChallenge.StartClick();
-        Host.Frames(15);
-
-        Assert.Equal(new[] { ChallengeID.trial_1 }, started);
-        Assert.Equal(ChallengeType.trial, ActionPhaseLogic.instance.GetChallengeType());
-        Assert.True(overlay.trialGroup.activeSelf);
-        Assert.False(overlay.destructionGroup.activeSelf);
-        Assert.NotEqual("00.00.000", overlay.lbCrono.text);
-        Assert.Equal(trial.GetChronoString(), overlay.lbCrono.text);
-        Assert.Equal(Color.white, overlay.lbCrono.color);
-        Assert.True(AWSettingsManager.PauseActive);
+        GameObject course = new GameObject("Course");
+        course.SetActive(false);
+        CheckpointController controller = course.AddComponent<CheckpointController>();
+        for (int i = 0; i < count; i++)
+        {
+            GameObject point = new GameObject("Checkpoint" + i);
+            point.AddComponent<Collider>();
+            point.transform.SetParent(course.transform);
+            point.AddComponent<Checkpoint>();
+        }
+        controller.SendMessage("Reset");
+        course.SetActive(true);
+        return controller;
     }
 
-    [Fact]
-    public void TrialResultsCompleteOnlyUnderTheLimitAndPayTheFirstTime()
+    private static ChallengeEntryPointTrigger EntryPoint(ChallengeID challengeID) => Place<ChallengeEntryPointTrigger>("EntryPoint", e => e.forchallengeID = challengeID);
+
+    // The player's car drives into a trigger.
+    private static void Drive(Component trigger) => trigger.SendMessage("OnTriggerEnter", ActionPhaseLogic.instance.PlayerCar.GetComponent<Collider>());
+
+    private static List<ChallengeState> States()
     {
-        GameScreenHandler screens = ChallengeScene(ChallengeID.trial_1);
+        var states = new List<ChallengeState>();
+        ChallengeManager.challengeStateChanged += (id, state) => states.Add(state);
+        return states;
+    }
+
+    private static ChallengeInfo_DAO Record(ChallengeID challengeID) => ManagerChallengeData.instance.GetChallengeByID(challengeID).challengePersistentData;
+
+    [Fact]
+    public void ATrialIsTimedFromItsEntryPointToItsLastCheckpointAndRecorded()
+    {
+        GameScreenHandler screens = ChallengeScene();
         // The shipped trial grants no car; this one does.
         ManagerData.instance.challengeQuery.GetChallenge(ChallengeID.trial_1).car_reward = CarID.car_004;
-        ManagerCarInfo.instance.GetCarInfoByCarID(CarID.car_004).sprite = new Sprite { name = "car_004" };
-        UIPostChallenge results = screens.postChallenge;
+        CheckpointController course = Course(3);
+        TrialInGameManager trial = Place<TrialInGameManager>("Trial", t => t.checkpointController = course);
+        ChallengeEntryPointTrigger entryPoint = EntryPoint(ChallengeID.trial_1);
+        List<ChallengeState> states = States();
         int earned = AchievementManager.TotalCredits_Earn;
 
-        results.Show();
-        results.ShowTrialResult(100.5f, false);
+        Drive(entryPoint);
+        Host.Frames(10);
+        Assert.Same(ManagerChallengeData.instance.GetChallengeByID(ChallengeID.trial_1), ChallengeManager.instance.CurrentChallenge);
+        Assert.True(screens.preChallenge.IsShowed());
+        Assert.Equal("", screens.preChallenge.lbInfo.text);
+        Assert.Equal(CursorLockMode.Confined, Cursor.lockState);
+        screens.preChallenge.ExitChallenge();
+        Assert.False(screens.preChallenge.IsShowed());
+        Assert.Equal(ActionPhaseLogic.GameState.PlayMode, ActionPhaseLogic.instance.gameState);
+
+        Drive(entryPoint);
+        screens.preChallenge.StartClick();
+        Assert.Equal(ActionPhaseLogic.GameState.ChallengeMode, ActionPhaseLogic.instance.gameState);
+        Host.Frames(30);
+        // Out of order, the last checkpoint does not end it.
+        Drive(course.checkpoints[2]);
+        Drive(course.checkpoints[0]);
+        Drive(course.checkpoints[1]);
+        Host.Frames(30);
+        UIActionPhaseChallenge overlay = screens.actionPhaseChallenge;
+        Assert.True(overlay.trialGroup.activeSelf);
+        Assert.Equal(trial.GetChronoString(), overlay.lbCrono.text);
+        Assert.Equal(Color.white, overlay.lbCrono.color);
+        Assert.Equal(new[] { ChallengeState.challengeStart }, states);
+        Drive(course.checkpoints[2]);
+
+        UIPostChallenge results = screens.postChallenge;
+        Assert.Equal(new[] { ChallengeState.challengeStart, ChallengeState.challengeCompleted }, states);
+        Assert.InRange(trial.chronometer.GetElapsedTime(), 1.9f, 2.1f);
+        Assert.Equal(trial.GetChronoString(), results.lbCrono_trial.text);
         Assert.True(results.completedGroup.activeSelf);
         Assert.False(results.uncmopletedGroup.activeSelf);
-        Assert.Equal("01.40.500", results.lbCrono_trial.text);
         Assert.Equal("+150", results.lbCurrency.text);
         Assert.Equal(earned + 150, AchievementManager.TotalCredits_Earn);
         Assert.True(results.spCarUnlocked.activeSelf);
-        Assert.Equal("car_004", results.spCar.sprite.name);
-
-        results.Show();
-        results.ShowTrialResult(120f, false);
-        Assert.False(results.completedGroup.activeSelf);
-        Assert.True(results.uncmopletedGroup.activeSelf);
-        Assert.False(results.spCarUnlocked.activeSelf);
-        results.ShowTrialResult(90f, true);
-        Assert.Equal(earned + 150, AchievementManager.TotalCredits_Earn);
+        Assert.True(Record(ChallengeID.trial_1).completed);
+        results.StartClick();
+        Assert.Equal(ActionPhaseLogic.GameState.PlayMode, ActionPhaseLogic.instance.gameState);
     }
 
     [Fact]
-    public void RadarResultsAndTheCarClaimFollowTheChallengesDone()
+    public void ATrialOverItsTimeIsLostAndNotRecorded()
     {
-        GameScreenHandler screens = ChallengeScene(ChallengeID.radar_1);
+        GameScreenHandler screens = ChallengeScene();
+        CheckpointController course = Course(1);
+        TrialInGameManager trial = Place<TrialInGameManager>("Trial", t => t.checkpointController = course);
+        List<ChallengeState> states = States();
+        int earned = AchievementManager.TotalCredits_Earn;
+
+        Drive(EntryPoint(ChallengeID.trial_1));
+        screens.preChallenge.StartClick();
+        Host.Frames(484, 0.25f);
+        Assert.Equal(Color.red, screens.actionPhaseChallenge.lbCrono.color);
+        Drive(course.checkpoints[0]);
+
         UIPostChallenge results = screens.postChallenge;
+        Assert.Equal(new[] { ChallengeState.challengeStart, ChallengeState.challengeLost }, states);
+        Assert.Equal(trial.GetChronoString(), results.lbCrono_trial.text);
+        Assert.True(results.uncmopletedGroup.activeSelf);
+        Assert.False(results.completedGroup.activeSelf || results.spCarUnlocked.activeSelf);
+        Assert.Equal(earned, AchievementManager.TotalCredits_Earn);
+        Assert.False(Record(ChallengeID.trial_1).completed);
+    }
+
+    [Fact]
+    public void ADestructionCountsItsCrashablesUntilItsTimerRunsOut()
+    {
+        GameScreenHandler screens = ChallengeScene();
+        Transform destructibles = ChallengeManager.instance.DestructiblesParent[0];
+        ManagerData.instance.challengeQuery.GetChallenge(ChallengeID.destruction_1).car_reward = CarID.car_004;
+        Place<CrashableInGameManager>("Crashables", c => c.totalCrashables = 30);
+        // The challenge's 30 crashables under its destructibles, and one more in the city.
+        AIM_CrashableObject[] props = Enumerable.Range(0, 31).Select(i =>
+        {
+            Transform group = Place<AIM_CrashableObject_ConnectedParent>("Crashable" + i).transform;
+            if (i < 30) group.SetParent(destructibles);
+            return Place<AIM_CrashableObject>("Prop", p =>
+            {
+                p.transform.SetParent(group);
+                p.gameObject.AddComponent<Rigidbody>();
+                p.playerColision_layer_name = "Player";
+                p.carReference = ActionPhaseLogic.instance.PlayerCar;
+            });
+        }).ToArray();
+        List<ChallengeState> states = States();
+
+        Drive(EntryPoint(ChallengeID.destruction_1));
+        Assert.Equal("Destroy as many objects as you can before time runs out.", screens.preChallenge.lbInfo.text);
+        Assert.Same(destructibles, Destructible.DestructibleParent);
+        screens.preChallenge.StartClick();
+        Assert.True(screens.actionPhaseChallenge.destructionGroup.activeSelf);
+        Assert.Equal("30", screens.actionPhaseChallenge.lbTotalCrashables.text);
+        // A crashable counts once however often it is hit.
+        Drive(props[0]);
+        foreach (AIM_CrashableObject prop in props)
+            Drive(prop);
+        Host.Frames(356, 0.25f);
+        Assert.Equal(new[] { ChallengeState.challengeStart }, states);
+        Host.Frames(8, 0.25f);
+
+        UIPostChallenge results = screens.postChallenge;
+        Assert.Equal(new[] { ChallengeState.challengeStart, ChallengeState.challengeCompleted }, states);
+        Assert.Equal("30", results.lbTotalValue.text);
+        Assert.True(results.completedGroup.activeSelf);
+        Assert.True(results.spCarUnlocked.activeSelf);
+        Assert.True(Record(ChallengeID.destruction_1).completed);
+    }
+
+    [Fact]
+    public void ARadarTakesTheSpeedAtEachRadarAndItsCompletionUnlocksTheCar()
+    {
+        GameScreenHandler screens = ChallengeScene();
+        CheckpointController course = Course(3);
+        Transform[] radars = course.checkpoints.Select(c => c.transform).ToArray();
+        RadarInGameManager radar = Place<RadarInGameManager>("Radar", r => { r.radars = radars; r.checkpointController = course; });
+        var headings = new List<Transform>();
+        radar.OnCurrentRadarChanged += headings.Add;
+        List<ChallengeState> states = States();
         PlayerInfo player = ManagerPlayerData.instance.GetDefaultPlayerInfo();
         int credits = player.playerPersistentData.data.currencyQuantity;
 
-        results.Show();
-        results.ShowRadarResult(119.9f, new[] { 60f, 59.9f });
-        Assert.Equal("Challenge failed", results.lbResult.text);
-        Assert.Same(results.unCompleted_sprite, results.spBox.sprite);
-        results.ShowRadarResult(120f, new[] { 60f, 60f });
-        Assert.Equal("Challenge completed", results.lbResult.text);
-        Assert.True(results.radarResults.activeSelf);
+        Drive(EntryPoint(ChallengeID.radar_1));
+        screens.preChallenge.StartClick();
+        // m/s at each radar: 87.456, 36 and 32.76 km/h, 156.2 in all.
+        float[] speeds = { 24.2933f, 10f, 9.1f };
+        for (int i = 0; i < radars.Length; i++)
+        {
+            ActionPhaseLogic.instance.PlayerCar.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, speeds[i]);
+            Drive(course.checkpoints[i]);
+        }
 
-        // The car's challenge is not done yet: the claim only shows the HUD.
-        results.CarUnlockedClicked();
-        Assert.False(ManagerSaveGame.instance.IsCarUnlocked(CarID.car_003));
-        Assert.True(PlayerPrefsManager.NewCarUnlocked);
-        ManagerChallengeData.instance.GetChallengeByID(ChallengeID.radar_1).challengePersistentData.completed = true;
-        results.CarUnlockedClicked();
+        UIPostChallenge results = screens.postChallenge;
+        Assert.Equal(radars, headings.Distinct());
+        Assert.Equal(new[] { ChallengeState.challengeStart, ChallengeState.challengeCompleted }, states);
+        Assert.Equal("Challenge completed", results.lbResult.text);
+        Assert.Same(results.completed_sprite, results.spBox.sprite);
+        Assert.Equal(new[] { "87.46 km/h", "36 km/h", "32.76 km/h" }, results.radarResults.GetComponentsInChildren<UIRadarResult>().Select(r => r.radarSpeed.text));
         Assert.True(ManagerSaveGame.instance.IsCarUnlocked(CarID.car_003));
+
+        // The car's claim selects it and pays; the start goes back to free driving.
+        results.CarUnlockedClicked();
         Assert.Equal(CarID.car_003, player.playerPersistentData.selectedCar);
         Assert.Equal(credits + 150, player.playerPersistentData.data.currencyQuantity);
-
+        Assert.True(PlayerPrefsManager.NewCarUnlocked);
         results.StartClick();
         Assert.False(PlayerPrefsManager.NewCarUnlocked);
+        Assert.Equal(ActionPhaseLogic.GameState.PlayMode, ActionPhaseLogic.instance.gameState);
+
+        Host.Quit();
+        Host.Reset(saveDir, Enum.GetNames(typeof(Scenes)));
+        StartScene.Create();
+        Assert.True(Record(ChallengeID.radar_1).completed);
     }
 
     [Fact]

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -44,13 +46,53 @@ public class ChallengeManager : SceneSingleton<ChallengeManager>
 	}
 
 	/// <summary>
-	/// Raises challengeStart for the current challenge.
+	/// Raises challengeStart for the current challenge; a destruction challenge ends when its
+	/// timer runs out.
 	/// </summary>
 	public void StartChallenge()
 	{
 		if (challengeStateChanged != null)
 		{
 			challengeStateChanged(CurrentChallenge.challengeID, ChallengeState.challengeStart);
+		}
+		if (CurrentChallenge.challengeType == ChallengeType.destruction)
+		{
+			Invoke("EndChallenge", CurrentChallenge.challenge.timer);
+		}
+	}
+
+	/// <summary>
+	/// Shows the results of the current challenge with what its in-game manager measured, raises
+	/// challengeCompleted or challengeLost as the results decide, and records a first completion.
+	/// </summary>
+	public void EndChallenge()
+	{
+		UIPostChallenge results = (ScreenHandler.instance as GameScreenHandler).postChallenge;
+		bool alreadyCompleted = CurrentChallenge.challengePersistentData.completed;
+		bool completed;
+		results.Show();
+		switch (CurrentChallenge.challengeType)
+		{
+		case ChallengeType.trial:
+			completed = results.ShowTrialResult(FindObjectOfType<TrialInGameManager>().chronometer.GetElapsedTime(), alreadyCompleted);
+			break;
+		case ChallengeType.destruction:
+			int totalCrashed = FindObjectOfType<CrashableInGameManager>().totalCrashed;
+			completed = totalCrashed >= CurrentChallenge.challenge.target;
+			results.ShowCrashableResult(totalCrashed, CurrentChallenge.challenge.target, completed, alreadyCompleted);
+			break;
+		default:
+			List<float> speeds = FindObjectOfType<RadarInGameManager>().speeds;
+			completed = results.ShowRadarResult(speeds.Sum(), speeds.ToArray());
+			break;
+		}
+		if (challengeStateChanged != null)
+		{
+			challengeStateChanged(CurrentChallenge.challengeID, completed ? ChallengeState.challengeCompleted : ChallengeState.challengeLost);
+		}
+		if (completed && !alreadyCompleted)
+		{
+			ManagerChallengeData.Instance.NotifyChallengeCompleted(CurrentChallenge.challengeID);
 		}
 	}
 }

@@ -12,6 +12,10 @@ public class CheckpointController : UnityEngine.MonoBehaviour
 	/// Index into checkpoints of the checkpoint currently reached.
 	/// </summary>
 	private int currentIndex; // 0x20
+	/// <summary>
+	/// Raised with the index of each checkpoint passed in order.
+	/// </summary>
+	public System.Action<int> CheckpointPassed;
 
 	// RVA: 0x8A361C Offset: 0x8A361C VA: 0x8A361C
 	private void Reset()
@@ -78,6 +82,10 @@ public class CheckpointController : UnityEngine.MonoBehaviour
 		if (index == currentIndex)
 		{
 			currentIndex++;
+			if (CheckpointPassed != null)
+			{
+				CheckpointPassed(index);
+			}
 		}
 	}
 }

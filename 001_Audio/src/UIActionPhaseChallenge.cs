@@ -117,9 +117,8 @@ public class UIActionPhaseChallenge : Panel
                 radarInGameManager.StartMonitorRadarInChallenge();
             }
         }
-        else if (updateCrono)
+        else if (updateCrono && trialInGameManager != null)
         {
-            // Assumes trialInGameManager exists whenever updateCrono is set on a non-start state.
             lbCrono.text = trialInGameManager.GetChronoString();
             lbCrono.color = GetChronoColor();
         }
@@ -283,7 +282,7 @@ public class UIActionPhaseChallenge : Panel
 
     private void OnTotalCrashedChanged(int totalCrashed)
     {
-        if (lbTotalCrashables != null)
+        if (lbTotalCrashables != null && crashableInGameManager != null)
         {
             lbTotalCrashables.text = crashableInGameManager.totalCrashablesString;
         }

@@ -66,7 +66,7 @@ public class UIPostChallenge : Panel
         ShowCurency();
     }
 
-    public void ShowTrialResult(float totalTime, bool alreadyCompleted)
+    public bool ShowTrialResult(float totalTime, bool alreadyCompleted)
     {
         PreShowResults();
 
@@ -91,6 +91,7 @@ public class UIPostChallenge : Panel
             AchievementManager.TotalCredits_Earn += _currency;
             ShowUnlockCar();
         }    
+        return completed;
 	}
 
     public void ShowCrashableResult(float totalCrash, float minTotalCrash, bool completed, bool alreadyCompleted)
@@ -119,7 +120,7 @@ public class UIPostChallenge : Panel
 	/// <summary>
 	/// Completion needs the summed speed to reach the challenge minimum; equal counts as completed.
 	/// </summary>
-	public void ShowRadarResult(float totalVelocity, float[] velocities)
+	public bool ShowRadarResult(float totalVelocity, float[] velocities)
     {
         _unlockedCarID = Challenge.GetChallengeCarID(ChallengeManager.Instance.CurrentChallenge.challengeID);
 
@@ -137,6 +138,8 @@ public class UIPostChallenge : Panel
         }
 	
 		radarResults.SetActive(true);
+        InstantiateRadarList(velocities);
+        return completed;
 	}
 
     /// <summary>
@@ -207,6 +210,7 @@ public class UIPostChallenge : Panel
             PlayerPrefsManager.NewCarUnlocked = false;
 
 		OpenCarHUD();
+		ActionPhaseLogic.instance.SetChallengeMode(ChallengeType.none);
 		Hide();
 	}
 }
