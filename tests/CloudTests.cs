@@ -65,7 +65,6 @@ public class CloudTests : World
         GooglePlayController google = Place<GooglePlayController>("Social");
         google.OnUserLogged = () => events.Add("logged");
         google.OnUserLoggedFailed = () => events.Add("failed");
-        google.Init();
 
         google.Authenticate();
         Assert.False(google.IsAuthenticated());
