@@ -189,6 +189,9 @@ public class ChallengeTests : World
                 o.destructionGroup = Hidden("Destruction");
                 o.lbCrono = Label("Crono");
                 o.lbTotalCrashables = Label("Crashables");
+                // The radar labels, as the overlay uses them in a trial too.
+                o.lb_radar_speed = Label("RadarSpeed");
+                o.lb_radar_name = Label("RadarName");
             });
             h.postChallenge = Screen<UIPostChallenge>("PostChallenge", p =>
             {
@@ -323,6 +326,17 @@ public class ChallengeTests : World
         Assert.True(Record(ChallengeID.trial_1).completed);
         results.StartClick();
         Assert.Equal(ActionPhaseLogic.GameState.PlayMode, ActionPhaseLogic.instance.gameState);
+        Assert.False(overlay.gameObject.activeSelf);
+
+        // Played again, the course starts at its first checkpoint and the time from nothing.
+        Drive(entryPoint);
+        screens.preChallenge.StartClick();
+        Host.Frames(30);
+        foreach (Checkpoint point in course.checkpoints)
+            Drive(point);
+        Assert.Equal(new[] { ChallengeState.challengeStart, ChallengeState.challengeCompleted, ChallengeState.challengeStart, ChallengeState.challengeCompleted }, states);
+        Assert.InRange(trial.chronometer.GetElapsedTime(), 0.9f, 1.1f);
+        Assert.Equal(trial.GetChronoString(), results.lbCrono_trial.text);
     }
 
     [Fact]
@@ -350,16 +364,16 @@ public class ChallengeTests : World
     }
 
     [Fact]
-    public void ADestructionCountsItsCrashablesUntilItsTimerRunsOut()
+    public void ADestructionCountsItsCrashablesUntilItsTimerRunsOutEachRunAfresh()
     {
         GameScreenHandler screens = ChallengeScene();
         Transform destructibles = ChallengeManager.instance.DestructiblesParent[0];
-        Place<CrashableInGameManager>("Crashables", c => c.totalCrashables = 30);
-        // The challenge's 30 crashables under its destructibles, and one more in the city.
-        AIM_CrashableObject[] props = Enumerable.Range(0, 31).Select(i =>
+        Place<CrashableInGameManager>("Crashables", c => c.totalCrashables = 40);
+        // The challenge's 40 crashables under its destructibles, and one more in the city.
+        AIM_CrashableObject[] props = Enumerable.Range(0, 41).Select(i =>
         {
             Transform group = Place<AIM_CrashableObject_ConnectedParent>("Crashable" + i).transform;
-            if (i < 30) group.SetParent(destructibles);
+            if (i < 40) group.SetParent(destructibles);
             return Place<AIM_CrashableObject>("Prop", p =>
             {
                 p.transform.SetParent(group);
@@ -370,22 +384,35 @@ public class ChallengeTests : World
         }).ToArray();
         List<ChallengeState> states = States();
 
-        Drive(EntryPoint(ChallengeID.destruction_1));
+        ChallengeEntryPointTrigger entryPoint = EntryPoint(ChallengeID.destruction_1);
+        Drive(entryPoint);
         Assert.Equal("Destroy as many objects as you can before time runs out.", screens.preChallenge.lbInfo.text);
         Assert.Same(destructibles, Destructible.DestructibleParent);
         screens.preChallenge.StartClick();
         Assert.True(screens.actionPhaseChallenge.destructionGroup.activeSelf);
-        Assert.Equal("30", screens.actionPhaseChallenge.lbTotalCrashables.text);
+        Assert.Equal("40", screens.actionPhaseChallenge.lbTotalCrashables.text);
+        Assert.Equal("", screens.actionPhaseChallenge.lb_radar_speed.text);
         // A crashable counts once however often it is hit.
         Drive(props[0]);
-        foreach (AIM_CrashableObject prop in props)
+        foreach (AIM_CrashableObject prop in props.Take(10).Append(props[40]))
             Drive(prop);
         Host.Frames(356, 0.25f);
         Assert.Equal(new[] { ChallengeState.challengeStart }, states);
         Host.Frames(8, 0.25f);
-
         UIPostChallenge results = screens.postChallenge;
-        Assert.Equal(new[] { ChallengeState.challengeStart, ChallengeState.challengeCompleted }, states);
+        Assert.Equal(ChallengeState.challengeLost, states.Last());
+        Assert.Equal("10", results.lbTotalValue.text);
+        Assert.False(Record(ChallengeID.destruction_1).completed);
+        results.StartClick();
+
+        // Played again, the first run's crashables stand again and only this run's count.
+        Drive(entryPoint);
+        screens.preChallenge.StartClick();
+        Assert.All(props.Take(10), p => Assert.False(p.GetComponentInParent<AIM_CrashableObject_ConnectedParent>().Crashed));
+        foreach (AIM_CrashableObject prop in props.Skip(10).Take(30))
+            Drive(prop);
+        Host.Frames(364, 0.25f);
+        Assert.Equal(new[] { ChallengeState.challengeStart, ChallengeState.challengeLost, ChallengeState.challengeStart, ChallengeState.challengeCompleted }, states);
         Assert.Equal("30", results.lbTotalValue.text);
         // The shipped destruction grants no car: its results show without the car card.
         Assert.True(results.completedGroup.activeSelf);
@@ -432,6 +459,15 @@ public class ChallengeTests : World
         results.StartClick();
         Assert.False(PlayerPrefsManager.NewCarUnlocked);
         Assert.Equal(ActionPhaseLogic.GameState.PlayMode, ActionPhaseLogic.instance.gameState);
+
+        // Played again slower, the run is taken on its own speeds and is lost.
+        Drive(EntryPoint(ChallengeID.radar_1));
+        screens.preChallenge.StartClick();
+        foreach (Checkpoint point in course.checkpoints)
+            Drive(point);
+        Host.Frame();
+        Assert.Equal(ChallengeState.challengeLost, states.Last());
+        Assert.Equal(new[] { "32.76 km/h", "32.76 km/h", "32.76 km/h" }, results.radarResults.GetComponentsInChildren<UIRadarResult>().Select(r => r.radarSpeed.text));
 
         Host.Quit();
         Host.Reset(saveDir, Enum.GetNames(typeof(Scenes)));

@@ -46,8 +46,8 @@ public class ChallengeManager : SceneSingleton<ChallengeManager>
 	}
 
 	/// <summary>
-	/// Raises challengeStart for the current challenge; a destruction challenge ends when its
-	/// timer runs out.
+	/// Raises challengeStart for the current challenge; a destruction challenge stands its
+	/// crashables again and ends when its timer runs out.
 	/// </summary>
 	public void StartChallenge()
 	{
@@ -57,6 +57,10 @@ public class ChallengeManager : SceneSingleton<ChallengeManager>
 		}
 		if (CurrentChallenge.challengeType == ChallengeType.destruction)
 		{
+			foreach (AIM_CrashableObject_ConnectedParent crashable in Destructible.DestructibleParent.GetComponentsInChildren<AIM_CrashableObject_ConnectedParent>())
+			{
+				crashable.ResetCrashed();
+			}
 			Invoke("EndChallenge", CurrentChallenge.challenge.timer);
 		}
 	}

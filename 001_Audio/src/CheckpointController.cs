@@ -35,7 +35,7 @@ public class CheckpointController : UnityEngine.MonoBehaviour
 	}
 
 	// RVA: 0x8A3714 Offset: 0x8A3714 VA: 0x8A3714
-	private void Init(int index)
+	public void Init(int index)
 	{
 		currentIndex = index;
 	}

@@ -47,6 +47,7 @@ public class CrashableInGameManager : MonoBehaviour
 
 	public void StartMonitorCrashInChallenge()
 	{
+		totalCrashed = 0;
 		monitoring = true;
 	}
 

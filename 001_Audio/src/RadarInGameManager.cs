@@ -73,6 +73,8 @@ public class RadarInGameManager : MonoBehaviour
 
 	public void StartMonitorRadarInChallenge()
 	{
+		speeds.Clear();
+		checkpointController.Init(0);
 		monitoring = true;
 		chronometer.Start();
 		if (radars.Length > 0 && OnCurrentRadarChanged != null)

@@ -39,6 +39,7 @@ public class TrialInGameManager : CrashableInGameManager
 	{
 		if (challengeState == ChallengeState.challengeStart)
 		{
+			checkpointController.Init(0);
 			chronometer.Start();
 		}
 		else if (challengeState == ChallengeState.challengeCompleted || challengeState == ChallengeState.challengeLost)

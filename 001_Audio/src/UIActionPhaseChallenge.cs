@@ -193,7 +193,10 @@ public class UIActionPhaseChallenge : Panel
         switch (challengeState)
         {
             case ChallengeState.challengeStart:
-                OnNewRadarTriggered(0f, 0f, FW_Tools.Tools.STR_DefaultRadarText);
+                if (radarInGameManager != null)
+                {
+                    OnNewRadarTriggered(0f, 0f, FW_Tools.Tools.STR_DefaultRadarText);
+                }
                 break;
         }
     }

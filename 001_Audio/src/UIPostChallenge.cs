@@ -143,11 +143,15 @@ public class UIPostChallenge : Panel
 	}
 
     /// <summary>
-    /// Speeds are added in array order, one row each, under the radar results group; an empty array
-    /// adds no rows.
+    /// Speeds are added in array order, one row each, under the radar results group, in place of
+    /// an earlier run's rows; an empty array adds no rows.
     /// </summary>
     void InstantiateRadarList(float[] velocities)
     {
+        foreach (UIRadarResult row in radarResults.GetComponentsInChildren<UIRadarResult>(true))
+        {
+            Destroy(row.gameObject);
+        }
         foreach (float speed in velocities)
         {
             var instance = Instantiate(radarResultPrefab);
@@ -213,6 +217,7 @@ public class UIPostChallenge : Panel
 
 		OpenCarHUD();
 		ActionPhaseLogic.instance.SetChallengeMode(ChallengeType.none);
+		(ScreenHandler.instance as GameScreenHandler).actionPhaseChallenge.gameObject.SetActive(false);
 		Hide();
 	}
 }
