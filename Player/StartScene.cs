@@ -18,8 +18,8 @@ public static class StartScene
         managers.AddComponent<ManagerData>().jsonEconomy = economy;
         // The store's items registered with the billing service, from the catalogue just loaded.
         managers.AddComponent<PurchaseManager>();
-        // The save game loads first, so the player's data knows a first session.
-        managers.AddComponent<ManagerSaveGame>();
+        // The save game loads first, so the player's data knows a first session; its saves go to the cloud too.
+        managers.AddComponent<ManagerSaveGame>().useCloud = true;
         managers.AddComponent<ManagerPlayerData>();
         // One entry per bundle of the economy; each takes its bundle's cars and price at Awake.
         managers.AddComponent<ManagerBundlesData>().bunldesInfoList = JsonUtility.FromJson<EconomyData>(economy.text).car_bundles

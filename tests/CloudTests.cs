@@ -188,10 +188,13 @@ public class CloudTests : World
     {
         CloudManager cloud = StartOnline();
         ManagerSaveGame.instance.GetPersistent<PlayerInfo_DAO>().totalCurrency = 7777;
-        ManagerSaveGame.instance.useCloud = true;
         ManagerSaveGame.instance.SaveGame();
         Host.Frames(4);
         Assert.False(cloud.saving);
+        Host.Quit();
+        // The same device again: the cloud game it wrote is no conflict.
+        Host.Reset(saveDir, Enum.GetNames(typeof(Scenes)));
+        Assert.True(StartOnline().canSave);
         Host.Quit();
 
         // Another device: its own save folder, the same cloud.
@@ -200,7 +203,7 @@ public class CloudTests : World
         File.Copy(Path.Combine(saveDir, "GooglePlayGames", "SaveGame"), Path.Combine(device, "GooglePlayGames", "SaveGame"));
         Host.Reset(device, Enum.GetNames(typeof(Scenes)));
         PlayerInfo_Persistent._totalCurrency = 0;
-        StartOnline();
+        Assert.False(StartOnline().canSave);
         new GameObject("CloudTest").AddComponent<CloudTest>().ResolveConflictWithCloudButton();
         Host.Frames(3);
 

@@ -35,6 +35,10 @@ public class CloudManager : Singleton<CloudManager>
 	/// </summary>
 	private CloudCustomData cloudGameIfResolveWithCloud; // 0x30
 	public CloudCustomData currentData; // 0x38
+	/// <summary>
+	/// This device's last cloud copy as its backend kept it before the read: the game it last wrote or took.
+	/// </summary>
+	private string deviceCloudCopy;
 
 	// RVA: 0x8A4318 Offset: 0x8A4318 VA: 0x8A4318
 	private void Start()
@@ -105,7 +109,9 @@ public class CloudManager : Singleton<CloudManager>
 	// RVA: 0x8A460C Offset: 0x8A460C VA: 0x8A460C
 	private void CheckDataConflict(CloudCustomData cloudData)
 	{
-		if (JsonUtility.ToJson(cloudData) != JsonUtility.ToJson(currentData))
+		// Neither the current game nor the one this device last wrote or took: another device's game.
+		string cloudGame = JsonUtility.ToJson(cloudData);
+		if (cloudGame != JsonUtility.ToJson(currentData) && cloudGame != deviceCloudCopy)
 		{
 			cloudGameIfResolveWithCloud = cloudData;
 			ShowConflictPanel(false);
@@ -174,6 +180,7 @@ public class CloudManager : Singleton<CloudManager>
 	// RVA: 0x8A4C48 Offset: 0x8A4C48 VA: 0x8A4C48
 	public void LoadData()
 	{
+		deviceCloudCopy = PlayerPrefs.GetString(GPCloudController.SAVE_PREF + cloudController.GetUserID());
 		cloudController.ReadData();
 	}
 

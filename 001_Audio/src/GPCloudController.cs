@@ -22,7 +22,7 @@ public class GPCloudController : AbstractCloudController
     /// gameReaded is invoked only when it has listeners, so it may have none.
     /// </summary>
     private Action gameReaded;
-    private const string SAVE_PREF = "CloudSave_";
+    public const string SAVE_PREF = "CloudSave_";
     private const float RETRY_DELAY = 10f;
     private int cloudIndex;
     private int currentIndex;
