@@ -184,7 +184,7 @@ public class CloudTests : World
     }
 
     [Fact]
-    public void ANewDeviceThatTakesTheCloudGameReadsTheCreditsSavedWithTheCloudOn()
+    public void ItsOwnCloudGameIsNoConflictAndANewDeviceThatTakesItKeepsItsRecordsInTheManagers()
     {
         CloudManager cloud = StartOnline();
         ManagerSaveGame.instance.GetPersistent<PlayerInfo_DAO>().totalCurrency = 7777;
@@ -208,6 +208,20 @@ public class CloudTests : World
         Host.Frames(3);
 
         Assert.Equal(7777, ManagerSaveGame.instance.GetPersistent<PlayerInfo_DAO>().totalCurrency);
+        // The managers take the records taken: a win, a blueprint and a daily reward are saved with them.
+        ManagerChallengeData.instance.NotifyChallengeCompleted(ChallengeID.radar_1);
+        Assert.True(ManagerSaveGame.instance.IsCarUnlocked(CarID.car_003));
+        Blueprint blueprint = Place<Blueprint>("Blueprint", b => { b.blueprint = BlueprintID.car_005_01; b.gameObject.AddComponent<Audio.ManagerAudio.GameplayFX_AudioEvent>(); });
+        Host.Frame();
+        blueprint.SendMessage("OnTriggerEnter", new GameObject("Car") { tag = "Player" }.AddComponent<CapsuleCollider>());
+        Assert.Equal(1, ManagerCarInfo.instance.GetCarInfoByCarID(CarID.car_005).blueprintCounter);
+        ManagerRewards.instance.ClaimNextDailyReward();
+        Host.Quit();
+        Host.Reset(device, Enum.GetNames(typeof(Scenes)));
+        StartScene.Create();
+        Assert.Equal(1, ManagerChallengeData.instance.GetNumOfChallengesCompleted());
+        Assert.True(ManagerBlueprint.instance.GetBlueprintInfoByID(BlueprintID.car_005_01).persistentData.owned);
+        Assert.False(ManagerRewards.instance.IsDailyRewardReadyToBeClaimed());
     }
 
     [Fact]

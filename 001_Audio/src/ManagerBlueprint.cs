@@ -31,12 +31,17 @@ public class ManagerBlueprint : Singleton<ManagerBlueprint>
 	{
 	}
 
+	/// <summary>
+	/// A game loaded later (the cloud game taken) brings its own records.
+	/// </summary>
 	private void OnEnable()
 	{
+		ManagerSaveGame.GameLoaded += LoadSavedGame;
 	}
 
 	private void OnDisable()
 	{
+		ManagerSaveGame.GameLoaded -= LoadSavedGame;
 	}
 
 	/// <summary>

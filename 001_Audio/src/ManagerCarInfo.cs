@@ -37,6 +37,21 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>
 			}
 			this.carInfoList[i].InitializeEvents();
 		}
+		ManagerSaveGame.GameLoaded += OnGameLoaded;
+	}
+
+	/// <summary>
+	/// A game loaded later (the cloud game taken) brings its own records: each car takes its record,
+	/// and its events move to it.
+	/// </summary>
+	private void OnGameLoaded()
+	{
+		for (int i = 0; i < this.carInfoList.Count; i++)
+		{
+			this.carInfoList[i].DeInitializeEvents();
+			this.carInfoList[i].GetSavedGame();
+			this.carInfoList[i].InitializeEvents();
+		}
 	}
 
 	public CarInfo GetCarInfoByCarID(CarID target_carID)
@@ -104,6 +119,7 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>
 
 	public void OnDestroy()
 	{
+		ManagerSaveGame.GameLoaded -= OnGameLoaded;
 		for (int i = 0; i < this.carInfoList.Count; i++)
 		{
 			this.carInfoList[i].DeInitializeEvents();

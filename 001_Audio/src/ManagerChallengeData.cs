@@ -68,7 +68,26 @@ public class ManagerChallengeData : Singleton<ManagerChallengeData>
 	}
 
 	// RVA: 0x7C804C Offset: 0x7C804C VA: 0x7C804C
-	private void Start() { }
+	private void Start()
+	{
+		ManagerSaveGame.GameLoaded += OnGameLoaded;
+	}
+
+	private void OnDestroy()
+	{
+		ManagerSaveGame.GameLoaded -= OnGameLoaded;
+	}
+
+	/// <summary>
+	/// A game loaded later (the cloud game taken) brings its own records.
+	/// </summary>
+	private void OnGameLoaded()
+	{
+		foreach (global::ChallengeInfo info in ChallengeInfo)
+		{
+			info.GetSavedGame();
+		}
+	}
 
 	// RVA: 0x7C8224 Offset: 0x7C8224 VA: 0x7C8224
 	private void OnSocialLogged() { }

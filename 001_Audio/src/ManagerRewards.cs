@@ -22,18 +22,26 @@ public class ManagerRewards : Singleton<ManagerRewards>
 
 	/// <summary>
 	/// Distance driven counts for the distance reward; the time manager's elapsed time re-checks the
-	/// daily reward.
+	/// daily reward; a game loaded later (the cloud game taken) brings its own records.
 	/// </summary>
 	private void InitializeEvents()
 	{
 		managerPlayerData.GetDefaultPlayerInfo().playerPersistentData.DistanceChanged += SumDistanceDriven;
 		TimeManager.OnElapsedTime += OnElapsedTime;
+		ManagerSaveGame.GameLoaded += OnGameLoaded;
 	}
 
 	private void OnDisable()
 	{
 		managerPlayerData.GetDefaultPlayerInfo().playerPersistentData.DistanceChanged -= SumDistanceDriven;
 		TimeManager.OnElapsedTime -= OnElapsedTime;
+		ManagerSaveGame.GameLoaded -= OnGameLoaded;
+	}
+
+	private void OnGameLoaded()
+	{
+		LoadSavedGame();
+		InitializeDailyRewards();
 	}
 
 	/// <summary>
