@@ -239,7 +239,7 @@ public class CloudTests : World
     }
 
     [Fact]
-    public void GameCenterStartsAMissingSaveFromTheInitialStateThenWritesThePendingData()
+    public void GameCenterStartsAMissingSaveFromTheInitialStateThenWritesThePendingDataAndAFailedSaveEnds()
     {
         Application.internetReachability = Online;
         PlaceTimeManager();
@@ -264,6 +264,13 @@ public class CloudTests : World
         Assert.False(cloud.canSave);
         cloud.ApplyCloudDataButton();
         Assert.Equal("level 3", Encoding.UTF8.GetString(cloud.currentData.GetValueFromKey("player")));
+
+        // A save whose game is deleted before it is read fails, and ends.
+        Place<StateAppManager>("State");
+        cloud.DeleteCloud();
+        cloud.LaunchOnSave();
+        Host.Frames(3);
+        Assert.False(cloud.saving);
     }
 
     [Fact]

@@ -189,7 +189,7 @@ public class GCCloudController : AbstractCloudController
 
     /// <summary>
     /// The only write: the text goes under the save's name as UTF-8 bytes. The initial state is
-    /// not the save asked for, so only the write of the save's own data ends the save.
+    /// not the save asked for, so only the write of the save's own data ends the save, or an error.
     /// </summary>
     private void SaveGame(string data, TimeSpan playedTime, bool firstTry, bool initialState)
     {
@@ -206,9 +206,13 @@ public class GCCloudController : AbstractCloudController
         });
     }
 
+    /// <summary>
+    /// A failed load or write ends the save as failed, as a failed Google Play save does.
+    /// </summary>
     private void OnSaveError(ISN_Error error)
     {
         Debug.Log("GC SavedGame Error: " + error.Code + " " + error.FullMessage);
+        FinishSave(false);
     }
 
     /// <summary>
