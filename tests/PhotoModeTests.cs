@@ -254,7 +254,9 @@ public class PhotoModeTests : World
         Assert.Equal(ChallengeID.none, ev["CHALLENGE_ID"]);
         Assert.Equal("happy", ev["CAMERA"]);
 
-        // With no photo on disk the share cannot run: the photo is taken again, the panel closes.
+        // With no photo on disk the share cannot run: the photo is taken again, the panel closes
+        // (the back key, as the start object holds it, has nothing to return to).
+        Place<BackButton>("BackButton");
         PhotoModeCamLogic rig = opened[0];
         File.Delete(photo);
         panel.SendShareClick();
@@ -266,7 +268,7 @@ public class PhotoModeTests : World
     }
 
     [Fact]
-    public void ThePausesPhotoButtonOpensPhotoModeOnTheRunningChallengeAndTheBackKeyReturns()
+    public void ThePausesPhotoButtonOpensPhotoModeOnTheRunningChallengeAndTheBackKeyOrItsOwnBackReturns()
     {
         GameScreenHandler screens = ScreenTests.DrivingScreens();
         Car();
@@ -285,5 +287,12 @@ public class PhotoModeTests : World
         Host.Frames(15);
         Assert.Equal((true, false), (screens.pause.IsShowed(), screens.photoMode.IsShowed()));
         Assert.Same(opened[0], Assert.Single(closed));
+
+        // Photo mode's own back returns the same way, and its return leaves the back key.
+        screens.pause.GoToPhotoMode();
+        Host.Frames(15);
+        screens.photoMode.Back();
+        Host.Frames(15);
+        Assert.Equal((true, false, 0), (screens.pause.IsShowed(), screens.photoMode.IsShowed(), BackButton.Instance.actionsStack.Count));
     }
 }

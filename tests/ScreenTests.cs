@@ -363,6 +363,7 @@ public class ScreenTests : World
         BackButton.Instance.ExecuteBackButtonAction();
         Host.Frames(15);
         Assert.Equal((false, true), (screens.store.IsShowed(), screens.pause.IsShowed()));
+        Assert.Equal((false, true), (screens.dailyReward.IsShowed(), screens.store.enabled));
     }
 
     [Fact]

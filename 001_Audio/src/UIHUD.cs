@@ -118,6 +118,8 @@ public class UIHUD: Panel
 
 	private void BackFromStoreToPause()
 	{
+		// The store's daily reward page closes with it, which switches the store back on.
+		screenHandler.dailyReward.Hide();
 		screenHandler.store.Hide();
 		screenHandler.pause.Show();
 		// The back key already popped this action; this pops the next one, the pause action pushed

@@ -79,8 +79,16 @@ public class UIPhotoMode : Panel
 		base.Hide();
 	}
 
+	/// <summary>
+	/// Returns as the back key does; with nothing to return to, the panel only hides.
+	/// </summary>
 	public void Back()
 	{
+		if (BackButton.Instance.actionsStack.Count > 0)
+		{
+			BackButton.Instance.ExecuteBackButtonAction();
+			return;
+		}
 		this.Hide();
 	}
 
