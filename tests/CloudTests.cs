@@ -184,14 +184,17 @@ public class CloudTests : World
     }
 
     [Fact]
-    public void ANewDeviceThatTakesTheCloudGameReadsTheCreditsSavedWithTheCloudOn()
+    public void ItsOwnCloudGameIsNoConflictAndANewDeviceThatTakesItKeepsItsRecordsInTheManagers()
     {
         CloudManager cloud = StartOnline();
         ManagerSaveGame.instance.GetPersistent<PlayerInfo_DAO>().totalCurrency = 7777;
-        ManagerSaveGame.instance.useCloud = true;
         ManagerSaveGame.instance.SaveGame();
         Host.Frames(4);
         Assert.False(cloud.saving);
+        Host.Quit();
+        // The same device again: the cloud game it wrote is no conflict.
+        Host.Reset(saveDir, Enum.GetNames(typeof(Scenes)));
+        Assert.True(StartOnline().canSave);
         Host.Quit();
 
         // Another device: its own save folder, the same cloud.
@@ -200,11 +203,25 @@ public class CloudTests : World
         File.Copy(Path.Combine(saveDir, "GooglePlayGames", "SaveGame"), Path.Combine(device, "GooglePlayGames", "SaveGame"));
         Host.Reset(device, Enum.GetNames(typeof(Scenes)));
         PlayerInfo_Persistent._totalCurrency = 0;
-        StartOnline();
+        Assert.False(StartOnline().canSave);
         new GameObject("CloudTest").AddComponent<CloudTest>().ResolveConflictWithCloudButton();
         Host.Frames(3);
 
         Assert.Equal(7777, ManagerSaveGame.instance.GetPersistent<PlayerInfo_DAO>().totalCurrency);
+        // The managers take the records taken: a win, a blueprint and a daily reward are saved with them.
+        ManagerChallengeData.instance.NotifyChallengeCompleted(ChallengeID.radar_1);
+        Assert.True(ManagerSaveGame.instance.IsCarUnlocked(CarID.car_003));
+        Blueprint blueprint = Place<Blueprint>("Blueprint", b => { b.blueprint = BlueprintID.car_005_01; b.gameObject.AddComponent<Audio.ManagerAudio.GameplayFX_AudioEvent>(); });
+        Host.Frame();
+        blueprint.SendMessage("OnTriggerEnter", new GameObject("Car") { tag = "Player" }.AddComponent<CapsuleCollider>());
+        Assert.Equal(1, ManagerCarInfo.instance.GetCarInfoByCarID(CarID.car_005).blueprintCounter);
+        ManagerRewards.instance.ClaimNextDailyReward();
+        Host.Quit();
+        Host.Reset(device, Enum.GetNames(typeof(Scenes)));
+        StartScene.Create();
+        Assert.Equal(1, ManagerChallengeData.instance.GetNumOfChallengesCompleted());
+        Assert.True(ManagerBlueprint.instance.GetBlueprintInfoByID(BlueprintID.car_005_01).persistentData.owned);
+        Assert.False(ManagerRewards.instance.IsDailyRewardReadyToBeClaimed());
     }
 
     [Fact]
@@ -222,7 +239,7 @@ public class CloudTests : World
     }
 
     [Fact]
-    public void GameCenterStartsAMissingSaveFromTheInitialStateThenWritesThePendingData()
+    public void GameCenterStartsAMissingSaveFromTheInitialStateThenWritesThePendingDataAndAFailedSaveEnds()
     {
         Application.internetReachability = Online;
         PlaceTimeManager();
@@ -247,6 +264,13 @@ public class CloudTests : World
         Assert.False(cloud.canSave);
         cloud.ApplyCloudDataButton();
         Assert.Equal("level 3", Encoding.UTF8.GetString(cloud.currentData.GetValueFromKey("player")));
+
+        // A save whose game is deleted before it is read fails, and ends.
+        Place<StateAppManager>("State");
+        cloud.DeleteCloud();
+        cloud.LaunchOnSave();
+        Host.Frames(3);
+        Assert.False(cloud.saving);
     }
 
     [Fact]
