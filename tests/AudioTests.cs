@@ -88,10 +88,16 @@ public class AudioTests : World
         proxy.SetAudioForAds();
         Assert.Equal(new[] { 0f, 0f }, new[] { manager.ui_AudioControllerManager.SourceFX.volume, manager.ui_AudioControllerManager.SourceMusic.volume });
         proxy.UnSetAudioForAds();
-        Assert.Equal(1f, manager.ui_AudioControllerManager.SourceFX.volume);
+        Assert.Equal(new[] { 1f, 1f }, new[] { manager.ui_AudioControllerManager.SourceFX.volume, manager.ui_AudioControllerManager.SourceMusic.volume });
 
         proxy.SetAudioForMenu();
         Assert.Equal(-80f, Level(manager, "CarFx"));
+
+        // Car effects come back at the level set before they were muted.
+        manager.SetCarFxVolume(-20f, false);
+        manager.MuteGameplayAndCarFx();
+        manager.UnMuteGameplayAndCarFx();
+        Assert.Equal(new[] { -20f, -20f }, new[] { "FxGameplay", "CarFx" }.Select(p => Level(manager, p)));
     }
 
     [Fact]
@@ -131,6 +137,8 @@ public class AudioTests : World
         Assert.True(music.audioSource.isPlaying);
         musicEvent.StopMusic();
         Assert.False(music.audioSource.isPlaying || music.audioSourceFadeOut.isPlaying);
+        musicEvent.PlayMusic();
+        Assert.True(music.audioSource.isPlaying);
 
         // Without the controller the menu theme is not played and the broken link is logged.
         manager.music_AudioControllerManager = null;
@@ -165,6 +173,14 @@ public class AudioTests : World
         Assert.False(ambient.audioSource.isPlaying);
         Host.Frames(40);
         Assert.False(ambient.audioSource.isPlaying);
+
+        // The stopped zone plays again when asked, after a stop or after the controller is disabled.
+        ambientEvent.PlayAmbient();
+        Assert.True(ambient.audioSource.isPlaying);
+        ambient.enabled = false;
+        ambient.enabled = true;
+        ambientEvent.PlayAmbient();
+        Assert.True(ambient.audioSource.isPlaying);
     }
 
     [Fact]

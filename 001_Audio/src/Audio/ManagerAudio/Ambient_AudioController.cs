@@ -17,6 +17,7 @@ namespace Audio.ManagerAudio
 			{
 				base.StopCoroutine(this.ambientLoop);
 				this.ResetAmbientPlayer();
+				this.currentAmbientZone = AMBIENT_ZONE.none;
 			}
 		}
 
@@ -49,6 +50,7 @@ namespace Audio.ManagerAudio
 			{
 				base.StopCoroutine(this.ambientLoop);
 				this.ResetAmbientPlayer();
+				this.currentAmbientZone = AMBIENT_ZONE.none;
 			}
 		}
 

@@ -211,6 +211,7 @@ namespace Audio.ManagerAudio
 		[Address(RVA = "0x920518", Offset = "0x920518", VA = "0x920518")]
 		public void UnSetAudioForAds()
 		{
+			this.managerAudioInstance.ui_AudioControllerManager.SourceMusic.volume = this.volume.ui;
 			this.managerAudioInstance.ui_AudioControllerManager.SourceFX.volume = this.volume.ui;
 			this.managerAudioInstance.RefreshMusicVolume();
 		}

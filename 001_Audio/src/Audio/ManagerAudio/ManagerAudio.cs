@@ -101,9 +101,7 @@ namespace Audio.ManagerAudio
 		public void UnMuteGameplayAndCarFx()
 		{
 			this.SetFx_FXGameplayVolume(this.realVolume_DB, false);
-			// With mute false, 0 dB is applied and recorded as realVolume_DB, overwriting the
-			// value just set by the gameplay unmute.
-			this.SetCarFxVolume(0f, false);
+			this.SetCarFxVolume(this.realVolume_DB, false);
 		}
 
 		[Token(Token = "0x60013DA")]

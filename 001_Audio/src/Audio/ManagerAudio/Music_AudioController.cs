@@ -16,6 +16,7 @@ namespace Audio.ManagerAudio
 			{
 				base.StopCoroutine(this.musicLoop);
 				this.ResetMusicPlayer();
+				this.currentMusicZone = MUSIC_ZONE.none;
 			}
 		}
 
@@ -71,6 +72,7 @@ namespace Audio.ManagerAudio
 			{
 				base.StopCoroutine(this.musicLoop);
 				this.ResetMusicPlayer();
+				this.currentMusicZone = MUSIC_ZONE.none;
 			}
 		}
 
