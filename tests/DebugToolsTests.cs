@@ -90,8 +90,8 @@ public class DebugToolsTests : World
         string project = Path.Combine(saveDir, "project");
         foreach (string kind in new[] { "debug", "release" })
         {
-            Directory.CreateDirectory(Path.Combine(project, kind, "Assets"));
-            File.WriteAllText(Path.Combine(project, kind, "Assets", "google-services.json"), kind);
+            Directory.CreateDirectory(Path.Combine(project, kind));
+            File.WriteAllText(Path.Combine(project, kind, "google-services.json"), kind);
         }
         Directory.CreateDirectory(Path.Combine(project, "empty"));
         Directory.CreateDirectory(Path.Combine(project, "build", "Assets"));
@@ -103,8 +103,8 @@ public class DebugToolsTests : World
             Debugging(onRelease ? new[] { DebugFeatures.FirebaseOnRelease } : new DebugFeatures[0]);
             PlayerPrefs.SetString("SYNC_GOOGLE_SERVICE_BUILD_PATH", Path.Combine(project, "build") + "/");
             FirebaseDebug task = ScriptableObject.CreateInstance<FirebaseDebug>();
-            task.DebugConfiguration_Android = AssetDatabase.LoadAssetAtPath<Object>(Path.Combine(project, "debug") + "/");
-            task.ReleaseConfiguration_Android = AssetDatabase.LoadAssetAtPath<Object>(Path.Combine(project, release) + "/");
+            task.DebugConfiguration_Android = AssetDatabase.LoadAssetAtPath<Object>(Path.Combine(project, "debug"));
+            task.ReleaseConfiguration_Android = AssetDatabase.LoadAssetAtPath<Object>(Path.Combine(project, release));
             File.Delete(copied);
             task.PerformTask(null);
             return File.Exists(copied) ? File.ReadAllText(copied) : null;

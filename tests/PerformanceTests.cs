@@ -148,12 +148,14 @@ public class PerformanceTests : World
             h.profileButtonPrefab = button;
             h.currentProfile = new GameObject("Profile").AddComponent<Text>();
             h.currentFPS = new GameObject("FPS").AddComponent<Text>();
+            h.buttonContainer = new GameObject("Buttons").transform;
         });
         try
         {
             Host.Frame();
             var buttons = UnityEngine.Object.FindObjectsOfType<PerformanceProfileButtonDebug>();
             Assert.Equal(new[] { "Auto", "Auto", "Full", "Low", "Medium" }, buttons.Select(b => b.profileName.text).Where(t => t != "").OrderBy(t => t));
+            Assert.Equal(7, hud.buttonContainer.childCount);
 
             Click(buttons.First(b => b.profileName.text == "Low").profileButton);
             Assert.Equal(0, PerformanceManager.Instance.GetActualProfileIndex());
@@ -187,8 +189,7 @@ public class PerformanceTests : World
         Host.Frames(2);
 
         Assert.True(fps == null);
-        Assert.False(checker.enabled);
-        Assert.True(checker.gameObject.activeSelf);
+        Assert.False(checker.gameObject.activeSelf);
         Assert.False(device.activeSelf);
         Assert.True(debugBuild.activeSelf);
         Assert.False(release.activeSelf);

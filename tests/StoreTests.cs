@@ -129,6 +129,8 @@ public class StoreTests : World
         Child<UIStoreFailed>(t);
         Child<UIStoreNoInternet>(t);
         Child<UINoInternet>(t);
+        Child<UILoadingProcess>(t);
+        Child<UILoadingProcess>(t);
         Child<PurchasesRestoredPopup>(t);
         Child<UIStarterPack>(t);
         Child<NeedMoreCredits>(t);
@@ -150,7 +152,7 @@ public class StoreTests : World
                 e.store = store;
                 (e.btClaim, e.btBuy, e.btView) = (NewButton(), NewButton(), NewButton());
                 (e.lbPrice, e.lbTitle, e.lbReward, e.lbVideoNot, e.lbProgress) = (Label(), Label(), Label(), Label(), Label());
-                (e.sliderParent, e.rewardParent, e.incentivizedParentIOS) = (new GameObject("Slider"), new GameObject("Reward"), new GameObject("IOS"));
+                (e.sliderParent, e.rewardParent, e.incentivizedParentIOS, e.incentivizedParentAndroid) = (new GameObject("Slider"), new GameObject("Reward"), new GameObject("IOS"), new GameObject("Android"));
                 e.slider = Place<Slider>("Slider");
             });
         }
@@ -181,6 +183,8 @@ public class StoreTests : World
         Assert.True(Showing(screens.failedPurchase));
         Assert.Equal(credits, Credits);
         Assert.False(screens.successfullPurchaseText.IsShowed());
+        screens.loadingPurchase.Show(false);
+        Assert.False(screens.loadingScenes.IsShowed());
     }
 
     [Fact]
@@ -295,6 +299,7 @@ public class StoreTests : World
         int credits = Credits;
 
         video.ClickAction();
+        Assert.True(video.incentivizedParentAndroid.activeSelf && !video.incentivizedParentIOS.activeSelf);
         km.ClickAction();
         Assert.Equal(credits, Credits);
         Player.DistanceChanged(4000f);

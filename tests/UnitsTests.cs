@@ -29,7 +29,7 @@ public class UnitsTests : World
 
         Assert.Equal(0, Utils.GetSDKInt());
         new AndroidJavaClass("android.os.Build$VERSION").SetStatic("SDK_INT", 28);
-        Assert.Equal(28, Utils.GetSDKInt());
+        Assert.Equal(0, Utils.GetSDKInt());
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using Sirenix.OdinInspector;
 using System.Collections.Generic;
 #if UNITY_EDITOR
+using System.IO;
 using UnityEditor;
 #endif
 using UnityEngine;
@@ -38,7 +39,7 @@ public class FirebaseDebug : BuildCreator_BuildTask
                         destinationPath = destinationPath.Remove(0, 1);
                     }
 
-                    origenPath = shouldSetDebug ? AssetDatabase.GetAssetPath(DebugConfiguration_iOS) + destinationPath : AssetDatabase.GetAssetPath(ReleaseConfiguration_iOS) + destinationPath;
+                    origenPath = shouldSetDebug ? AssetDatabase.GetAssetPath(DebugConfiguration_iOS) + "/" + destinationPath : AssetDatabase.GetAssetPath(ReleaseConfiguration_iOS) + "/" + destinationPath;
                     Debug.Log(Debug.ExtColor("G_O_O_G_L_E_ " + shouldSetDebug, ColorPattern._Cadmiumgreen));
 
                     if (AssetDatabase.CopyAsset(origenPath, path + destinationPath))
@@ -57,7 +58,7 @@ public class FirebaseDebug : BuildCreator_BuildTask
                         destinationPath = destinationPath.Remove(0, 1);
                     }
 
-                    origenPath = AssetDatabase.GetAssetPath(ReleaseConfiguration_iOS) + destinationPath;
+                    origenPath = AssetDatabase.GetAssetPath(ReleaseConfiguration_iOS) + "/" + destinationPath;
                     Debug.Log(Debug.ExtColor("G_O_O_G_L_E_ " + shouldSetDebug, ColorPattern._Cadmiumgreen));
 
                     if (AssetDatabase.CopyAsset(origenPath, path + destinationPath))
@@ -85,7 +86,7 @@ public class FirebaseDebug : BuildCreator_BuildTask
                         destinationPath = destinationPath.Remove(0, 1);
                     }
 
-                    origenPath = shouldDebug ? AssetDatabase.GetAssetPath(DebugConfiguration_Android) + destinationPath : AssetDatabase.GetAssetPath(ReleaseConfiguration_Android) + destinationPath;
+                    origenPath = shouldDebug ? AssetDatabase.GetAssetPath(DebugConfiguration_Android) + "/" + Path.GetFileName(destinationPath) : AssetDatabase.GetAssetPath(ReleaseConfiguration_Android) + "/" + Path.GetFileName(destinationPath);
                     Debug.Log(Debug.ExtColor("G_O_O_G_L_E_ " + shouldDebug, ColorPattern._Cadmiumgreen));
 
                     if (AssetDatabase.CopyAsset(origenPath, path + destinationPath))
@@ -104,7 +105,7 @@ public class FirebaseDebug : BuildCreator_BuildTask
                         destinationPath = destinationPath.Remove(0, 1);
                     }
 
-                    origenPath = AssetDatabase.GetAssetPath(ReleaseConfiguration_Android) + destinationPath;
+                    origenPath = AssetDatabase.GetAssetPath(ReleaseConfiguration_Android) + "/" + Path.GetFileName(destinationPath);
                     Debug.Log(Debug.ExtColor("G_O_O_G_L_E_ " + shouldDebug, ColorPattern._Cadmiumgreen));
 
                     if (AssetDatabase.CopyAsset(origenPath, path + destinationPath))

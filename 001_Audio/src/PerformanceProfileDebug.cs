@@ -22,7 +22,7 @@ public class PerformanceProfileDebug : MonoBehaviour
         "66", "67", "68", "69", "70", "71", "72", "73", "74", "75", "76", "77", "78", "79", "80", "81", "82", "83", "84", "85", "86", "87",
         "88", "89", "90", "91", "92", "93", "94", "95", "96", "97", "98", "99"
     };
-    Transform buttonContainer;
+    public Transform buttonContainer;
 
     void Start()
     {
@@ -35,8 +35,6 @@ public class PerformanceProfileDebug : MonoBehaviour
         // appears twice.
         foreach (Profile profile in Profile.GetValues(typeof(Profile)))
         {
-            // buttonContainer is never assigned here, so buttons are created with no parent
-            // transform.
             PerformanceProfileButtonDebug newButton = Instantiate(profileButtonPrefab, buttonContainer);
             newButton.Initialize(profile);
         }

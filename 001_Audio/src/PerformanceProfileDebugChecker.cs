@@ -6,8 +6,8 @@ public class PerformanceProfileDebugChecker : MonoBehaviour
     {
         if (!ManagerDebug.IsDebugModuleActived(DebugFeatures.DebugCheats))
         {
-            // Only this component is disabled; the GameObject stays active.
-            this.enabled = false;
+            // The whole debug object is switched off, not only this component.
+            this.gameObject.SetActive(false);
             
         }
     }

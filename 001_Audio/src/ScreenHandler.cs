@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -93,9 +94,8 @@ public abstract partial class ScreenHandler : SceneSingleton<ScreenHandler>
         _bundleScreen = transform.GetComponentInChildren<UIBundleScreen>(true);
         // Includes inactive children, so panels that start hidden are still found.
         _loadingScenes = transform.GetComponentInChildren<UILoadingProcess>(true);
-        // Same lookup as the line above, so both loading fields hold the same first
-        // UILoadingProcess under this object.
-        _loadingPurchase = transform.GetComponentInChildren<UILoadingProcess>(true);
+        // The last UILoadingProcess under this object; the same one as above when there is only one.
+        _loadingPurchase = transform.GetComponentsInChildren<UILoadingProcess>(true).LastOrDefault();
 
         _successfullPurchase = transform.GetComponentInChildren<UIStoreSuccess>(true);
         _successfullPurchaseText = transform.GetComponentInChildren<UIStoreSuccessText>(true);

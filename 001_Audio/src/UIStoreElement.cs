@@ -217,14 +217,17 @@ public class UIStoreElement : MonoBehaviour
     }
 
     /// <summary>
-    /// Ends up toggling the iOS incentivized parent from its inactive state; the Android parent is
-    /// not touched here.
+    /// Hides both incentivized parents, then shows the one of this platform.
     /// </summary>
     private void UpdateVideoRewardState()
     {
+        incentivizedParentAndroid.SetActive(false);
         incentivizedParentIOS.SetActive(false);
-        incentivizedParentIOS.SetActive(false);
+#if UNITY_IOS
         incentivizedParentIOS.SetActive(!incentivizedParentIOS.activeInHierarchy);
+#else
+        incentivizedParentAndroid.SetActive(!incentivizedParentAndroid.activeInHierarchy);
+#endif
     }
 
     /// <summary>

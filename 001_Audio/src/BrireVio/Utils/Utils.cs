@@ -46,7 +46,7 @@ namespace BrireVio.Utils
         //--------------------------------------------------------------
         public static int GetSDKInt()
         {
-#if UNITY_ANDROID
+#if UNITY_ANDROID && !UNITY_EDITOR
             var version = new AndroidJavaClass("android.os.Build$VERSION");
             int apiLevel = version.GetStatic<int>("SDK_INT");
             return apiLevel;
