@@ -320,6 +320,7 @@ public class ChallengeTests : World
         Assert.Equal(trial.GetChronoString(), results.lbCrono_trial.text);
         Assert.True(results.completedGroup.activeSelf);
         Assert.False(results.uncmopletedGroup.activeSelf);
+        Assert.Equal((true, false), (results.trialResults.activeSelf, results.destructResults.activeSelf));
         Assert.Equal("+150", results.lbCurrency.text);
         Assert.Equal(earned + 150, AchievementManager.TotalCredits_Earn);
         Assert.True(results.spCarUnlocked.activeSelf);
@@ -448,6 +449,7 @@ public class ChallengeTests : World
         Assert.Equal(new[] { ChallengeState.challengeStart, ChallengeState.challengeCompleted }, states);
         Assert.Equal("Challenge completed", results.lbResult.text);
         Assert.Same(results.completed_sprite, results.spBox.sprite);
+        Assert.Equal("+150", results.lbCurrency.text);
         Assert.Equal(new[] { "87.46 km/h", "36 km/h", "32.76 km/h" }, results.radarResults.GetComponentsInChildren<UIRadarResult>().Select(r => r.radarSpeed.text));
         Assert.True(ManagerSaveGame.instance.IsCarUnlocked(CarID.car_003));
 

@@ -130,7 +130,9 @@ public class GarageTests : World
         door.garageDoorAnimation = go.AddComponent<Animator>();
         door.doorAudioFX = go.AddComponent<GameplayFX_AudioEvent>();
         door.doorAudioFX.gameplayFXSoundType = GAMEPLAY_FX_SOUND_TYPE.GameplayFX_Sound_Workshop_Door;
-        door.interiorRenderers = new MeshRenderer[0];
+        MeshRenderer interior = go.AddComponent<MeshRenderer>();
+        interior.material = new Material((Shader)null);
+        door.interiorRenderers = new[] { interior };
         go.AddComponent<AIM_HideGarageInteriorTrigger>().exteriorDoorBehaviour = outside.AddComponent<AIM_ExteriorPaintPGarage_Door>();
         go.SetActive(true);
         Host.Frame();
@@ -147,8 +149,10 @@ public class GarageTests : World
         Assert.Equal(new[] { "LA_02_SceneAIRPORT" }, loads);
         Assert.Equal(new Vector3(1f, 2f, 3f), car.LastLocation.LocationPosition);
 
+        Assert.Equal(2f, interior.material.GetFloat("_CullMode"));
         go.SendMessage("OnTriggerExit", body);
         Assert.False(door.garageDoorAnimation.GetBool("open"));
+        Assert.Equal(1f, interior.material.GetFloat("_CullMode"));
         // Without a stored garage the door opens only for a car on a map.
         go.SendMessage("OnTriggerEnter", body);
         Assert.False(door.garageDoorAnimation.GetBool("open"));

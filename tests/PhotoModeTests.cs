@@ -230,6 +230,8 @@ public class PhotoModeTests : World
         Assert.True(panel.repairButton.interactable);
 
         panel.BackFromModePreviewClick();
+        Host.Frame();
+        Assert.True(panel.screenShotImage.enabled && panel.screenShotImage.texture != null);
         Assert.Equal(CarID.car_001, Logged("PHOTO_REPEAT")["BIKE_ID"]);
         Assert.True(panel.photoModeCreation.activeSelf);
         Assert.False(panel.photoModePreview.activeSelf);

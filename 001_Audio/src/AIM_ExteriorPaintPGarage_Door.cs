@@ -121,9 +121,9 @@ public class AIM_ExteriorPaintPGarage_Door : MonoBehaviour
 			int materialCount = this.interiorRenderers[i].materials.Length;
 			while (j < materialCount)
 			{
-				// Each material is set to the same cull mode whether show_hide is true or false.
-				// Reading materials creates per-renderer material instances.
-				this.interiorRenderers[i].materials[j].SetFloat("_CullMode", 2f);
+				// Shown culls back faces as usual; hidden culls the front faces, which face the
+				// viewer. Reading materials creates per-renderer material instances.
+				this.interiorRenderers[i].materials[j].SetFloat("_CullMode", show_hide ? 2f : 1f);
 				j++;
 			}
 			i++;

@@ -164,9 +164,8 @@ public class UIPhotoMode : Panel
 
 		File.WriteAllBytes(filePath, vs);
 
-		UnityEngine.Object.Destroy(texture2D);
-
-		// The texture assigned here was already queued for destruction above.
+		// The previous photo is released as this one takes its place on the image.
+		UnityEngine.Object.Destroy(screenShotImage.texture);
 		screenShotImage.texture = texture2D;
 		repairButton.interactable = true;
 		slider.gameObject.SetActive(true);

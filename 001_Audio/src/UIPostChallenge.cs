@@ -78,7 +78,7 @@ public class UIPostChallenge : Panel
         completedGroup.SetActive(completed);
         uncmopletedGroup.SetActive(!completed);
 
-        destructResults.SetActive(true);
+        trialResults.SetActive(true);
 
         lbCrono_trial.text = Conversor.GetTimerMinutesSecondsMilisecondsFormat(totalTime);
 
@@ -122,6 +122,8 @@ public class UIPostChallenge : Panel
 	/// </summary>
 	public bool ShowRadarResult(float totalVelocity, float[] velocities)
     {
+        PreShowResults();
+
         _unlockedCarID = Challenge.GetChallengeCarID(ChallengeManager.Instance.CurrentChallenge.challengeID);
 
         bool completed = totalVelocity >= ChallengeManager.Instance.CurrentChallenge.challenge.target;
