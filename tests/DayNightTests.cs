@@ -82,8 +82,8 @@ public class DayNightTests : World
         Assert.Equal(DayNightManager.DayNightState.DayToNight, DayNightManager.GetState());
         // The blend is the cycle's length (24), so the sunrise light wins.
         Assert.Equal(24f, Shader.GetGlobalFloat("_lerpDayNight"));
-        Assert.Equal(Sunrise, Shader.GetGlobalColor("_LightColor"));
-        Assert.Equal(Afternoon, Shader.GetGlobalColor("_LightColor_night"));
+        Assert.Equal(Afternoon, Shader.GetGlobalColor("_LightColor"));
+        Assert.Equal(Sunrise, Shader.GetGlobalColor("_LightColor_night"));
         Assert.Equal(new Color(1f, 1f, 1f, 0.5f), Shader.GetGlobalColor("_LightColor_car"));
         AssertNear(new Vector4(0f, 0.7168f, -0.6973f, 0f), Shader.GetGlobalVector("_LightDirection"));
         AssertNear(new Vector4(0f, 0.7703f, -0.6376f, 0f), Shader.GetGlobalVector("_LightDirection_night"));
@@ -106,12 +106,16 @@ public class DayNightTests : World
         LightMapGlobalSwitcher switcher = Switcher(false, maps);
         Host.Frame();
 
-        Assert.Equal(Sunrise, Shader.GetGlobalColor("_LightColor"));
+        Assert.Equal(Afternoon, Shader.GetGlobalColor("_LightColor"));
         Assert.Same(maps[0], NightMap(switcher, 0));
         Assert.Same(maps[1], NightMap(switcher, 1));
         AssertNear(new Vector4(0f, -0.6547f, 0.7559f, 0f), switcher.GetLightDirection());
+        AssertNear(new Vector4(0f, 0.5377f, -0.8432f, 0f), Shader.GetGlobalVector("_LightDirection"));
 
-        Assert.Equal(4, switcher.AddLightMaps(Maps(3)));
+        Texture2D[] more = Maps(3);
+        Assert.Equal(4, switcher.AddLightMaps(more));
+        Assert.Same(maps[0], NightMap(switcher, 0));
+        Assert.Same(more[1], NightMap(switcher, 3));
         Assert.Equal((int)ShaderValues.MAX_LIGHT_MAPS - 1, switcher.AddLightMaps(Maps(10)));
         Assert.Equal((int)ShaderValues.MAX_LIGHT_MAPS, switcher.nightLightmapColor.Length);
 
@@ -220,6 +224,16 @@ public class DayNightTests : World
         Host.Frame();
         Assert.Equal(DayNightManagerHD.DayNightState.Day, switcher.currentTransitionState);
         Assert.Equal(new[] { switcher.dayLightmapObjects }, Roots(switcher));
+
+        // A sector scene's switcher follows the main one.
+        LightMapGlobalSwitcherHD sector = Place<LightMapGlobalSwitcherHD>("SectorHD", s =>
+        {
+            s.sceneIsAdditive = true;
+            s.realTimeEnvironmetLight = Lamp("SectorEnv", 50f, Color.white);
+            s.dayLightmapObjects = s.afternoonLightMapObjects = s.nightLightmapObjects = s.sunriseLightmapObjects = new GameObject("SectorMaps");
+        });
+        Host.Frame();
+        Assert.Same(switcher.nightLightmapObjects, sector.nightLightmapObjects);
     }
 
     [Fact]
@@ -267,6 +281,12 @@ public class DayNightTests : World
         Host.Frame();
         Assert.Equal(1 << 9, car.realTimeCarLight.cullingMask);
         Assert.Equal(1f, lamps.sunrise.intensity);
+
+        // Switched off, the lights are reset once.
+        lamps.day.intensity = 0.4f;
+        car._updateRealTime = false;
+        Host.Frame();
+        Assert.Equal(1f, lamps.day.intensity);
     }
 
     [Fact]

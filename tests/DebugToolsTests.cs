@@ -125,13 +125,13 @@ public class DebugToolsTests : World
         go.SetActive(false);
         TestCar first = go.AddComponent<TestCar>();
         go.AddComponent<UICheatsBtnImage>();
-        go.AddComponent<ManagerLoadOrder>().executationOrder = new List<MonoBehaviour> { first };
+        ManagerLoadOrder loader = go.AddComponent<ManagerLoadOrder>();
+        loader.executationOrder = new List<MonoBehaviour> { go.GetComponent<UICheatsBtnImage>(), first };
         int Order<T>() where T : MonoBehaviour => MonoImporter.GetExecutionOrder(MonoScript.FromMonoBehaviour(go.GetComponent<T>()));
-        int car = Order<TestCar>(), image = Order<UICheatsBtnImage>();
 
         go.SetActive(true);
-        Assert.Equal(car - 100, Order<TestCar>());
-        Assert.Equal(image + 100, Order<UICheatsBtnImage>());
+        loader.OrderScripts();
+        Assert.Equal((-200, -100, 100), (Order<UICheatsBtnImage>(), Order<TestCar>(), Order<ManagerLoadOrder>()));
 
         Place<ManagerLoadOrder>("Broken", l => l.executationOrder = new List<MonoBehaviour> { null });
         Assert.Contains(log, l => l.type == LogType.Error && l.text.StartsWith("Error trying to sort scripts"));

@@ -217,7 +217,7 @@ public class SceneFlowTests : World
     [Fact]
     public void SectorTriggerPublishesItsZoneAndLoadsTheSectorOnPlayerEntry()
     {
-        Managers();
+        Managers().LoadAdditiveScene(Scenes.LA_02_SceneCITY);
         var sectors = new List<Scenes>();
         var zones = new List<Zone>();
         LoadAdditiveSceneTrigger.NewMapSectorLoaded += sectors.Add;
@@ -242,6 +242,7 @@ public class SceneFlowTests : World
         Host.Frames(3);
         Assert.Equal(2, sectors.Count);
         Assert.Equal("LA_02_SceneAIRPORT", SceneManager.GetActiveScene().name);
+        Assert.False(Get(Scenes.LA_02_SceneCITY).isLoaded);
 
         trigger.SendMessage("OnTriggerEnter", Player());
         Host.Frames(3);

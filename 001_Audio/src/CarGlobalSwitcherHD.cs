@@ -69,6 +69,7 @@ public class CarGlobalSwitcherHD : MonoBehaviour
                 }
                 this.last_lerpDayNight = this.lerpDayNight;
             }
+            this.last_updateRealTime = this._updateRealTime;
             return;
         }
         // Reached only while real-time updating is off; lights are reset once per change of the

@@ -221,7 +221,6 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
         float lineHalf = this.realTimeLightSettings.lineHalf;
         vector.y += (-1f + Mathf.Abs(vector.y)) * lineHalf;
         vector2.y += (-1f + Mathf.Abs(vector2.y)) * lineHalf;
-        vector.y *= lineHalf;
         Quaternion quaternion = Quaternion.LookRotation(vector);
         Quaternion quaternion2 = Quaternion.LookRotation(vector2);
         // Quaternion.Lerp clamps its factor to 0..1, so blend values above 1 give the second
@@ -231,11 +230,11 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
         // shines.
         Vector4 vector3 = -(quaternion3 * Vector3.forward);
         vector3.y += (-1f + Mathf.Abs(vector3.y)) * (1f - lineHalf);
-        Vector4 vector4 = color2;
+        Vector4 vector4 = light.color;
         Shader.SetGlobalVector(this._LightDirectionID, vector3.normalized);
         Shader.SetGlobalVector(this._LightColorID, vector4);
         Shader.SetGlobalVector(this._LightDirection_nightID, -vector2.normalized);
-        Shader.SetGlobalVector(this._LightColor_nightID, light.color);
+        Shader.SetGlobalVector(this._LightColor_nightID, color2);
         Shader.SetGlobalFloat(this._lerpDayNightID, this.lerpDayNight);
         lightsReferences = this.carRealTimeSettings.lightsReferences;
         light = lightsReferences.GetLights(false)[0];
@@ -258,8 +257,9 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
     }
 
     /// <summary>
-    /// Each child renderer gets its own property block carrying the night lightmap at the same
-    /// position; renderers beyond the lightmap cap or the last map are left unchanged.
+    /// Each child renderer from the start offset on gets its own property block carrying the night
+    /// lightmap at the same position; renderers beyond the lightmap cap or the last map are left
+    /// unchanged.
     /// </summary>
     private void SetUpRenderers()
     {
@@ -284,14 +284,14 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
             return;
         }
         int num2 = 0;
-        while (num2 < componentsInChildren.Length && num2 + this.lightMapStartIndex < ((int)ShaderValues.MAX_LIGHT_MAPS) - 1 && num2 + this.lightMapStartIndex < this.nightLightmapColor.Length)
+        while (num + num2 < componentsInChildren.Length && num2 + this.lightMapStartIndex < ((int)ShaderValues.MAX_LIGHT_MAPS) - 1 && num2 + this.lightMapStartIndex < this.nightLightmapColor.Length)
         {
             if (this.propertyBlocks[num2 + this.lightMapStartIndex] == null)
             {
                 this.propertyBlocks[num + num2] = new MaterialPropertyBlock();
             }
-            this.propertyBlocks[num + num2].SetTexture(LightMapGlobalSwitcher.instance._NightLM_ID, this.nightLightmapColor[num2]);
-            componentsInChildren[num2].SetPropertyBlock(this.propertyBlocks[num + num2]);
+            this.propertyBlocks[num + num2].SetTexture(LightMapGlobalSwitcher.instance._NightLM_ID, this.nightLightmapColor[num + num2]);
+            componentsInChildren[num + num2].SetPropertyBlock(this.propertyBlocks[num + num2]);
             num2++;
         }
     }

@@ -165,7 +165,12 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 
 	private void Awake()
 	{
-		instance = this;
+		// An additive scene's switcher follows the main scene's, so it takes the shared instance
+		// only when there is none.
+		if (instance == null || !sceneIsAdditive)
+		{
+			instance = this;
+		}
 		SetUpShadersIDs();
 		// While a cycle is running, the scene takes the current phase at once and skips the
 		// default day setup.

@@ -18,9 +18,9 @@ public class LoadAdditiveSceneTrigger : MonoBehaviour
         {
             LoadAdditiveSceneTrigger.NewMapSectorLoaded(this._sceneName);
         }
-        // Every Scenes value counts as a sector, so LoadScene unloads only scenes whose names are
-        // outside the enum.
-        this.sectorScenes = Enum.GetValues(typeof(Scenes)) as Scenes[];
+        // The LA_02_Scene scenes are the sectors; LoadScene unloads the loaded ones other than its
+        // own.
+        this.sectorScenes = Array.FindAll(Enum.GetValues(typeof(Scenes)) as Scenes[], s => s.ToString().StartsWith("LA_02_Scene"));
         ManagerScenes.AdditiveSyncScenesUnloaded += this.OnAdditiveSyncScenesUnloaded;
     }
 
@@ -98,7 +98,7 @@ public class LoadAdditiveSceneTrigger : MonoBehaviour
                     }
                 }
             }
-            if (!flag2 && !flag)
+            if (!flag2 && flag)
             {
                 ManagerScenes.Instance.UnLoadAdditiveScene(scene2);
             }

@@ -24,15 +24,15 @@ public class ManagerLoadOrder : MonoBehaviour
 			select script).ToArray<MonoBehaviour>();
 			foreach (MonoBehaviour item in this.executationOrder)
 			{
+				// Listed scripts run first, in list order, the last at -100; the rest run after, at 100.
 				MonoScript monoScript = MonoScript.FromMonoBehaviour(item);
-				int executionOrder = MonoImporter.GetExecutionOrder(monoScript);
-				MonoImporter.SetExecutionOrder(monoScript, executionOrder - 100);
+				int executionOrder = this.executationOrder.IndexOf(item) - this.executationOrder.Count;
+				MonoImporter.SetExecutionOrder(monoScript, executionOrder * 100);
 			}
 			foreach (MonoBehaviour item2 in array)
 			{
 				MonoScript monoScript2 = MonoScript.FromMonoBehaviour(item2);
-				int executionOrder2 = MonoImporter.GetExecutionOrder(monoScript2);
-				MonoImporter.SetExecutionOrder(monoScript2, executionOrder2 + 100);
+				MonoImporter.SetExecutionOrder(monoScript2, 100);
 			}
 		}
 		catch (Exception ex)
