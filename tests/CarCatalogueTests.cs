@@ -90,5 +90,7 @@ public class CarCatalogueTests : World
         Assert.Equal(CarID.car_046, ManagerCarInfo.CarId_Original_to_RMK(8));
         Assert.Equal(46, (int)ManagerCarInfo.CarId_Original_to_RMK(8));
         Assert.Equal(CarID.none, ManagerCarInfo.CarId_Original_to_RMK(99));
+        Assert.Equal(10, ManagerCarInfo.CarId_RMK_to_Original_Int(CarID.car_010));
+        Assert.Equal(13, ManagerCarInfo.CarId_RMK_to_Original_Int(CarID.car_013));
     }
 }

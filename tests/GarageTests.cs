@@ -306,7 +306,7 @@ public class GarageTests : World
             b._3DSceneName = Scenes.LA_03_GaragePaint;
             b.scrollItemPrefab = Under<BundleScrollItem>(new GameObject("list").transform, i => (i.textMesh, i.lockedImg, i.buttonImg) = (Label(), Label().gameObject.AddComponent<Image>(), new GameObject("b").AddComponent<Image>()));
             b.bundleButtons = new[] { Under<BundleCarButton>(null, c => c.sprite = new GameObject("s").AddComponent<Image>()) };
-            (b.btnUnlockPack, b.btnPackOnly) = (Buy(UIBundleBuyButton.BundleBuyButtonType.buyBundle), Buy(UIBundleBuyButton.BundleBuyButtonType.buyCar));
+            (b.btnUnlockPack, b.btnPackOnly, b.btnUnlockCar) = (Buy(UIBundleBuyButton.BundleBuyButtonType.buyBundle), Buy(UIBundleBuyButton.BundleBuyButtonType.buyCar), Buy(UIBundleBuyButton.BundleBuyButtonType.buyCar));
             b.packUnlocked = new GameObject("owned");
         });
         root.SetActive(true);
@@ -324,7 +324,7 @@ public class GarageTests : World
         screen.SetCurrentCar(CarID.car_004);
         Assert.Equal(6, screen.scrollItemPrefab.transform.parent.GetComponentsInChildren<BundleScrollItem>().Length);
         int price = ManagerCarInfo.Instance.GetCarCurrencyPrice(ManagerCarInfo.Instance.GetCarInfoByCarID(CarID.car_004).carPrice);
-        Assert.Equal((price.ToString(), "12000"), (screen.btnPackOnly.priceLabel.text, screen.btnUnlockPack.priceLabel.text));
+        Assert.Equal((price.ToString(), "12000", price.ToString()), (screen.btnPackOnly.priceLabel.text, screen.btnUnlockPack.priceLabel.text, screen.btnUnlockCar.priceLabel.text));
         Assert.True(screen.btnUnlockPack.gameObject.activeSelf);
 
         player.AddCurrency(price - 2501);
@@ -337,6 +337,7 @@ public class GarageTests : World
         // An owned car costs nothing more.
         player.AddCurrency(price);
         screen.btnPackOnly.Click();
+        screen.btnUnlockCar.Click();
         Assert.Equal(price, player.playerPersistentData.data.currencyQuantity);
 
         player.AddCurrency(12000);

@@ -214,13 +214,13 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>
 		case CarID.car_009:
 			return ManagerCarInfo.CarID_Original.Coche36;
 		case CarID.car_010:
-			return ManagerCarInfo.CarID_Original.Coche7;
-		case CarID.car_011:
 			return ManagerCarInfo.CarID_Original.Coche18;
-		case CarID.car_012:
+		case CarID.car_011:
 			return ManagerCarInfo.CarID_Original.Coche28;
-		case CarID.car_013:
+		case CarID.car_012:
 			return ManagerCarInfo.CarID_Original.Coche47;
+		case CarID.car_013:
+			return ManagerCarInfo.CarID_Original.Coche7;
 		case CarID.car_014:
 			return ManagerCarInfo.CarID_Original.Coche31;
 		case CarID.car_015:

@@ -469,6 +469,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
 #else
             string path = Application.persistentDataPath + "/" + persistent_Infos[0].SavefileName;
             ManageCrypto.SaveEncrypted(persistent_Infos[0].SavefileName, persistent_Infos[0].GetByteArrayEncrypted (true), true);
+            _streawriterCloudInfo = new StreamWriter(path, false);
 #endif            
         }
         else
@@ -478,6 +479,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
             _stream = new StreamWriter(path);
 #else
             ManageCrypto.SaveEncrypted(persistent_Infos[0].SavefileName, persistent_Infos[0].GetByteArrayEncrypted (false));
+            _stream = new StreamWriter(Application.persistentDataPath + "/" + persistent_Infos[0].SavefileName);
 #endif
         }
         

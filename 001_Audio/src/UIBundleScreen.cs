@@ -103,6 +103,7 @@ public class UIBundleScreen : Panel
         // Uses currentCarID, so SetCurrentCar must assign it before calling this method.
         this.btnPackOnly.UpdateInfo(this.currentCarBundle, ManagerCarInfo.Instance.GetCarInfoByCarID(this.currentCarID));
         this.btnUnlockPack.UpdateInfo(this.currentCarBundle, ManagerCarInfo.Instance.GetCarInfoByCarID(this.currentCarID));
+        this.btnUnlockCar.UpdateInfo(this.currentCarBundle, ManagerCarInfo.Instance.GetCarInfoByCarID(this.currentCarID));
         // Owning every car of the pack or a premium subscription counts as owning the pack; the
         // selected button index then differs (0 when owned, 1 otherwise).
         if (this.currentCarBundle.GetCarBundleOwned() || SubscriptionManager.IsPremium(false))
