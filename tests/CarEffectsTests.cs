@@ -137,6 +137,9 @@ public class CarEffectsTests : World
         deaf.SendMessage("OnCollisionEnter", new Collision { gameObject = car });
         Assert.Equal(new[] { group, group }, heard);
         Host.Frame();
+        // It moves on for its half second, then stops.
+        Assert.Equal(RigidbodyConstraints.None, prop.GetComponent<Rigidbody>().constraints);
+        Host.Frames(15);
         Assert.Equal(RigidbodyConstraints.FreezeAll, prop.GetComponent<Rigidbody>().constraints);
         Assert.Equal(RigidbodyConstraints.None, deaf.GetComponent<Rigidbody>().constraints);
         // A hit prop ignores further hits until it is back.
@@ -186,7 +189,7 @@ public class CarEffectsTests : World
 
         gate.SendMessage("OnCollisionEnter", new Collision { gameObject = car });
         crateGate.SendMessage("OnCollisionEnter", new Collision { gameObject = crate });
-        Host.Frame();
+        Host.Frames(16);
         Assert.Equal(RigidbodyConstraints.FreezeAll, post.GetComponent<Rigidbody>().constraints);
         Assert.Equal(RigidbodyConstraints.None, crateGate.GetComponent<Rigidbody>().constraints);
         Assert.Equal(RigidbodyConstraints.None, crateLid.GetComponent<Rigidbody>().constraints);

@@ -308,14 +308,23 @@ public class DrivingTests : World
         Managers();
         AIM_CarInput_Edys car = Car();
         AIM_VehicleControllerCustom vc = Vc(car);
+        (vc.handlingBias, vc.handlingBiasChange_TC_Off, vc.tractionControlRatio) = (0.3f, 0.2f, 0.4f);
+        (vc.changeBrakeBalanceWhileHandBrake, vc.handbrakeTurnMagnitudeHelper) = (true, 10f);
+        vc.w_Wheel.wheelColliders[0].isGrounded = true;
         Host.Frame();
         Body(car).velocity = new Vector3(0, 0, 20);
         car.Brake_Update(1f);
         Host.Frames(2);
         Assert.Equal(3500f, vc.maxBrakeForce);
+        Assert.Equal(0.5f, vc.handlingBias, 4);
+        Assert.Equal(10f, vc.handbrakeTurnMagnitudeHelper);
         car.Brake_Update(0f);
         Host.Frames(2);
         Assert.Equal(3000f, vc.maxBrakeForce);
+        Assert.Equal(0.3f, vc.handlingBias, 4);
+        Assert.Equal(0.4f, vc.tractionControlRatio);
+        // Rolling straight on the ground adds no torque that is not a number.
+        Assert.False(float.IsNaN(Body(car).GetAccumulatedTorque().z));
 
         WheelCollider wheel = vc.w_Wheel.wheelColliders[0];
         vc.PauseWheelForces();

@@ -90,16 +90,16 @@ public class TrafficTests : World
         ai.tractorWheels[0].motorTorque = 99f;
         Host.Frame();
 
-        ai.OnAIUpdate(0f, 0f, 0.7f, 10f, false, new Vector3(10f, 0f, 10f));
+        ai.OnAIUpdate(0f, 0.5f, 0.7f, 10f, false, new Vector3(10f, 0f, 10f));
         Assert.All(ai.wheels, w => Assert.Equal(0f, w.colliderWheel.motorTorque));
-        Assert.All(ai.steeringWheels, w => Assert.Equal(45f * Rad, w.steerAngle, 4));
+        Assert.All(ai.steeringWheels, w => Assert.Equal(45f, w.steerAngle, 4));
         ai.steeringWheels[0].GetWorldPose(out Vector3 pose, out _);
         Assert.Equal(pose, ai.wheels[2].visualWheel.position);
 
         Host.Frame();
-        ai.OnAIUpdate(0f, 0.01f, 0.7f, 10f, false, Vector3.zero);
+        ai.OnAIUpdate(0f, 0f, 0.7f, 10f, false, Vector3.zero);
         Assert.All(ai.tractorWheels, w => Assert.Equal(1.4f, w.motorTorque, 4));
-        Assert.Equal(45f * Rad, ai.steeringWheels[1].steerAngle, 4);
+        Assert.Equal(45f, ai.steeringWheels[1].steerAngle, 4);
 
         // Slow: no motor cut, and the brake band under 10 % is no brake.
         traffic.currentMPH = 5f;
@@ -107,7 +107,7 @@ public class TrafficTests : World
         ai.OnAIUpdate(0f, 0f, 0.7f, 10f, true, new Vector3(-10f, 0f, 10f));
         Assert.All(ai.tractorWheels, w => Assert.Equal(1.4f, w.motorTorque, 4));
         Assert.All(ai.wheels, w => Assert.Equal(0f, w.colliderWheel.brakeTorque));
-        Assert.Equal(45f * Rad, ai.steeringWheels[1].steerAngle, 4);
+        Assert.Equal(45f, ai.steeringWheels[1].steerAngle, 4);
     }
 
     [Fact]
@@ -125,6 +125,10 @@ public class TrafficTests : World
         ai.ChangeToBasicPhysics(false);
         Assert.All(ai.wheels, w => Assert.True(w.colliderWheel.enabled));
         Assert.False(ai.basicPhysics);
+        // A moving car keeps its speed, nudged.
+        body.velocity = new Vector3(0f, 0f, 10f);
+        ai.ChangeToBasicPhysics(true);
+        Assert.True(body.velocity.z > 10f);
 
         ai.transform.rotation = Quaternion.Euler(0f, 90f, 0f);
         body.velocity = new Vector3(-5f, 0f, 2f);
@@ -220,6 +224,8 @@ public class TrafficTests : World
         audio.ReproduceMotorSound(-1f);
         Assert.Equal("idle", audio.motorAudioSource.clip.name);
         Assert.Equal(1f, audio.motorAudioSource.pitch);
+        audio.ReproduceMotorSound(1f);
+        Assert.Equal("accel", audio.motorAudioSource.clip.name);
 
         audio.ReproduceBrakeSound(0.2f, 10f);
         Assert.Equal("brake", audio.brakeAudioSource.clip.name);
@@ -233,6 +239,11 @@ public class TrafficTests : World
         Assert.True(audio.hornAudioSource.isPlaying && audio.brakeAudioSource.isPlaying);
         audio.MuteAll(true);
         Assert.False(audio.hornAudioSource.isPlaying || audio.brakeAudioSource.isPlaying || audio.motorAudioSource.isPlaying);
+        // Without a horn, mute still stops the engine.
+        audio.hornAudioSource = null;
+        audio.ReproduceMotorSound(1f);
+        audio.MuteAll(true);
+        Assert.False(audio.motorAudioSource.isPlaying);
     }
 
     [Fact]

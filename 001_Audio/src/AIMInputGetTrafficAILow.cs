@@ -275,7 +275,7 @@ public class AIMInputGetTrafficAILow : MonoBehaviour
 		{
 			// Small nudge: speed 60 gives 60/1000/60 = 0.001 forward plus 50/60000 (about 0.00083)
 			// upward.
-			rigidBody.velocity = transform.forward * basicPhysicsLinearSpeed/1000f/60f + transform.up * 50f / 1000f / 60f;
+			rigidBody.velocity += transform.forward * basicPhysicsLinearSpeed/1000f/60f + transform.up * 50f / 1000f / 60f;
 			if (vehicleIsStopped)
 				initialImpulse = true;
 		}
@@ -304,7 +304,7 @@ public class AIMInputGetTrafficAILow : MonoBehaviour
 		// Apply motor torque and brakes
 		// ===========================================================
 		Brake(brake, deltaTime, speed);
-		if (brake == 0.01f)
+		if (brake <= 0.01f)
 		{
 			Accell(throttle, deltaTime);
 		}
@@ -504,7 +504,7 @@ public class AIMInputGetTrafficAILow : MonoBehaviour
 			// Always steers exactly two wheels, so steeringWheels must hold at least two.
 			for (int i = 0; i < 2; i++)
 			{
-				steeringWheels[i].steerAngle = steer * Mathf.Deg2Rad;
+				steeringWheels[i].steerAngle = steer;
 			}
 			steeringAngle += (steer * SteerFactor - steeringAngle) / SteerLimit;
 		}
@@ -512,7 +512,7 @@ public class AIMInputGetTrafficAILow : MonoBehaviour
 		{
 			for (int i = 0; i < 2; i++)
 			{
-				steeringWheels[i].steerAngle = steer * Mathf.Deg2Rad;
+				steeringWheels[i].steerAngle = steer;
 			}
 			steeringAngle += (steer * SteerFactor - steeringAngle) / SteerLimit;
 		}

@@ -18,6 +18,7 @@ public class AIM_CrashableObject : MonoBehaviour
 		// match and the prop never reacts.
 		this.layerNum = LayerMask.NameToLayer(this.playerColision_layer_name);
 		this.playerLayer = LayerMask.NameToLayer("Player");
+		this.w = new WaitForSeconds(this.secondsToStopAfterTriggerExit);
 	}
 
 	private void Start()
@@ -128,8 +129,7 @@ public class AIM_CrashableObject : MonoBehaviour
 
 	private IEnumerator StopRigidbodyAfterHit()
 	{
-		// The wait object is never assigned in the shown code, so this yields null and the freeze
-		// happens on the next frame.
+		// The prop moves freely for secondsToStopAfterTriggerExit, the wait made in Awake.
 		yield return this.w;
 		this.conditionFlag_goodAsNew = false;
 		// Freezing every axis stops the prop where it is until CheckRepositionCondition releases

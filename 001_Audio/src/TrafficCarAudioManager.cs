@@ -10,7 +10,7 @@ public class TrafficCarAudioManager : MonoBehaviour
 		float num = (engineOutput + 1f) / 2f;
 		float pitch = Mathf.Lerp(this.MinMotorPitch, this.MaxMotorPitch, num);
 		this.motorAudioSource.volume = Mathf.Lerp(this.MinMotorVolume, this.MaxMotorVolume, num);
-		if (num >= this.idleThreshold && engineOutput >= 0.01f && !this.motorAudioSource.isPlaying)
+		if (num >= this.idleThreshold && engineOutput >= 0.01f && (!this.motorAudioSource.isPlaying || this.motorAudioSource.clip != this.motorAccellClip))
 		{
 			this.motorAudioSource.clip = this.motorAccellClip;
 			this.motorAudioSource.loop = true;
@@ -132,8 +132,14 @@ public class TrafficCarAudioManager : MonoBehaviour
 			return;
 		}
 		this.muted = true;
-		this.hornAudioSource.Stop();
-		this.brakeAudioSource.Stop();
+		if (this.hornAudioSource)
+		{
+			this.hornAudioSource.Stop();
+		}
+		if (this.brakeAudioSource)
+		{
+			this.brakeAudioSource.Stop();
+		}
 		this.wheelAudioSource.Stop();
 		this.motorAudioSource.Stop();
 	}

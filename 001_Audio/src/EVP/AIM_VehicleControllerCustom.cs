@@ -145,11 +145,11 @@ namespace EVP
 
                 if(changeBrakeBalanceWhileHandBrake) {
                     float diffRange = Mathf.Abs(rearToFrontTireFriction - .5f);
-                    handbrakeTurnMagnitudeHelper = handbrakeTurnMagnitudeHelper + (handbrakeTurnMagnitudeHelper * diffRange);
+                    handBrakeTurnIncrement = handbrakeTurnMagnitudeHelper + (handbrakeTurnMagnitudeHelper * diffRange);
                 }
 
                 tractionControlRatio = Mathf.Clamp(1 + tractionControlRatio, 0f, 1f);
-                handlingBias = Mathf.Clamp01(handlingBias + handlingBiasChange_TC_Off);
+                handlingBias = Mathf.Clamp01(handlingBiasOriginalValue / 100f + handlingBiasChange_TC_Off);
 
             }
             else if(tractionControlEnabled)
@@ -161,6 +161,8 @@ namespace EVP
                 rearToFrontTireFriction = originalTireBalance;
                 frontToRearBrakeFriction = originalBrakeBalance;
 
+                tractionControlRatio = tractionControlRatioOriginalValue;
+                handlingBias = handlingBiasOriginalValue / 100f;
             }
 
             // With the brake held, the push only applies when the smoothed steering is below -0.2,
@@ -231,6 +233,7 @@ namespace EVP
                         wd.extensionLength *= suspensionCompresionBoostFactor;
                     }
                 }
+                if (localRigidbody.angularVelocity.z != 0f)
                 localRigidbody.AddRelativeTorque(Vector3.forward * localRigidbody.angularVelocity.y * localRigidbody.angularVelocity.y * Mathf.Pow(Mathf.Pow(localRigidbody.angularVelocity.z * localRigidbody.angularVelocity.z, .5f), -.5f) * ((1 - diffRotation.w) * antiPitchValue/20 * rampFriction/2 * localRigidbody.mass * 5), ForceMode.Force);
             }
 
