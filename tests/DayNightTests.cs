@@ -165,7 +165,7 @@ public class DayNightTests : World
         Place<ManagerScenes>("Scenes");
         GetInstallerPlugin.installerPackageName = "com.android.vending";
         Place<ManagerAnalytics>("Analytics");
-        Place<GraphphicsManager>("Graphics", g => g.graphicsData = new GraphicsData { skyboxLighten = 1f, skyboxLightenNoon = 0.7f, skyboxLightenNight = 0.2f });
+        Place<GraphicsManager>("Graphics", g => g.graphicsData = new GraphicsData { skyboxLighten = 1f, skyboxLightenNoon = 0.7f, skyboxLightenNight = 0.2f });
         return Place<LightMapGlobalSwitcherHD>("LightmapsHD", s =>
         {
             s.stateDuration = 10f;
@@ -368,7 +368,7 @@ public class DayNightTests : World
         manager.SetManualProfile(0);
         Assert.Same(lut, Shader.GetGlobalTexture("_LUT"));
 
-        GenerateNeturalLUT neutral = Place<GenerateNeturalLUT>("Neutral", g => g.dims = 4);
+        GenerateNeutralLUT neutral = Place<GenerateNeutralLUT>("Neutral", g => g.dims = 4);
         Place<ShaderLODSwitcher>("LOD", s => s.lod = ShaderLODSwitcher.ShaderLODLevel.High);
         Host.Frame();
         Assert.Equal(400, Shader.globalMaximumLOD);

@@ -151,7 +151,7 @@ public class ServicesTests : World
         Host.Frames(2);
         Assert.Equal("LV_01Main", SceneManager.GetActiveScene().name);
 
-        Place<CrashyliticsTester>("Tester");
+        Place<CrashlyticsTester>("Tester");
         Host.Frames(59);
         Assert.DoesNotContain(log, l => l.type == LogType.Exception);
         Host.Frames(1);

@@ -37,9 +37,9 @@ public class BackButton: Singleton<BackButton>
 
 	public void AddActionAndCheck(Action action)
 	{
-		if (GauragePanelManager.Instance != null)
+		if (GaragePanelManager.Instance != null)
 		{
-			GauragePanelManager.Instance.DisableGauragePanelActionInSomePanels();
+			GaragePanelManager.Instance.DisableGaragePanelActionInSomePanels();
 		}
 		if (FirePointPanelManager.Instance != null)
 		{
@@ -76,7 +76,7 @@ public class BackButton: Singleton<BackButton>
 			if (GarazePopups.Instance.currentPopup == GarazePopups.GarazeState.ChooseMission)
 			{
 				GarazePopups.Instance.panelCarInfor.buyProgressBar.backButton.onClick.Invoke();
-				GauragePanelManager.Instance.isOpenMissionMode = false;
+				GaragePanelManager.Instance.isOpenMissionMode = false;
 				return;
 			}
 			if (DifficultyPopup.Instance.IsShow())

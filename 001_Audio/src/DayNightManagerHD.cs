@@ -68,7 +68,7 @@ public class DayNightManagerHD
 			}
 			float t = 0f;
 			float b = 0f;
-			GraphicsData currentGraphicsData = GraphphicsManager.Instance.GetCurrentGraphicsData();
+			GraphicsData currentGraphicsData = GraphicsManager.Instance.GetCurrentGraphicsData();
 			// t and b feed the two skybox brightness globals; single phases set only t and leave b
 			// at zero, while blend phases set both.
 			switch (state)

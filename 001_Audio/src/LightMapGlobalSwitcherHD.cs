@@ -206,25 +206,25 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 				switch (state)
 				{
 					case DayNightManagerHD.DayNightState.Day:
-						t = GraphphicsManager.Instance.GetCurrentGraphicsData().skyboxLighten;
+						t = GraphicsManager.Instance.GetCurrentGraphicsData().skyboxLighten;
 						break;
 					case DayNightManagerHD.DayNightState.Afternoon:
-						t = GraphphicsManager.Instance.GetCurrentGraphicsData().skyboxLightenNoon;
+						t = GraphicsManager.Instance.GetCurrentGraphicsData().skyboxLightenNoon;
 						break;
 					case DayNightManagerHD.DayNightState.SunriseToDay:
-						t = GraphphicsManager.Instance.GetCurrentGraphicsData().skyboxLightenNoon;
-						b = GraphphicsManager.Instance.GetCurrentGraphicsData().skyboxLighten;
+						t = GraphicsManager.Instance.GetCurrentGraphicsData().skyboxLightenNoon;
+						b = GraphicsManager.Instance.GetCurrentGraphicsData().skyboxLighten;
 						break;
 					case DayNightManagerHD.DayNightState.Night:
-						t = GraphphicsManager.Instance.GetCurrentGraphicsData().skyboxLightenNight;
+						t = GraphicsManager.Instance.GetCurrentGraphicsData().skyboxLightenNight;
 						break;
 					case DayNightManagerHD.DayNightState.Sunrise:
-						t = GraphphicsManager.Instance.GetCurrentGraphicsData().skyboxLightenNight;
-						b = GraphphicsManager.Instance.GetCurrentGraphicsData().skyboxLightenNoon;
+						t = GraphicsManager.Instance.GetCurrentGraphicsData().skyboxLightenNight;
+						b = GraphicsManager.Instance.GetCurrentGraphicsData().skyboxLightenNoon;
 						break;
 					case DayNightManagerHD.DayNightState.AfternoonToNight:
-						t = GraphphicsManager.Instance.GetCurrentGraphicsData().skyboxLightenNoon;
-						b = GraphphicsManager.Instance.GetCurrentGraphicsData().skyboxLightenNight;
+						t = GraphicsManager.Instance.GetCurrentGraphicsData().skyboxLightenNoon;
+						b = GraphicsManager.Instance.GetCurrentGraphicsData().skyboxLightenNight;
 						break;
 				}
 				Shader.SetGlobalFloat("_SkyboxLightenTW1", t);

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class CrashyliticsTester : MonoBehaviour
+public class CrashlyticsTester : MonoBehaviour
 {
     int updatesBeforeException = 0;
     void Start()

@@ -1,7 +1,7 @@
 /// <summary>
 /// Holds the graphics values the scene sets for the day/night shaders.
 /// </summary>
-public class GraphphicsManager : Singleton<GraphphicsManager>
+public class GraphicsManager : Singleton<GraphicsManager>
 {
 	public GraphicsData graphicsData;
 

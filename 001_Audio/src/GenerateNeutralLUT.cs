@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.Rendering;
 
-public class GenerateNeturalLUT : MonoBehaviour
+public class GenerateNeutralLUT : MonoBehaviour
 {
     private void Start()
     {
