@@ -14,7 +14,7 @@ namespace UnityEngine.Purchasing
 
     internal interface INativeTizenStore : INativeStore
     {
-        void SetUnityPurchasingCallback(UnityNativePurchasingCallback AsyncCallback);
+        void SetUnityPurchasingCallback(UnityNativePurchasingCallback callback);
         void SetGroupId(string group);
     }
 
@@ -26,7 +26,7 @@ namespace UnityEngine.Purchasing
     {
         public void SetGroupId(string group)
         {}
-        public void SetUnityPurchasingCallback(UnityNativePurchasingCallback AsyncCallback)
+        public void SetUnityPurchasingCallback(UnityNativePurchasingCallback callback)
         {}
         public void RetrieveProducts(string json)
         {}
