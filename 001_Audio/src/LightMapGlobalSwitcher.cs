@@ -85,7 +85,7 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
     public int AddLightMaps(Texture2D[] newNightTextures)
     {
         int i = 0;
-        int num = (int)ShaderValues.MAX_LIGHT_MAPS;
+        int newLength = (int)ShaderValues.MAX_LIGHT_MAPS;
         // On the first call all textures are copied with no cap and renderers are not refreshed.
         if (this.nightLightmapColor == null)
         {
@@ -99,24 +99,24 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
         }
         else
         {
-            num = Mathf.Min(this.nightLightmapColor.Length + newNightTextures.Length, (int)ShaderValues.MAX_LIGHT_MAPS);
+            newLength = Mathf.Min(this.nightLightmapColor.Length + newNightTextures.Length, (int)ShaderValues.MAX_LIGHT_MAPS);
             // New maps start right after the existing ones; SetUpRenderers uses this as its
             // offset.
             this.lightMapStartIndex = this.nightLightmapColor.Length;
-            Texture2D[] array = new Texture2D[num];
+            Texture2D[] textures = new Texture2D[newLength];
             for (int j = 0; j < this.lightMapStartIndex; j++)
             {
-                array[j] = this.nightLightmapColor[j];
+                textures[j] = this.nightLightmapColor[j];
             }
-            int num2 = num - this.lightMapStartIndex;
-            for (int k = 0; k < num2; k++)
+            int addedCount = newLength - this.lightMapStartIndex;
+            for (int k = 0; k < addedCount; k++)
             {
-                array[this.lightMapStartIndex + k] = newNightTextures[k];
+                textures[this.lightMapStartIndex + k] = newNightTextures[k];
             }
-            this.nightLightmapColor = array;
+            this.nightLightmapColor = textures;
             this.SetUpRenderers();
         }
-        return num - 1;
+        return newLength - 1;
     }
 
     /// <summary>
@@ -127,20 +127,20 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
     {
         if (start <= this.nightLightmapColor.Length)
         {
-            int num = this.nightLightmapColor.Length - lenght;
+            int keptCount = this.nightLightmapColor.Length - lenght;
             // Removing as many maps as exist, or more, clears the array entirely.
-            if (num < 1)
+            if (keptCount < 1)
             {
                 this.nightLightmapColor = null;
             }
             else
             {
-                Texture2D[] array = new Texture2D[num];
-                for (int i = 0; i < num; i++)
+                Texture2D[] keptTextures = new Texture2D[keptCount];
+                for (int i = 0; i < keptCount; i++)
                 {
-                    array[i] = this.nightLightmapColor[i];
+                    keptTextures[i] = this.nightLightmapColor[i];
                 }
-                this.nightLightmapColor = array;
+                this.nightLightmapColor = keptTextures;
                 this.SetUpRenderers();
             }
             Shader.SetGlobalTexture(this._NightLM_ID, null);
@@ -215,44 +215,44 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
         LightsReferences lightsReferences = this.realTimeLightSettings.lightsReferences;
         Light light = lightsReferences.GetLights(false)[0];
         Light light2 = lightsReferences.GetLights(true)[0];
-        Vector3 vector = light.transform.forward;
-        Vector3 vector2 = light2.transform.forward;
-        Color color2 = light2.color;
+        Vector3 afternoonDirection = light.transform.forward;
+        Vector3 sunriseDirection = light2.transform.forward;
+        Color sunriseColor = light2.color;
         float lineHalf = this.realTimeLightSettings.lineHalf;
-        vector.y += (-1f + Mathf.Abs(vector.y)) * lineHalf;
-        vector2.y += (-1f + Mathf.Abs(vector2.y)) * lineHalf;
-        Quaternion quaternion = Quaternion.LookRotation(vector);
-        Quaternion quaternion2 = Quaternion.LookRotation(vector2);
+        afternoonDirection.y += (-1f + Mathf.Abs(afternoonDirection.y)) * lineHalf;
+        sunriseDirection.y += (-1f + Mathf.Abs(sunriseDirection.y)) * lineHalf;
+        Quaternion afternoonRotation = Quaternion.LookRotation(afternoonDirection);
+        Quaternion sunriseRotation = Quaternion.LookRotation(sunriseDirection);
         // Quaternion.Lerp clamps its factor to 0..1, so blend values above 1 give the second
         // rotation.
-        Quaternion quaternion3 = Quaternion.Lerp(quaternion, quaternion2, this.lerpDayNight);
+        Quaternion blendedRotation = Quaternion.Lerp(afternoonRotation, sunriseRotation, this.lerpDayNight);
         // Negated so shaders get the direction toward the light rather than the direction it
         // shines.
-        Vector4 vector3 = -(quaternion3 * Vector3.forward);
-        vector3.y += (-1f + Mathf.Abs(vector3.y)) * (1f - lineHalf);
-        Vector4 vector4 = light.color;
-        Shader.SetGlobalVector(this._LightDirectionID, vector3.normalized);
-        Shader.SetGlobalVector(this._LightColorID, vector4);
-        Shader.SetGlobalVector(this._LightDirection_nightID, -vector2.normalized);
-        Shader.SetGlobalVector(this._LightColor_nightID, color2);
+        Vector4 lightDirection = -(blendedRotation * Vector3.forward);
+        lightDirection.y += (-1f + Mathf.Abs(lightDirection.y)) * (1f - lineHalf);
+        Vector4 lightColor = light.color;
+        Shader.SetGlobalVector(this._LightDirectionID, lightDirection.normalized);
+        Shader.SetGlobalVector(this._LightColorID, lightColor);
+        Shader.SetGlobalVector(this._LightDirection_nightID, -sunriseDirection.normalized);
+        Shader.SetGlobalVector(this._LightColor_nightID, sunriseColor);
         Shader.SetGlobalFloat(this._lerpDayNightID, this.lerpDayNight);
         lightsReferences = this.carRealTimeSettings.lightsReferences;
         light = lightsReferences.GetLights(false)[0];
         light2 = lightsReferences.GetLights(true)[0];
-        float num = this.carRealTimeSettings.lineHalf;
+        float carLineHalf = this.carRealTimeSettings.lineHalf;
         Vector3 forward = light.transform.forward;
         Vector3 forward2 = light2.transform.forward;
-        Quaternion quaternion4 = Quaternion.LookRotation(forward);
-        Quaternion quaternion5 = Quaternion.LookRotation(forward2);
-        Quaternion quaternion11 = Quaternion.Lerp(quaternion4, quaternion5, this.lerpDayNight);
-        Vector4 vector7 = -(quaternion11 * Vector3.forward);
-        vector7.y += (-1f + Mathf.Abs(vector7.y)) * (1f - num);
+        Quaternion carAfternoonRotation = Quaternion.LookRotation(forward);
+        Quaternion carSunriseRotation = Quaternion.LookRotation(forward2);
+        Quaternion carBlendedRotation = Quaternion.Lerp(carAfternoonRotation, carSunriseRotation, this.lerpDayNight);
+        Vector4 carLightDirection = -(carBlendedRotation * Vector3.forward);
+        carLightDirection.y += (-1f + Mathf.Abs(carLightDirection.y)) * (1f - carLineHalf);
         // The car light colour is a fixed white with alpha 0.5, ignoring the light colours.
-        Vector4 vector8 = new Vector4(1f, 1f, 1f, 0.5f);
-        Shader.SetGlobalVector(this._LightDirectionID_car, vector7.normalized);
-        Shader.SetGlobalVector(this._LightColorID_car, vector8);
+        Vector4 carLightColor = new Vector4(1f, 1f, 1f, 0.5f);
+        Shader.SetGlobalVector(this._LightDirectionID_car, carLightDirection.normalized);
+        Shader.SetGlobalVector(this._LightColorID_car, carLightColor);
         Shader.SetGlobalVector(this._LightDirection_nightID_car, -forward2.normalized);
-        Shader.SetGlobalVector(this._LightColor_nightID_car, color2);
+        Shader.SetGlobalVector(this._LightColor_nightID_car, sunriseColor);
         Shader.SetGlobalFloat(this._lerpDayNightID, this.lerpDayNight);
     }
 
@@ -263,7 +263,7 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
     /// </summary>
     private void SetUpRenderers()
     {
-        MeshRenderer[] componentsInChildren = base.GetComponentsInChildren<MeshRenderer>();
+        MeshRenderer[] renderers = base.GetComponentsInChildren<MeshRenderer>();
         if (this.nightLightmapColor == null || this.nightLightmapColor.Length == 0)
         {
             return;
@@ -277,22 +277,22 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
             // Clears all but the last entry.
             Array.Clear(this.propertyBlocks, 0, this.propertyBlocks.Length - 1);
         }
-        int num = this.lightMapStartIndex;
+        int startIndex = this.lightMapStartIndex;
         // Nothing is assigned once the start offset reaches the cap minus one.
-        if (num >= ((int)ShaderValues.MAX_LIGHT_MAPS) - 1)
+        if (startIndex >= ((int)ShaderValues.MAX_LIGHT_MAPS) - 1)
         {
             return;
         }
-        int num2 = 0;
-        while (num + num2 < componentsInChildren.Length && num2 + this.lightMapStartIndex < ((int)ShaderValues.MAX_LIGHT_MAPS) - 1 && num2 + this.lightMapStartIndex < this.nightLightmapColor.Length)
+        int offset = 0;
+        while (startIndex + offset < renderers.Length && offset + this.lightMapStartIndex < ((int)ShaderValues.MAX_LIGHT_MAPS) - 1 && offset + this.lightMapStartIndex < this.nightLightmapColor.Length)
         {
-            if (this.propertyBlocks[num2 + this.lightMapStartIndex] == null)
+            if (this.propertyBlocks[offset + this.lightMapStartIndex] == null)
             {
-                this.propertyBlocks[num + num2] = new MaterialPropertyBlock();
+                this.propertyBlocks[startIndex + offset] = new MaterialPropertyBlock();
             }
-            this.propertyBlocks[num + num2].SetTexture(LightMapGlobalSwitcher.instance._NightLM_ID, this.nightLightmapColor[num + num2]);
-            componentsInChildren[num + num2].SetPropertyBlock(this.propertyBlocks[num + num2]);
-            num2++;
+            this.propertyBlocks[startIndex + offset].SetTexture(LightMapGlobalSwitcher.instance._NightLM_ID, this.nightLightmapColor[startIndex + offset]);
+            renderers[startIndex + offset].SetPropertyBlock(this.propertyBlocks[startIndex + offset]);
+            offset++;
         }
     }
 
