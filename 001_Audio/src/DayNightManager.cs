@@ -30,12 +30,12 @@ public class DayNightManager
     /// </summary>
     public float GetDayNightTime()
     {
-        float num = 0f;
+        float cycleLength = 0f;
         for (int i = 0; i < this.satatesDuration.Length; i++)
         {
-            num += this.satatesDuration[i];
+            cycleLength += this.satatesDuration[i];
         }
-        return num;
+        return cycleLength;
     }
 
     /// <summary>

@@ -39,19 +39,18 @@ public class LifeGuard : MonoBehaviour
 	/// Straight-line nearest point; on a tie the earlier of city, airport, forest wins, because
 	/// comparisons use strict less-than.
 	/// </summary>
-	private Transform ClosestSafePoint(Vector3 playePoint)
+	private Transform ClosestSafePoint(Vector3 position)
 	{
-		Vector3 position = playePoint;
-		float num = Vector3.Distance(this.cityPoint.position, position);
+		float closestDistance = Vector3.Distance(this.cityPoint.position, position);
 		Transform result = this.cityPoint;
-		float num2 = Vector3.Distance(this.airportPoint.position, position);
-		if (num2 < num)
+		float airportDistance = Vector3.Distance(this.airportPoint.position, position);
+		if (airportDistance < closestDistance)
 		{
 			result = this.airportPoint;
-			num = num2;
+			closestDistance = airportDistance;
 		}
-		float num3 = Vector3.Distance(this.forestPoint.position, position);
-		if (num3 < num)
+		float forestDistance = Vector3.Distance(this.forestPoint.position, position);
+		if (forestDistance < closestDistance)
 		{
 			result = this.forestPoint;
 		}

@@ -19,15 +19,15 @@ public static class LerpUtils
 	{
 		// Splits t over equal segments per light. Example: 4 lights and t 0.6 give segment 2,
 		// local t (0.6-0.5)/0.25 = 0.4, blending lights[2] to lights[3].
-		float num = 1f / lights.Length;
+		float segmentLength = 1f / lights.Length;
 		// t of 1 or more pins to the last light so the index stays in range; an empty array
 		// divides by zero and then fails on indexing.
-		int num2 = t < 1f ? Mathf.FloorToInt(t * lights.Length) : lights.Length - 1;
-		int num3 = num2 < lights.Length - 1 ? num2 + 1 : num2;
-		float t2 = (t - num * num2) / num;
-		Light a = lights[num2];
-		Light b = lights[num3];
-		Lerp2DirLights(a, b, t2, ref finalLight);
+		int index = t < 1f ? Mathf.FloorToInt(t * lights.Length) : lights.Length - 1;
+		int nextIndex = index < lights.Length - 1 ? index + 1 : index;
+		float localT = (t - segmentLength * index) / segmentLength;
+		Light a = lights[index];
+		Light b = lights[nextIndex];
+		Lerp2DirLights(a, b, localT, ref finalLight);
 	}
 
 	public static void Lerp2DirLights(Light a, Light b, float t, ref Light finalLight)

@@ -78,29 +78,28 @@ public class LoadAdditiveSceneTrigger : MonoBehaviour
         foreach (Scene scene in SceneManager.GetAllScenes())
         {
             // Enum.Parse throws for any loaded scene whose name is not a Scenes value.
-            Scenes scene2 = (Scenes)Enum.Parse(typeof(Scenes), scene.name);
-            bool flag = false;
-            bool flag2 = false;
-            if (this._sceneName == scene2)
+            Scenes loadedScene = (Scenes)Enum.Parse(typeof(Scenes), scene.name);
+            bool isSector = false;
+            bool isOwnScene = false;
+            if (this._sceneName == loadedScene)
             {
-                flag = true;
-                flag2 = true;
+                isSector = true;
+                isOwnScene = true;
             }
             else
             {
-                Scenes[] array = this.sectorScenes;
-                for (int i = 0; i < array.Length; i++)
+                for (int i = 0; i < this.sectorScenes.Length; i++)
                 {
-                    if (scene2 == array[i])
+                    if (loadedScene == this.sectorScenes[i])
                     {
-                        flag = true;
+                        isSector = true;
                         break;
                     }
                 }
             }
-            if (!flag2 && flag)
+            if (!isOwnScene && isSector)
             {
-                ManagerScenes.Instance.UnLoadAdditiveScene(scene2);
+                ManagerScenes.Instance.UnLoadAdditiveScene(loadedScene);
             }
         }
         // Subscribe before the load so the completion callback is not missed.
@@ -113,8 +112,7 @@ public class LoadAdditiveSceneTrigger : MonoBehaviour
     /// </summary>
     private void OnAdditiveSyncSceneLoaded(Scenes scene)
     {
-        Scene scene2 = SceneManager.GetSceneByName(scene.ToString());
-        SceneManager.SetActiveScene(scene2);
+        SceneManager.SetActiveScene(SceneManager.GetSceneByName(scene.ToString()));
         ManagerScenes.AdditiveSyncSceneLoaded -= this.OnAdditiveSyncSceneLoaded;
     }
 

@@ -14,20 +14,20 @@ public class TrafficCarPaintsPool : MonoBehaviour
 	/// </summary>
 	public Material GetRandomTrafficCarPaint(TrafficCarType car)
 	{
-		Material[] array = new Material[0];
+		Material[] palette = new Material[0];
 		if (car == TrafficCarType.berlina)
 		{
-			array = this.berlinaCarMaterials;
+			palette = this.berlinaCarMaterials;
 		}
 		else if (car == TrafficCarType.ban)
 		{
-			array = this.banCarMaterials;
+			palette = this.banCarMaterials;
 		}
-		if (array.Length == 0)
+		if (palette.Length == 0)
 		{
 			return null;
 		}
-		return array[UnityEngine.Random.Range(0, array.Length)];
+		return palette[UnityEngine.Random.Range(0, palette.Length)];
 	}
 
 	public Material[] berlinaCarMaterials;
