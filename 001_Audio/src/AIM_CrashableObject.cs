@@ -18,7 +18,7 @@ public class AIM_CrashableObject : MonoBehaviour
 		// match and the prop never reacts.
 		this.layerNum = LayerMask.NameToLayer(this.playerColision_layer_name);
 		this.playerLayer = LayerMask.NameToLayer("Player");
-		this.w = new WaitForSeconds(this.secondsToStopAfterTriggerExit);
+		this.stopAfterExitWait = new WaitForSeconds(this.secondsToStopAfterTriggerExit);
 	}
 
 	private void Start()
@@ -130,7 +130,7 @@ public class AIM_CrashableObject : MonoBehaviour
 	private IEnumerator StopRigidbodyAfterHit()
 	{
 		// The prop moves freely for secondsToStopAfterTriggerExit, the wait made in Awake.
-		yield return this.w;
+		yield return this.stopAfterExitWait;
 		this.conditionFlag_goodAsNew = false;
 		// Freezing every axis stops the prop where it is until CheckRepositionCondition releases
 		// it.
@@ -252,7 +252,7 @@ public class AIM_CrashableObject : MonoBehaviour
 
 	private IEnumerator StopRigidbodyAfterHit_Routine;
 
-	private WaitForSeconds w;
+	private WaitForSeconds stopAfterExitWait;
 
 	private float originalDrag;
 

@@ -12,8 +12,7 @@ public class TSEventTriggerSuddenBrake : TSEventTrigger
 			return;
 		}
 		// The entering car is assumed to have a Rigidbody.
-		Rigidbody component = other.gameObject.GetComponent<Rigidbody>();
-		if (!component.isKinematic)
+		if (!other.gameObject.GetComponent<Rigidbody>().isKinematic)
 		{
 			base.StartCoroutine(this.CheckForPointsCarReference());
 		}
@@ -23,7 +22,7 @@ public class TSEventTriggerSuddenBrake : TSEventTrigger
 	{
 		base.Awake();
 		// Cached once, so later changes to stopTime are not picked up.
-		this.w1 = new WaitForSeconds(this.stopTime);
+		this.stopWait = new WaitForSeconds(this.stopTime);
 	}
 
 	public override void InitializeMe()
@@ -50,11 +49,11 @@ public class TSEventTriggerSuddenBrake : TSEventTrigger
 			physics.Acellerate(0f);
 			yield return new WaitForFixedUpdate();
 		}
-		yield return this.w1;
+		yield return this.stopWait;
 		physics.Acellerate();
 	}
 
 	public float stopTime;
 
-	private WaitForSeconds w1;
+	private WaitForSeconds stopWait;
 }
