@@ -32,7 +32,7 @@ public class AIM_CrashableObject : MonoBehaviour
 			this.rb.freezeRotation = this.mustFreezeRotation;
 		}
 		this.originalDrag = this.rb.drag;
-		this.orginalAngularDrag = this.rb.angularDrag;
+		this.originalAngularDrag = this.rb.angularDrag;
 	}
 
 	private void OnCollisionEnter(Collision collision)
@@ -136,7 +136,7 @@ public class AIM_CrashableObject : MonoBehaviour
 		// it.
 		this.rb.constraints = RigidbodyConstraints.FreezeAll;
 		this.rb.drag = this.originalDrag;
-		this.rb.angularDrag = this.orginalAngularDrag;
+		this.rb.angularDrag = this.originalAngularDrag;
 		yield break;
 	}
 
@@ -256,7 +256,7 @@ public class AIM_CrashableObject : MonoBehaviour
 
 	private float originalDrag;
 
-	private float orginalAngularDrag;
+	private float originalAngularDrag;
 
 	protected AIM_CrashableObject_ConnectedParent crashableParent;
 }

@@ -10,7 +10,7 @@ public class DayNightManager
     /// </summary>
     public DayNightManager()
     {
-        this.satatesDuration = new float[] { 10f, 2f, 10f, 2f };
+        this.statesDuration = new float[] { 10f, 2f, 10f, 2f };
     }
 
     public static void ResetState()
@@ -31,9 +31,9 @@ public class DayNightManager
     public float GetDayNightTime()
     {
         float cycleLength = 0f;
-        for (int i = 0; i < this.satatesDuration.Length; i++)
+        for (int i = 0; i < this.statesDuration.Length; i++)
         {
-            cycleLength += this.satatesDuration[i];
+            cycleLength += this.statesDuration[i];
         }
         return cycleLength;
     }
@@ -45,7 +45,7 @@ public class DayNightManager
     public void Update(float deltaTime)
     {
         DayNightManager.currentTime += deltaTime;
-        if (DayNightManager.currentTime >= this.satatesDuration[(int)DayNightManager.state])
+        if (DayNightManager.currentTime >= this.statesDuration[(int)DayNightManager.state])
         {
             // Surplus time past the threshold is dropped rather than carried into the next state.
             DayNightManager.currentTime = 0f;
@@ -100,5 +100,5 @@ public class DayNightManager
 
     private static float currentTime;
 
-    private readonly float[] satatesDuration;
+    private readonly float[] statesDuration;
 }

@@ -9,14 +9,14 @@ public class DayNightManagerHD
 
 	private static float currentTime;
 
-	private static float satatesDuration;
+	private static float statesDuration;
 
 	/// <summary>
 	/// Every phase lasts the given seconds; the phase clock starts again at 0.
 	/// </summary>
 	public DayNightManagerHD(float stateDuration)
 	{
-		satatesDuration = stateDuration;
+		statesDuration = stateDuration;
 		currentTime = 0f;
 	}
 
@@ -37,18 +37,18 @@ public class DayNightManagerHD
 
 	public static float GetDayNightTime()
 	{
-		// Maps elapsed phase time onto 0..25. Divides by satatesDuration, so a zero duration
+		// Maps elapsed phase time onto 0..25. Divides by statesDuration, so a zero duration
 		// yields NaN or infinity.
-		return currentTime / satatesDuration * 25f;
+		return currentTime / statesDuration * 25f;
 	}
 
 	public void Update(float deltaTime)
 	{
-		// Clamping pins currentTime at exactly satatesDuration once a phase runs out, so the
+		// Clamping pins currentTime at exactly statesDuration once a phase runs out, so the
 		// equality test below can fire; an overshooting delta would otherwise skip it.
-		currentTime = Mathf.Clamp(currentTime + deltaTime, 0f, satatesDuration);
+		currentTime = Mathf.Clamp(currentTime + deltaTime, 0f, statesDuration);
 		GameTimer.TimerHh = GetDayNightTime();
-		if (currentTime == satatesDuration)
+		if (currentTime == statesDuration)
 		{
 			NextState();
 			LightMapGlobalSwitcherHD.instance.currentTransitionState = state;
@@ -56,14 +56,14 @@ public class DayNightManagerHD
 			{
 				// Sunrise phases start partway through, scaled by how far the game clock is from
 				// 25. Example: TimerHh 20 and duration 100 give (25-20)/25*100 = 20.
-				LightMapGlobalSwitcherHD.instance.stateDuration = (25f - GameTimer.TimerHh) / 25f * satatesDuration;
+				LightMapGlobalSwitcherHD.instance.stateDuration = (25f - GameTimer.TimerHh) / 25f * statesDuration;
 				// Unlike other phases, currentTime is not reset to zero here, so a sunrise phase
 				// starts at the offset above.
 				currentTime = LightMapGlobalSwitcherHD.instance.stateDuration;
 			}
 			else
 			{
-				LightMapGlobalSwitcherHD.instance.stateDuration = satatesDuration;
+				LightMapGlobalSwitcherHD.instance.stateDuration = statesDuration;
 				currentTime = 0f;
 			}
 			float t = 0f;
