@@ -69,7 +69,7 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 {
 	public static LightMapGlobalSwitcherHD instance;
 
-	private DayNightManagerHD DayNightManagerHD;
+	private DayNightManagerHD dayNightManager;
 
 	[Header("Common")]
 	public bool sceneIsAdditive;
@@ -180,7 +180,7 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 			return;
 		}
 		SetUpDirectionalLights();
-		SetAdditionalLIghtmaps();
+		SetAdditionalLightmaps();
 		if (sceneIsAdditive)
 		{
 			Start_Additive();
@@ -194,7 +194,7 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 			// The scene's own cycle; an additive scene follows the instance's.
 			if (!sceneIsAdditive)
 			{
-				DayNightManagerHD = new DayNightManagerHD(stateDuration);
+				dayNightManager = new DayNightManagerHD(stateDuration);
 			}
 			// Adds a listener on a static delegate that is never removed here, so it outlives this
 			// object.
@@ -235,9 +235,9 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 
 	private void Update()
 	{
-		if (Application.isPlaying && DayNightManagerHD != null)
+		if (Application.isPlaying && dayNightManager != null)
 		{
-			DayNightManagerHD.Update(Time.deltaTime);
+			dayNightManager.Update(Time.deltaTime);
 		}
 		if (sceneIsAdditive)
 		{
@@ -495,7 +495,7 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 	/// Each child renderer from lightMapStartIndex on gets its own block carrying the night,
 	/// afternoon and sunrise lightmaps at its position, up to the lightmap cap.
 	/// </summary>
-	private void SetAdditionalLIghtmaps()
+	private void SetAdditionalLightmaps()
 	{
 		MeshRenderer[] renderers = GetComponentsInChildren<MeshRenderer>();
 		if (propertyBlocks == null || propertyBlocks.Length < renderers.Length)
@@ -530,7 +530,7 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 		nightLightmapColor = nightLightmapColor.Concat(newNightTextures).Take((int)ShaderValues.MAX_LIGHT_MAPS).ToArray();
 		afternoon_LightmapColor = afternoon_LightmapColor.Concat(newAfternoonTextures).Take((int)ShaderValues.MAX_LIGHT_MAPS).ToArray();
 		sunrise_LightmapColor = sunrise_LightmapColor.Concat(newSunriseTextures).Take((int)ShaderValues.MAX_LIGHT_MAPS).ToArray();
-		SetAdditionalLIghtmaps();
+		SetAdditionalLightmaps();
 		return nightLightmapColor.Length - 1;
 	}
 
@@ -546,7 +546,7 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 			afternoon_LightmapColor = afternoon_LightmapColor.Take(afternoon_LightmapColor.Length - lenght).ToArray();
 			sunrise_LightmapColor = sunrise_LightmapColor.Take(sunrise_LightmapColor.Length - lenght).ToArray();
 			lightMapStartIndex = 0;
-			SetAdditionalLIghtmaps();
+			SetAdditionalLightmaps();
 			Shader.SetGlobalTexture(_NightLM_ID, null);
 			Shader.SetGlobalTexture(_AfternoonLM_ID, null);
 			Shader.SetGlobalTexture(_SunriseLM_ID, null);
