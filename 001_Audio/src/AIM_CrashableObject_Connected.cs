@@ -24,32 +24,32 @@ public class AIM_CrashableObject_Connected : AIM_CrashableObject
 			return;
 		}
 		base.CollisionEnterBehaviour(collision);
-		AIM_CrashableObject[] array = this.connectedCrashable;
-		for (int i = 0; i < array.Length; i++)
+		AIM_CrashableObject[] connected = this.connectedCrashable;
+		for (int i = 0; i < connected.Length; i++)
 		{
 			// Connected entries must not be null. Two props that list each other recurse without
 			// end.
-			array[i].CollisionEnterBehaviour(collision);
+			connected[i].CollisionEnterBehaviour(collision);
 		}
 	}
 
 	public override void TriggerEnterBehaviour(Collider collider)
 	{
 		base.TriggerEnterBehaviour(collider);
-		AIM_CrashableObject[] array = this.connectedCrashable;
-		for (int i = 0; i < array.Length; i++)
+		AIM_CrashableObject[] connected = this.connectedCrashable;
+		for (int i = 0; i < connected.Length; i++)
 		{
-			array[i].TriggerEnterBehaviour(collider);
+			connected[i].TriggerEnterBehaviour(collider);
 		}
 	}
 
 	public override void TriggerExitBehaviour(Collider collider)
 	{
 		base.TriggerExitBehaviour(collider);
-		AIM_CrashableObject[] array = this.connectedCrashable;
-		for (int i = 0; i < array.Length; i++)
+		AIM_CrashableObject[] connected = this.connectedCrashable;
+		for (int i = 0; i < connected.Length; i++)
 		{
-			array[i].TriggerExitBehaviour(collider);
+			connected[i].TriggerExitBehaviour(collider);
 		}
 	}
 
