@@ -18,7 +18,7 @@ public class AIM_CrashableObject : MonoBehaviour
 		// match and the prop never reacts.
 		this.layerNum = LayerMask.NameToLayer(this.playerColision_layer_name);
 		this.playerLayer = LayerMask.NameToLayer("Player");
-		this.w = new WaitForSeconds(this.secondsToStopAfterTriggerExit);
+		this.stopAfterExitWait = new WaitForSeconds(this.secondsToStopAfterTriggerExit);
 	}
 
 	private void Start()
@@ -32,7 +32,7 @@ public class AIM_CrashableObject : MonoBehaviour
 			this.rb.freezeRotation = this.mustFreezeRotation;
 		}
 		this.originalDrag = this.rb.drag;
-		this.orginalAngularDrag = this.rb.angularDrag;
+		this.originalAngularDrag = this.rb.angularDrag;
 	}
 
 	private void OnCollisionEnter(Collision collision)
@@ -130,13 +130,13 @@ public class AIM_CrashableObject : MonoBehaviour
 	private IEnumerator StopRigidbodyAfterHit()
 	{
 		// The prop moves freely for secondsToStopAfterTriggerExit, the wait made in Awake.
-		yield return this.w;
+		yield return this.stopAfterExitWait;
 		this.conditionFlag_goodAsNew = false;
 		// Freezing every axis stops the prop where it is until CheckRepositionCondition releases
 		// it.
 		this.rb.constraints = RigidbodyConstraints.FreezeAll;
 		this.rb.drag = this.originalDrag;
-		this.rb.angularDrag = this.orginalAngularDrag;
+		this.rb.angularDrag = this.originalAngularDrag;
 		yield break;
 	}
 
@@ -252,11 +252,11 @@ public class AIM_CrashableObject : MonoBehaviour
 
 	private IEnumerator StopRigidbodyAfterHit_Routine;
 
-	private WaitForSeconds w;
+	private WaitForSeconds stopAfterExitWait;
 
 	private float originalDrag;
 
-	private float orginalAngularDrag;
+	private float originalAngularDrag;
 
 	protected AIM_CrashableObject_ConnectedParent crashableParent;
 }

@@ -19,15 +19,15 @@ public static class LerpUtils
 	{
 		// Splits t over equal segments per light. Example: 4 lights and t 0.6 give segment 2,
 		// local t (0.6-0.5)/0.25 = 0.4, blending lights[2] to lights[3].
-		float num = 1f / lights.Length;
+		float segmentLength = 1f / lights.Length;
 		// t of 1 or more pins to the last light so the index stays in range; an empty array
 		// divides by zero and then fails on indexing.
-		int num2 = t < 1f ? Mathf.FloorToInt(t * lights.Length) : lights.Length - 1;
-		int num3 = num2 < lights.Length - 1 ? num2 + 1 : num2;
-		float t2 = (t - num * num2) / num;
-		Light a = lights[num2];
-		Light b = lights[num3];
-		Lerp2DirLights(a, b, t2, ref finalLight);
+		int index = t < 1f ? Mathf.FloorToInt(t * lights.Length) : lights.Length - 1;
+		int nextIndex = index < lights.Length - 1 ? index + 1 : index;
+		float localT = (t - segmentLength * index) / segmentLength;
+		Light a = lights[index];
+		Light b = lights[nextIndex];
+		Lerp2DirLights(a, b, localT, ref finalLight);
 	}
 
 	public static void Lerp2DirLights(Light a, Light b, float t, ref Light finalLight)
@@ -69,7 +69,7 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 {
 	public static LightMapGlobalSwitcherHD instance;
 
-	private DayNightManagerHD DayNightManagerHD;
+	private DayNightManagerHD dayNightManager;
 
 	[Header("Common")]
 	public bool sceneIsAdditive;
@@ -180,7 +180,7 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 			return;
 		}
 		SetUpDirectionalLights();
-		SetAdditionalLIghtmaps();
+		SetAdditionalLightmaps();
 		if (sceneIsAdditive)
 		{
 			Start_Additive();
@@ -194,7 +194,7 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 			// The scene's own cycle; an additive scene follows the instance's.
 			if (!sceneIsAdditive)
 			{
-				DayNightManagerHD = new DayNightManagerHD(stateDuration);
+				dayNightManager = new DayNightManagerHD(stateDuration);
 			}
 			// Adds a listener on a static delegate that is never removed here, so it outlives this
 			// object.
@@ -235,9 +235,9 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 
 	private void Update()
 	{
-		if (Application.isPlaying && DayNightManagerHD != null)
+		if (Application.isPlaying && dayNightManager != null)
 		{
-			DayNightManagerHD.Update(Time.deltaTime);
+			dayNightManager.Update(Time.deltaTime);
 		}
 		if (sceneIsAdditive)
 		{
@@ -495,7 +495,7 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 	/// Each child renderer from lightMapStartIndex on gets its own block carrying the night,
 	/// afternoon and sunrise lightmaps at its position, up to the lightmap cap.
 	/// </summary>
-	private void SetAdditionalLIghtmaps()
+	private void SetAdditionalLightmaps()
 	{
 		MeshRenderer[] renderers = GetComponentsInChildren<MeshRenderer>();
 		if (propertyBlocks == null || propertyBlocks.Length < renderers.Length)
@@ -530,7 +530,7 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 		nightLightmapColor = nightLightmapColor.Concat(newNightTextures).Take((int)ShaderValues.MAX_LIGHT_MAPS).ToArray();
 		afternoon_LightmapColor = afternoon_LightmapColor.Concat(newAfternoonTextures).Take((int)ShaderValues.MAX_LIGHT_MAPS).ToArray();
 		sunrise_LightmapColor = sunrise_LightmapColor.Concat(newSunriseTextures).Take((int)ShaderValues.MAX_LIGHT_MAPS).ToArray();
-		SetAdditionalLIghtmaps();
+		SetAdditionalLightmaps();
 		return nightLightmapColor.Length - 1;
 	}
 
@@ -546,7 +546,7 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 			afternoon_LightmapColor = afternoon_LightmapColor.Take(afternoon_LightmapColor.Length - lenght).ToArray();
 			sunrise_LightmapColor = sunrise_LightmapColor.Take(sunrise_LightmapColor.Length - lenght).ToArray();
 			lightMapStartIndex = 0;
-			SetAdditionalLIghtmaps();
+			SetAdditionalLightmaps();
 			Shader.SetGlobalTexture(_NightLM_ID, null);
 			Shader.SetGlobalTexture(_AfternoonLM_ID, null);
 			Shader.SetGlobalTexture(_SunriseLM_ID, null);
