@@ -92,7 +92,7 @@ public class UIPhotoMode : Panel
 		this.Hide();
 	}
 
-	public void RpeairClick()
+	public void RepairClick()
 	{
 		// The rig must frame a car, or these lookups throw.
 		ManagerAnalytics.Instance.LogEvent("PHOTO_REPEAT", new Dictionary<string, object>
@@ -156,13 +156,13 @@ public class UIPhotoMode : Panel
 		// Reading pixels is only valid once rendering finishes, which is why the read waits for
 		// the end of the frame.
 		yield return new WaitForEndOfFrame();
-		texture2D.ReadPixels(new Rect(0f, 0f, (float)width, (float)height), 0, 0);
+		texture2D.ReadPixels(new Rect(0f, 0f, width, height), 0, 0);
 		texture2D.Apply();
 
 		// PNG bytes go into a file named .jpg; the share target gets this file.
-		byte[] vs = texture2D.EncodeToPNG();
+		byte[] pngBytes = texture2D.EncodeToPNG();
 
-		File.WriteAllBytes(filePath, vs);
+		File.WriteAllBytes(filePath, pngBytes);
 
 		// The previous photo is released as this one takes its place on the image.
 		UnityEngine.Object.Destroy(screenShotImage.texture);
@@ -184,22 +184,21 @@ public class UIPhotoMode : Panel
 		string lightMode = "dawn";
 		try
 		{
-			string arg = "Katana";
+			string carName = "Katana";
 			try
 			{
-				CarID vehicle = this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().FramedCar.carID;
-				arg = vehicle.ToString();
+				carName = this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().FramedCar.carID.ToString();
 			}
 			catch (Exception)
 			{
-				arg = "Katana";
+				carName = "Katana";
 			}
-			string text = "I made this photo using the 3DX game...\n🏆 Challenge: " + ManagerChallengeData.Instance.GetChallengeByID(this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().challengeID)?.challengeNameKey + "\n📷" + cameraMode + "-" + lightMode + "-" + arg;
+			string caption = "I made this photo using the 3DX game...\n🏆 Challenge: " + ManagerChallengeData.Instance.GetChallengeByID(this.photoModeGameObjectInstance.GetComponent<PhotoModeCamLogic>().challengeID)?.challengeNameKey + "\n📷" + cameraMode + "-" + lightMode + "-" + carName;
 			try
 			{
 				// A result of 0 from OpenShare, or an exception, recaptures and then closes the
 				// panel.
-				if (OpenShare(text, new string[]
+				if (OpenShare(caption, new string[]
 				{
 					filePath
 				}) == 0)
