@@ -80,28 +80,27 @@ public class UIToUnlockRequirement : MonoBehaviour
 	{
 		if (this.carInfo != null && this.spCheckbox != null && this.fbParent != null && this.requirement.IsBlueprintsBased())
 		{
-			bool flag = !ManagerSaveGame.Instance.IsCarUnlocked(this.carInfo.carID);
-			this.fbParent.SetActive(flag);
+			bool locked = !ManagerSaveGame.Instance.IsCarUnlocked(this.carInfo.carID);
+			this.fbParent.SetActive(locked);
 			if (ManagerSaveGame.Instance.IsCarUnlocked(this.carInfo.carID))
 			{
 				this.spCheckbox.sprite = this.spCheckboxPass;
 			}
-			else if (flag)
+			else if (locked)
 			{
 				// The blueprints of this car the player owns.
-				int @int = ManagerBlueprint.Instance.GetBlueprintsAmountOwnedByCarID(this.carInfo.carID);
+				int ownedBlueprints = ManagerBlueprint.Instance.GetBlueprintsAmountOwnedByCarID(this.carInfo.carID);
 				int blueprintsToUnlock = this.carInfo.carPrice.GetBluePrintsToUnlock();
-				RequirementType requirementType = this.requirement;
-				if (requirementType != RequirementType.blueprints)
+				if (this.requirement != RequirementType.blueprints)
 				{
-					if (requirementType == RequirementType.BlueprintsTournament)
+					if (this.requirement == RequirementType.BlueprintsTournament)
 					{
-						this.spCheckbox.sprite = ((@int >= blueprintsToUnlock) ? this.spCheckboxPass : this.spCheckboxUnpass);
+						this.spCheckbox.sprite = ((ownedBlueprints >= blueprintsToUnlock) ? this.spCheckboxPass : this.spCheckboxUnpass);
 					}
 				}
 				else
 				{
-					this.spCheckbox.sprite = ((@int >= blueprintsToUnlock) ? this.spCheckboxPass : this.spCheckboxUnpass);
+					this.spCheckbox.sprite = ((ownedBlueprints >= blueprintsToUnlock) ? this.spCheckboxPass : this.spCheckboxUnpass);
 				}
 			}
 			// Secret cars always hide the row, after the visibility set above.

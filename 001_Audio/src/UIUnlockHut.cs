@@ -20,32 +20,30 @@ public class UIUnlockHut : MonoBehaviour
     public void UpdateUI()
     {
         CarInfo carInfo = ManagerCarInfo.Instance.GetCarInfoByCarID(this.carID);
-        bool active = !this.IsCarVideoPromoAvailable() && !ManagerSaveGame.Instance.IsCarUnlocked(this.carID);
-        UIToUnlockRequirement[] array = this.requirements;
-        for (int i = 0; i < array.Length; i++)
+        bool showRequirements = !this.IsCarVideoPromoAvailable() && !ManagerSaveGame.Instance.IsCarUnlocked(this.carID);
+        for (int i = 0; i < this.requirements.Length; i++)
         {
-            UIToUnlockRequirement uIToUnlockRequirement = array[i];
-            uIToUnlockRequirement.gameObject.SetActive(active);
+            this.requirements[i].gameObject.SetActive(showRequirements);
         }
-        bool active2 = this.IsCarVideoPromoAvailable() && !ManagerSaveGame.Instance.IsCarUnlocked(this.carID);
-        Image component = this.spCar.GetComponent<Image>();
-        RectTransform rectTransform = component.rectTransform;
-        rectTransform.sizeDelta = new Vector2((float)carInfo.iconVideoOffset, 0f);
+        bool showPromo = this.IsCarVideoPromoAvailable() && !ManagerSaveGame.Instance.IsCarUnlocked(this.carID);
+        Image carImage = this.spCar.GetComponent<Image>();
+        RectTransform rectTransform = carImage.rectTransform;
+        rectTransform.sizeDelta = new Vector2(carInfo.iconVideoOffset, 0f);
         rectTransform.localPosition = Vector3.zero;
-        component.material = carInfo.locked;
-        this.spPromo.enabled = active2;
+        carImage.material = carInfo.locked;
+        this.spPromo.enabled = showPromo;
         // The main distance row uses the slot after the additional ones, capped at index 3;
         // requirements needs at least min(3, n)+1 entries.
-        int num = Mathf.Min(3, carInfo.additionalReqs.Length);
+        int mainRowIndex = Mathf.Min(3, carInfo.additionalReqs.Length);
         // The altitude form applies only when distanceAlt is positive and distanceUnlock does not
         // exceed skyHeight.
         if (carInfo.distanceAlt > 0 && carInfo.carPrice.GetDistanceToUnlock() <= commons.skyHeight)
         {
-            this.requirements[num].Init(carInfo, RequirementType.DistanceToAlt);
+            this.requirements[mainRowIndex].Init(carInfo, RequirementType.DistanceToAlt);
         }
         else
         {
-            this.requirements[num].Init(carInfo, RequirementType.distance);
+            this.requirements[mainRowIndex].Init(carInfo, RequirementType.distance);
         }
         // Indexes requirements by j without the cap, so more than three additional requirements
         // would overlap the main row or run past the array.
