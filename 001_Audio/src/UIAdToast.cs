@@ -83,7 +83,7 @@ public class UIAdToast : Toast
         Subscriptions.NotCancellableAd.Subscribe(new Action(this.OnActionPhaseInterstitialCancelled));
         // The WaitForSeconds is cached and reused for every later tick.
         yield return this.wait = new WaitForSeconds(1f);
-        bool value = true;
+        bool labelStillHidden = true;
         this.countdown--;
         this.lbCountdown.text = "str_action_phase_ad_countdown".ToUI(true, this.countdown);
         while (this.countdown > 0)
@@ -91,13 +91,13 @@ public class UIAdToast : Toast
             yield return this.wait;
             this.countdown--;
             this.lbCountdown.text = "str_action_phase_ad_countdown".ToUI(true, this.countdown);
-            bool flag = FirebaseRemoteConfig.GetBool(Vars.Not_Cancellable.ToString(), false);
+            bool notCancellable = FirebaseRemoteConfig.GetBool(Vars.Not_Cancellable.ToString(), false);
             // The label can be switched on once during the countdown, the first time the flag
             // reads true; it is never switched off here.
-            if (value && flag)
+            if (labelStillHidden && notCancellable)
             {
-                value = false;
-                this.lbCountdown.enabled = flag;
+                labelStillHidden = false;
+                this.lbCountdown.enabled = notCancellable;
             }
         }
         yield break;

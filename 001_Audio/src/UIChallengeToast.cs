@@ -45,7 +45,7 @@ public class UIChallengeToast: SceneSingleton<UIChallengeToast>
 		// while already shown is ignored.
 		if (!canvasGroup.blocksRaycasts)
 		{
-			FilInfo(challengeID);
+			FillInfo(challengeID);
 			if (hideRoutine != null)
 			{
 				StopCoroutine(hideRoutine);
@@ -59,7 +59,7 @@ public class UIChallengeToast: SceneSingleton<UIChallengeToast>
 	/// ChallengeID.none never overwrites the stored challenge, so a Show with None reopens the
 	/// previous one.
 	/// </summary>
-	private void FilInfo(ChallengeID challengeID)
+	private void FillInfo(ChallengeID challengeID)
 	{
 		// The stored challenge is cleared after every entry click, so a second click does nothing
 		// until Show is called again.

@@ -91,8 +91,7 @@ public class UINewCarToast: Toast, IPointerClickHandler, IEventSystemHandler
 				if (showVehicle != null)
 				{
 					// Uses the last unlocked car, not the car kept while off the HUD.
-					CarID carID = this.lastCarUnlocked;
-					showVehicle.Init(carID);
+					showVehicle.Init(this.lastCarUnlocked);
 					Hide();
 					Hud.Hide();
 				}
