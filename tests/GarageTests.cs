@@ -261,7 +261,7 @@ public class GarageTests : World
         UIShowVehicleToUnlock show = Under<UIShowVehicleToUnlock>(null);
         foreach (Component kept in new Component[] { garage, garage.panelCars, dialog, show }) Object.DontDestroyOnLoad(kept.gameObject);
         int finished = 0;
-        show.ShowVhehicleFinished += () => finished++;
+        show.ShowVehicleFinished += () => finished++;
         Host.Frame();
 
         Place<UIUnlockHut>("card", h => h.carID = CarID.car_004).ViewCarInGarage();

@@ -12,13 +12,13 @@ public class UIDayNightStateText : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        DayNightManager.StateChanged += OnDayNightStateChaned;
+        DayNightManager.StateChanged += OnDayNightStateChanged;
     }
     private void OnDisable()
     {
-        DayNightManager.StateChanged -= OnDayNightStateChaned;
+        DayNightManager.StateChanged -= OnDayNightStateChanged;
     }
-    void OnDayNightStateChaned(DayNightManager.DayNightState state)
+    void OnDayNightStateChanged(DayNightManager.DayNightState state)
     {
         // The text updates only on a state change, so it stays blank until the first change.
         GetComponent<Text>().text = " State : " + state.ToString();

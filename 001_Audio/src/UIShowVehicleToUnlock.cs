@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public class UIShowVehicleToUnlock : MonoBehaviour
 {
-	public Action ShowVhehicleFinished;
+	public Action ShowVehicleFinished;
 
 	private CarID carID;
 
@@ -55,8 +55,7 @@ public class UIShowVehicleToUnlock : MonoBehaviour
 	{
 		// The counter is never reset, so only a first pair of load events triggers this; a third
 		// event does nothing.
-		bool flag = this.numScenesLoaded == 2;
-		if (flag)
+		if (this.numScenesLoaded == 2)
 		{
 			UIGarage.CustomSort(1, this.carID);
 			this.garage = UnityEngine.Object.FindObjectOfType<UIGarage>();
@@ -66,17 +65,16 @@ public class UIShowVehicleToUnlock : MonoBehaviour
 
 	private void GarageReady(Panel panel, bool showed)
 	{
-		bool flag = panel == this.garage.panelCars && showed;
-		if (flag)
+		if (panel == this.garage.panelCars && showed)
 		{
 			// The handler removes itself so that later panel transitions do not reselect the car.
 			this.garage.OnPanelTransitionFinished = (Action<Panel, bool>)Delegate.Remove(this.garage.OnPanelTransitionFinished, new Action<Panel, bool>(this.GarageReady));
 			int carTableIndex = ManagerCarInfo.Instance.carInfoList.FindIndex((CarInfo x) => x.carID == this.carID);
 			this.garage.panelCars.SelectIndex(carTableIndex);
 			this.garage.panelCars.SetFocusOnElement();
-            if (this.ShowVhehicleFinished != null)
+            if (this.ShowVehicleFinished != null)
             {
-                this.ShowVhehicleFinished();
+                this.ShowVehicleFinished();
             }
         }
 	}
