@@ -16,9 +16,9 @@ public class UIBundleBuyButton : MonoBehaviour
     /// Both infos are stored whatever the type, because the success callback reads the bundle ID
     /// even when a single car is bought.
     /// </summary>
-    public void UpdateInfo(CarBundle _bunldeInfo, CarInfo _carInfo)
+    public void UpdateInfo(CarBundle _bundleInfo, CarInfo _carInfo)
     {
-        this.bundlesInfo = _bunldeInfo;
+        this.bundlesInfo = _bundleInfo;
         this.carInfo = _carInfo;
         if (this.type == UIBundleBuyButton.BundleBuyButtonType.buyBundle)
         {
@@ -130,16 +130,16 @@ public class UIBundleScreen : Panel
 
     public void SelectBundleAndCar()
     {
-        CarInfo _tmpCarInfo = null;
+        CarInfo selectedCarInfo = null;
         if (SubscriptionManager.IsPremium(false))
         {
             // Premium players get the pack here, so the ownership check below sees it as bought.
             ManagerBundlesData.Instance.PurchaseBundle(this.currentBundleID);
         }
-        bool _tmpCommonCarBought = this.currentCarBundle.GetCarBundleOwned() || SubscriptionManager.IsPremium(false);
+        bool packOwned = this.currentCarBundle.GetCarBundleOwned() || SubscriptionManager.IsPremium(false);
         // A car of the current pack is accepted only when the pack is owned; inactive cars or an
         // empty selection fall back to the default car below.
-        if (this.currentSelectedCar!=null && (this.currentSelectedCar.carPrice.isActive && (Array.IndexOf(this.currentCarBundle.cars, this.currentSelectedCar.carID) < 0 || _tmpCommonCarBought)))
+        if (this.currentSelectedCar!=null && (this.currentSelectedCar.carPrice.isActive && (Array.IndexOf(this.currentCarBundle.cars, this.currentSelectedCar.carID) < 0 || packOwned)))
         {
             this.currentCarID = this.currentSelectedCar.carID;
         }
@@ -147,14 +147,12 @@ public class UIBundleScreen : Panel
         {
             this.currentCarID = CarID.Lambo104;
         }
-        _tmpCarInfo = ManagerCarInfo.Instance.GetCarInfoByCarID(this.currentCarID);
+        selectedCarInfo = ManagerCarInfo.Instance.GetCarInfoByCarID(this.currentCarID);
         // Both branches select the same car; the unlock state does not change what is selected.
         PlayerInfo_DAO player = ManagerPlayerData.Instance.GetDefaultPlayerInfo().playerPersistentData;
-        if (_tmpCarInfo != null && !ManagerSaveGame.Instance.IsCarUnlocked(_tmpCarInfo.carID))
+        if (selectedCarInfo != null && !ManagerSaveGame.Instance.IsCarUnlocked(selectedCarInfo.carID))
         {
-            CarID currentCar;
-            currentCar = this.currentCarID;
-            player.selectedCar = currentCar;
+            player.selectedCar = this.currentCarID;
         }
         else
         {
