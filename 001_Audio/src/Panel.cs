@@ -18,7 +18,7 @@ public abstract class Panel: MonoBehaviour
 
 	private const float DELAY_INPUT = 0.2f;
 
-	private WaitForSecondsRealtime delayInputWait = new WaitForSecondsRealtime(0.2f);
+	private WaitForSecondsRealtime delayInputWait = new WaitForSecondsRealtime(DELAY_INPUT);
 
 	/// <summary>
 	/// Raised by every Show (true) and Hide (false) with the panel.
@@ -116,8 +116,7 @@ public abstract class Panel: MonoBehaviour
 	private IEnumerator ResetLayoutCoroutine()
 	{
 		yield return null;
-		ILayoutController[] array = layouts;
-		foreach (ILayoutController layoutController in array)
+		foreach (ILayoutController layoutController in layouts)
 		{
 			layoutController.SetLayoutHorizontal();
 			layoutController.SetLayoutVertical();

@@ -207,11 +207,9 @@ public abstract partial class ScreenHandler : SceneSingleton<ScreenHandler>
         inputIsBlocked = true;
     }
 
-    protected Panel InstantiatePanel(NeedMoreCredits go)
+    protected Panel InstantiatePanel(NeedMoreCredits prefab)
     {
-        Panel panel = Instantiate(go, transform);
-
-        return panel;
+        return Instantiate(prefab, transform);
     }
 
     public virtual void GoToStore()

@@ -53,7 +53,7 @@ public class UIActionPhaseChallenge : Panel
             this.ShowRadar();
         }
         // The previous pause flag is kept so OnDisable can restore it.
-        this.prePauseSate = AWSettingsManager.PauseActive;
+        this.prePauseState = AWSettingsManager.PauseActive;
         AWSettingsManager.PauseActive = true;
         // No controller input on this game's devices: the pause stays locked.
         AWSettingsManager.PauseUnlocked = false;
@@ -64,7 +64,7 @@ public class UIActionPhaseChallenge : Panel
 
     protected void OnDisable()
     {
-        AWSettingsManager.PauseActive = this.prePauseSate;
+        AWSettingsManager.PauseActive = this.prePauseState;
         this.trialGroupState = false;
         this.destructionGroupState = false;
         this.radarGroupState = false;
@@ -215,9 +215,8 @@ public class UIActionPhaseChallenge : Panel
         }
         if (lbCrono != null)
         {
-            var _trialInGameManager = trialInGameManager;
             // Shows the default timer text until a trial manager is found.
-            lbCrono.text = trialInGameManager == null ? Conversor.GetTimerMinutesSecondsMilisecondsFormat(0f) : _trialInGameManager.GetChronoString();
+            lbCrono.text = trialInGameManager == null ? Conversor.GetTimerMinutesSecondsMilisecondsFormat(0f) : trialInGameManager.GetChronoString();
         }
         if (lbTotal_radar != null)
         {
@@ -325,7 +324,7 @@ public class UIActionPhaseChallenge : Panel
 
     public Panel parentPanel;
 
-    private bool prePauseSate;
+    private bool prePauseState;
 
     private bool trialGroupState;
 

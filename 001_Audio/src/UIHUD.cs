@@ -77,7 +77,7 @@ public class UIHUD: Panel
 		screenHandler.hud.Hide();
 		if (FireGiftSpawn.Instance.btPPLucKy != null && FireGiftSpawn.Instance.countDown != null)
 		{
-			if (ManagerSaveGame.Instance.firePointCollected < 100)
+			if (ManagerSaveGame.Instance.firePointCollected < FireGiftSpawn.MAX_FIRE_POINTS)
 			{
 				FireGiftSpawn.Instance.btPPLucKy.gameObject.SetActive(value: true);
 			}
@@ -352,10 +352,10 @@ public class UIHUD: Panel
 
 	public void LightClick()
 	{
-		AIM_CarInput[] array = UnityEngine.Object.FindObjectsOfType<AIM_CarInput>();
-		for (int i = 0; i < array.Length; i++)
+		AIM_CarInput[] carInputs = UnityEngine.Object.FindObjectsOfType<AIM_CarInput>();
+		for (int i = 0; i < carInputs.Length; i++)
 		{
-			array[i].ToggleFrontLights();
+			carInputs[i].ToggleFrontLights();
 		}
 	}
 
