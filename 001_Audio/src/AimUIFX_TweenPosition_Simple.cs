@@ -33,8 +33,8 @@ public class AimUIFX_TweenPosition_Simple : AimUIFX_Tween
     public override void AnimationIteration(float deltaTime)
     {
         currentAnimationProgress = Advance(deltaTime, animationTime, animationCurve);
-        currenTargetPosition = originalPosition + (targetPosition - originalPosition) * currentAnimationProgress;
-        animationTarget.localPosition = currenTargetPosition;
+        currentTargetPosition = originalPosition + (targetPosition - originalPosition) * currentAnimationProgress;
+        animationTarget.localPosition = currentTargetPosition;
     }
 
     public AnimationCurve animationCurve;
@@ -46,5 +46,5 @@ public class AimUIFX_TweenPosition_Simple : AimUIFX_Tween
     public Vector3 originalPosition;
     public Vector3 targetPosition;
     private float  currentAnimationProgress;
-    private Vector3        currenTargetPosition;
+    private Vector3        currentTargetPosition;
 }

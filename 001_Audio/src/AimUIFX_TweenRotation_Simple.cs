@@ -33,8 +33,8 @@ public class AimUIFX_TweenRotation_Simple : AimUIFX_Tween
     public override void AnimationIteration(float deltaTime)
     {
         currentAnimationProgress = Advance(deltaTime, animationTime, animationCurve);
-        currenTargetRotation = originalRotation + (targetRotation - originalRotation) * currentAnimationProgress;
-        animationTarget.localEulerAngles = currenTargetRotation;
+        currentTargetRotation = originalRotation + (targetRotation - originalRotation) * currentAnimationProgress;
+        animationTarget.localEulerAngles = currentTargetRotation;
     }
 
     public AnimationCurve animationCurve;
@@ -46,5 +46,5 @@ public class AimUIFX_TweenRotation_Simple : AimUIFX_Tween
     public Vector3 originalRotation;
     public Vector3 targetRotation;
     private float  currentAnimationProgress;
-    private Vector3        currenTargetRotation;
+    private Vector3        currentTargetRotation;
 }

@@ -113,19 +113,19 @@ public class BackButton: Singleton<BackButton>
 	/// </summary>
 	public void RemoveAction(Action action)
 	{
-		List<Action> list = new List<Action>();
-		Action[] ts = actionsStack.ToArray();
-		foreach (Action action2 in ts)
+		List<Action> kept = new List<Action>();
+		Action[] topFirst = actionsStack.ToArray();
+		foreach (Action stacked in topFirst)
 		{
-			if (!(action == action2))
+			if (!(action == stacked))
 			{
-				list.Insert(0, action2);
+				kept.Insert(0, stacked);
 			}
 		}
 		actionsStack.Clear();
-		foreach (Action item in list)
+		foreach (Action keptAction in kept)
 		{
-			actionsStack.Push(item);
+			actionsStack.Push(keptAction);
 		}
 	}
 
