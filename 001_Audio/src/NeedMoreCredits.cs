@@ -74,8 +74,8 @@ public class NeedMoreCredits : Popup
             return;
         }
 		
-		ConfigurationData cData = ConfigurationManager.instance.configurationData;
-		bool enableButtons = cData.EnableIAP && cData.EnableSellCurrency && Game.EnableMicrotransaction;
+		ConfigurationData config = ConfigurationManager.instance.configurationData;
+		bool enableButtons = config.EnableIAP && config.EnableSellCurrency && Game.EnableMicrotransaction;
 
 		if(enableButtons)
 		{
@@ -84,7 +84,7 @@ public class NeedMoreCredits : Popup
 			PurchaseManager.Instance.PurchaseSuccessfull += OnPurchaseDone;
             storeItem.DoPurchase(Placements_Purchase.recomended_purchase);
         }
-        else if(cData.EnableAds && !Game.IsPromotionalRelease)
+        else if(config.EnableAds && !Game.IsPromotionalRelease)
         {
             ScreenHandler.instance.store.Show();
             ScreenHandler.instance.store.ShowBeQuickPanel();
@@ -113,16 +113,16 @@ public class NeedMoreCredits : Popup
 
     private void _GoToStore()
 	{
-		ConfigurationData cConfig = ConfigurationManager.instance.configurationData;
+		ConfigurationData config = ConfigurationManager.instance.configurationData;
 
-		if(cConfig.EnableAds && !Game.IsPromotionalRelease)
+		if(config.EnableAds && !Game.IsPromotionalRelease)
 		{
 			//Activar el botón Back from Starter Pack
 			BackOfficeManager.EnableInAppPurchase = true;
 		}
 		ScreenHandler.instance.store.Show();
 
-		if(cConfig.EnableAds && !Game.IsPromotionalRelease)
+		if(config.EnableAds && !Game.IsPromotionalRelease)
 		{
 			ScreenHandler.instance.store.ShowStarterOffer();
 		}

@@ -33,15 +33,15 @@ public class UIBundleScroll : MonoBehaviour, IEndDragHandler, IEventSystemHandle
         }
         // side defaults to 0 and is clamped to 0..1, so the speed comes from the curve value at
         // one of its ends.
-        float time = Mathf.Clamp01((float)this.side);
+        float time = Mathf.Clamp01(this.side);
         // Curve value divided by totalTime gives the progress per second, e.g. 1 over 4 seconds
         // gives 0.25 per second; totalTime must be non-zero.
-        float normlizeTime = Mathf.Abs(this.mCurve.Evaluate(time)) / this.totalTime;
-        this.currentTime += Time.deltaTime * normlizeTime;
-        float val = this.mCurve.Evaluate(Mathf.Clamp(this.currentTime, 0f, 1f));
+        float progressPerSecond = Mathf.Abs(this.mCurve.Evaluate(time)) / this.totalTime;
+        this.currentTime += Time.deltaTime * progressPerSecond;
+        float scrollPosition = this.mCurve.Evaluate(Mathf.Clamp(this.currentTime, 0f, 1f));
         if (this.currentTime > 0f)
         {
-            this.mScroll.horizontalNormalizedPosition = val;
+            this.mScroll.horizontalNormalizedPosition = scrollPosition;
         }
         // After one full sweep, auto-scroll stops by reusing the drag flag until the next drag
         // ends.

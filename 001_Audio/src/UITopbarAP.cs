@@ -54,8 +54,8 @@ public class UITopbarAP : Topbar
 	{
 		// The champion name is stored in PlayerPrefs under "Champion_" plus the challenge name; an
 		// empty value shows "None".
-		string @string = PlayerPrefs.GetString("Champion_" + ManagerChallengeData.Instance.GetChallengeByID(challengeID).challengeNameKey);
-		this.lbTopInfo_challenge.text = "Challenge champion: " + ((@string != "") ? @string : "None");
+		string champion = PlayerPrefs.GetString("Champion_" + ManagerChallengeData.Instance.GetChallengeByID(challengeID).challengeNameKey);
+		this.lbTopInfo_challenge.text = "Challenge champion: " + ((champion != "") ? champion : "None");
 		this.lbBottomInfo_challenge.text = "POINTS NEEDED: " + ManagerData.instance.challengeQuery.GetChallenge(challengeID).target.ToString();
 	}
 
@@ -75,8 +75,7 @@ public class UITopbarAP : Topbar
 	private void OnUnitsSystemChanged(BrireVio.Utils.UnitSystem unitSystem)
 	{
 		// The distance this game records: the metres the player has driven.
-		double machineUnitsMeters = Profile.totalMetersDriven;
-		this.UpdateMetersText(machineUnitsMeters);
+		this.UpdateMetersText(Profile.totalMetersDriven);
 	}
 
 	/// <summary>
