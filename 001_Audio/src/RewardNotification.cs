@@ -106,9 +106,7 @@ public class RewardNotification : MonoBehaviour
         //Hide button if the Challenge System is disabled
         ConfigurationData configurationData = ConfigurationManager.instance.configurationData;
         // A disabled challenge system hides the button even if the group is interactable.
-        bool shouldHide = !configurationData.EnableChallengeSystem;
-
-        if (shouldHide)
+        if (!configurationData.EnableChallengeSystem)
 		{
 			hide = true;
 		}

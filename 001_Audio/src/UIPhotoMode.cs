@@ -114,9 +114,9 @@ public class UIPhotoMode : Panel
 		this.addsGroup.SetActive(value: false);
 		// CaptureScreenshot is given a relative name, while the coroutine writes its own PNG to
 		// this full path.
-		string text = Application.persistentDataPath + "/Share.jpg";
+		string sharePath = Application.persistentDataPath + "/Share.jpg";
 		ScreenCapture.CaptureScreenshot("Share.jpg");
-		this.filePath = text;
+		this.filePath = sharePath;
 		this.photoModePreview.SetActive(value: true);
 		this.photoModeCreation.SetActive(value: false);
 		this.photoModeSending.SetActive(value: false);

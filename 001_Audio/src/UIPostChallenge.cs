@@ -63,7 +63,7 @@ public class UIPostChallenge : Panel
 
     void PreShowResults()
     {
-        ShowCurency();
+        ShowCurrency();
     }
 
     public bool ShowTrialResult(float totalTime, bool alreadyCompleted)
@@ -164,7 +164,7 @@ public class UIPostChallenge : Panel
         }
     }
 
-    void ShowCurency()
+    void ShowCurrency()
     {
         lbCurrency.text = '+' + _currency.ToString();
     }
