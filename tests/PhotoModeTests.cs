@@ -281,7 +281,7 @@ public class PhotoModeTests : World
         screens.pause.GoToPhotoMode();
         Host.Frames(15);
         Assert.Equal((false, true), (screens.pause.IsShowed(), screens.photoMode.IsShowed()));
-        screens.photoMode.RepairClick();
+        screens.photoMode.RpeairClick();
         Dictionary<string, object> ev = Logged("PHOTO_REPEAT");
         Assert.Equal(("car_001", ChallengeID.trial_1), (ev["BIKE_NAME"], ev["CHALLENGE_ID"]));
 

@@ -285,7 +285,7 @@ public class ScreenTests : World
         foreach (float aspect in new[] { 1.33f, 2.2f, 1.78f, 2.2f })
         {
             rect.sizeDelta = new Vector2(aspect * 100f, 10f);
-            saved.SetupAspectRatioConfig(aspect);
+            saved.SetupAspecRatioConfig(aspect);
         }
         Assert.Equal(3, saved.rectData.Length);
 

@@ -53,7 +53,7 @@ public class RectTransformByAspect : MonoBehaviour
     /// <summary>
     /// Saves the rect as it stands as the layout for this aspect (the editor's save button).
     /// </summary>
-    public void SetupAspectRatioConfig(float aspect){
+    public void SetupAspecRatioConfig(float aspect){
         RectTransform rect = GetRectTransform();
         RectTransformByAspectRatio cfg = new RectTransformByAspectRatio();
         cfg.aspect = aspect;

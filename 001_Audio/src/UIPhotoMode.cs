@@ -92,7 +92,7 @@ public class UIPhotoMode : Panel
 		this.Hide();
 	}
 
-	public void RepairClick()
+	public void RpeairClick()
 	{
 		// The rig must frame a car, or these lookups throw.
 		ManagerAnalytics.Instance.LogEvent("PHOTO_REPEAT", new Dictionary<string, object>
