@@ -71,7 +71,7 @@ public partial class CarStatus_ActionPhase : CarStatus
 
 	public int GetGroundedWheels()
 	{
-		int result = default(int);
+		int result = 0;
 		foreach (WheelCollider wheel in wheelCollidersToWatch)
 		{
 			if (wheel.isGrounded)
@@ -84,8 +84,7 @@ public partial class CarStatus_ActionPhase : CarStatus
 
 	public bool CheckAnyGroundedWheels()
 	{
-		bool result = GetGroundedWheels() > 0;
-		return result;
+		return GetGroundedWheels() > 0;
 	}
 
 	public void ToggleFrontLights()
@@ -109,14 +108,12 @@ public partial class CarStatus_ActionPhase : CarStatus
 
 	public bool IsBraking()
 	{
-		bool result = carInput.IsBraking();
-		return result;
+		return carInput.IsBraking();
 	}
 
 	public bool IsReversing()
 	{
-		bool result = carInput.IsReversing();
-		return result;
+		return carInput.IsReversing();
 	}
 
 	public void CicleTroughCameras()

@@ -10,8 +10,7 @@ public class Challenge
 	/// </summary>
 	private string GetLeaderboardID(ChallengeID challengeID)
 	{
-		string result = null;
-		return result;
+		return null;
 	}
 
 	public ChallengeID challengeID;

@@ -32,7 +32,7 @@ public class ManagerData : Singleton<ManagerData>
 
 	public void ParseJson()
 	{
-		if ((bool)jsonEconomy)
+		if (jsonEconomy)
 		{
 			economyData = JsonUtility.FromJson<EconomyData>(jsonEconomy.text);
 		}

@@ -293,7 +293,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
             index = Instance.persistent_ChallengeInfo.FindIndex(obj => obj is T_Data);
         }
 
-        if (index == -1) return (T_Data) default(T_Data);
+        if (index == -1) return default(T_Data);
         if (typeof (T_Data) == typeof (CarInfo_DAO))
             return Instance.persistent_CarInfo[index] as T_Data;
 
@@ -330,7 +330,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         else
             index = persistent_BlueprintInfo.FindIndex(obj => obj.GetID () == iD);
 
-        if (index == -1) return (T_Data) default(T_Data);
+        if (index == -1) return default(T_Data);
         if (typeof (T_Data) == typeof (CarInfo_DAO))
             return persistent_CarInfo[index] as T_Data;
 
@@ -548,9 +548,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         persistent_PlayerInfo = new PlayerInfo_DAO();
         persistent_PlayerInfo.RecreateValuesFromByte(_stream);
 
-        PlayerInfo_DAO
-         returnPlayer = ((PlayerInfo_DAO) persistent_PlayerInfo);
-        return returnPlayer;
+        return (PlayerInfo_DAO) persistent_PlayerInfo;
     }
     #endregion
 }

@@ -26,10 +26,9 @@ namespace BrireVio.Utils
         //--------------------------------------------------------------
         public static string ConcatenateStrings(params string[] strings)
         {
-            string[] arr = strings;
             string stringRes = "";
 
-            foreach (string str in arr)
+            foreach (string str in strings)
             {
                 stringRes += str;
             }
