@@ -34,20 +34,20 @@ public class CarsQuery
 
 	private void AddRequierement(string coma_separated_string, CarPrice carPrice, CarPricesIF carPriceIF)
 	{
-		string[] array = coma_separated_string.Split(',');
-		Requirement[] array2 = new Requirement[array.Length];
-		for (int i = 0; i < array.Length; i++)
+		string[] requirementTypes = coma_separated_string.Split(',');
+		Requirement[] requirements = new Requirement[requirementTypes.Length];
+		for (int i = 0; i < requirementTypes.Length; i++)
 		{
 			Requirement carRequierement = new Requirement();
-			if (!string.IsNullOrEmpty(array[i]))
+			if (!string.IsNullOrEmpty(requirementTypes[i]))
 			{
-				carRequierement.requirementType = (RequirementType)int.Parse(array[i].Trim());
+				carRequierement.requirementType = (RequirementType)int.Parse(requirementTypes[i].Trim());
 				carRequierement.carID = carPrice.car_id;
 				carRequierement.valueToFinish = (carRequierement.requirementType == RequirementType.currency) ? carPriceIF.currency : ((carRequierement.requirementType == RequirementType.distance) ? carPriceIF.meters : ((carRequierement.requirementType == RequirementType.blueprints) ? carPriceIF.blueprint : 0));
-				array2[i] = carRequierement;
+				requirements[i] = carRequierement;
 			}
 		}
-		carPrice.requirements.Add(array2);
+		carPrice.requirements.Add(requirements);
 	}
 
 	public CarID[] GetCarPricesIDs()

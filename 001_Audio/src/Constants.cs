@@ -52,14 +52,14 @@ public static class Constants
 
     public static Network_Placement GetPlacementByAdUnitId(string idUnitId)
     {
-        Network_Placement a = new Network_Placement();
+        Network_Placement placement = new Network_Placement();
         switch (idUnitId)
         {
-            case BANNER_COMMON_ID: a = Network_Placement.internal_b_common; break;
-            case INCENTIVIZED_COMMON_ID: a = Network_Placement.internal_r_common; break;
-            case INTERSTITIAL_COUNTDOWN_ID: a = Network_Placement.internal_i_in_game_countdown; break;
-            case INTERSTITIAL_COMMON_ID: a = Network_Placement.internal_i_common; break;
+            case BANNER_COMMON_ID: placement = Network_Placement.internal_b_common; break;
+            case INCENTIVIZED_COMMON_ID: placement = Network_Placement.internal_r_common; break;
+            case INTERSTITIAL_COUNTDOWN_ID: placement = Network_Placement.internal_i_in_game_countdown; break;
+            case INTERSTITIAL_COMMON_ID: placement = Network_Placement.internal_i_common; break;
         }
-        return a;
+        return placement;
     }
 }

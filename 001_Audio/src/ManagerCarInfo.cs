@@ -159,15 +159,15 @@ public class ManagerCarInfo : Singleton<ManagerCarInfo>
 
 	public int GetNumOfCarsUnlockeds()
 	{
-		int num = 0;
+		int unlockedCount = 0;
 		for (int i = 0; i < this.carInfoList.Count; i++)
 		{
 			if (ManagerSaveGame.Instance.IsCarUnlocked(this.carInfoList[i].carID))
 			{
-				num++;
+				unlockedCount++;
 			}
 		}
-		return num;
+		return unlockedCount;
 	}
 
 	public bool IsSomeCarAlertActive()

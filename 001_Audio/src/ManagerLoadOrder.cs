@@ -19,7 +19,7 @@ public class ManagerLoadOrder : MonoBehaviour
 #if UNITY_EDITOR
 		try
 		{
-			MonoBehaviour[] array = (from script in base.GetComponents<MonoBehaviour>()
+			MonoBehaviour[] unlistedScripts = (from script in base.GetComponents<MonoBehaviour>()
 			where !this.executationOrder.Contains(script)
 			select script).ToArray<MonoBehaviour>();
 			foreach (MonoBehaviour item in this.executationOrder)
@@ -29,10 +29,10 @@ public class ManagerLoadOrder : MonoBehaviour
 				int executionOrder = this.executationOrder.IndexOf(item) - this.executationOrder.Count;
 				MonoImporter.SetExecutionOrder(monoScript, executionOrder * 100);
 			}
-			foreach (MonoBehaviour item2 in array)
+			foreach (MonoBehaviour unlistedScript in unlistedScripts)
 			{
-				MonoScript monoScript2 = MonoScript.FromMonoBehaviour(item2);
-				MonoImporter.SetExecutionOrder(monoScript2, 100);
+				MonoScript monoScript = MonoScript.FromMonoBehaviour(unlistedScript);
+				MonoImporter.SetExecutionOrder(monoScript, 100);
 			}
 		}
 		catch (Exception ex)

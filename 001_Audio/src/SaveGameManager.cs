@@ -410,9 +410,9 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
     {
         if (persistent_Info == null) return;
 
-        byte[] persi
+        byte[] rawData
             = persistent_Info.GetRawDataByteArray();
-        AddToCloudData(persistent_Info.SavefileName, Convert.ToBase64String(persi));
+        AddToCloudData(persistent_Info.SavefileName, Convert.ToBase64String(rawData));
 
         StreamWriter _streawriterCloudInfo = null;
         if (fromCloud)
@@ -426,7 +426,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
             _streawriterCloudInfo = new StreamWriter(path, false);
 #endif
 
-            _streawriterCloudInfo.Write(Convert.ToBase64String(persi));
+            _streawriterCloudInfo.Write(Convert.ToBase64String(rawData));
             _streawriterCloudInfo.Close();
         }
         else
@@ -440,14 +440,14 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
             var key = ManageCrypto.CreateXmlKey();
             ManageCrypto.AddKey(key);
 
-            var encryptedToStore = ManageCrypto.EncryptToStore(Convert.ToBase64String(persi), key);
+            var encryptedToStore = ManageCrypto.EncryptToStore(Convert.ToBase64String(rawData), key);
 
             _stream.Write(encryptedToStore);
             _stream.Close();
 
 
 #else
-            ManageCrypto.SaveEncrypted(persistent_Info.SavefileName, Convert.ToBase64String(persi));
+            ManageCrypto.SaveEncrypted(persistent_Info.SavefileName, Convert.ToBase64String(rawData));
 #endif
         }
     }
@@ -486,15 +486,15 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         for (int i = 0; i < persistent_Infos.Count; i ++)
         {
             Data_Persistent curPersistent = persistent_Infos[i];
-            byte[] persi = curPersistent.GetRawDataByteArray();
+            byte[] rawData = curPersistent.GetRawDataByteArray();
             
             if (fromCloud)
             {
-                _streawriterCloudInfo.WriteLine(Convert.ToBase64String(persi));
+                _streawriterCloudInfo.WriteLine(Convert.ToBase64String(rawData));
             }
             else
             {
-                _stream.WriteLine(Convert.ToBase64String(persi));
+                _stream.WriteLine(Convert.ToBase64String(rawData));
             }
         }
         
@@ -533,12 +533,12 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         persistent_CarInfo[0].RecreateKeyFromByte(_stream);
         persistent_CarInfo[0].RecreateValuesFromByte(_stream);
 
-        CarInfo_DAO auxCArInfo = (CarInfo_DAO) persistent_CarInfo[0];
-        auxCArInfo.skinRepairDurability = 25;
+        CarInfo_DAO carInfo = (CarInfo_DAO) persistent_CarInfo[0];
+        carInfo.skinRepairDurability = 25;
         MemoryStream memoryStreamCar = new MemoryStream();
         BinaryWriter binaryWriterCar = new BinaryWriter(memoryStreamCar);
-        auxCArInfo.AddKeyToByte(binaryWriterCar);
-        auxCArInfo.AddValuesToByte(binaryWriterCar);
+        carInfo.AddKeyToByte(binaryWriterCar);
+        carInfo.AddValuesToByte(binaryWriterCar);
         Initialize();
         memoryStreamCar.Position = 0;
         persistent_CarInfo.Add(new CarInfo_DAO());

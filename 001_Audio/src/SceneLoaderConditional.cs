@@ -17,11 +17,11 @@ public class SceneLoaderConditional : MonoBehaviour {
         {
             for (int i = 0; i < loadFromScenes.Length; i++)
             {
-                Scene auxScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene();
+                Scene activeScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene();
 
                 // Compares build indexes, so each Scenes value must equal its scene's build index;
                 // an empty loadFromScenes never loads.
-                if (auxScene.buildIndex == (int)loadFromScenes[i])
+                if (activeScene.buildIndex == (int)loadFromScenes[i])
                 {
                     shouldLoad = true;
                 }
