@@ -250,7 +250,7 @@ public partial class ManagerScenes : Singleton<ManagerScenes>
 	private void OnUnloadAdditiveScenesCompleted(AsyncOperation asyncOperation)
 	{
 		int count = this.unLoadingScenes.Count;
-		int num = this.currentLoadedScenes;
+		int loadedLevel = this.currentLoadedScenes;
 		for (int i = 0; i < count; i++)
 		{
 			ManagerScenes.AsyncSceneOperation asyncSceneOperation = this.unLoadingScenes[count - 1 - i];
@@ -260,11 +260,11 @@ public partial class ManagerScenes : Singleton<ManagerScenes>
 				this.unLoadingScenes.RemoveAt(count - 1 - i);
 				if (!asyncSceneOperation.scene.IsFirstScene())
 				{
-					num = Mathf.Min(num, asyncSceneOperation.scene.GetBaseScene() - 1);
+					loadedLevel = Mathf.Min(loadedLevel, asyncSceneOperation.scene.GetBaseScene() - 1);
 				}
 			}
 		}
-		this.currentLoadedScenes = num;
+		this.currentLoadedScenes = loadedLevel;
 		if (this.unLoadingScenes.Count <= 0)
 		{
 			// Once all unloads are done, a sector switch reloads the new sector: its main scene
@@ -297,36 +297,33 @@ public partial class ManagerScenes : Singleton<ManagerScenes>
 
 	private IEnumerator LoadingProcess(Scenes mainScene, Scenes[] additiveScenes)
 	{
-		int num;
 		// Goes backward so that removing an already loaded scene does not shift the indices still
 		// to be visited.
-		for (int i = additiveScenes.Length - 1; i >= 0; i = num - 1)
+		for (int i = additiveScenes.Length - 1; i >= 0; i--)
 		{
 			if (this.SceneIsLoaded(additiveScenes[i]))
 			{
 				Debug.LogWarning("!=======================================" + additiveScenes[i].ToString() + " already loaded!==========================================");
-				int num2 = i;
-				Scenes[] array = new Scenes[additiveScenes.Length - 1];
-				int num3 = 0;
+				Scenes[] remainingScenes = new Scenes[additiveScenes.Length - 1];
+				int remainingCount = 0;
 				for (int j = 0; j < additiveScenes.Length; j++)
 				{
-					if (j != num2)
+					if (j != i)
 					{
-						array[num3] = additiveScenes[j];
-						num3++;
+						remainingScenes[remainingCount] = additiveScenes[j];
+						remainingCount++;
 					}
 				}
 				// When every requested scene is already loaded, the title flow starts right away
 				// and no loading is done.
-				if (num3 == 0)
+				if (remainingCount == 0)
 				{
 					Debug.Log(additiveScenes[i].ToString() + " was the last to be loaded!");
 					MainTitleFlow.Instance.StartFlow();
 					yield break;
 				}
-				additiveScenes = array;
+				additiveScenes = remainingScenes;
 			}
-			num = i;
 		}
 		if (!this.SceneIsLoaded(mainScene))
 		{
@@ -337,11 +334,10 @@ public partial class ManagerScenes : Singleton<ManagerScenes>
 			this._currentScene = mainScene;
 		}
 		this._currentAdditiveScenes = new List<Scenes>();
-		Scenes[] array2 = additiveScenes;
 		int k = 0;
-		while (k < array2.Length)
+		while (k < additiveScenes.Length)
 		{
-			Scenes scenes = array2[k];
+			Scenes scenes = additiveScenes[k];
 			// A scene is loaded if it is a first scene or its base scene is above the current
 			// level; anything at or below that level counts as already present.
 			if (scenes.IsFirstScene() || this.currentLoadedScenes < scenes.GetBaseScene())
@@ -363,10 +359,9 @@ public partial class ManagerScenes : Singleton<ManagerScenes>
 			k++;
 		}
 		this.loadingScenes = new List<ManagerScenes.AsyncSceneOperation>();
-		array2 = additiveScenes;
-		for (k = 0; k < array2.Length; k++)
+		for (k = 0; k < additiveScenes.Length; k++)
 		{
-			Scenes scenes = array2[k];
+			Scenes scenes = additiveScenes[k];
 			if (scenes.IsFirstScene() || this.currentLoadedScenes <= scenes.GetBaseScene())
 			{
 				Debug.Log("Requirements found! Baseline -> (" + scenes.ToString() + ") <- LoadedScenes(" + this.currentLoadedScenes.ToString() + ")");
@@ -412,18 +407,18 @@ public partial class ManagerScenes : Singleton<ManagerScenes>
 				// popup; both are skipped if that singleton is missing.
 				if (this.attractScreen)
 				{
-					Clock instance = Clock.Instance;
-					if (instance != null)
+					Clock clock = Clock.Instance;
+					if (clock != null)
 					{
-						instance.SimpleStartCrono();
+						clock.SimpleStartCrono();
 					}
 				}
 				else
 				{
-					StartChallengePopup instance2 = StartChallengePopup.Instance;
-					if (instance2 != null)
+					StartChallengePopup startChallengePopup = StartChallengePopup.Instance;
+					if (startChallengePopup != null)
 					{
-						instance2.SetupStartChallengePopup();
+						startChallengePopup.SetupStartChallengePopup();
 					}
 				}
 				MainTitleFlow.Instance.StartFlow();
@@ -497,7 +492,7 @@ public partial class ManagerScenes : Singleton<ManagerScenes>
 
 	private int currentLoadedScenes;
 
-	private ManagerScenes.AsyncSceneOperation mainSceneaAsyncOp;
+	private ManagerScenes.AsyncSceneOperation mainSceneAsyncOp;
 
 	private ManagerScenes.AsyncSceneOperation[] additiveScenesAsyncOp;
 
