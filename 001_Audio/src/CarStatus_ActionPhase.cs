@@ -12,13 +12,13 @@ public partial class CarStatus_ActionPhase : CarStatus
 	protected override void OnEnable()
 	{
 		base.OnEnable();
-		DayNightManager.StateChanged += OnDayNightStateChaned;
+		DayNightManager.StateChanged += OnDayNightStateChanged;
 	}
 
 	protected override void OnDisable()
 	{
 		base.OnDisable();
-		DayNightManager.StateChanged -= OnDayNightStateChaned;
+		DayNightManager.StateChanged -= OnDayNightStateChanged;
 	}
 
 	private void Start()
@@ -29,7 +29,7 @@ public partial class CarStatus_ActionPhase : CarStatus
 	public void Initialize()
 	{
 		InitializeTrickLists();
-		ChangeToCameraByIndex(cameraConfiguration);
+		ChangeToCameraByIndex(cameraIndex);
 		DayNightManager.DayNightState state = DayNightManager.GetState();
 		SetFrontLights(state == DayNightManager.DayNightState.DayToNight || state == DayNightManager.DayNightState.Night);
 	}
@@ -95,7 +95,7 @@ public partial class CarStatus_ActionPhase : CarStatus
 	/// <summary>
 	/// state is the one being left: lights go on leaving Day (dusk, then night) and off leaving Night.
 	/// </summary>
-	private void OnDayNightStateChaned(DayNightManager.DayNightState state)
+	private void OnDayNightStateChanged(DayNightManager.DayNightState state)
 	{
 		SetFrontLights(state == DayNightManager.DayNightState.Day || state == DayNightManager.DayNightState.DayToNight);
 	}
@@ -118,12 +118,12 @@ public partial class CarStatus_ActionPhase : CarStatus
 
 	public void CicleTroughCameras()
 	{
-		ChangeToCameraByIndex((cameraConfiguration + 1) % GameplayCameras.Length);
+		ChangeToCameraByIndex((cameraIndex + 1) % GameplayCameras.Length);
 	}
 
 	private void ChangeToCameraByIndex(int index)
 	{
-		cameraConfiguration = index;
+		cameraIndex = index;
 		ChangeCameraMode(GameplayCameras[index]);
 	}
 
@@ -254,7 +254,7 @@ public partial class CarStatus_ActionPhase : CarStatus
 
 	public CamerasConfiguration[] GameplayCameras;
 
-	private int cameraConfiguration;
+	private int cameraIndex;
 
 	private CamerasConfiguration currentCamera;
 
