@@ -30,9 +30,9 @@ public class DailyRewardsInfo_Persistent : Data_Persistent
 
 	public override void SetDataToFileFromString()
 	{
-		string s = GetDataFromPlayerPref();
+		string stored = GetDataFromPlayerPref();
 		// Payload is Base64 text, and it is decrypted only once security keys are initialised.
-		byte[] bytes = ((!securityKeysInited) ? Convert.FromBase64String(s) : Decrypt(Convert.FromBase64String(s)));
+		byte[] bytes = ((!securityKeysInited) ? Convert.FromBase64String(stored) : Decrypt(Convert.FromBase64String(stored)));
 		DAO = JsonUtility.FromJson<DailyRewardInfo_DAO>(Utils.GetString(bytes));
 		// InitEndCheck runs after every load, so the new DAO finishes its checks before use.
 		DAO.InitEndCheck();

@@ -13,9 +13,9 @@ public class DistanceRewardsInfo_Persistent : Data_Persistent
 
 	public override void SetDataToFileFromString()
 	{
-		string s = GetDataFromPlayerPref();
+		string stored = GetDataFromPlayerPref();
 		// Base64 decoding always happens; decryption applies only when securityKeysInited is set.
-		byte[] bytes = ((!securityKeysInited) ? Convert.FromBase64String(s) : Decrypt(Convert.FromBase64String(s)));
+		byte[] bytes = ((!securityKeysInited) ? Convert.FromBase64String(stored) : Decrypt(Convert.FromBase64String(stored)));
 		DAO = JsonUtility.FromJson<DistanceRewardInfo_DAO>(Utils.GetString(bytes));
 		DAO.InitEndCheck();
 	}

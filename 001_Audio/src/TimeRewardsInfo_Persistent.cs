@@ -13,9 +13,9 @@ public class TimeRewardsInfo_Persistent : Data_Persistent
 
 	public override void SetDataToFileFromString()
 	{
-		string s = GetDataFromPlayerPref();
+		string stored = GetDataFromPlayerPref();
 		// Key state decides whether the stored bytes are decrypted before JSON parsing.
-		byte[] bytes = ((!securityKeysInited) ? Convert.FromBase64String(s) : Decrypt(Convert.FromBase64String(s)));
+		byte[] bytes = ((!securityKeysInited) ? Convert.FromBase64String(stored) : Decrypt(Convert.FromBase64String(stored)));
 		DAO = JsonUtility.FromJson<TimeReward_DAO>(Utils.GetString(bytes));
 		DAO.InitEndCheck();
 	}

@@ -137,35 +137,35 @@ namespace BrireVio.Utils
         //--------------------------------------------------------------
         public static String GetDistanceUnitBySystem(UnitSystem system)
         {
-            string unistSystem;
+            string unit;
 
             if (system == UnitSystem.Metric)
             {
-                unistSystem = "KM";
+                unit = "KM";
             }
             else
             {
-                unistSystem = "miles";
+                unit = "miles";
             }
 
-            return unistSystem;
+            return unit;
         }
 
         //--------------------------------------------------------------
         public static String GetSpeedUnitBySystem(UnitSystem system)
         {
-            string unistSystem;
+            string unit;
 
             if (system == UnitSystem.Metric)
             {
-                unistSystem = "KM/H";
+                unit = "KM/H";
             }
             else
             {
-                unistSystem = "mph";
+                unit = "mph";
             }
 
-            return unistSystem;
+            return unit;
         }
         
         //--------------------------------------------------------------
