@@ -414,20 +414,20 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
             = persistent_Info.GetRawDataByteArray();
         AddToCloudData(persistent_Info.SavefileName, Convert.ToBase64String(rawData));
 
-        StreamWriter _streawriterCloudInfo = null;
+        StreamWriter _streamWriterCloudInfo = null;
         if (fromCloud)
         {
 
 #if UNITY_2018_3_OR_NEWER
             string path = Application.persistentDataPath + "/" + persistent_Info.SavefileName;
-            _streawriterCloudInfo = new StreamWriter(path, false);
+            _streamWriterCloudInfo = new StreamWriter(path, false);
 #else
             string path = Application.persistentDataPath + "/" + persistent_Info.SavefileName;
-            _streawriterCloudInfo = new StreamWriter(path, false);
+            _streamWriterCloudInfo = new StreamWriter(path, false);
 #endif
 
-            _streawriterCloudInfo.Write(Convert.ToBase64String(rawData));
-            _streawriterCloudInfo.Close();
+            _streamWriterCloudInfo.Write(Convert.ToBase64String(rawData));
+            _streamWriterCloudInfo.Close();
         }
         else
         {
@@ -456,7 +456,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
     {
         if (persistent_Infos == null || persistent_Infos.Count == 0) return;
 
-        StreamWriter _streawriterCloudInfo = null;
+        StreamWriter _streamWriterCloudInfo = null;
         StreamWriter _stream = null;
 #if UNITY_2018_3_OR_NEWER
         string path;
@@ -465,11 +465,11 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         {
 #if UNITY_2018_3_OR_NEWER
             path = Application.persistentDataPath + "/" + persistent_Infos[0].SavefileName;
-            _streawriterCloudInfo = new StreamWriter(path, false);
+            _streamWriterCloudInfo = new StreamWriter(path, false);
 #else
             string path = Application.persistentDataPath + "/" + persistent_Infos[0].SavefileName;
             ManageCrypto.SaveEncrypted(persistent_Infos[0].SavefileName, persistent_Infos[0].GetByteArrayEncrypted (true), true);
-            _streawriterCloudInfo = new StreamWriter(path, false);
+            _streamWriterCloudInfo = new StreamWriter(path, false);
 #endif            
         }
         else
@@ -490,7 +490,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
             
             if (fromCloud)
             {
-                _streawriterCloudInfo.WriteLine(Convert.ToBase64String(rawData));
+                _streamWriterCloudInfo.WriteLine(Convert.ToBase64String(rawData));
             }
             else
             {
@@ -500,7 +500,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         
         if (fromCloud)
         {
-            _streawriterCloudInfo.Close();
+            _streamWriterCloudInfo.Close();
         }
         else
         {
