@@ -12,13 +12,13 @@ public partial class CarStatus_ActionPhase : CarStatus
 	protected override void OnEnable()
 	{
 		base.OnEnable();
-		DayNightManager.StateChanged += OnDayNightStateChaned;
+		DayNightManager.StateChanged += OnDayNightStateChanged;
 	}
 
 	protected override void OnDisable()
 	{
 		base.OnDisable();
-		DayNightManager.StateChanged -= OnDayNightStateChaned;
+		DayNightManager.StateChanged -= OnDayNightStateChanged;
 	}
 
 	private void Start()
@@ -29,7 +29,7 @@ public partial class CarStatus_ActionPhase : CarStatus
 	public void Initialize()
 	{
 		InitializeTrickLists();
-		ChangeToCameraByIndex(cameraConfiguration);
+		ChangeToCameraByIndex(cameraIndex);
 		DayNightManager.DayNightState state = DayNightManager.GetState();
 		SetFrontLights(state == DayNightManager.DayNightState.DayToNight || state == DayNightManager.DayNightState.Night);
 	}
@@ -71,7 +71,7 @@ public partial class CarStatus_ActionPhase : CarStatus
 
 	public int GetGroundedWheels()
 	{
-		int result = default(int);
+		int result = 0;
 		foreach (WheelCollider wheel in wheelCollidersToWatch)
 		{
 			if (wheel.isGrounded)
@@ -84,8 +84,7 @@ public partial class CarStatus_ActionPhase : CarStatus
 
 	public bool CheckAnyGroundedWheels()
 	{
-		bool result = GetGroundedWheels() > 0;
-		return result;
+		return GetGroundedWheels() > 0;
 	}
 
 	public void ToggleFrontLights()
@@ -96,7 +95,7 @@ public partial class CarStatus_ActionPhase : CarStatus
 	/// <summary>
 	/// state is the one being left: lights go on leaving Day (dusk, then night) and off leaving Night.
 	/// </summary>
-	private void OnDayNightStateChaned(DayNightManager.DayNightState state)
+	private void OnDayNightStateChanged(DayNightManager.DayNightState state)
 	{
 		SetFrontLights(state == DayNightManager.DayNightState.Day || state == DayNightManager.DayNightState.DayToNight);
 	}
@@ -109,24 +108,22 @@ public partial class CarStatus_ActionPhase : CarStatus
 
 	public bool IsBraking()
 	{
-		bool result = carInput.IsBraking();
-		return result;
+		return carInput.IsBraking();
 	}
 
 	public bool IsReversing()
 	{
-		bool result = carInput.IsReversing();
-		return result;
+		return carInput.IsReversing();
 	}
 
 	public void CicleTroughCameras()
 	{
-		ChangeToCameraByIndex((cameraConfiguration + 1) % GameplayCameras.Length);
+		ChangeToCameraByIndex((cameraIndex + 1) % GameplayCameras.Length);
 	}
 
 	private void ChangeToCameraByIndex(int index)
 	{
-		cameraConfiguration = index;
+		cameraIndex = index;
 		ChangeCameraMode(GameplayCameras[index]);
 	}
 
@@ -257,7 +254,7 @@ public partial class CarStatus_ActionPhase : CarStatus
 
 	public CamerasConfiguration[] GameplayCameras;
 
-	private int cameraConfiguration;
+	private int cameraIndex;
 
 	private CamerasConfiguration currentCamera;
 

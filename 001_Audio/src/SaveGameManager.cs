@@ -293,7 +293,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
             index = Instance.persistent_ChallengeInfo.FindIndex(obj => obj is T_Data);
         }
 
-        if (index == -1) return (T_Data) default(T_Data);
+        if (index == -1) return default(T_Data);
         if (typeof (T_Data) == typeof (CarInfo_DAO))
             return Instance.persistent_CarInfo[index] as T_Data;
 
@@ -330,7 +330,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         else
             index = persistent_BlueprintInfo.FindIndex(obj => obj.GetID () == iD);
 
-        if (index == -1) return (T_Data) default(T_Data);
+        if (index == -1) return default(T_Data);
         if (typeof (T_Data) == typeof (CarInfo_DAO))
             return persistent_CarInfo[index] as T_Data;
 
@@ -410,24 +410,24 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
     {
         if (persistent_Info == null) return;
 
-        byte[] persi
+        byte[] rawData
             = persistent_Info.GetRawDataByteArray();
-        AddToCloudData(persistent_Info.SavefileName, Convert.ToBase64String(persi));
+        AddToCloudData(persistent_Info.SavefileName, Convert.ToBase64String(rawData));
 
-        StreamWriter _streawriterCloudInfo = null;
+        StreamWriter _streamWriterCloudInfo = null;
         if (fromCloud)
         {
 
 #if UNITY_2018_3_OR_NEWER
             string path = Application.persistentDataPath + "/" + persistent_Info.SavefileName;
-            _streawriterCloudInfo = new StreamWriter(path, false);
+            _streamWriterCloudInfo = new StreamWriter(path, false);
 #else
             string path = Application.persistentDataPath + "/" + persistent_Info.SavefileName;
-            _streawriterCloudInfo = new StreamWriter(path, false);
+            _streamWriterCloudInfo = new StreamWriter(path, false);
 #endif
 
-            _streawriterCloudInfo.Write(Convert.ToBase64String(persi));
-            _streawriterCloudInfo.Close();
+            _streamWriterCloudInfo.Write(Convert.ToBase64String(rawData));
+            _streamWriterCloudInfo.Close();
         }
         else
         {
@@ -440,14 +440,14 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
             var key = ManageCrypto.CreateXmlKey();
             ManageCrypto.AddKey(key);
 
-            var encryptedToStore = ManageCrypto.EncryptToStore(Convert.ToBase64String(persi), key);
+            var encryptedToStore = ManageCrypto.EncryptToStore(Convert.ToBase64String(rawData), key);
 
             _stream.Write(encryptedToStore);
             _stream.Close();
 
 
 #else
-            ManageCrypto.SaveEncrypted(persistent_Info.SavefileName, Convert.ToBase64String(persi));
+            ManageCrypto.SaveEncrypted(persistent_Info.SavefileName, Convert.ToBase64String(rawData));
 #endif
         }
     }
@@ -456,7 +456,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
     {
         if (persistent_Infos == null || persistent_Infos.Count == 0) return;
 
-        StreamWriter _streawriterCloudInfo = null;
+        StreamWriter _streamWriterCloudInfo = null;
         StreamWriter _stream = null;
 #if UNITY_2018_3_OR_NEWER
         string path;
@@ -465,11 +465,11 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         {
 #if UNITY_2018_3_OR_NEWER
             path = Application.persistentDataPath + "/" + persistent_Infos[0].SavefileName;
-            _streawriterCloudInfo = new StreamWriter(path, false);
+            _streamWriterCloudInfo = new StreamWriter(path, false);
 #else
             string path = Application.persistentDataPath + "/" + persistent_Infos[0].SavefileName;
             ManageCrypto.SaveEncrypted(persistent_Infos[0].SavefileName, persistent_Infos[0].GetByteArrayEncrypted (true), true);
-            _streawriterCloudInfo = new StreamWriter(path, false);
+            _streamWriterCloudInfo = new StreamWriter(path, false);
 #endif            
         }
         else
@@ -486,21 +486,21 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         for (int i = 0; i < persistent_Infos.Count; i ++)
         {
             Data_Persistent curPersistent = persistent_Infos[i];
-            byte[] persi = curPersistent.GetRawDataByteArray();
+            byte[] rawData = curPersistent.GetRawDataByteArray();
             
             if (fromCloud)
             {
-                _streawriterCloudInfo.WriteLine(Convert.ToBase64String(persi));
+                _streamWriterCloudInfo.WriteLine(Convert.ToBase64String(rawData));
             }
             else
             {
-                _stream.WriteLine(Convert.ToBase64String(persi));
+                _stream.WriteLine(Convert.ToBase64String(rawData));
             }
         }
         
         if (fromCloud)
         {
-            _streawriterCloudInfo.Close();
+            _streamWriterCloudInfo.Close();
         }
         else
         {
@@ -533,12 +533,12 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         persistent_CarInfo[0].RecreateKeyFromByte(_stream);
         persistent_CarInfo[0].RecreateValuesFromByte(_stream);
 
-        CarInfo_DAO auxCArInfo = (CarInfo_DAO) persistent_CarInfo[0];
-        auxCArInfo.skinRepairDurability = 25;
+        CarInfo_DAO carInfo = (CarInfo_DAO) persistent_CarInfo[0];
+        carInfo.skinRepairDurability = 25;
         MemoryStream memoryStreamCar = new MemoryStream();
         BinaryWriter binaryWriterCar = new BinaryWriter(memoryStreamCar);
-        auxCArInfo.AddKeyToByte(binaryWriterCar);
-        auxCArInfo.AddValuesToByte(binaryWriterCar);
+        carInfo.AddKeyToByte(binaryWriterCar);
+        carInfo.AddValuesToByte(binaryWriterCar);
         Initialize();
         memoryStreamCar.Position = 0;
         persistent_CarInfo.Add(new CarInfo_DAO());
@@ -548,9 +548,7 @@ public class ManagerSaveGame : Singleton<ManagerSaveGame>
         persistent_PlayerInfo = new PlayerInfo_DAO();
         persistent_PlayerInfo.RecreateValuesFromByte(_stream);
 
-        PlayerInfo_DAO
-         returnPlayer = ((PlayerInfo_DAO) persistent_PlayerInfo);
-        return returnPlayer;
+        return (PlayerInfo_DAO) persistent_PlayerInfo;
     }
     #endregion
 }
