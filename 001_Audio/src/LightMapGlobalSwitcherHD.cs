@@ -198,7 +198,7 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 			}
 			// Adds a listener on a static delegate that is never removed here, so it outlives this
 			// object.
-			DayNightManagerHD.StateChanged = (Action<DayNightManagerHD.DayNightState>)Delegate.Combine(DayNightManagerHD.StateChanged, new Action<DayNightManagerHD.DayNightState>(delegate(DayNightManagerHD.DayNightState state)
+			DayNightManagerHD.StateChanged += delegate(DayNightManagerHD.DayNightState state)
 			{
 				currentTransitionState = state;
 				float t = 0f;
@@ -229,7 +229,7 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 				}
 				Shader.SetGlobalFloat("_SkyboxLightenTW1", t);
 				Shader.SetGlobalFloat("_SkyboxLightenTW2", b);
-			}));
+			};
 		}
 	}
 

@@ -14,14 +14,14 @@ public partial class ManagerScenes : Singleton<ManagerScenes>
 	{
 		this.spawnPoint = new CarSpawnPoint();
 		SceneManager.sceneLoaded += this.OnMenuSceneLoaded;
-		ManagerScenes.AdditiveSyncSceneLoaded = (Action<Scenes>)Delegate.Combine(ManagerScenes.AdditiveSyncSceneLoaded, new Action<Scenes>(delegate(Scenes m)
+		ManagerScenes.AdditiveSyncSceneLoaded += delegate(Scenes m)
 		{
 			AMSyncScene amsyncScene = UnityEngine.Object.FindObjectOfType<AMSyncScene>();
 			if (amsyncScene != null)
 			{
 				amsyncScene.Init();
 			}
-		}));
+		};
 	}
 
 	private void OnDestroy()

@@ -37,10 +37,10 @@ public class UIAdToast : Toast
     {
         // Each Show adds another anonymous handler that is never removed, so the static event
         // gathers copies.
-        UIAdToast.PreInterstitialState = (Action)Delegate.Combine(UIAdToast.PreInterstitialState, new Action(delegate
+        UIAdToast.PreInterstitialState += delegate
         {
             ManagerAds.Instance.newFixToggle.Value = true;
-        }));
+        };
 
         base.Show();
     }

@@ -28,12 +28,12 @@ public class UIGarage : MonoBehaviour
 
 	private void OnEnable()
 	{
-		Panel.PanelShowed = (Action<Panel, bool>)Delegate.Combine(Panel.PanelShowed, new Action<Panel, bool>(this.PanelTransition));
+		Panel.PanelShowed += this.PanelTransition;
 	}
 
 	private void OnDisable()
 	{
-		Panel.PanelShowed = (Action<Panel, bool>)Delegate.Remove(Panel.PanelShowed, new Action<Panel, bool>(this.PanelTransition));
+		Panel.PanelShowed -= this.PanelTransition;
 	}
 
 	private void PanelTransition(Panel panel, bool showed)

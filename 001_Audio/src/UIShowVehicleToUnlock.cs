@@ -59,7 +59,7 @@ public class UIShowVehicleToUnlock : MonoBehaviour
 		{
 			UIGarage.CustomSort(1, this.carID);
 			this.garage = UnityEngine.Object.FindObjectOfType<UIGarage>();
-			this.garage.OnPanelTransitionFinished = (Action<Panel, bool>)Delegate.Combine(this.garage.OnPanelTransitionFinished, new Action<Panel, bool>(this.GarageReady));
+			this.garage.OnPanelTransitionFinished += this.GarageReady;
 		}
 	}
 
@@ -68,7 +68,7 @@ public class UIShowVehicleToUnlock : MonoBehaviour
 		if (panel == this.garage.panelCars && showed)
 		{
 			// The handler removes itself so that later panel transitions do not reselect the car.
-			this.garage.OnPanelTransitionFinished = (Action<Panel, bool>)Delegate.Remove(this.garage.OnPanelTransitionFinished, new Action<Panel, bool>(this.GarageReady));
+			this.garage.OnPanelTransitionFinished -= this.GarageReady;
 			int carTableIndex = ManagerCarInfo.Instance.carInfoList.FindIndex((CarInfo x) => x.carID == this.carID);
 			this.garage.panelCars.SelectIndex(carTableIndex);
 			this.garage.panelCars.SetFocusOnElement();
