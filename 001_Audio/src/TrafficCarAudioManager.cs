@@ -7,16 +7,16 @@ public class TrafficCarAudioManager : MonoBehaviour
 	{
 		// Maps engineOutput from the -1..1 range onto 0..1 for the lerps, e.g. -1 gives 0, 0 gives
 		// 0.5 and 1 gives 1. Lerp clamps, so values outside the range act as the nearest end.
-		float num = (engineOutput + 1f) / 2f;
-		float pitch = Mathf.Lerp(this.MinMotorPitch, this.MaxMotorPitch, num);
-		this.motorAudioSource.volume = Mathf.Lerp(this.MinMotorVolume, this.MaxMotorVolume, num);
-		if (num >= this.idleThreshold && engineOutput >= 0.01f && (!this.motorAudioSource.isPlaying || this.motorAudioSource.clip != this.motorAccellClip))
+		float normalizedOutput = (engineOutput + 1f) / 2f;
+		float pitch = Mathf.Lerp(this.MinMotorPitch, this.MaxMotorPitch, normalizedOutput);
+		this.motorAudioSource.volume = Mathf.Lerp(this.MinMotorVolume, this.MaxMotorVolume, normalizedOutput);
+		if (normalizedOutput >= this.idleThreshold && engineOutput >= 0.01f && (!this.motorAudioSource.isPlaying || this.motorAudioSource.clip != this.motorAccellClip))
 		{
 			this.motorAudioSource.clip = this.motorAccellClip;
 			this.motorAudioSource.loop = true;
 			this.motorAudioSource.Play();
 		}
-		else if (num < this.idleThreshold || engineOutput < 0.01f)
+		else if (normalizedOutput < this.idleThreshold || engineOutput < 0.01f)
 		{
 			this.motorAudioSource.clip = this.motorIdleClip;
 			this.motorAudioSource.loop = true;
