@@ -303,15 +303,15 @@ public class PerformanceManager : Singleton<PerformanceManager>
     private void SetProfileByHardware()
     {
         int fps = Application.targetFrameRate;
-        int fsize = SystemInfo.graphicsMemorySize;
-        int msize = SystemInfo.systemMemorySize;
+        int graphicsMemory = SystemInfo.graphicsMemorySize;
+        int systemMemory = SystemInfo.systemMemorySize;
         float cpu_frequency = SystemInfo.processorFrequency;
 
         string gpu = SystemInfo.graphicsDeviceName;
 
-        int actualProfile = -1;
+        int profileIndex = -1;
 
-        if (fps >= 120 && fsize >= 4000 && msize >= 3000)
+        if (fps >= 120 && graphicsMemory >= 4000 && systemMemory >= 3000)
         {
             if (gpu.Contains("Mali"))
             {
@@ -319,11 +319,11 @@ public class PerformanceManager : Singleton<PerformanceManager>
                     gpu.Contains("G77") || gpu.Contains("G78") || gpu.Contains("G72") || gpu.Contains("G510")
                 )
                 {
-                    actualProfile = 2;
+                    profileIndex = 2;
                 }
                 else
                 {
-                    actualProfile = 1;
+                    profileIndex = 1;
                 }
             }
             else if (gpu.Contains("Adreno"))
@@ -332,19 +332,19 @@ public class PerformanceManager : Singleton<PerformanceManager>
                     gpu.Contains("730") || gpu.Contains("650") || gpu.Contains("640") || gpu.Contains("620") || gpu.Contains("512") || gpu.Contains("540")
                 )
                 {
-                    actualProfile = 2;
+                    profileIndex = 2;
                 }
                 else
                 {
-                    actualProfile = 1;
+                    profileIndex = 1;
                 }
             }
             else
             {
-                actualProfile = 2;
+                profileIndex = 2;
             }
         }
-        else if (fps >= 90 && fsize >= 3000 && msize >= 3000)
+        else if (fps >= 90 && graphicsMemory >= 3000 && systemMemory >= 3000)
         {
             if (gpu.Contains("Mali"))
             {
@@ -352,15 +352,15 @@ public class PerformanceManager : Singleton<PerformanceManager>
                     gpu.Contains("G77") || gpu.Contains("G78") || gpu.Contains("G72") || gpu.Contains("G51")
                 )
                 {
-                    actualProfile = 2;
+                    profileIndex = 2;
                 }
                 else if (gpu.Contains("T"))
                 {
-                    actualProfile = 0;
+                    profileIndex = 0;
                 }
                 else
                 {
-                    actualProfile = 1;
+                    profileIndex = 1;
                 }
             }
             else if (gpu.Contains("Adreno"))
@@ -369,25 +369,25 @@ public class PerformanceManager : Singleton<PerformanceManager>
                     gpu.Contains("730") || gpu.Contains("650") || gpu.Contains("640") || gpu.Contains("620") || gpu.Contains("540") || gpu.Contains("512") || gpu.Contains("505")
                 )
                 {
-                    actualProfile = 2;
+                    profileIndex = 2;
                 }
                 else if (
                     gpu.Contains("509") || gpu.Contains("508") || gpu.Contains("506")
                 )
                 {
-                    actualProfile = 0;
+                    profileIndex = 0;
                 }
                 else
                 {
-                    actualProfile = 1;
+                    profileIndex = 1;
                 }
             }
             else
             {
-                actualProfile = 2;
+                profileIndex = 2;
             }
         }
-        else if (fps >= 60 && fsize >= 2000 && msize >= 2000 && cpu_frequency >= 1500)
+        else if (fps >= 60 && graphicsMemory >= 2000 && systemMemory >= 2000 && cpu_frequency >= 1500)
         {
             if (gpu.Contains("Mali"))
             {
@@ -395,15 +395,15 @@ public class PerformanceManager : Singleton<PerformanceManager>
                     gpu.Contains("G77") || gpu.Contains("G78") || gpu.Contains("G72") || gpu.Contains("G51")
                 )
                 {
-                    actualProfile = 2;
+                    profileIndex = 2;
                 }
                 else if (gpu.Contains("G57") || gpu.Contains("T"))
                 {
-                    actualProfile = 0;
+                    profileIndex = 0;
                 }
                 else
                 {
-                    actualProfile = 1;
+                    profileIndex = 1;
                 }
             }
             else if (gpu.Contains("Adreno"))
@@ -412,25 +412,25 @@ public class PerformanceManager : Singleton<PerformanceManager>
                     gpu.Contains("730") || gpu.Contains("512") || gpu.Contains("540") || gpu.Contains("640")
                 )
                 {
-                    actualProfile = 2;
+                    profileIndex = 2;
                 }
                 else
                 {
-                    actualProfile = 1;
+                    profileIndex = 1;
                 }
             }
             else
             {
-                actualProfile = 1;
+                profileIndex = 1;
             }
         }
         else
         {
             // Devices below every tier threshold always get profile 0.
-            actualProfile = 0;
+            profileIndex = 0;
         }
 
-        SetManualProfile(actualProfile);
+        SetManualProfile(profileIndex);
     }
 
     /// <summary>
