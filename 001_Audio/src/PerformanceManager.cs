@@ -551,10 +551,10 @@ public class PerformanceManager : Singleton<PerformanceManager>
     /// </summary>
     private int GetFinalProfile(float[] timerArray)
     {
-        float fade = (profileStabilizationTime / 2f);
-        profilesTimer[0] = fade * 2;
-        profilesTimer[1] = fade * 4;
-        profilesTimer[2] = fade * 8;
+        float halfStabilizationTime = profileStabilizationTime / 2f;
+        profilesTimer[0] = halfStabilizationTime * 2;
+        profilesTimer[1] = halfStabilizationTime * 4;
+        profilesTimer[2] = halfStabilizationTime * 8;
         return 0;
     }
 }

@@ -47,9 +47,9 @@ public class ProfileHardwareParams : System.IComparable {
     /// </summary>
     public int CompareTo( object obj ){ 
         ProfileHardwareParams other = (ProfileHardwareParams)obj;
-        int a = ram.CompareTo(other.ram);
-        if (a == 0) a = vRam.CompareTo(other.vRam);
-        if (a == 0) a = processorFrequency.CompareTo(other.processorFrequency);
-        return a; 
+        int order = ram.CompareTo(other.ram);
+        if (order == 0) order = vRam.CompareTo(other.vRam);
+        if (order == 0) order = processorFrequency.CompareTo(other.processorFrequency);
+        return order; 
     }
 }
