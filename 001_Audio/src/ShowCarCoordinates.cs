@@ -3,13 +3,13 @@ using UnityEngine.UI;
 
 public class ShowCarCoordinates : MonoBehaviour {
 
-    private Text mText;
+    private Text coordinatesText;
     private AIM_CarInput _carInput;
 
     // Use this for initialization
     void Awake()
     {
-        mText = this.GetComponentInChildren<Text>();
+        coordinatesText = this.GetComponentInChildren<Text>();
         
     }
 
@@ -39,6 +39,6 @@ public class ShowCarCoordinates : MonoBehaviour {
         if (_carInput == null) return;
 
         // The format string is applied to each component, so x of 12.5 shows as 0012.50.
-        if (mText != null) mText.text = _carInput.transform.position.ToString("0000.00 000000.00");
+        if (coordinatesText != null) coordinatesText.text = _carInput.transform.position.ToString("0000.00 000000.00");
     }
 }
