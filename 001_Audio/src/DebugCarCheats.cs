@@ -17,14 +17,14 @@ public class DebugCarCheats : MonoBehaviour
     {
         if (!ManagerDebug.IsDebugModuleActived(DebugFeatures.DebugCheats)) return;
 
-        if (Core.Instance.GetMainMenu() is not MainMenuHW lmain) return;
+        if (Core.Instance.GetMainMenu() is not MainMenuHW mainMenu) return;
 
-        if (!lmain.GetCanvasGroup().interactable) return;
+        if (!mainMenu.GetCanvasGroup().interactable) return;
 
         ManagerPlayerData.instance.GetDefaultPlayerInfo().AddCurrency(400);
         Core.Instance.EnablePopUp("Recompensa Cheat", "+ 400 Carrots", () =>
         {
-            lmain.CurrencyBtnAnimationPlay(lmain.carrotBtn.transform.GetChild(0).gameObject);
+            mainMenu.CurrencyBtnAnimationPlay(mainMenu.carrotBtn.transform.GetChild(0).gameObject);
         });
     }
 }

@@ -10,8 +10,8 @@ public class UICheatBluePrintScrollItem : MonoBehaviour {
     public Image sprite;
     public Text totalBluePrintsText;
 
-    public void UpdateInfo_CarInfo(CarInfo mCarInfo) {
-        _carInfo = mCarInfo;
+    public void UpdateInfo_CarInfo(CarInfo carInfo) {
+        _carInfo = carInfo;
         UpdateInfo();
     }
 

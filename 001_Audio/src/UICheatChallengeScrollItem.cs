@@ -9,8 +9,8 @@ public class UICheatChallengeScrollItem : MonoBehaviour {
     public Text challengeNameKey;
     public Text completedKey;
 
-    public void UpdateInfo_ChallengeInfo(ChallengeInfo mChallengeInfo) {
-        _challengeInfo = mChallengeInfo;
+    public void UpdateInfo_ChallengeInfo(ChallengeInfo challengeInfo) {
+        _challengeInfo = challengeInfo;
         UpdateInfo();
     }
 

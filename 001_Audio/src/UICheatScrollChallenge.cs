@@ -12,14 +12,14 @@ public class UICheatScrollChallenge : MonoBehaviour {
         // list.
         scrollItemPrefab = transform.GetChild(0).gameObject;
 
-        ChallengeInfo[] _challengeInfo = ManagerChallengeData.instance.ChallengeInfo.ToArray();        
-        items = new UICheatChallengeScrollItem[_challengeInfo.Length];
+        ChallengeInfo[] challengeInfos = ManagerChallengeData.instance.ChallengeInfo.ToArray();        
+        items = new UICheatChallengeScrollItem[challengeInfos.Length];
         transform.DetachChildren();
 
-        for (int n = 0; n < _challengeInfo.Length; n++) {
+        for (int n = 0; n < challengeInfos.Length; n++) {
             GameObject scrollItem = Instantiate(scrollItemPrefab, transform);
             items[n] = scrollItem.GetComponent<UICheatChallengeScrollItem>();
-            items[n].UpdateInfo_ChallengeInfo( _challengeInfo[n] );
+            items[n].UpdateInfo_ChallengeInfo( challengeInfos[n] );
             // Clones are activated explicitly, since the template may be inactive.
             items[n].gameObject.SetActive(true);
         }
