@@ -178,11 +178,11 @@ public class UI_AIM_IngameLog : MonoBehaviour {
         string copyerror = "";
 
         // Only LogType.Error is kept; Exception and Assert entries are left out of this tab.
-        foreach (InfoLog i in cachedLogs)
+        foreach (InfoLog log in cachedLogs)
         {
-            if (i.type == LogType.Error)
+            if (log.type == LogType.Error)
             {
-                copyerror += i.text;
+                copyerror += log.text;
             }
         }
 
@@ -196,11 +196,11 @@ public class UI_AIM_IngameLog : MonoBehaviour {
 
         string copyLog = "";
 
-        foreach (InfoLog i in cachedLogs)
+        foreach (InfoLog log in cachedLogs)
         {
-            if (i.type == LogType.Log)
+            if (log.type == LogType.Log)
             {
-                copyLog += i.text;
+                copyLog += log.text;
             }
         }
 
