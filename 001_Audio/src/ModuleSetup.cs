@@ -25,12 +25,11 @@ public partial class ModuleSetup : ScriptableObject
     public void GetModuleTypeList()
     {
         fullModuleConfiguration.Clear();
-        IEnumerable<Type> enumerable = AssemblyHelper.GetAllMonoTypes().Where(IsModuleType);
-        foreach (Type item in enumerable)
+        foreach (Type type in AssemblyHelper.GetAllMonoTypes().Where(IsModuleType))
         {
             fullModuleConfiguration.Add(new ModuleConf
             {
-                moduleType = new SerializableType(item),
+                moduleType = new SerializableType(type),
                 selected = true
             });
         }
