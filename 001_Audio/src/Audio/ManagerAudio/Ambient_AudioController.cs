@@ -101,11 +101,11 @@ namespace Audio.ManagerAudio
 		private IEnumerator PlayAmbientThread()
 		{
 			AudioClip[] clips = null;
-			foreach (Ambient_Data ambient_Data in this.ambientZoneArray)
+			foreach (Ambient_Data zoneData in this.ambientZoneArray)
 			{
-				if (ambient_Data.ambient_Zone == this.currentAmbientZone)
+				if (zoneData.ambient_Zone == this.currentAmbientZone)
 				{
-					clips = ambient_Data.clips;
+					clips = zoneData.clips;
 					break;
 				}
 			}

@@ -23,21 +23,21 @@ namespace Audio.ManagerAudio
 			}
 			// There is no break, so every entry with the matching type plays, each with its own
 			// random clip.
-			foreach (GameplayFX_SOUND gameplayFX_SOUND in this.soundsArray)
+			foreach (GameplayFX_SOUND sound in this.soundsArray)
 			{
-				if (GameplayFXSound == gameplayFX_SOUND.sound_Type)
+				if (GameplayFXSound == sound.sound_Type)
 				{
 					// With int arguments, Random.Range excludes the maximum, so with 3 clips the
 					// index is 0, 1 or 2.
-					AudioClip clip = gameplayFX_SOUND.clips[UnityEngine.Random.Range(0, gameplayFX_SOUND.clips.Length)];
+					AudioClip clip = sound.clips[UnityEngine.Random.Range(0, sound.clips.Length)];
 					if (this.interruptOtherSoundOnPlay)
 					{
 						this.audioSource.Stop();
 						this.audioSource.time = 0f;
 					}
 					this.audioSource.clip = clip;
-					this.audioSource.volume = gameplayFX_SOUND.volume;
-					this.audioSource.pitch = gameplayFX_SOUND.pitch;
+					this.audioSource.volume = sound.volume;
+					this.audioSource.pitch = sound.pitch;
 					// The pool can return null. The effect is then skipped silently, but the
 					// template source has already been updated.
 					this.audioSourceInstantiate = this.audioSourcePool.GetObject();
@@ -54,7 +54,7 @@ namespace Audio.ManagerAudio
 						// The position is set before Play, so the 3D source starts at the caller's
 						// point.
 						this.audioSourceInstantiate.transform.position = positionToPlay;
-						this.audioSourceInstantiate.loop = gameplayFX_SOUND.IsLoop;
+						this.audioSourceInstantiate.loop = sound.IsLoop;
 						this.audioSourceInstantiate.time = 0f;
 						this.audioSourceInstantiate.transform.parent = base.transform;
 						this.audioSourceInstantiate.Play();

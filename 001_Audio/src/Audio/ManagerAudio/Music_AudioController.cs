@@ -130,11 +130,11 @@ namespace Audio.ManagerAudio
 		private IEnumerator PlayMusicThread()
 		{
 			AudioClip[] clips = null;
-			foreach (Music_Data music_Data in this.musicZoneArray)
+			foreach (Music_Data zoneData in this.musicZoneArray)
 			{
-				if (music_Data.music_Zone == this.currentMusicZone)
+				if (zoneData.music_Zone == this.currentMusicZone)
 				{
-					clips = music_Data.clips;
+					clips = zoneData.clips;
 					break;
 				}
 			}

@@ -22,18 +22,18 @@ namespace Audio.ManagerAudio
 				return;
 			}
 			// There is no break, so duplicate entries of the same type each play a clip.
-			foreach (PLAYER_SOUND player_SOUND in this.soundsArray)
+			foreach (PLAYER_SOUND sound in this.soundsArray)
 			{
-				if (PlayerSound == player_SOUND.playerSoundType)
+				if (PlayerSound == sound.playerSoundType)
 				{
-					this.audioSource.clip = player_SOUND.clips[UnityEngine.Random.Range(0, player_SOUND.clips.Length)];
+					this.audioSource.clip = sound.clips[UnityEngine.Random.Range(0, sound.clips.Length)];
 					if (this.interruptOtherSoundOnPlay)
 					{
 						this.audioSource.Stop();
 						this.audioSource.time = 0f;
 					}
-					this.audioSource.volume = player_SOUND.volume;
-					this.audioSource.pitch = player_SOUND.pitch;
+					this.audioSource.volume = sound.volume;
+					this.audioSource.pitch = sound.pitch;
 					this.audioSourceInstantiate = this.audioSourcePool.GetObject();
 					// A null from the pool skips playback without any log.
 					if (this.audioSourceInstantiate != null)
@@ -46,7 +46,7 @@ namespace Audio.ManagerAudio
 						this.audioSourceInstantiate.bypassReverbZones = this.audioSource.bypassReverbZones;
 						this.audioSourceInstantiate.volume = this.audioSource.volume;
 						this.audioSourceInstantiate.pitch = this.audioSource.pitch;
-						this.audioSourceInstantiate.loop = player_SOUND.IsLoop;
+						this.audioSourceInstantiate.loop = sound.IsLoop;
 						this.audioSourceInstantiate.time = 0f;
 						this.audioSourceInstantiate.transform.parent = base.transform;
 						this.audioSourceInstantiate.Play();

@@ -8,14 +8,14 @@ namespace Audio.ManagerAudio
 		// Token: 0x06001400 RID: 5120 RVA: 0x0092246C File Offset: 0x0092246C
 		public void PlayUISoundEffect(UI_SOUND_TYPE UISound)
 		{
-			foreach (UI_SOUND ui_SOUND in this.soundsArray)
+			foreach (UI_SOUND sound in this.soundsArray)
 			{
-				if (UISound == ui_SOUND.uiSoundType)
+				if (UISound == sound.uiSoundType)
 				{
-					this.SourceFX.clip = ui_SOUND.clips[UnityEngine.Random.Range(0, ui_SOUND.clips.Length)];
-					this.SourceFX.volume = ui_SOUND.volume;
-					this.SourceFX.pitch = ui_SOUND.pitch;
-					this.SourceFX.loop = ui_SOUND.IsLoop;
+					this.SourceFX.clip = sound.clips[UnityEngine.Random.Range(0, sound.clips.Length)];
+					this.SourceFX.volume = sound.volume;
+					this.SourceFX.pitch = sound.pitch;
+					this.SourceFX.loop = sound.IsLoop;
 					this.SourceFX.Play();
 				}
 			}
