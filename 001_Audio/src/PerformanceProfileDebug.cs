@@ -46,15 +46,15 @@ public class PerformanceProfileDebug : MonoBehaviour
 
     void OnEnable()
     {
-        // Register FPS check callback
-        Optimousimize_Profile_Manager.OnFPSCalculated += CheckFPSRange;
+        // Register FPS display callback
+        Optimousimize_Profile_Manager.OnFPSCalculated += ShowFPS;
         Optimousimize_Profile_Manager.OnProfileChanged += SetProfileName;
     }
 
     void OnDisable()
     {
-        // Unregister FPS check callback
-        Optimousimize_Profile_Manager.OnFPSCalculated -= CheckFPSRange;
+        // Unregister FPS display callback
+        Optimousimize_Profile_Manager.OnFPSCalculated -= ShowFPS;
         Optimousimize_Profile_Manager.OnProfileChanged -= SetProfileName;
     }
 
@@ -97,7 +97,7 @@ public class PerformanceProfileDebug : MonoBehaviour
             currentProfile.text = Optimousimize_Profile_Manager.Instance.currentProfile.ToString();
     }
 
-    void CheckFPSRange(float average)
+    void ShowFPS(float average)
     {
         // Rounded then clamped to 0..99 so it always indexes the table; e.g. 59.6 shows "60", 144
         // shows "99", a negative average shows "00".
