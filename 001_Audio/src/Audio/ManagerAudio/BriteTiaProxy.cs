@@ -100,8 +100,8 @@ namespace Audio.ManagerAudio
 			{
 				// The second check runs only when the manager exists, so building the message
 				// cannot itself throw.
-				string value = ((!(this.managerAudioInstance == null)) ? "managerAudioInstance" : "managerAudioInstance is null") + ", " + ((this.managerAudioInstance != null && !(this.managerAudioInstance.music_AudioControllerManager == null)) ? "music_AudioControllerManager" : "music_AudioControllerManager is null");
-				CrashlyticsHelper.WriteFirebaseLog("PlayMusicMenu: " + value, null);
+				string referenceChain = ((!(this.managerAudioInstance == null)) ? "managerAudioInstance" : "managerAudioInstance is null") + ", " + ((this.managerAudioInstance != null && !(this.managerAudioInstance.music_AudioControllerManager == null)) ? "music_AudioControllerManager" : "music_AudioControllerManager is null");
+				CrashlyticsHelper.WriteFirebaseLog("PlayMusicMenu: " + referenceChain, null);
 			}
 		}
 
