@@ -76,10 +76,10 @@ public class CloudManager : Singleton<CloudManager>
 	}
 
 	// RVA: 0x8A4570 Offset: 0x8A4570 VA: 0x8A4570
-	private void OnInternetStateChanged(bool conected)
+	private void OnInternetStateChanged(bool connected)
 	{
 		// A connection that comes back before the cloud was read signs in again.
-		if (conected && !readCloud && !socialController.IsAuthenticated())
+		if (connected && !readCloud && !socialController.IsAuthenticated())
 		{
 			socialController.Authenticate();
 		}

@@ -178,17 +178,17 @@ public class GPCloudController : AbstractCloudController
         if (status == SavedGameRequestStatus.Success)
         {
             gameReaded?.Invoke();
-            string clouData = Encoding.UTF8.GetString(data);
+            string cloudData = Encoding.UTF8.GetString(data);
             // A save counts as holding data when it contains '|'. The local copy, if present,
             // decides before the cloud bytes do.
             if (!_accountHasData)
             {
                 if (!PlayerPrefs.HasKey(SAVE_PREF + GetUserID()))
-                    _accountHasData = clouData.Contains('|');
+                    _accountHasData = cloudData.Contains('|');
                 else
                     _accountHasData = PlayerPrefs.GetString(SAVE_PREF + GetUserID()).Contains('|');
             }
-            PlayerPrefs.SetString(SAVE_PREF + GetUserID(), clouData);
+            PlayerPrefs.SetString(SAVE_PREF + GetUserID(), cloudData);
         }
         else
         {
@@ -207,11 +207,11 @@ public class GPCloudController : AbstractCloudController
     {
         Debug.Log("kill me in fricking codinmg");
         PlayerPrefs.DeleteKey(SAVE_PREF + GetUserID());
-        ((PlayGamesPlatform)Social.Active).SavedGame.ReadBinaryData(savedGameMetadata, (a, b) =>
+        ((PlayGamesPlatform)Social.Active).SavedGame.ReadBinaryData(savedGameMetadata, (status, data) =>
         {
-            if (a == SavedGameRequestStatus.Success)
+            if (status == SavedGameRequestStatus.Success)
             {
-                DeleteSavedGame(a, savedGameMetadata);
+                DeleteSavedGame(status, savedGameMetadata);
                 gameReaded?.Invoke();
             }
             else
