@@ -32,21 +32,21 @@ public class CloudTest:MonoBehaviour
             Debug.Log("Reading newer:" + res.SavedGames[0]);
 
             // Saved games array...
-            var games_list = res.SavedGames;
+            var savedGames = res.SavedGames;
 
             // Only the first saved game is read; its content is logged as the array object, not as
             // text.
-            ISN_GKSavedGame SaveGame = games_list[0];
-            SaveGame.loadSavedGameData(res2 =>
+            ISN_GKSavedGame savedGame = savedGames[0];
+            savedGame.loadSavedGameData(loadResult =>
             {
 
-                if (!res2.IsSucceeded)
+                if (!loadResult.IsSucceeded)
                 {
-                    Debug.Log("LoadSavedGame - Load Error: " + res2);
+                    Debug.Log("LoadSavedGame - Load Error: " + loadResult);
                     return;
                 }
 
-                Debug.Log("Read sucessfully:" + res2.SavedData);
+                Debug.Log("Read sucessfully:" + loadResult.SavedData);
 
 
             });
@@ -59,7 +59,7 @@ public class CloudTest:MonoBehaviour
     public void DeleteCloud()
     {
         // Deleting only works on the Game Center backend; on any other backend this does nothing.
-        if(CloudManager.instance.GetCloudController() is GCCloudController CloudController)
+        if(CloudManager.instance.GetCloudController() is GCCloudController gcCloud)
         {
             ISN_GKSavedGame.fetchSavedGames(res =>
             {
@@ -80,7 +80,7 @@ public class CloudTest:MonoBehaviour
 
                 Debug.Log(res.SavedGames[0] + " - Remove");
                 // Only the first fetched saved game is removed.
-                CloudController.DeleteSavedGame(res.SavedGames[0]);
+                gcCloud.DeleteSavedGame(res.SavedGames[0]);
             });
             return;
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using System.Text;
 using UnityEngine;
 using SA.iOS.GameKit;
 using GoogleMobileAds.Api;
@@ -55,9 +54,9 @@ public class GCCloudController : AbstractCloudController
     private void Update()
 	{		if (TakeTime)
 		{
-			float Wait = Time.time - StartTime;
+			float elapsed = Time.time - StartTime;
 
-			if (Wait >= 5)
+			if (elapsed >= 5)
 			{
 				if (FirstTry)
 				{
@@ -74,9 +73,9 @@ public class GCCloudController : AbstractCloudController
 		// extra fetch.
 		if (TryAgain)
 		{
-			float Wait = Time.time - StartTime;
+			float elapsed = Time.time - StartTime;
 
-			if (Wait >= 5)
+			if (elapsed >= 5)
 			{
 				if (SecondTry)
 				{
@@ -117,13 +116,13 @@ public class GCCloudController : AbstractCloudController
 			}
 
 			// Saved games array...
-			var games_list = res.SavedGames;
+			var savedGames = res.SavedGames;
 
-			Debug.Log("LoadSavedGame - SavedGames.Length: " + games_list?.Length);
+			Debug.Log("LoadSavedGame - SavedGames.Length: " + savedGames?.Length);
 
 			// With no saved games at all, progress restarts from the initial state "1|0|0" with
 			// one hour of played time.
-			if (games_list == null || games_list.Length == 0) {
+			if (savedGames == null || savedGames.Length == 0) {
 				Debug.Log("Saved Games not found");
                 playedTime = new TimeSpan(1, 0, 0);
                 TimeManager.instance.RestartTime();
@@ -135,9 +134,9 @@ public class GCCloudController : AbstractCloudController
 			}
 
             int pos = 0; bool exist = false;
-			foreach(ISN_GKSavedGame game in games_list)
+			foreach(ISN_GKSavedGame game in savedGames)
 			{
-				Debug.Log("["+pos+"]"+" SavedGame:" + game.Name + " - Modification time: " + games_list[pos].ModificationDate);
+				Debug.Log("["+pos+"]"+" SavedGame:" + game.Name + " - Modification time: " + savedGames[pos].ModificationDate);
 
 					if (game.Name == savedFileName)
 						exist = true;
@@ -157,21 +156,21 @@ public class GCCloudController : AbstractCloudController
             }
 
             // The entry with the save's name is loaded.
-            savedGame = Array.Find(games_list, g => g.Name == savedFileName);
+            savedGame = Array.Find(savedGames, g => g.Name == savedFileName);
 
-			savedGame.loadSavedGameData(res2 => {
+			savedGame.loadSavedGameData(loadResult => {
 
-				if (!res2.IsSucceeded) {
-					Debug.Log("LoadSavedGame - Load Error: " + res2);
-					this.OnSaveError(res2.Error);
+				if (!loadResult.IsSucceeded) {
+					Debug.Log("LoadSavedGame - Load Error: " + loadResult);
+					this.OnSaveError(loadResult.Error);
 					return;
 				}
 
-				Debug.Log("SavedGame loaded! content: " + (res2.SavedData != null ? Encoding.UTF8.GetString(res2.SavedData) : "null"));
+				Debug.Log("SavedGame loaded! content: " + (loadResult.SavedData != null ? Encoding.UTF8.GetString(loadResult.SavedData) : "null"));
 
                 // A save with null content is treated like a missing save and reset to the initial
                 // state.
-                if (res2.SavedData == null)
+                if (loadResult.SavedData == null)
                 {
                     playedTime = new TimeSpan(1, 0, 0);
                     TimeManager.instance.RestartTime();
@@ -182,7 +181,7 @@ public class GCCloudController : AbstractCloudController
 
                 // Clearing TakeTime stops the retry timer once data has loaded.
                 TakeTime = false; StartTime = default;
-                this.OnSaveComplete("LoadSavedGame", res2.SavedData);
+                this.OnSaveComplete("LoadSavedGame", loadResult.SavedData);
             });
 		});
 	}
@@ -234,15 +233,15 @@ public class GCCloudController : AbstractCloudController
     public void DeleteSavedGame(ISN_GKSavedGame game)
     {
         // The game goes in the conflicting list and nothing is kept, so resolving removes it.
-        ISN_GKSavedGame.resolveConflictingSavedGames(new ISN_GKSavedGame[] { game }, new ISN_GKSavedGame[] { }, ress =>
+        ISN_GKSavedGame.resolveConflictingSavedGames(new ISN_GKSavedGame[] { game }, new ISN_GKSavedGame[] { }, resolveResult =>
         {
-            if (!ress.IsSucceeded)
+            if (!resolveResult.IsSucceeded)
             {
-                Debug.Log("Resolve Conflicting Failed: " + "Resolved: " + ress.Game.Name + ", Error:" + ress.Error.FullMessage);
+                Debug.Log("Resolve Conflicting Failed: " + "Resolved: " + resolveResult.Game.Name + ", Error:" + resolveResult.Error.FullMessage);
                 return;
             }
 
-            Debug.Log("Resolve Conflicting: " + "Resolved: " + ress.Game.Name + ", Deleted: " + ress.DeletedCount);
+            Debug.Log("Resolve Conflicting: " + "Resolved: " + resolveResult.Game.Name + ", Deleted: " + resolveResult.DeletedCount);
 
             AIM_IngameLog.NewLog?.Invoke("GC Delete SavedGame", LogType.Log);
         });
