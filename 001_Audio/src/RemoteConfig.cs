@@ -75,8 +75,7 @@ public class RemoteConfig : Singleton<RemoteConfig>
 	private void OnFireBaseReady()
 	{
 		AppInit.UpdatePercentLoading(50);
-		GameObject gameObject = new GameObject("EventManager");
-		gameObject.AddComponent<EventManager>();
+		new GameObject("EventManager").AddComponent<EventManager>();
 		ExecuteShowLabel.IsLabel = false;
 		if (RemoteConfigInstanceInitializer.instance.remoteConfigDefaults.MaxVersion == null)
 		{
@@ -88,11 +87,11 @@ public class RemoteConfig : Singleton<RemoteConfig>
 		}
 		if (Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.OSXEditor)
 		{
-			if (!float.TryParse(Application.unityVersion.Substring(0, 4), out var result))
+			if (!float.TryParse(Application.unityVersion.Substring(0, 4), out var editorVersion))
 			{
-				result = 0f;
+				editorVersion = 0f;
 			}
-			ManagerAnalytics.instance.SendEvent_CorrectlyEditorVersion(isActive: true, result);
+			ManagerAnalytics.instance.SendEvent_CorrectlyEditorVersion(isActive: true, editorVersion);
 		}
 		adsData = new AdsData(RemoteConfigInstanceInitializer.instance);
 		isRemoteConfigReaded = true;

@@ -128,16 +128,12 @@ namespace Galdara.Ads
 
         public bool IsBannerActive()
         {
-            bool result = bannerActive;
-
-            return result;
+            return bannerActive;
         }
 
         public bool IsBannerLoaded()
         {
-            bool result = bannerLoaded;
-
-            return result;
+            return bannerLoaded;
         }
 
         protected void VideoRewardStateChanged(Network_Placement placement, bool available)
