@@ -139,42 +139,42 @@ public class FirebaseRemoteConfig : MonoBehaviour
 	/// The defaults dictionary is passed by ref, so the caller sees any entries added or replaced
 	/// here.
 	/// </summary>
-	private void InitializeRemoteParams(AdsData adsConfigurationData, ref Dictionary<string, object> somethingDefault)
+	private void InitializeRemoteParams(AdsData adsConfigurationData, ref Dictionary<string, object> defaultValues)
 	{
-		AddDefault(somethingDefault, time_for_event, adsConfigurationData.time_for_event);
-		AddDefault(somethingDefault, version_key, adsConfigurationData.version);
-		AddDefault(somethingDefault, interstitial_first_time_key, adsConfigurationData.interstitial_first_time);
-		AddDefault(somethingDefault, interstitial_generic_timer_key, adsConfigurationData.interstitial_generic_timer);
-		AddDefault(somethingDefault, interstitial_pause_times_key, adsConfigurationData.interstitial_pause_times);
-		AddDefault(somethingDefault, interstitial_in_game_start_timer_key, adsConfigurationData.interstitial_in_game_start_timer);
-		AddDefault(somethingDefault, interstitial_in_game_countdown_timer_key, adsConfigurationData.interstitial_in_game_countdown_timer);
-		AddDefault(somethingDefault, interstitial_fail_number_key, adsConfigurationData.interstitial_fail_number);
-		AddDefault(somethingDefault, interstitial_amplitude_key, adsConfigurationData.interstitial_amplitude);
-		AddDefault(somethingDefault, weldalor_i_in_game_start_key, adsConfigurationData.ecds_i_in_game_start);
-		AddDefault(somethingDefault, weldalor_i_garage_key, adsConfigurationData.ecds_i_garage);
-		AddDefault(somethingDefault, weldalor_i_challenge_fail_retry_key, adsConfigurationData.ecds_i_challenge_fail_retry);
-		AddDefault(somethingDefault, weldalor_i_challenge_start_key, adsConfigurationData.ecds_i_challenge_start);
-		AddDefault(somethingDefault, weldalor_i_challenge_end_key, adsConfigurationData.ecds_i_challenge_end);
-		AddDefault(somethingDefault, weldalor_i_pause_key, adsConfigurationData.ecds_i_pause);
-		AddDefault(somethingDefault, weldalor_i_in_game_countdown_key, adsConfigurationData.ecds_i_in_game_countdown);
-		AddDefault(somethingDefault, max_videos_per_hour_key, adsConfigurationData.max_videos_per_hour);
-		AddDefault(somethingDefault, video_reward_cooldown_key, adsConfigurationData.video_reward_cooldown);
-		AddDefault(somethingDefault, currency_reward_key, adsConfigurationData.currency_reward);
-		AddDefault(somethingDefault, time_servers_key, JoinList(adsConfigurationData.time_servers));
-		AddDefault(somethingDefault, rewarded_home_activation_key, adsConfigurationData.rewarded_home_activation);
-		AddDefault(somethingDefault, amplitude_countries_key, JoinList(adsConfigurationData.amplitude_countries));
+		AddDefault(defaultValues, time_for_event, adsConfigurationData.time_for_event);
+		AddDefault(defaultValues, version_key, adsConfigurationData.version);
+		AddDefault(defaultValues, interstitial_first_time_key, adsConfigurationData.interstitial_first_time);
+		AddDefault(defaultValues, interstitial_generic_timer_key, adsConfigurationData.interstitial_generic_timer);
+		AddDefault(defaultValues, interstitial_pause_times_key, adsConfigurationData.interstitial_pause_times);
+		AddDefault(defaultValues, interstitial_in_game_start_timer_key, adsConfigurationData.interstitial_in_game_start_timer);
+		AddDefault(defaultValues, interstitial_in_game_countdown_timer_key, adsConfigurationData.interstitial_in_game_countdown_timer);
+		AddDefault(defaultValues, interstitial_fail_number_key, adsConfigurationData.interstitial_fail_number);
+		AddDefault(defaultValues, interstitial_amplitude_key, adsConfigurationData.interstitial_amplitude);
+		AddDefault(defaultValues, weldalor_i_in_game_start_key, adsConfigurationData.ecds_i_in_game_start);
+		AddDefault(defaultValues, weldalor_i_garage_key, adsConfigurationData.ecds_i_garage);
+		AddDefault(defaultValues, weldalor_i_challenge_fail_retry_key, adsConfigurationData.ecds_i_challenge_fail_retry);
+		AddDefault(defaultValues, weldalor_i_challenge_start_key, adsConfigurationData.ecds_i_challenge_start);
+		AddDefault(defaultValues, weldalor_i_challenge_end_key, adsConfigurationData.ecds_i_challenge_end);
+		AddDefault(defaultValues, weldalor_i_pause_key, adsConfigurationData.ecds_i_pause);
+		AddDefault(defaultValues, weldalor_i_in_game_countdown_key, adsConfigurationData.ecds_i_in_game_countdown);
+		AddDefault(defaultValues, max_videos_per_hour_key, adsConfigurationData.max_videos_per_hour);
+		AddDefault(defaultValues, video_reward_cooldown_key, adsConfigurationData.video_reward_cooldown);
+		AddDefault(defaultValues, currency_reward_key, adsConfigurationData.currency_reward);
+		AddDefault(defaultValues, time_servers_key, JoinList(adsConfigurationData.time_servers));
+		AddDefault(defaultValues, rewarded_home_activation_key, adsConfigurationData.rewarded_home_activation);
+		AddDefault(defaultValues, amplitude_countries_key, JoinList(adsConfigurationData.amplitude_countries));
 	}
 
 	/// <summary>
 	/// Variant of the defaults setup that also takes the AdsData by ref, so changes to the struct
 	/// or reference reach the caller.
 	/// </summary>
-	private void DefaultsParams_Android8_1(ref AdsData adsConfigurationData, ref Dictionary<string, object> somethingDefault)
+	private void DefaultsParams_Android8_1(ref AdsData adsConfigurationData, ref Dictionary<string, object> defaultValues)
 	{
 		defaultJSON_A = JsonUtility.ToJson(adsConfigurationData.android8_1_filters);
 		defaultJSON_B = JsonUtility.ToJson(adsConfigurationData.android8_1_placements);
-		somethingDefault[nameof(AdsData.android8_1_filters)] = defaultJSON_A;
-		somethingDefault[nameof(AdsData.android8_1_placements)] = defaultJSON_B;
+		defaultValues[nameof(AdsData.android8_1_filters)] = defaultJSON_A;
+		defaultValues[nameof(AdsData.android8_1_placements)] = defaultJSON_B;
 	}
 
 	private void OnDisable()
@@ -297,11 +297,11 @@ public class FirebaseRemoteConfig : MonoBehaviour
 	/// <summary>
 	/// A key left empty in the inspector is not read or given a default.
 	/// </summary>
-	private static void AddDefault(Dictionary<string, object> somethingDefault, string key, object value)
+	private static void AddDefault(Dictionary<string, object> defaultValues, string key, object value)
 	{
 		if (!string.IsNullOrEmpty(key))
 		{
-			somethingDefault[key] = value;
+			defaultValues[key] = value;
 		}
 	}
 
