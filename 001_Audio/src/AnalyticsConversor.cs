@@ -6,31 +6,31 @@ public static class AnalyticsConversor
 	{
 		// Meters are turned into inches, since 1 m is about 39.37 in, before bucketing. For
 		// example, 1 m is about 39.4 in, which gives milestone 2.
-		float num = meters * 39.37008f;
+		float inches = meters * 39.37008f;
 		int result;
 		// Upper bounds are inclusive: up to 10, 25, 100, 250, 500 and 1000 map to 0 through 5, and
 		// anything above maps to 6.
-		if (num <= 10f)
+		if (inches <= 10f)
 		{
 			result = 0;
 		}
-		else if (num <= 25f)
+		else if (inches <= 25f)
 		{
 			result = 1;
 		}
-		else if (num <= 100f)
+		else if (inches <= 100f)
 		{
 			result = 2;
 		}
-		else if (num <= 250f)
+		else if (inches <= 250f)
 		{
 			result = 3;
 		}
-		else if (num <= 500f)
+		else if (inches <= 500f)
 		{
 			result = 4;
 		}
-		else if (num <= 1000f)
+		else if (inches <= 1000f)
 		{
 			result = 5;
 		}
