@@ -91,43 +91,41 @@ public static class AnalyticsConversor
 	/// </summary>
 	public static double GetPriceReferenceFromProductID(string productID)
 	{
-		// These literals repeat the price constants below, so a price change must be made in both
-		// places.
 		if (productID.Contains("removeadsoffer"))
 		{
-			return 0.99;
+			return REMOVE_ADS_OFFER_PRICE;
 		}
 		if (productID.Contains("removeads"))
 		{
-			return 1.99;
+			return REMOVE_ADS_PRICE;
 		}
 		if (productID.Contains("initialpack"))
 		{
-			return 0.99;
+			return INITIAL_PACK_PRICE;
 		}
 		if (productID.Contains("starterpack"))
 		{
-			return 2.99;
+			return STARTER_PACK_PRICE;
 		}
 		if (productID.Contains("casualpack"))
 		{
-			return 4.99;
+			return CASUAL_PACK_PRICE;
 		}
 		if (productID.Contains("professionalpack"))
 		{
-			return 9.99;
+			return PROFESSIONAL_PACK_PRICE;
 		}
 		if (productID.Contains("extremepack"))
 		{
-			return 19.99;
+			return EXTREME_PACK_PRICE;
 		}
 		if (productID.Contains("ultimatepack"))
 		{
-			return 49.99;
+			return ULTIMATE_PACK_PRICE;
 		}
 		if (productID.Contains("exclusivepack"))
 		{
-			return 99.99;
+			return EXCLUSIVE_PACK_PRICE;
 		}
 		return 4.99;
 	}
