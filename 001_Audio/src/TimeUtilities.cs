@@ -117,7 +117,7 @@ public class InternetTimeUtility : MonoBehaviour
 		return timeFromInternet.Value.AddSeconds(Time.realtimeSinceStartup - timeWhenTimeUpdated);
 	}
 
-	public DateTime GetTimeFromInternetPlusLocalTimenZone()
+	public DateTime GetTimeFromInternetPlusLocalTimeZone()
 	{
 		return TimeZoneInfo.ConvertTimeFromUtc(GetTimeFromInternet(), TimeZoneInfo.Local);
 	}
@@ -287,7 +287,7 @@ public abstract class TimeManager : Singleton<TimeManager>
 
 	private void OnInternetUtilityReady()
 	{
-		CheckDateToday(internetTimeUtiliy.GetTimeFromInternetPlusLocalTimenZone());
+		CheckDateToday(internetTimeUtiliy.GetTimeFromInternetPlusLocalTimeZone());
 	}
 
 	private void Init()
@@ -313,7 +313,7 @@ public abstract class TimeManager : Singleton<TimeManager>
 	/// </summary>
 	private DateTime Now()
 	{
-		return internetTimeUtiliy != null && internetTimeUtiliy.HasTimeFromInternet() ? internetTimeUtiliy.GetTimeFromInternetPlusLocalTimenZone() : DateTime.Now;
+		return internetTimeUtiliy != null && internetTimeUtiliy.HasTimeFromInternet() ? internetTimeUtiliy.GetTimeFromInternetPlusLocalTimeZone() : DateTime.Now;
 	}
 
 	private void Update()

@@ -79,7 +79,7 @@ public class UILeaderBoardButton : MonoBehaviour
         {
             idLeaderBoard = TrackManager.Instance.selectedTrack.gameSceneName.ToString();
         }
-        ManagerLeaderboard.instance.leaderboardController.ShowLeaderboad(idLeaderBoard);
+        ManagerLeaderboard.instance.leaderboardController.ShowLeaderboard(idLeaderBoard);
     }
 
     public bool genericLeaderBoards;
