@@ -54,14 +54,14 @@ public static class AimLocalNotification
             var timeLeft = timeAtStart.Add(timeToWait);
 
             Debug.Log("Start loop");
-            int i = 500;
-               int j = 20;
+            int check = 500;
+               int waitMinutes = 20;
 
             while (DateTime.Now < timeLeft)
             {
-                Debug.Log($"[{id}] Entered loop: {DateTime.Now} timeAtStart: {timeAtStart} waitTime: {j} minutes");
-                i = 0;
-                j = 20;
+                Debug.Log($"[{id}] Entered loop: {DateTime.Now} timeAtStart: {timeAtStart} waitTime: {waitMinutes} minutes");
+                check = 0;
+                waitMinutes = 20;
                 var currentSceneCount = 0;
                 
                 try
@@ -90,7 +90,7 @@ public static class AimLocalNotification
 
                         if (rootGo.name.Contains(CrossPromoCenter.Instance.MapSelected.name))
                         {
-                            Debug.Log($"[{id}]On Foun Aim Cross Promotion  Check:{i} {sceneToLoad} config: {CrossPromoCenter.Instance.MapSelected.notificationSetup.WINDOW_SIZE}");
+                            Debug.Log($"[{id}]On Foun Aim Cross Promotion  Check:{check} {sceneToLoad} config: {CrossPromoCenter.Instance.MapSelected.notificationSetup.WINDOW_SIZE}");
                             detectedSetup = true;
 
                             break;
@@ -100,7 +100,7 @@ public static class AimLocalNotification
                 else
                 {
                     Debug.Log(
-                        $"[{id}]On else else else  Check{i} Now: {DateTime.Now} timeAtStart: {timeAtStart} timeLeft: {timeLeft}");
+                        $"[{id}]On else else else  Check{check} Now: {DateTime.Now} timeAtStart: {timeAtStart} timeLeft: {timeLeft}");
 
                
 
@@ -113,7 +113,7 @@ public static class AimLocalNotification
                         if (rootGo.name.Contains(CrossPromoCenter.Instance.MapSelected.name))
                         {
                             Debug.Log(
-                                $"[{id}]On else else else  Check:{i} {SceneManager.GetActiveScene().name} ({CrossPromoCenter.Instance.MapSelected.notificationSetup.WINDOW_SIZE}) config: {CrossPromoCenter.Instance.MapSelected.notificationSetup.WINDOW_SIZE}");
+                                $"[{id}]On else else else  Check:{check} {SceneManager.GetActiveScene().name} ({CrossPromoCenter.Instance.MapSelected.notificationSetup.WINDOW_SIZE}) config: {CrossPromoCenter.Instance.MapSelected.notificationSetup.WINDOW_SIZE}");
                             detectedSetup = true;
 
                             break;
@@ -129,7 +129,7 @@ public static class AimLocalNotification
                 Debug.Log("bucle---->>>  7ADSJASKDJASDASAASbucle---->  7ADSJASKDJASDASAASbucle---->  7ADSJASKDJASD");
                 previousSceneCount = currentSceneCount;
             }
-            i++;
+            check++;
             Debug.Log($"[{id}] end loop: {DateTime.Now} timeToWait: {timeToWait} time range: {DateTime.Now.Subtract(timeAtStart)}" );
  }); 
 #endif
