@@ -14,14 +14,14 @@ public class ShareScreenshot : MonoBehaviour
 		int height = Screen.height;
 		RenderTexture renderTexture = new RenderTexture(width, height, 24);
 		Camera.main.targetTexture = renderTexture;
-		Texture2D texture2D = new Texture2D(width, height, TextureFormat.RGB24, mipChain: false);
+		Texture2D screenshot = new Texture2D(width, height, TextureFormat.RGB24, mipChain: false);
 		Camera.main.Render();
 		RenderTexture.active = renderTexture;
-		texture2D.ReadPixels(new Rect(0f, 0f, width, height), 0, 0);
+		screenshot.ReadPixels(new Rect(0f, 0f, width, height), 0, 0);
 		Camera.main.targetTexture = null;
 		RenderTexture.active = null;
 		Object.Destroy(renderTexture);
-		byte[] bytes = texture2D.EncodeToPNG();
+		byte[] bytes = screenshot.EncodeToPNG();
 		string imagePath = GetImagePath();
 		File.WriteAllBytes(imagePath, bytes);
 		StartCoroutine("WaitToFileAndShare");
