@@ -19,9 +19,9 @@ public partial class CrashlyticsInit : MonoBehaviour
     {
 		FileDownloader.CancelAllDownloads();
 	}
-    void Init(bool conection = false)
+    void Init(bool connected = false)
     {
-        if (conection)
+        if (connected)
         {
             // .Result blocks the calling thread until the dependency check completes.
             DependencyStatus dependencyStatus = Firebase.FirebaseApp.CheckAndFixDependenciesAsync().Result;
