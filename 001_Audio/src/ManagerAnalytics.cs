@@ -241,7 +241,7 @@ public class ManagerAnalytics : Singleton<ManagerAnalytics>
     public void SendEvent_CorrectlyEditorVersion(bool isActive, float version) { FireEvent(EventType.editor_version, Data(DataIds.result, isActive, DataIds.value, version), false, true); }
     public void SendEvent_ReceivedDataFromRemoteConfig(float rewardedRate) { FireEvent(EventType.remote_config_received, Data(DataIds.value, rewardedRate), false, true); }
     public void SendEvent_tutorial(TutorialStep step, float time) { FireEvent(EventType.tutorial, Data(DataIds.type, step.ToString(), DataIds.time, time), false, true); }
-    public void SetActiveReviewProcess(bool _actived) { FireEvent(EventType.review_process, Data(DataIds.value, _actived), false, true); }
+    public void SetActiveReviewProcess(bool active) { FireEvent(EventType.review_process, Data(DataIds.value, active), false, true); }
     public void SendEvent_RemoteResult(RemoteConfigDAO remoteConfig) { FireEvent(EventType.remote_result, Data(DataIds.server_result, remoteConfig.adsData.version), false, true); }
 
     public void RefreshUserProperties()

@@ -116,7 +116,7 @@ public class RemoteConfig : Singleton<RemoteConfig>
 			RemoteConfigInstanceInitializer.instance.remoteConfigData.disableTutorials = true;
 			RemoteConfigInstanceInitializer.instance.remoteConfigData.aiTrafficSpeedFactor = 3f;
 			RemoteConfigInstanceInitializer.instance.remoteConfigData.mysteryBoxesEnabled = false;
-			ManagerAnalytics.instance.SetActiveReviewProcess(_actived: true);
+			ManagerAnalytics.instance.SetActiveReviewProcess(active: true);
 		}
 		RemoteConfigReaded?.Invoke();
 		AppInit.UpdatePercentLoading(80);
