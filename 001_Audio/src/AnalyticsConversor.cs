@@ -6,31 +6,31 @@ public static class AnalyticsConversor
 	{
 		// Meters are turned into inches, since 1 m is about 39.37 in, before bucketing. For
 		// example, 1 m is about 39.4 in, which gives milestone 2.
-		float num = meters * 39.37008f;
+		float inches = meters * 39.37008f;
 		int result;
 		// Upper bounds are inclusive: up to 10, 25, 100, 250, 500 and 1000 map to 0 through 5, and
 		// anything above maps to 6.
-		if (num <= 10f)
+		if (inches <= 10f)
 		{
 			result = 0;
 		}
-		else if (num <= 25f)
+		else if (inches <= 25f)
 		{
 			result = 1;
 		}
-		else if (num <= 100f)
+		else if (inches <= 100f)
 		{
 			result = 2;
 		}
-		else if (num <= 250f)
+		else if (inches <= 250f)
 		{
 			result = 3;
 		}
-		else if (num <= 500f)
+		else if (inches <= 500f)
 		{
 			result = 4;
 		}
-		else if (num <= 1000f)
+		else if (inches <= 1000f)
 		{
 			result = 5;
 		}
@@ -91,43 +91,41 @@ public static class AnalyticsConversor
 	/// </summary>
 	public static double GetPriceReferenceFromProductID(string productID)
 	{
-		// These literals repeat the price constants below, so a price change must be made in both
-		// places.
 		if (productID.Contains("removeadsoffer"))
 		{
-			return 0.99;
+			return REMOVE_ADS_OFFER_PRICE;
 		}
 		if (productID.Contains("removeads"))
 		{
-			return 1.99;
+			return REMOVE_ADS_PRICE;
 		}
 		if (productID.Contains("initialpack"))
 		{
-			return 0.99;
+			return INITIAL_PACK_PRICE;
 		}
 		if (productID.Contains("starterpack"))
 		{
-			return 2.99;
+			return STARTER_PACK_PRICE;
 		}
 		if (productID.Contains("casualpack"))
 		{
-			return 4.99;
+			return CASUAL_PACK_PRICE;
 		}
 		if (productID.Contains("professionalpack"))
 		{
-			return 9.99;
+			return PROFESSIONAL_PACK_PRICE;
 		}
 		if (productID.Contains("extremepack"))
 		{
-			return 19.99;
+			return EXTREME_PACK_PRICE;
 		}
 		if (productID.Contains("ultimatepack"))
 		{
-			return 49.99;
+			return ULTIMATE_PACK_PRICE;
 		}
 		if (productID.Contains("exclusivepack"))
 		{
-			return 99.99;
+			return EXCLUSIVE_PACK_PRICE;
 		}
 		return 4.99;
 	}
