@@ -337,7 +337,7 @@ public class CloudTests : World
         Assert.Equal(0, platform.leaderboardUIShown);
 
         Application.internetReachability = Online;
-        new GPLeaderboardController().ShowLeaderboard(GPGSIds.leaderboard_trial_1);
+        new GPLeaderboardController().ShowLeaderboad(GPGSIds.leaderboard_trial_1);
         new GCLeaderboardController().UploadScore(12.9f, GPGSIds.leaderboard_radar_1);
         new GPLeaderboardController().UploadScore(7.5f, GPGSIds.leaderboard_radar_2);
 

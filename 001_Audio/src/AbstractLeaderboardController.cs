@@ -8,7 +8,7 @@ using UnityEngine.SocialPlatforms;
 public abstract class AbstractLeaderboardController
 {
 	// Token: 0x060008CF RID: 2255
-	public abstract void ShowLeaderboard(string key);
+	public abstract void ShowLeaderboad(string key);
 
 	// Token: 0x060008CE RID: 2254
 	public abstract void ShowLeaderboards();

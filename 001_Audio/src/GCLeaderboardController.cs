@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class GCLeaderboardController : AbstractLeaderboardController {
 
-    public override void ShowLeaderboard(string key)
+    public override void ShowLeaderboad(string key)
     {
         Social.ShowLeaderboardUI();
     }

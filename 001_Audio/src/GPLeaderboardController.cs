@@ -8,7 +8,7 @@ public class GPLeaderboardController : AbstractLeaderboardController {
     /// <summary>
     /// The key is not used; the general leaderboard UI is shown.
     /// </summary>
-    public override void ShowLeaderboard(string key)
+    public override void ShowLeaderboad(string key)
     {        
         if (Social.localUser.authenticated == false)
         {

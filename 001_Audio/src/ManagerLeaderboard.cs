@@ -11,12 +11,12 @@ public class ManagerLeaderboard : Singleton<ManagerLeaderboard>
 	{
 		// Subscribing adds one handler per enable, and OnDisable removes one, so the pair stays
 		// balanced across enable and disable cycles.
-		LV_LoadingManager.OnLoadingDisabled = (Action)Delegate.Combine(LV_LoadingManager.OnLoadingDisabled, new Action(this.OnLoadingDisabled));
+		LV_LoadingManager.OnLoadingDisabled += this.OnLoadingDisabled;
 	}
 
 	private void OnDisable()
 	{
-		LV_LoadingManager.OnLoadingDisabled = (Action)Delegate.Remove(LV_LoadingManager.OnLoadingDisabled, new Action(this.OnLoadingDisabled));
+		LV_LoadingManager.OnLoadingDisabled -= this.OnLoadingDisabled;
 	}
 
 	/// <summary>
@@ -46,7 +46,7 @@ public class ManagerLeaderboard : Singleton<ManagerLeaderboard>
 				this.leaderboardController.LoadTopScores(ManagerLeaderboard.LEADERBOARDID_CRASHABLE_4);
 				// Unsubscribes after the first successful login so the twelve boards load once per
 				// subscription, not on every loading-screen close.
-				LV_LoadingManager.OnLoadingDisabled = (Action)Delegate.Remove(LV_LoadingManager.OnLoadingDisabled, new Action(this.OnLoadingDisabled));
+				LV_LoadingManager.OnLoadingDisabled -= this.OnLoadingDisabled;
 			});
 		}
 	}

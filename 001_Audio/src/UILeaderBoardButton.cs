@@ -79,7 +79,7 @@ public class UILeaderBoardButton : MonoBehaviour
         {
             idLeaderBoard = TrackManager.Instance.selectedTrack.gameSceneName.ToString();
         }
-        ManagerLeaderboard.instance.leaderboardController.ShowLeaderboard(idLeaderBoard);
+        ManagerLeaderboard.instance.leaderboardController.ShowLeaderboad(idLeaderBoard);
     }
 
     public bool genericLeaderBoards;
