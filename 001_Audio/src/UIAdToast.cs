@@ -85,12 +85,12 @@ public class UIAdToast : Toast
         yield return this.wait = new WaitForSeconds(1f);
         bool labelStillHidden = true;
         this.countdown--;
-        this.lbCountdown.text = "str_action_phase_ad_countdown".ToUI(true, this.countdown);
+        this.lbCountdown.text = KEY_AD_COUNTDOWN.ToUI(true, this.countdown);
         while (this.countdown > 0)
         {
             yield return this.wait;
             this.countdown--;
-            this.lbCountdown.text = "str_action_phase_ad_countdown".ToUI(true, this.countdown);
+            this.lbCountdown.text = KEY_AD_COUNTDOWN.ToUI(true, this.countdown);
             bool notCancellable = FirebaseRemoteConfig.GetBool(Vars.Not_Cancellable.ToString(), false);
             // The label can be switched on once during the countdown, the first time the flag
             // reads true; it is never switched off here.
