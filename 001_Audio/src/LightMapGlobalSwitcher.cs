@@ -123,11 +123,11 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
     /// Shrinks the array by the given count, keeping the first entries; the start argument only
     /// gates whether anything happens.
     /// </summary>
-    public void RemoveLightMaps(int start, int lenght)
+    public void RemoveLightMaps(int start, int length)
     {
         if (start <= this.nightLightmapColor.Length)
         {
-            int keptCount = this.nightLightmapColor.Length - lenght;
+            int keptCount = this.nightLightmapColor.Length - length;
             // Removing as many maps as exist, or more, clears the array entirely.
             if (keptCount < 1)
             {
@@ -336,15 +336,11 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
         {
             return;
         }
-        int num = 0;
-        if (this.propertyBlocks[num] == null)
+        if (this.propertyBlocks[0] == null)
         {
             return;
         }
-        Texture2D value_nightmap = this.nightLightmapColor[num];
-        MaterialPropertyBlock materialPropertyBlock = this.propertyBlocks[num];
-        materialPropertyBlock.SetTexture(this._NightLM_ID, value_nightmap);
-        this.propertyBlocks[num] = materialPropertyBlock;
+        this.propertyBlocks[0].SetTexture(this._NightLM_ID, this.nightLightmapColor[0]);
         this.SetUpRenderers();
     }
 
@@ -357,15 +353,11 @@ public partial class LightMapGlobalSwitcher : MonoBehaviour
         {
             return;
         }
-        int num = 0;
-        Texture2D value_nightmap = this.nightLightmapColor[num];
-        if (this.propertyBlocks[num] == null)
+        if (this.propertyBlocks[0] == null)
         {
-            this.propertyBlocks[num] = new MaterialPropertyBlock();
+            this.propertyBlocks[0] = new MaterialPropertyBlock();
         }
-        MaterialPropertyBlock materialPropertyBlock = this.propertyBlocks[num];
-        materialPropertyBlock.SetTexture(this._NightLM_ID, value_nightmap);
-        this.propertyBlocks[num] = materialPropertyBlock;
+        this.propertyBlocks[0].SetTexture(this._NightLM_ID, this.nightLightmapColor[0]);
         this.ResetLights();
         this.SetUpRenderers();
     }

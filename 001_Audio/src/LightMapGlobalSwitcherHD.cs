@@ -535,16 +535,16 @@ public class LightMapGlobalSwitcherHD : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Drops the last lenght lightmaps of each kind; the start argument only gates whether anything
+	/// Drops the last length lightmaps of each kind; the start argument only gates whether anything
 	/// happens, as in LightMapGlobalSwitcher.
 	/// </summary>
-	public void RemoveLightMaps(int start, int lenght)
+	public void RemoveLightMaps(int start, int length)
 	{
 		if (start <= nightLightmapColor.Length)
 		{
-			nightLightmapColor = nightLightmapColor.Take(nightLightmapColor.Length - lenght).ToArray();
-			afternoon_LightmapColor = afternoon_LightmapColor.Take(afternoon_LightmapColor.Length - lenght).ToArray();
-			sunrise_LightmapColor = sunrise_LightmapColor.Take(sunrise_LightmapColor.Length - lenght).ToArray();
+			nightLightmapColor = nightLightmapColor.Take(nightLightmapColor.Length - length).ToArray();
+			afternoon_LightmapColor = afternoon_LightmapColor.Take(afternoon_LightmapColor.Length - length).ToArray();
+			sunrise_LightmapColor = sunrise_LightmapColor.Take(sunrise_LightmapColor.Length - length).ToArray();
 			lightMapStartIndex = 0;
 			SetAdditionalLightmaps();
 			Shader.SetGlobalTexture(_NightLM_ID, null);
